@@ -1,0 +1,1368 @@
+using System;
+using System.Diagnostics;
+using System.Runtime;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Windows.Forms;
+using Microsoft.VisualC;
+using M3DeviceR;
+using Elegant.Ui;
+
+
+
+internal partial class Module1
+{
+    [DebuggerStepThrough(), SecuritySafeCritical()]
+    internal static unsafe bp* ckv(bp* b)
+    {
+        // A GCHandle is allocated with no target and its handle value is kept in the first 4 bytes
+        // of the slot. The target is set later through ckx. Any nonzero slot value is a live
+        // handle that must be released exactly once through ckw.
+        IntPtr tmpVar = (IntPtr)GCHandle.Alloc(null);
+        *((int*)b) = (int)tmpVar.ToPointer();
+        return b;
+    }
+
+    [DebuggerStepThrough(), SecurityCritical()]
+    internal static unsafe void ckw(bp* b)
+    {
+        // The slot must still hold the value stored by ckv. A zero or already-freed value makes
+        // the GCHandle cast or Free throw.
+        IntPtr tmpVar = new IntPtr(*((int*)b));
+        GCHandle tmpVar2 = (GCHandle)tmpVar;
+        // The slot is zeroed after Free, so a nonzero value always means a handle that has not yet
+        // been released.
+        tmpVar2.Free();
+        *((int*)b) = 0;
+    }
+
+    [DebuggerStepThrough(), SecurityCritical()]
+    internal static unsafe bp* ckx(bp* b, Security_BELLARIO.FormWait t)
+    {
+        bp* functionReturnValue;
+        // The handle is reused and only its target is replaced, so the slot address and handle
+        // value do not change.
+        IntPtr tmpVar = new IntPtr(*((int*)b));
+        GCHandle tmpVar2 = (GCHandle)tmpVar;
+        tmpVar2.Target = t;
+        functionReturnValue = b;
+        return functionReturnValue;
+    }
+
+    [SecuritySafeCritical()]
+    internal static unsafe Security_BELLARIO.FormWait cky(bp* b)
+    {
+        Security_BELLARIO.FormWait functionReturnValue;
+        IntPtr tmpVar = new IntPtr(*((int*)b));
+        GCHandle tmpVar2 = (GCHandle)tmpVar;
+        // This returns null until ckx has set a target. The cast throws if the target is some
+        // other type.
+        functionReturnValue = (Security_BELLARIO.FormWait)tmpVar2.Target;
+        return functionReturnValue;
+    }
+
+    [SecuritySafeCritical()]
+    internal static unsafe Security_BELLARIO.FormWait ckz(bp* b)
+    {
+        Security_BELLARIO.FormWait functionReturnValue;
+        IntPtr tmpVar = new IntPtr(*((int*)b));
+        GCHandle tmpVar2 = (GCHandle)tmpVar;
+        functionReturnValue = (Security_BELLARIO.FormWait)tmpVar2.Target;
+        return functionReturnValue;
+    }
+
+    [DebuggerStepThrough(), SecuritySafeCritical()]
+    internal static unsafe bq* cla(bq* b)
+    {
+        // This follows the same slot pattern as ckv: allocate with no target here, set the target
+        // with clc, release with clb.
+        IntPtr tmpVar = (IntPtr)GCHandle.Alloc(null);
+        *((int*)b) = (int)tmpVar.ToPointer();
+        return b;
+    }
+
+    [DebuggerStepThrough(), SecurityCritical()]
+    internal static unsafe void clb(bq* b)
+    {
+        IntPtr tmpVar = new IntPtr(*((int*)b));
+        GCHandle tmpVar2 = (GCHandle)tmpVar;
+        tmpVar2.Free();
+        *((int*)b) = 0;
+    }
+
+    [DebuggerStepThrough(), SecurityCritical()]
+    internal static unsafe bq* clc(bq* b, Security_BELLARIO.ConfirmOp t)
+    {
+        bq* functionReturnValue;
+        IntPtr tmpVar = new IntPtr(*((int*)b));
+        GCHandle tmpVar2 = (GCHandle)tmpVar;
+        tmpVar2.Target = t;
+        functionReturnValue = b;
+        return functionReturnValue;
+    }
+
+    [SecuritySafeCritical()]
+    internal static unsafe Security_BELLARIO.ConfirmOp cld(bq* b)
+    {
+        Security_BELLARIO.ConfirmOp functionReturnValue;
+        IntPtr tmpVar = new IntPtr(*((int*)b));
+        GCHandle tmpVar2 = (GCHandle)tmpVar;
+        functionReturnValue = (Security_BELLARIO.ConfirmOp)tmpVar2.Target;
+        return functionReturnValue;
+    }
+
+    [SecuritySafeCritical(), DebuggerStepThrough()]
+    internal static unsafe br* clf(br* b)
+    {
+        // This follows the same slot pattern as ckv, here holding a CDotNetView proxy. clh sets
+        // the target and clg releases it.
+        IntPtr tmpVar = (IntPtr)GCHandle.Alloc(null);
+        *((int*)b) = (int)tmpVar.ToPointer();
+        return b;
+    }
+
+    [DebuggerStepThrough(), SecurityCritical()]
+    internal static unsafe void clg(br* b)
+    {
+        IntPtr tmpVar = new IntPtr(*((int*)b));
+        GCHandle tmpVar2 = (GCHandle)tmpVar;
+        tmpVar2.Free();
+        *((int*)b) = 0;
+    }
+
+    [DebuggerStepThrough(), SecurityCritical()]
+    internal static unsafe br* clh(br* b, CDotNetView.delegate_proxy_type t)
+    {
+        br* functionReturnValue;
+        IntPtr tmpVar = new IntPtr(*((int*)b));
+        GCHandle tmpVar2 = (GCHandle)tmpVar;
+        tmpVar2.Target = t;
+        functionReturnValue = b;
+        return functionReturnValue;
+    }
+
+    [SecuritySafeCritical()]
+    internal static unsafe CDotNetView.delegate_proxy_type cli(br* b)
+    {
+        CDotNetView.delegate_proxy_type functionReturnValue;
+        IntPtr tmpVar = new IntPtr(*((int*)b));
+        GCHandle tmpVar2 = (GCHandle)tmpVar;
+        functionReturnValue = (CDotNetView.delegate_proxy_type)tmpVar2.Target;
+        return functionReturnValue;
+    }
+
+    [SecuritySafeCritical()]
+    internal static unsafe CDotNetView.delegate_proxy_type clj(br* b)
+    {
+        CDotNetView.delegate_proxy_type functionReturnValue;
+        IntPtr tmpVar = new IntPtr(*((int*)b));
+        GCHandle tmpVar2 = (GCHandle)tmpVar;
+        functionReturnValue = (CDotNetView.delegate_proxy_type)tmpVar2.Target;
+        return functionReturnValue;
+    }
+
+    internal static unsafe void cln(bs* b, System.UInt32 hashSize, int bAllocNow)
+    {
+
+        // Any existing bucket table is released before a new one is requested, so calling this
+        // twice does not leak the old table.
+        if (*((int*)b + 1) != 0)
+        {
+            dzp(*((int*)b + 1));
+            *((int*)b + 1) = 0;
+        }
+
+        if (bAllocNow != 0)
+        {
+            uint tmpVar2;
+            {
+                var tmpVar3 = hashSize;
+                // Anything above 1073741823 entries would wrap when multiplied by 4 in 32 bits.
+                // Requesting 4294967295 bytes makes the allocation fail instead of returning a
+                // block that is too small. For example, a hashSize of 17 requests 68 bytes.
+                if (tmpVar3 <= 1073741823u)
+                {
+                    tmpVar2 = tmpVar3 * 4;
+                }
+                else
+                {
+                    tmpVar2 = 4294967295u;
+                }
+            }
+            bs.CAssoc** pTmpAssoc = (bs.CAssoc**)eaa(tmpVar2);
+            *((int*)b + 1) = (int)pTmpAssoc;
+            int tmpVar5;
+            if (*((int*)b + 1) != 0)
+            {
+                tmpVar5 = 1;
+            }
+            else
+            {
+                tmpVar5 = 0;
+            }
+
+            // A failed allocation throws here, before memset can write through a null table.
+            if ((tmpVar5 == 0))
+            {
+                AfxThrowInvalidArgException();
+            }
+
+            // Every bucket starts out empty (null) so that lookups see no entries.
+            memset(*((int*)b + 1), 0, hashSize * 4);
+        }
+
+        *((int*)b + 2) = (int)hashSize;
+    }
+
+    internal static unsafe void delete(void* A_0, void* A_1)
+    {
+    }
+
+    internal static unsafe int clw(uint* pElement1, uint* pElement2)
+    {
+        int functionReturnValue;
+        int tmpVar3;
+        // Both element pointers must be non-null, or the call throws. The result is 1 when the two
+        // 32-bit values are equal and 0 otherwise.
+        if (pElement1 != null && pElement2 != null)
+        {
+            tmpVar3 = 1;
+        }
+        else
+        {
+            tmpVar3 = 0;
+        }
+
+        int tmpVar2;
+        int tmpVar5 = tmpVar3;
+        if (tmpVar5 == 0)
+        {
+            AfxThrowInvalidArgException();
+        }
+        int tmpVar6;
+        if (*((int*)pElement1) == *((int*)pElement2))
+        {
+            tmpVar6 = 1;
+        }
+        else
+        {
+            tmpVar6 = 0;
+        }
+        tmpVar2 = tmpVar6;
+
+        functionReturnValue = tmpVar2;
+        return functionReturnValue;
+    }
+
+    internal static unsafe void clx(CArchive* ar, uint* pElements, int nCount)
+    {
+        uint nLeft, nBytes, cElements;
+        uint* pElement;
+        uint byCount;
+        uint* pElementRead;
+        uint byCountRead;
+        int tmpVar2;
+
+        // A null element array is allowed only when nCount is zero. Otherwise the call throws
+        // before any transfer.
+        if (nCount != 0 && pElements == null)
+        {
+            tmpVar2 = 0;
+        }
+        else
+        {
+            tmpVar2 = 1;
+        }
+
+        int tmpVar;
+        int tmpVar4 = tmpVar2;
+        tmpVar = tmpVar4;
+
+        if ((tmpVar == 0))
+        {
+            AfxThrowInvalidArgException();
+        }
+
+        int tmpVar3;
+        // Bit 0 of the mode word at byte 24 of the archive decides the direction. When it is
+        // clear, elements go out through dzx with no count check. When it is set, dzy is used and
+        // every chunk's byte count is checked.
+        if ((*(int*)((int)ar + 24) & 1) == 0)
+        {
+            tmpVar3 = 1;
+        }
+        else
+        {
+            tmpVar3 = 0;
+        }
+        if (tmpVar3 != 0)
+        {
+            nLeft = (uint)nCount;
+            pElementRead = pElements;
+            while (nLeft > 0)
+            {
+                uint tmpVar5;
+                {
+                    var tmpVar6 = nLeft;
+                    // Each chunk holds at most 536870911 elements, so the byte count stays below
+                    // 2^31. The largest chunk is 2147483644 bytes. For example, nCount 600000000
+                    // is moved as 536870911 elements and then 63129089.
+                    if (tmpVar6 < 536870911)
+                    {
+                        tmpVar5 = tmpVar6;
+                    }
+                    else
+                    {
+                        tmpVar5 = 536870911;
+                    }
+                }
+                {
+                    var tmpVar7 = tmpVar5;
+                    cElements = tmpVar7;
+                }
+                byCountRead = cElements * 4;
+                dzx(ar, (void*)pElementRead, byCountRead);
+                nLeft -= cElements;
+                // The pointer moves forward by the bytes just handled, so the next chunk continues
+                // directly after this one.
+                pElementRead = (uint*)((int)pElementRead + (int)(cElements * 4u));
+            }
+            return;
+        }
+
+        nLeft = (uint)nCount;
+        pElement = pElements;
+        while (nLeft > 0)
+        {
+            uint tmpVar9;
+            {
+                var tmpVar10 = nLeft;
+                if (tmpVar10 < 536870911)
+                {
+                    tmpVar9 = tmpVar10;
+                }
+                else
+                {
+                    tmpVar9 = 536870911;
+                }
+            }
+            {
+                var tmpVar11 = tmpVar9;
+                cElements = tmpVar11;
+            }
+            byCount = cElements * 4;
+            byCountRead = dzy(ar, (void*)pElement, byCount);
+            // A short read throws archive exception code 3 rather than leaving part of the array
+            // unfilled.
+            if (byCountRead != byCount)
+            {
+                AfxThrowArchiveException(3, 0);
+            }
+            nLeft -= cElements;
+            pElement = (uint*)((int)pElement + (int)(cElements * 4u));
+        }
+    }
+
+    internal static unsafe void cly(CObject* b)
+    {
+    }
+
+    internal static unsafe CWinApp* AfxGetApp()
+    {
+        CWinApp* functionReturnValue;
+        {
+            var tmpVar2 = AfxGetModuleState();
+            // The application object is the second 32-bit field of the module state.
+            functionReturnValue = (CWinApp*)*((int*)tmpVar2 + 1);
+        }
+        return functionReturnValue;
+    }
+
+    internal static unsafe void* clz(System.UInt32 nSize)
+    {
+        void* p = @new(nSize);
+        return p;
+    }
+
+    internal static unsafe void cma(void* p)
+    {
+        delete(p);
+    }
+
+    internal static unsafe int cmb(CDotNetWnd* b, CBasePane* pBar)
+    {
+        int MyVariable = 0;
+        return MyVariable;
+    }
+
+    internal static unsafe CRuntimeClass* cmd()
+    {
+        CRuntimeClass* functionReturnValue;
+        functionReturnValue = eaz();
+        return functionReturnValue;
+    }
+
+    internal static unsafe AFX_MSGMAP* cmg(CDotNetWnd* b)
+    {
+        AFX_MSGMAP* functionReturnValue;
+        functionReturnValue = cmh();
+        return functionReturnValue;
+    }
+
+    internal static unsafe void cmm(CDotNetWnd* b)
+    {
+    }
+
+    internal static unsafe void cmn(CDotNetWnd* b)
+    {
+        {
+            var tmpVar2 = (CWnd*)b;
+            eav(tmpVar2, 1);
+        }
+    }
+
+    internal static unsafe void cmp(CDotNetWnd* b, System.UInt32 fwSide, tagRECT* pRect)
+    {
+        {
+            var tmpVar2 = (CWnd*)b;
+            ear(tmpVar2);
+        }
+    }
+
+    internal static unsafe int cmq(CDotNetWnd* b, CDC* pDC)
+    {
+        int functionReturnValue;
+        int tmpVar2;
+        {
+            var tmpVar3 = (CBasePane*)b;
+            tmpVar2 = eaq(tmpVar3, pDC);
+        }
+        functionReturnValue = tmpVar2;
+        return functionReturnValue;
+    }
+
+    internal static unsafe void cmr(CDotNetWnd* b)
+    {
+        // Slot 212 holds the managed counterpart of this pane. Zero means none is attached. Every
+        // forwarder below checks for zero and does nothing in that case.
+        if (*((int*)b + 212) != 0)
+        {
+            cka(*((int*)b + 212));
+        }
+    }
+
+    internal static unsafe void cms(CDotNetWnd* b, CWnd* pwnd)
+    {
+        if (*((int*)b + 212) != 0)
+        {
+            cjy(*((int*)b + 212), pwnd);
+        }
+    }
+
+    internal static unsafe void cmt(CDotNetWnd* b, CCmdUI* pcmdui)
+    {
+        if (*((int*)b + 212) != 0)
+        {
+            cjz(*((int*)b + 212), pcmdui);
+        }
+    }
+
+    internal static unsafe void cmu(CDotNetWnd* b, ATL.v* Name, int Enable, int Check)
+    {
+        if (*((int*)b + 212) != 0)
+        {
+            bool tmpVar2;
+            bool tmpVar3;
+            if (Check != 0)
+            {
+                tmpVar3 = true;
+            }
+            else
+            {
+                tmpVar3 = false;
+            }
+            if (Enable != 0)
+            {
+                tmpVar2 = true;
+            }
+            else
+            {
+                tmpVar2 = false;
+            }
+            // The int flags are turned into bools before crossing into managed code. Any nonzero
+            // value counts as true.
+            ckb(*((int*)b + 212), Name, tmpVar2, tmpVar3);
+        }
+    }
+
+    internal static unsafe void cmv(CDotNetWnd* b, ATL.v* Name, int Enable)
+    {
+        if (*((int*)b + 212) != 0)
+        {
+            bool tmpVar2;
+            if (Enable != 0)
+            {
+                tmpVar2 = true;
+            }
+            else
+            {
+                tmpVar2 = false;
+            }
+            ckc(*((int*)b + 212), Name, tmpVar2);
+        }
+    }
+
+    internal static unsafe void cmw(CDotNetWnd* b, ATL.v* Name, int Check)
+    {
+        if (*((int*)b + 212) != 0)
+        {
+            bool tmpVar2;
+            if (Check != 0)
+            {
+                tmpVar2 = true;
+            }
+            else
+            {
+                tmpVar2 = false;
+            }
+            ckd(*((int*)b + 212), Name, tmpVar2);
+        }
+    }
+
+    internal static unsafe ATL.v* cmx(CDotNetWnd* b, System.UInt32 id)
+    {
+        ATL.v* functionReturnValue;
+        // Unlike the other forwarders, this one does not check slot 212 for zero first.
+        functionReturnValue = ciq(*((int*)b + 212), id);
+        return functionReturnValue;
+    }
+
+    internal static unsafe void cmy(CDotNetWnd* b, ATL.v* Title)
+    {
+        if (*((int*)b + 212) != 0)
+        {
+            ciu(*((int*)b + 212), Title);
+        }
+    }
+
+    internal static unsafe void cmz(CDotNetWnd* b, [MarshalAs(UnmanagedType.U1)] bool Visible)
+    {
+        if (*((int*)b + 212) != 0)
+        {
+            civ(*((int*)b + 212), Visible);
+        }
+    }
+
+    internal static unsafe void cna(CDotNetWnd* b, [MarshalAs(UnmanagedType.U1)] bool Visible)
+    {
+        if (*((int*)b + 212) != 0)
+        {
+            ciw(*((int*)b + 212), Visible);
+        }
+    }
+
+    internal static unsafe void cnb(CDotNetWnd* b, ATL.v* FileName)
+    {
+        if (*((int*)b + 212) != 0)
+        {
+            cix(*((int*)b + 212), FileName);
+        }
+    }
+
+    internal static unsafe void cnc(CDotNetWnd* b, ATL.v* FileName)
+    {
+        if (*((int*)b + 212) != 0)
+        {
+            ciy(*((int*)b + 212), FileName);
+        }
+    }
+
+    internal static unsafe void cne(CDotNetWnd* b, ATL.v* Text, int ID)
+    {
+        if (*((int*)b + 212) != 0)
+        {
+            cja(*((int*)b + 212), Text, ID);
+        }
+    }
+
+    internal static unsafe void cnf(CDotNetWnd* b)
+    {
+        if (*((int*)b + 212) != 0)
+        {
+            cjb(*((int*)b + 212));
+        }
+    }
+
+    internal static unsafe int cng(CDotNetWnd* b)
+    {
+        int functionReturnValue;
+        int tmpVar2 = 0;
+        if (*((int*)b + 212) != 0)
+        {
+            tmpVar2 = cjc(*((int*)b + 212));
+        }
+        functionReturnValue = tmpVar2;
+        return functionReturnValue;
+    }
+
+    internal static unsafe void cnh(CDotNetWnd* b)
+    {
+        if (*((int*)b + 212) != 0)
+        {
+            cjd(*((int*)b + 212));
+        }
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool cni(CDotNetWnd* b, int ID)
+    {
+        bool functionReturnValue;
+        bool tmpVar2 = false;
+        if (*((int*)b + 212) != 0)
+        {
+            tmpVar2 = cje(*((int*)b + 212), ID);
+        }
+        functionReturnValue = tmpVar2;
+        return functionReturnValue;
+    }
+
+    internal static unsafe void cnj(CDotNetWnd* b, int ID)
+    {
+        if (*((int*)b + 212) != 0)
+        {
+            cjf(*((int*)b + 212), ID);
+        }
+    }
+
+    internal static unsafe void cnk(CDotNetWnd* b)
+    {
+        if (*((int*)b + 212) != 0)
+        {
+            cjm(*((int*)b + 212));
+        }
+    }
+
+    internal static unsafe void cnl(CDotNetWnd* b, ATL.v* Text)
+    {
+        if (*((int*)b + 212) != 0)
+        {
+            // eap is applied to the text before it is handed to cjn.
+            eap(Text);
+            cjn(*((int*)b + 212), Text);
+        }
+    }
+
+    internal static unsafe int cnm(CDotNetWnd* b, System.UInt32 id, tagNMHDR* pNMHDR, int* pResult)
+    {
+        int MyVariable = 0;
+        return MyVariable;
+    }
+
+    internal static unsafe void cnn(CDotNetWnd* b, tagMINMAXINFO* lpMMI)
+    {
+        {
+            var tmpVar2 = (CWnd*)b;
+            ear(tmpVar2);
+        }
+    }
+
+    internal static unsafe void cno(CDotNetWnd* b, tagWINDOWPOS* lpwndpos)
+    {
+        {
+            var tmpVar2 = (CWnd*)b;
+            ear(tmpVar2);
+        }
+    }
+
+    internal static unsafe void cnp(CDotNetWnd* b, tagWINDOWPOS* lpwndpos)
+    {
+        {
+            var tmpVar2 = (CWnd*)b;
+            ear(tmpVar2);
+        }
+    }
+
+    internal static unsafe void cnq(CWnd* b, tagRECT* lpRect)
+    {
+        // The window handle is the 32-bit field at index 8 of the CWnd.
+        GetClientRect(*((int*)b + 8), lpRect);
+    }
+
+    internal static unsafe tagRECT* cnr(CRect* b)
+    {
+        tagRECT* functionReturnValue;
+        functionReturnValue = (tagRECT*)b;
+        return functionReturnValue;
+    }
+
+    internal static unsafe CRect* cns(CRect* b)
+    {
+        *((int*)b) = 0;
+        *((int*)b + 1) = 0;
+        *((int*)b + 2) = 0;
+        *((int*)b + 3) = 0;
+        return b;
+    }
+
+    internal static unsafe void cnt(Microsoft.VisualC.MFC.CControlCreationInfoEx* b)
+    {
+        // The second field holds a GCHandle. It is freed and the field is zeroed, so a nonzero
+        // value always means a live handle.
+        GCHandle tmpVar2 = (GCHandle)new System.IntPtr(*((int*)b + 1));
+        tmpVar2.Free();
+        *((int*)b + 1) = 0;
+    }
+
+    internal static unsafe CRuntimeClass* cnu()
+    {
+        CRuntimeClass* functionReturnValue;
+        functionReturnValue = ecn();
+        return functionReturnValue;
+    }
+
+    internal static unsafe void cnz(Microsoft.VisualC.MFC.dg* b)
+    {
+        {
+            var tmpVar2 = (CWnd*)b;
+            eam(tmpVar2);
+        }
+    }
+
+    internal static unsafe void cob(CPagePropSeqDep* b, CPropertySheet* pSheet, CDvlDataSequin_Area* pData)
+    {
+        *((int*)b + 51) = (int)pSheet;
+        *((int*)b + 52) = (int)pData;
+        if (*((int*)b + 52) != 0)
+        {
+            // When data is supplied, the page's working copy starts out as a copy of it.
+            eci((CDvlDataSequin_Area*)((int)b + 212), *((int*)b + 52));
+        }
+    }
+
+    internal static unsafe AFX_MSGMAP* cof(CPagePropSeqDep* b)
+    {
+        AFX_MSGMAP* functionReturnValue;
+        functionReturnValue = cog();
+        return functionReturnValue;
+    }
+
+    internal static unsafe int cok(CPagePropSeqDep* b)
+    {
+        int functionReturnValue;
+
+        if (*((int*)b + 52) != 0)
+        {
+            // The working copy is refreshed from the source each time this runs, so changes made
+            // elsewhere appear on the page.
+            eci((CDvlDataSequin_Area*)((int)b + 212), *((int*)b + 52));
+        }
+
+        if (*((int*)b + 51) != 0)
+        {
+            // The sheet is told through dsl, and the page's modified flag is cleared with ecb,
+            // before the base handler runs.
+            dsl(*((int*)b + 51));
+            ecb((CPropertyPage*)b, 0);
+        }
+
+        functionReturnValue = ebw((CPropertyPage*)b);
+        return functionReturnValue;
+    }
+
+    internal static unsafe void com(CPagePropSeqDep* b)
+    {
+        if (*((int*)b + 52) != 0)
+        {
+            // Edits are copied from the working copy back to the source before the base handler
+            // runs. Without this copy the edits would not reach the source.
+            eci(*((int*)b + 52), (CDvlDataSequin_Area*)((int)b + 212));
+        }
+        ebv((CPropertyPage*)b);
+    }
+
+    internal static unsafe void coq(CPagePropSeqDep* b, double Value)
+    {
+        if (*((int*)b + 51) != 0)
+        {
+            // Any change marks page 33 on the sheet and sets the page's modified flag.
+            dsk(*((int*)b + 51), (PAGES)33, 1);
+            ecb((CPropertyPage*)b, 1);
+        }
+        *((byte*)b + 364) = 1;
+    }
+
+    internal static unsafe void cor(CPagePropSeqDep* b)
+    {
+        if (*((int*)b + 51) != 0)
+        {
+            dsk(*((int*)b + 51), (PAGES)33, 1);
+            ecb((CPropertyPage*)b, 1);
+        }
+    }
+
+    internal static unsafe void cos(CPagePropSeqDep* b, double Value)
+    {
+        if (*((int*)b + 51) != 0)
+        {
+            dsk(*((int*)b + 51), (PAGES)33, 1);
+            ecb((CPropertyPage*)b, 1);
+        }
+
+        CRealSpin* pSpinW1;
+        float W;
+        {
+            var tmpVar2 = ebu(*((int*)b + 52));
+            W = (float)tmpVar2;
+        }
+        {
+            var tmpVar3 = ech((CWnd*)b, 1886);
+            pSpinW1 = (CRealSpin*)tmpVar3;
+        }
+        // The spin value must stay above half of W. For example, with W of 4.0 and a spin value of
+        // 2.0, the spin is set to 2.1. If control 1886 does not exist, this step is skipped.
+        if (pSpinW1 != null && ece(pSpinW1) <= W / 2.0)
+        {
+            eca(pSpinW1, W / 2.0 + 0.1);
+        }
+    }
+
+    internal static unsafe CPagePropSeqDep.delegate_proxy_type cou(msclr.delegate_map.@internal.di* b, CPagePropSeqDep* pNativeTarget)
+    {
+        // The proxy is created only on first use and then reused, so every call returns the same
+        // delegate for this target.
+        if (coz((dj*)((int)b + 4)) == null)
+        {
+            coy((dj*)((int)b + 4), new CPagePropSeqDep.delegate_proxy_type(pNativeTarget));
+        }
+        CPagePropSeqDep.delegate_proxy_type functionReturnValue = coz((dj*)((int)b + 4));
+        return functionReturnValue;
+    }
+
+    [SecuritySafeCritical()]
+    [DebuggerStepThrough()]
+    internal static unsafe dj* cow(dj* b)
+    {
+        // This follows the same slot pattern as ckv: allocate here, set the target with coy,
+        // release with cox.
+        IntPtr tmpVar = (IntPtr)GCHandle.Alloc(null);
+        *((int*)b) = (int)tmpVar.ToPointer();
+        return b;
+    }
+
+    [DebuggerStepThrough(), SecurityCritical()]
+    internal static unsafe void cox(dj* b)
+    {
+        IntPtr tmpVar = new IntPtr(*((int*)b));
+        GCHandle tmpVar2 = (GCHandle)tmpVar;
+        tmpVar2.Free();
+        *((int*)b) = 0;
+    }
+
+    [DebuggerStepThrough(), SecurityCritical()]
+    internal static unsafe dj* coy(dj* b, CPagePropSeqDep.delegate_proxy_type t)
+    {
+        dj* functionReturnValue;
+        IntPtr tmpVar = new IntPtr(*((int*)b));
+        GCHandle tmpVar2 = (GCHandle)tmpVar;
+        tmpVar2.Target = t;
+        functionReturnValue = b;
+        return functionReturnValue;
+    }
+
+    [SecuritySafeCritical()]
+    internal static unsafe CPagePropSeqDep.delegate_proxy_type coz(dj* b)
+    {
+        CPagePropSeqDep.delegate_proxy_type functionReturnValue;
+        IntPtr tmpVar = new IntPtr(*((int*)b));
+        GCHandle tmpVar2 = (GCHandle)tmpVar;
+        functionReturnValue = (CPagePropSeqDep.delegate_proxy_type)tmpVar2.Target;
+        return functionReturnValue;
+    }
+
+    [SecuritySafeCritical()]
+    internal static unsafe CPagePropSeqDep.delegate_proxy_type cpa(dj* b)
+    {
+        CPagePropSeqDep.delegate_proxy_type functionReturnValue;
+        IntPtr tmpVar = new IntPtr(*((int*)b));
+        GCHandle tmpVar2 = (GCHandle)tmpVar;
+        functionReturnValue = (CPagePropSeqDep.delegate_proxy_type)tmpVar2.Target;
+        return functionReturnValue;
+    }
+
+    internal static unsafe void cpc(CDataExchange* pDX, int nIDC, Microsoft.VisualC.MFC.dg* control)
+    {
+        // This throws only when all three are true: the control has no window, no child with this
+        // ID exists, and creating the control fails.
+        if (*((int*)control + 8) == 0 && ebt((CWnd*)control) == null && cpe(control, 0, nIDC, *((int*)pDX + 1)) == 0)
+        {
+            AfxThrowNotSupportedException();
+        }
+    }
+
+    internal static unsafe HWND__* cpf(Microsoft.VisualC.MFC.dg* b)
+    {
+        HWND__* functionReturnValue;
+        M3CustomControls.ImagePicker MyControl = null;
+        // The control site pointer is the field at index 27.
+        Microsoft.VisualC.MFC.CWinFormsControlSite* site = (Microsoft.VisualC.MFC.CWinFormsControlSite*)*((int*)b + 27);
+        MyControl = null;
+        if (site != null)
+        {
+            M3CustomControls.ImagePicker tmpVar;
+            {
+                var tmpVar2 = site;
+                tmpVar = (cie(tmpVar2));
+            }
+            MyControl = tmpVar;
+        }
+        HWND__* tmpVar3;
+        tmpVar3 = (HWND__*) (MyControl.Handle).ToPointer();
+        functionReturnValue = tmpVar3;
+        return functionReturnValue;
+    }
+
+    internal static unsafe void cqp()
+    {
+        // cqq is registered to run when the process exits.
+        _atexit_m(&cqq);
+    }
+
+    internal static unsafe void cqu(std.runtime_error* b)
+    {
+        {
+            var tmpVar2 = (std.exception*)b;
+            edc(tmpVar2);
+        }
+    }
+
+    internal static unsafe std.dr* crx(std.dr* b, sbyte* _Ptr)
+    {
+        *((int*)b + 4) = 0;
+        *((int*)b + 5) = 0;
+        crz(b, false, 0);
+
+        {
+            uint tmpVar;
+            {
+                var tmpVar3 = _Ptr;
+                // An empty source string gives length 0 without calling strlen.
+                if ((int)*tmpVar3 == 0)
+                {
+                    tmpVar = 0;
+                }
+                else
+                {
+                    tmpVar = strlen(_Ptr);
+                }
+            }
+            cry(b, _Ptr, tmpVar);
+            return b;
+        }
+
+    }
+
+    internal static unsafe CRuntimeClass* csj()
+    {
+        CRuntimeClass* functionReturnValue;
+        functionReturnValue = exn();
+        return functionReturnValue;
+    }
+
+    internal static unsafe AFX_MSGMAP* csm(CMainFrame* b)
+    {
+        AFX_MSGMAP* functionReturnValue;
+        functionReturnValue = csn();
+        return functionReturnValue;
+    }
+
+    internal static unsafe void csr(CMainFrame* b, CEmbDoc* pOlePrintEmbDoc, CEmbView* pOlePrintEmbView)
+    {
+        *((int*)b + 12445) = (int)pOlePrintEmbDoc;
+        *((int*)b + 12446) = (int)pOlePrintEmbView;
+        *((int*)b + 12447) = 1;
+    }
+
+    internal static unsafe void css(CMainFrame* b)
+    {
+        *((int*)b + 12447) = 0;
+        *((int*)b + 12445) = 0;
+        *((int*)b + 12446) = 0;
+    }
+
+    internal static unsafe CPaneDialog_* csv(CMainFrame* b, CStateBar.PUNCH_STATE State)
+    {
+        CPaneDialog_* functionReturnValue;
+        CPaneDialog_* tmpVar2 = null;
+        // States 1 through 8 each map to one pane embedded in the frame. Any other state returns
+        // null.
+        if (State == (CStateBar.PUNCH_STATE)1)
+        {
+            tmpVar2 = (CPaneDialog_*)((int)b + 23984);
+        }
+        else if (State == (CStateBar.PUNCH_STATE)2)
+        {
+            tmpVar2 = (CPaneDialog_*)((int)b + 24924);
+        }
+        else if (State == (CStateBar.PUNCH_STATE)3)
+        {
+            tmpVar2 = (CPaneDialog_*)((int)b + 25856);
+        }
+        else if (State == (CStateBar.PUNCH_STATE)4)
+        {
+            tmpVar2 = (CPaneDialog_*)((int)b + 26788);
+        }
+        else if (State == (CStateBar.PUNCH_STATE)5)
+        {
+            tmpVar2 = (CPaneDialog_*)((int)b + 27720);
+        }
+        else if (State == (CStateBar.PUNCH_STATE)6)
+        {
+            tmpVar2 = (CPaneDialog_*)((int)b + 28652);
+        }
+        else if (State == (CStateBar.PUNCH_STATE)7)
+        {
+            tmpVar2 = (CPaneDialog_*)((int)b + 29604);
+        }
+        else if (State == (CStateBar.PUNCH_STATE)8)
+        {
+            tmpVar2 = (CPaneDialog_*)((int)b + 30560);
+        }
+        functionReturnValue = tmpVar2;
+        return functionReturnValue;
+    }
+
+    internal static unsafe void csx(CMainFrame* b, CTool.TOOL SelectedTool)
+    {
+        elu((CWorkState*)((int)b + 48808), b, SelectedTool);
+    }
+
+    internal static unsafe void csy(CMainFrame* b, dx* pAvailableTool, dx* pSelectedTool, du* pAvailableUiObjects)
+    {
+        eum((CWorkState*)((int)b + 48808), pAvailableTool, pSelectedTool, pAvailableUiObjects);
+    }
+
+    internal static unsafe CWorkState* csz(CMainFrame* b)
+    {
+        CWorkState* functionReturnValue;
+        functionReturnValue = (CWorkState*)((int)b + 48808);
+        return functionReturnValue;
+    }
+
+    internal static unsafe int ctc(CMainFrame* b, System.UInt32 nIDResource, System.UInt32 dwDefaultStyle, CWnd* pParentWnd, CCreateContext* pContext)
+    {
+        int functionReturnValue;
+        *((byte*)b + 49824) = 0;
+        int tmpVar2;
+        {
+            var tmpVar3 = (CMDIFrameWndEx*)b;
+            var tmpVar4 = ess(tmpVar3, nIDResource, dwDefaultStyle, pParentWnd, pContext);
+            tmpVar2 = (tmpVar4);
+        }
+        *((byte*)b + 49824) = 1;
+        functionReturnValue = tmpVar2;
+        return functionReturnValue;
+    }
+
+    internal static unsafe int ctd(CMainFrame* b, CDockablePane* A_0)
+    {
+        int functionReturnValue;
+
+        CBaseTabbedPane* p_TabbedBar;
+        {
+            var tmpVar2 = (CBasePane*)((int)b + 23984);
+            p_TabbedBar = esr(tmpVar2);
+        }
+        // Closing the tabbed pane that holds the first punch pane clears the flag and resets the
+        // punch state to 0, before the base close runs.
+        if (p_TabbedBar != null && p_TabbedBar == A_0)
+        {
+            *((byte*)b + 49824) = 0;
+            esq(*((int*)b + 5995), (CStateBar.PUNCH_STATE)0);
+        }
+
+        int tmpVar3;
+        {
+            var tmpVar4 = (CMDIFrameWndEx*)b;
+            tmpVar3 = esp(tmpVar4, A_0);
+        }
+        functionReturnValue = tmpVar3;
+        return functionReturnValue;
+    }
+
+    internal static unsafe void ctg(CMainFrame* b, CCmdUI* pCmdUI)
+    {
+        int enable;
+        ATL.v* pText = cmx((CDotNetWnd*)*((int*)b + 9703), (uint)*((int*)pCmdUI + 1));
+        int tmpVar2;
+        // An item is enabled only when the work state allows its ID and field 2960 is nonzero.
+        if (eso((CWorkState*)((int)b + 48808), (uint)*((int*)pCmdUI + 1)) != 0 && *((int*)b + 2960) != 0)
+        {
+            tmpVar2 = 1;
+        }
+        else
+        {
+            tmpVar2 = 0;
+        }
+        enable = tmpVar2;
+        cmv((CDotNetWnd*)*((int*)b + 9703), pText, enable);
+    }
+
+    internal static unsafe void cth(CMainFrame* b, CCmdUI* pCmdUI)
+    {
+        int MyVariable = 0;
+        ATL.v* pText = cmx((CDotNetWnd*)*((int*)b + 9703), (uint)*((int*)pCmdUI + 1));
+        MyVariable = eso((CWorkState*)((int)b + 48808), (uint)*((int*)pCmdUI + 1));
+        cmu((CDotNetWnd*)*((int*)b + 9703), pText, MyVariable, 0);
+    }
+
+    internal static unsafe void cti(CMainFrame* b)
+    {
+        int tmpVar2;
+        int tmpVar3 = *((int*)b + 12414);
+        uint tmpVar4;
+        {
+            var tmpVar5 = (CWnd*)tmpVar3;
+            tmpVar4 = ebr(tmpVar5);
+        }
+        // 268435456 is the WS_VISIBLE style bit. A hidden bar is shown and a visible bar is
+        // hidden.
+        if ((tmpVar4 & 268435456) == 0)
+        {
+            tmpVar2 = 1;
+        }
+        else
+        {
+            tmpVar2 = 0;
+        }
+        esm((CFrameWnd*)b, *((int*)b + 12414), tmpVar2, 0);
+    }
+
+    internal static unsafe void ctm(CMainFrame* b)
+    {
+        CUIManager* pUIManager = (CUIManager*)*((int*)b + 12415);
+        {
+            var tmpVar2 = (CWnd*)((int)b + 38828);
+            int tmpVar3;
+            // This flips the pane's visibility, then refreshes the UI manager for the tool
+            // currently selected in the tool manager, at index 31.
+            if (ecg(tmpVar2) == 0)
+            {
+                tmpVar3 = 1;
+            }
+            else
+            {
+                tmpVar3 = 0;
+            }
+            etc(tmpVar2, tmpVar3);
+        }
+        CToolManager* tmpVar4;
+        {
+            var tmpVar5 = *((int*)pUIManager + 2);
+            tmpVar4 = (CToolManager*)tmpVar5;
+        }
+        esl(pUIManager, (CTool.TOOL)(*((int*)tmpVar4 + 31)));
+    }
+
+    internal static unsafe void cto(CMainFrame* b)
+    {
+        CUIManager* pUIManager = (CUIManager*)*((int*)b + 12415);
+        {
+            var tmpVar2 = (CWnd*)((int)b + 42148);
+            int tmpVar3;
+            if (ecg(tmpVar2) == 0)
+            {
+                tmpVar3 = 1;
+            }
+            else
+            {
+                tmpVar3 = 0;
+            }
+            etc(tmpVar2, tmpVar3);
+        }
+        CToolManager* tmpVar4;
+        {
+            var tmpVar5 = *((int*)pUIManager + 2);
+            tmpVar4 = (CToolManager*)tmpVar5;
+        }
+        esk(pUIManager, (CTool.TOOL)(*((int*)tmpVar4 + 31)));
+    }
+
+    internal static unsafe void ctq(CMainFrame* b)
+    {
+        CUIManager* pUIManager = (CUIManager*)*((int*)b + 12415);
+        // Visibility is read once, before the toggle. That value then drives both the toggle and
+        // the choice of mode.
+        int visible = IsWindowVisible(*((int*)b + 11367 + 8));
+        {
+            var tmpVar2 = (CWnd*)((int)b + 45468);
+            int tmpVar3;
+            if (visible == 0)
+            {
+                tmpVar3 = 1;
+            }
+            else
+            {
+                tmpVar3 = 0;
+            }
+            etc(tmpVar2, tmpVar3);
+        }
+        CToolManager* tmpVar4;
+        {
+            var tmpVar5 = *((int*)pUIManager + 2);
+            tmpVar4 = (CToolManager*)tmpVar5;
+        }
+        esj(pUIManager, (CTool.TOOL)(*((int*)tmpVar4 + 31)));
+        CWnd* b_1;
+        // Showing the pane records mode 1711 at index 12454. Hiding it clears the mode, switches
+        // to 1716, picks tool 0 and repaints.
+        if (visible == 0)
+        {
+            *((int*)b + 12454) = 1711;
+            esi(*((int*)b + 12415), csu(b), 1711);
+        }
+        else
+        {
+            *((int*)b + 12454) = 0;
+            esi(*((int*)b + 12415), csu(b), 1716);
+            esh(*((int*)b + 12415), csu(b), (CTool.TOOL)0, 1);
+            {
+                var tmpVar6 = (CWnd*)csu(b);
+                b_1 = tmpVar6;
+            }
+            {
+                var tmpVar7 = *((int*)b_1 + 8);
+                InvalidateRect(tmpVar7, 0, 1);
+            }
+        }
+    }
+
+    internal static unsafe void cts(CMainFrame* b)
+    {
+        // Nothing happens unless a mode is recorded. The reset switches to 1716 and repaints the
+        // whole view.
+        if (*((int*)b + 12454) != 0)
+        {
+            *((int*)b + 12454) = 0;
+            esi(*((int*)b + 12415), csu(b), 1716);
+            CWnd* b_1;
+            {
+                var tmpVar2 = (CWnd*)csu(b);
+                b_1 = tmpVar2;
+            }
+            {
+                var tmpVar3 = *((int*)b_1 + 8);
+                InvalidateRect(tmpVar3, 0, 1);
+            }
+        }
+    }
+
+    internal static unsafe void ctv(CMainFrame* b, ATL.v* Text, int ID)
+    {
+        // Nothing is forwarded when no managed ribbon window is attached, that is, when index 9703
+        // is zero.
+        if (*((int*)b + 9703) != 0)
+        {
+            cne((CDotNetWnd*)*((int*)b + 9703), Text, ID);
+        }
+    }
+
+    internal static unsafe int ctw(CMainFrame* b)
+    {
+        int functionReturnValue;
+        int tmpVar2 = 0;
+        if (*((int*)b + 9703) != 0)
+        {
+            tmpVar2 = cng((CDotNetWnd*)*((int*)b + 9703));
+        }
+        functionReturnValue = tmpVar2;
+        return functionReturnValue;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool cuc([MarshalAs(UnmanagedType.U1)] bool ShowFormWait)
+    {
+        bool functionReturnValue;
+        bool tmpVar2 = Level_BELLARIO.Level.CheckInternet(ShowFormWait);
+        functionReturnValue = tmpVar2;
+        return functionReturnValue;
+    }
+
+    internal static unsafe void cue(CMainFrame* b)
+    {
+        *((int*)b + 12454) = 1711;
+        esi(*((int*)b + 12415), csu(b), 1711);
+    }
+
+    internal static unsafe void cug(CMainFrame* b)
+    {
+        *((int*)b + 12454) = 1712;
+        esi(*((int*)b + 12415), csu(b), 1712);
+    }
+
+    internal static unsafe void cui(CMainFrame* b)
+    {
+        *((int*)b + 12454) = 1713;
+        esi(*((int*)b + 12415), csu(b), 1713);
+    }
+
+    internal static unsafe void cuk(CMainFrame* b)
+    {
+        *((int*)b + 12454) = 1714;
+        esi(*((int*)b + 12415), csu(b), 1714);
+    }
+
+    internal static unsafe void cum(CMainFrame* b)
+    {
+        // This mode is not recorded at index 12454, so cts will not reset it.
+        esi(*((int*)b + 12415), csu(b), 1715);
+    }
+
+    internal static unsafe void cuu(CMainFrame* b)
+    {
+        int tmpVar2;
+        {
+            var tmpVar3 = (CWorkState*)((int)b + 48808);
+            tmpVar2 = ern(tmpVar3, 1094);
+        }
+        // The tool changes only when ern returns zero for 1094. Any recorded mode is reset first.
+        if (tmpVar2 == 0)
+        {
+            cts(b);
+            esh(*((int*)b + 12415), csu(b), (CTool.TOOL)0, 1);
+        }
+    }
+
+    internal static unsafe void cuv(CMainFrame* b)
+    {
+        int tmpVar2;
+        {
+            var tmpVar3 = (CWorkState*)((int)b + 48808);
+            tmpVar2 = ern(tmpVar3, 32816);
+        }
+        // This is the same pattern as cuu, with ID 32816 and tool 1.
+        if (tmpVar2 == 0)
+        {
+            cts(b);
+            esh(*((int*)b + 12415), csu(b), (CTool.TOOL)1, 1);
+        }
+    }
+
+    internal static unsafe void cuw(CMainFrame* b)
+    {
+        int tmpVar2;
+        {
+            var tmpVar3 = (CWorkState*)((int)b + 48808);
+            tmpVar2 = ern(tmpVar3, 32817);
+        }
+        if (tmpVar2 == 0)
+        {
+            // ern is checked with ID 32817. The state from cst, if there is one, is passed 0
+            // through erm before tool 2 is selected.
+            if (cst(b) != null)
+            {
+                erm(cst(b), 0);
+            }
+            esh(*((int*)b + 12415), csu(b), (CTool.TOOL)2, 1);
+        }
+    }
+}
