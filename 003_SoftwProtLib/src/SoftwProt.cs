@@ -10,6 +10,7 @@ using System.IO.Compression;
 
 namespace SoftwProtLib
 {
+  using Level = Level_BELLARIO.Level;
   public class SoftwProt
   {
   // Estrae i file di Zip nelle rispettive cartelle del Systems
