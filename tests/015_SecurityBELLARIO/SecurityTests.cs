@@ -1,6 +1,11 @@
 using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using PaillettesInfo;
 using Security_BELLARIO;
 using Xunit;
 
@@ -59,6 +64,53 @@ namespace Embroidery.Tests
                 Assert.Equal("Punch Entry", dialog.GetCurrentSystem());
                 dialog.SetCurrentSystem(1);
                 Assert.Equal("Punch Entry Offer", dialog.GetCurrentSystem());
+            }
+        }
+
+        [Fact]
+        public void PaillInfo_ShowsEachColourAsASwatchWithItsTwoCounts()
+        {
+            Color blue = Color.FromArgb(0x33, 0x66, 0x99);
+            using (PaillInfo info = new PaillInfo(new List<Color> { Color.Red, blue }, new List<int> { 120, 40 }, new List<int> { 8, 0 }))
+            {
+                info.Show();
+                DataGridView grid = (DataGridView)info.Controls["dataGridPaillettes"];
+                Assert.Equal(new object[] { "-65536", "120", "8" }, grid.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
+                Assert.Equal(new object[] { blue.ToArgb().ToString(), "40", "0" }, grid.Rows[1].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
+                using (Bitmap shot = new Bitmap(grid.Width, grid.Height))
+                {
+                    grid.DrawToBitmap(shot, new Rectangle(Point.Empty, grid.Size));
+                    Rectangle cell = grid.GetCellDisplayRectangle(0, 1, false);
+                    Assert.Equal(blue.ToArgb(), shot.GetPixel(cell.X + cell.Width / 2, cell.Y + cell.Height / 2).ToArgb());
+                }
+            }
+        }
+
+        [Fact]
+        public void LanguageMan_MapsTheRegistryLanguageToCultureAndResourceSuffix()
+        {
+            const string key = @"HKEY_CURRENT_USER\Software\BELLARIO_UD";
+            object saved = Registry.GetValue(key, "Language", null);
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture, uiCulture = Thread.CurrentThread.CurrentUICulture;
+            try
+            {
+                Registry.SetValue(key, "Language", "Spanish");
+                LanguageMan.LoadCulure();
+                Assert.Equal("es-ES", Thread.CurrentThread.CurrentUICulture.Name);
+                Assert.Equal("_SPA", LanguageMan.GetExtension());
+                Registry.SetValue(key, "Language", "German");
+                LanguageMan.LoadCulure();
+                Assert.Equal("en", Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName);
+                Assert.Equal("_ENG", LanguageMan.GetExtension());
+            }
+            finally
+            {
+                if (saved != null)
+                    Registry.SetValue(key, "Language", saved);
+                else
+                    Registry.CurrentUser.CreateSubKey(@"Software\BELLARIO_UD").DeleteValue("Language", false);
+                Thread.CurrentThread.CurrentCulture = culture;
+                Thread.CurrentThread.CurrentUICulture = uiCulture;
             }
         }
 
