@@ -49,12 +49,15 @@ namespace PolygonSplitter
 
         #region Public Methods
         /// <summary>
-        /// The selected index is kept, and the entry and exit slots are emptied.
+        /// The selected index is kept, and the entry and exit slots go back to unset, so the
+        /// two-slot rule still holds for the next load.
         /// </summary>
         public void Clear()
         {
             m_Columns.Clear();
             m_IOPoints.Clear();
+            m_IOPoints.Add(new PointF(9.2233720368547801E+18F, 9.2233720368547801E+18F));
+            m_IOPoints.Add(new PointF(9.2233720368547801E+18F, 9.2233720368547801E+18F));
         }
         #endregion
 

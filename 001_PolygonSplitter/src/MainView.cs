@@ -346,7 +346,7 @@ namespace PolygonSplitter
         /// </summary>
         public void TransformPointsDevToWorld(PointF[] PtsF)
         {
-            m_DrawGrfx.TransformPoints(System.Drawing.Drawing2D.CoordinateSpace.World, 
+            TransformPoints(System.Drawing.Drawing2D.CoordinateSpace.World, 
                                        System.Drawing.Drawing2D.CoordinateSpace.Device,
                                        PtsF);
         }
@@ -356,7 +356,7 @@ namespace PolygonSplitter
         /// </summary>
         public void TransformPointsWordlToDev(PointF[] Pts)
         {
-            m_DrawGrfx.TransformPoints(System.Drawing.Drawing2D.CoordinateSpace.Device, 
+            TransformPoints(System.Drawing.Drawing2D.CoordinateSpace.Device, 
                                        System.Drawing.Drawing2D.CoordinateSpace.World, 
                                        Pts);            
         }
@@ -364,7 +364,7 @@ namespace PolygonSplitter
         public PointF TransformPointDevToWorld(Point Pt)
         {
             PointF[] points = new PointF[] { Pt };
-            m_DrawGrfx.TransformPoints(System.Drawing.Drawing2D.CoordinateSpace.World, 
+            TransformPoints(System.Drawing.Drawing2D.CoordinateSpace.World, 
                                        System.Drawing.Drawing2D.CoordinateSpace.Device, 
                                        points);
             return points[0];
@@ -373,10 +373,26 @@ namespace PolygonSplitter
         public PointF TransformPointWordlToDev(PointF Pt)
         {
             PointF[] points = new PointF[] { Pt };
-            m_DrawGrfx.TransformPoints(System.Drawing.Drawing2D.CoordinateSpace.Device,
+            TransformPoints(System.Drawing.Drawing2D.CoordinateSpace.Device,
                                        System.Drawing.Drawing2D.CoordinateSpace.World, 
                                        points);
             return points[0];
+        }
+
+        /// <summary>
+        /// Graphics.TransformPoints between world and device space is not implemented in Mono's
+        /// libgdiplus (it returns the points unchanged), so the world transform and the
+        /// millimetre page unit are applied here.
+        /// </summary>
+        private static void TransformPoints(System.Drawing.Drawing2D.CoordinateSpace dest,
+                                            System.Drawing.Drawing2D.CoordinateSpace src, PointF[] pts)
+        {
+            System.Drawing.Drawing2D.Matrix m = m_DrawGrfx.Transform;
+            m.Multiply(new System.Drawing.Drawing2D.Matrix(m_Dpi / 25.4f, 0, 0, m_Dpi / 25.4f, 0, 0),
+                       System.Drawing.Drawing2D.MatrixOrder.Append);
+            if (dest == System.Drawing.Drawing2D.CoordinateSpace.World)
+                m.Invert();
+            m.TransformPoints(pts);
         }
 
         /// <summary>
@@ -422,14 +438,14 @@ namespace PolygonSplitter
 
             m_DrawGrfx = CreateGraphics();
             // Page units in millimetres scaled by the zoom make one world unit equal zoom
-            // millimetres on screen, matching PixToMillimeter.
+            // millimetres on screen, matching PixToMillimeter. The zoom is applied with the
+            // world scale below, as Mono's libgdiplus ignores PageScale.
             m_DrawGrfx.PageUnit = GraphicsUnit.Millimeter;
-            m_DrawGrfx.PageScale = m_ZoomValue;
             #region device-coordinate-system
 
             // Change the y-orientation of the display area to y=positive to the value
-            // increasing upwards. This creates a Cartesian coordinate system.
-            m_DrawGrfx.ScaleTransform(1.0f, -1.0f);
+            // increasing upwards. This creates a Cartesian coordinate system, scaled by the zoom.
+            m_DrawGrfx.ScaleTransform(m_ZoomValue, -m_ZoomValue);
 
             // Then move the origin to its position in the display area
             m_DrawGrfx.TranslateTransform(m_Origin.X, -m_Origin.Y);
