@@ -467,7 +467,7 @@ namespace BackupTool.Bellario.Windows.Forms
 		
 		/// <remarks>Aggiunge un  nodo all'Albero</remarks>
 		
-		public TriStateTreeNode AddTreeNode(System.Windows.Forms.TreeNodeCollection colNodes, string sNodeText, int iImageIndex, System.Windows.Forms.CheckState eCheckBoxState)
+		public TriStateTreeNode AddTreeNode(System.Windows.Forms.TreeNodeCollection colNodes, string sNodeText, int iImageIndex, System.Windows.Forms.CheckState eCheckBoxState = System.Windows.Forms.CheckState.Unchecked)
 		{
 			TriStateTreeNode objNewTreeNode = new TriStateTreeNode(sNodeText);
 			
