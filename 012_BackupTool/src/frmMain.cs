@@ -1960,7 +1960,9 @@ namespace BackupTool
                                 DestFolder = GetF3ConfigurationPath();
                             }
 
-                            FileDest = SourcePath.Replace(SourceFolder, DestFolder);
+                            // Both sides in one form: Mono turns the backslashes of a path that has
+                            // passed through Path.GetDirectoryName into slashes.
+                            FileDest = Path.GetFullPath(SourcePath).Replace(Path.GetFullPath(SourceFolder), DestFolder);
                             FolderDest = Path.GetDirectoryName(FileDest);
                             folder = new DirectoryInfo(FolderDest);
                             if (!folder.Exists)
