@@ -153,7 +153,7 @@ namespace Embroidery.Tests
         }
 
         [Fact]
-        public void RestoreFromMissingFolder_SaysSoAndCopiesNothing()
+        public void RestoreFromMissingFolder_SaysSoAndCopiesNothing_ThenAppBoxAndExit()
         {
             WithConfigFolder(dir =>
             {
@@ -169,6 +169,10 @@ namespace Embroidery.Tests
                         Find<Button>(form, "cmdSave").PerformClick();
                         Assert.Equal(new[] { "Error: The backup folder does not exist: choose one." }, answers.Seen);
                     }
+                    Find<CheckBox>(form, "chkFocusCut").Checked = false;
+                    Assert.Equal(new[] { "MILLENNIUM III" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Name));
+                    Find<Button>(form, "cmdExit").PerformClick();
+                    Assert.True(form.IsDisposed);
                 }
                 Assert.False(Directory.Exists(Path.Combine(dir, "appdata")));
             });
