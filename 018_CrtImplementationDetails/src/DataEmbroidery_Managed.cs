@@ -32,7 +32,7 @@ public partial class DataEmbroidery_Managed : IDisposable
 		GC.SuppressFinalize(this);
 	}
 
-	public unsafe ValueType GetBackgroundColor()
+	public unsafe Color GetBackgroundColor()
 	{
 		uint color = *(uint*)((byte*)m_pDataEmbroidery + BackgroundColorOffset);
 		// Native value is stored as 0x00BBGGRR, so red is the low byte, e.g. 0x00FF8000 gives

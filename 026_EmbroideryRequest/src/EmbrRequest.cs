@@ -4,30 +4,8 @@ using System.Windows;
 using System.IO;
 using Microsoft.Win32;
 using System.Drawing;
-using Thread_List;
-using DocumentCXM;
-using DocumentFCS;
-using SerializedData;
 using EmbOperation;
-using DVLDataManaged;
-using ReadMUEmbroidery;
-using PmuEmb;
-using FocusColours;
-using BasicCommon;
-using IconManager;
-using FigureIcon;
-using ImageWrapper;
 using DataFlowManagerManaged;
-using EmbDevice;
-using FocusDevice;
-using EmbroideryManaged;
-using M3Family;
-using M3ThreadTable;
-using DataCxmManaged;
-using DataPmuManaged;
-using DataLmuManaged;
-using DataFcsManaged;
-using Pipe_Lmu_Embroidery;
 
 namespace EmbroideryRequest
 {
@@ -98,9 +76,9 @@ namespace EmbroideryRequest
             m_ApplicationDataPath = Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
 			m_DataPowersTable = DataPowersTable;
 
-			// Holding Left Ctrl while this object is built turns on the debug messages passed to
+			// Holding Ctrl while this object is built turns on the debug messages passed to
 			// icon extraction.
-			if (System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.LeftCtrl))
+			if ((System.Windows.Forms.Control.ModifierKeys & System.Windows.Forms.Keys.Control) != 0)
 			{
 					m_ShowDebugMessage = true;
 			}

@@ -1,0 +1,23 @@
+using System;
+
+namespace CodeManager_Managed_
+{
+    public partial class CodeManager_Managed
+    {
+        ~CodeManager_Managed()
+        {
+            Dispose(false);
+        }
+
+        void ReleaseManaged()
+        {
+            ReleaseUnmanaged();
+        }
+
+        unsafe void ReleaseUnmanaged()
+        {
+            Module1.Delete(m_pCodeManager);
+            m_pCodeManager = null;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the engine's managed thread and laser-power data classes (Thread_Managed, ThreadConsume_Managed,
+// DataPowersTable_Managed), defined in native-engine assemblies that are not here. Only what the callers
+// in this repository use: the types themselves, handed on between the wrappers and EmbrRequest.
+
+/// <summary>One thread (colour) of a design, as the engine lists them.</summary>
+public class Thread_Managed { }
+
+/// <summary>Thread consumption of a design, as the engine computes it.</summary>
+public class ThreadConsume_Managed { }
+
+/// <summary>Laser powers table handed to the laser export.</summary>
+public class DataPowersTable_Managed { }
