@@ -109,6 +109,9 @@ public static unsafe class Module1
 		for (int i = 0; i < IO->Formats.Count; i++)
 			Delete(IO->Formats.Items[i]);
 		Delete(IO->Formats.Items);
+		Delete(IO->DeviceOption);
+		Delete(IO->Plotter);
+		Delete(IO->Galvo);
 		Delete(IO);
 	}
 

@@ -53,6 +53,7 @@ namespace Embroidery.Tests
 
             Assert.False(req.GetFileType(missing, ref type));
             Assert.False(req.GetFileType(NewFile("a.xyz"), ref type));
+            Assert.False(req.GetFileType(Directory.CreateDirectory(Path.Combine(TestFiles.NewFolder(), "d.pmu")).FullName, ref type));
             Assert.Equal("unchanged", type);
             Assert.False(req.GetCreationDate(missing, ref available, ref date));
             Assert.False(EmbrRequest.LoadFileInfo(missing, ref info));
