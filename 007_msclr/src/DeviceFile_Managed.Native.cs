@@ -36,26 +36,26 @@ public partial class DeviceFile_Managed
 
     public static unsafe bool ExporttoFile(DataFlowManager_Managed DataFlowManager, string FileName, string ObjSrc, string CodeMark, bool ShowMessages)
     {
-        return Module1.DataFlowManager_Export((CDataFlowManager*)DataFlowManager.GetDataFlowManager_Unmanaged(), null, FileName, ObjSrc, CodeMark, null, ShowMessages);
+        return Module1.DataFlowManager_Export((CDataFlowManager*)DataFlowManager.GetDataFlowManager_Unmanaged(), null, FileName, ObjSrc, CodeMark, ShowMessages);
     }
 
     public static unsafe bool ExporttoShapesFile(DeviceDocumentFcs_Managed DevFCS, DataFlowManager_Managed DataFlowManager, string FileName)
     {
-        return Module1.DataFlowManager_Export((CDataFlowManager*)DataFlowManager.GetDataFlowManager_Unmanaged(), DevFCS.GetDeviceDocumentFcs_Unmanaged(), FileName, Get_DEVICE_DOCUMENT_FCS(), Get_OBJ_SHAPES(), null, true);
+        return Module1.DataFlowManager_Export((CDataFlowManager*)DataFlowManager.GetDataFlowManager_Unmanaged(), DevFCS.GetDeviceDocumentFcs_Unmanaged(), FileName, Get_DEVICE_DOCUMENT_FCS(), Get_OBJ_SHAPES(), true);
     }
 
     public static unsafe bool ExporttoCXMFile(DeviceDocumentFcs_Managed DevFCS, DataFlowManager_Managed DataFlowManager, string FileName)
     {
-        return Module1.DataFlowManager_Export((CDataFlowManager*)DataFlowManager.GetDataFlowManager_Unmanaged(), DevFCS.GetDeviceDocumentFcs_Unmanaged(), FileName, Get_DEVICE_DOCUMENT_FCS(), Get_FILE_CXM(), null, true);
+        return Module1.DataFlowManager_Export((CDataFlowManager*)DataFlowManager.GetDataFlowManager_Unmanaged(), DevFCS.GetDeviceDocumentFcs_Unmanaged(), FileName, Get_DEVICE_DOCUMENT_FCS(), Get_FILE_CXM(), true);
     }
 
     public static unsafe bool ExporttoEmbMachine(DataFlowManager_Managed DataFlowManager, string FileName)
     {
-        return Module1.DataFlowManager_Export((CDataFlowManager*)DataFlowManager.GetDataFlowManager_Unmanaged(), null, FileName, null, Get_DEVICE_MACHINE(), null, true);
+        return Module1.DataFlowManager_Export((CDataFlowManager*)DataFlowManager.GetDataFlowManager_Unmanaged(), null, FileName, null, Get_DEVICE_MACHINE(), true);
     }
 
     public static unsafe bool ExporttoLaserMachine(DataFlowManager_Managed DataFlowManager, string FileName, DataPowersTable_Managed DataPowersTable, string MachineType)
     {
-        return Module1.DataFlowManager_Export((CDataFlowManager*)DataFlowManager.GetDataFlowManager_Unmanaged(), null, FileName, null, MachineType, null, true);
+        return Module1.DataFlowManager_Export((CDataFlowManager*)DataFlowManager.GetDataFlowManager_Unmanaged(), null, FileName, null, MachineType, true);
     }
 }

@@ -134,7 +134,7 @@ public static unsafe class Module1
 	/// the stand-in has no readers or writers, so nothing is transferred.</summary>
 	public static bool DataFlowManager_Transfer(CDataFlowManager* p, string ObjSrc, string PathSrc, string ObjDst, string PathDst, void* DocDst, bool ShowMessages) { return false; }
 
-	public static bool DataFlowManager_Export(CDataFlowManager* p, void* Document, string FileName, string ObjSrc, string ObjDst, void* Table, bool ShowMessages) { return false; }
+	public static bool DataFlowManager_Export(CDataFlowManager* p, void* Document, string FileName, string ObjSrc, string ObjDst, bool ShowMessages) { return false; }
 
 	public static CGalvaLaserDescription* alu(CDeviceGalvaLaserMachine* m) { return &m->Description; }
 	public static CLaserDescription* alt(CDeviceLaserMachine* m) { return &m->Description; }

@@ -7,10 +7,13 @@ namespace DataFlowManagerManaged
     public partial class DataFlowManager_Managed
     {
         /// <summary>
-        /// The control panel stays owned by its wrapper; this object only refers to it.
+        /// The control panel stays owned by its wrapper, which is kept alive while this object refers to it.
         /// </summary>
+        IODevicesControlPanel_Managed m_ControlPanel;
+
         public unsafe DataFlowManager_Managed(IODevicesControlPanel_Managed ControlPanel)
         {
+            m_ControlPanel = ControlPanel;
             m_pDataFlowManager = Module1.DataFlowManager_Create(ControlPanel.GetControlPanel_Unmanaged());
         }
 
