@@ -34,7 +34,7 @@ namespace Examples
             DateTime Date = DateTime.MinValue;
             Console.WriteLine("File:           " + FileName);
             Console.WriteLine("Type:           " + (EmbrReq.GetFileType(FileName, ref FileType) ? FileType : "not recognised"));
-            Console.WriteLine("Last written:   " + (EmbrReq.GetLastWriteDate(FileName, ref IsAvailable, ref Date) && IsAvailable ? Date.ToString("u") : "not available"));
+            Console.WriteLine("Last written:   " + (EmbrReq.GetLastWriteDate(FileName, ref IsAvailable, ref Date) && IsAvailable ? Date.ToString("yyyy-MM-dd HH:mm:ss") : "not available"));
             System.Drawing.SizeF Dim = System.Drawing.SizeF.Empty;
             Console.WriteLine("Dimensions:     " + (EmbrReq.GetDimensions(FileName, ref IsAvailable, ref Dim) && IsAvailable ? Dim.ToString() : "not available"));
             EmbrReq.GetInfoThreadList(FileName, ref IsAvailable);
