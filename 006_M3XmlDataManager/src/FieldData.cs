@@ -147,9 +147,9 @@ namespace M3XmlDataManager
 			{
 				int ctrlType = -1;
 				dataLoaded &= defaultDataRecord.GetFieldValue(ControlTypeFieldName, ref ctrlType);
-				// Accepts only 0..5, the ordinals of CustomControlType; any other number, or a
+				// Accepts only 0..5, the values of CustomControlType; any other number, or a
 				// missing value left at -1, gives NullControl.
-				dataLoaded &= ((ctrlType < Enum.GetValues(typeof(M3XmlDataManager.FieldData.CustomControlType)).Length) && ctrlType >= 0);
+				dataLoaded &= Enum.IsDefined(typeof(M3XmlDataManager.FieldData.CustomControlType), ctrlType);
 				if (dataLoaded)
 					m_CtrlType = (FieldData.CustomControlType)ctrlType;
 				else
@@ -182,7 +182,9 @@ namespace M3XmlDataManager
 			CheckBox,
 			ComboBoxIndex,
 			ComboBoxValue,
-			NumericUpDown
+			NumericUpDown,
+			// The name XmlComboBox uses for an index-bound pick-list.
+			ComboList = ComboBoxIndex
 		}
 		#endregion
 	}
