@@ -1851,6 +1851,8 @@ namespace CataloguePrint
 				marginY = (pageBounds.Height - catalogueReportDocument.DefaultPageSettings.PrintableArea.Height - catalogueReportDocument.DefaultPageSettings.PrintableArea.Y);
 			}
 
+			// Mono leaves PrintableArea empty: no hard margins then.
+			if (catalogueReportDocument.DefaultPageSettings.PrintableArea.IsEmpty) marginX = marginY = 0;
 			if (pageMargins.Right < marginX)
 			{
 				RightUpDown.Value = Math.Ceiling(Convert.ToDecimal(marginX * 0.254f));
@@ -1904,9 +1906,7 @@ namespace CataloguePrint
 			//
 			// Se ci sono sottoscrittori invio la notifica
 			//
-			ret = (PreviewEvent != null);
-			// The check is on PreviewEvent while the call goes to PrintEvent, so the call succeeds
-			// only when both have subscribers.
+			ret = (PrintEvent != null);
 			if (ret)
 			{
 				PrintEvent.Invoke(this);

@@ -1514,6 +1514,8 @@ namespace M3PrintForms
 			}
 			
 
+			// Mono leaves PrintableArea empty: no hard margins then.
+			if (reportDocument.DefaultPageSettings.PrintableArea.IsEmpty) minRightMargin = minBottomMargin = 0;
 			if (pageMargins.Right < minRightMargin)
 			{
 				this.RightUpDown.Value = Math.Ceiling(Convert.ToDecimal(minRightMargin * 0.254f));
@@ -1738,7 +1740,7 @@ namespace M3PrintForms
 		private Boolean ExecuteNotifyEvent()
 		{
 			Boolean result = true;
-			result = PreviewEvent != null;
+			result = PrintEvent != null;
 			if (result)
 			{
 				PrintEvent(this);
