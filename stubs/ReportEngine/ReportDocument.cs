@@ -57,6 +57,16 @@ namespace ReportEngine
 			}
 		}
 
+		/// <summary>The paper, turned for landscape, in hundredths of an inch (Mono's PageSettings.Bounds leaves the margins out).</summary>
+		internal Rectangle PaperBounds
+		{
+			get
+			{
+				PaperSize p = DefaultPageSettings.PaperSize;
+				return DefaultPageSettings.Landscape ? new Rectangle(0, 0, p.Height, p.Width) : new Rectangle(0, 0, p.Width, p.Height);
+			}
+		}
+
 		internal float HeaderHeight { get { return Header == null ? 0 : ToUnits(39); } }
 
 		/// <summary>Asks the report maker for the content and lays it out onto pages.</summary>
@@ -69,7 +79,7 @@ namespace ReportEngine
 			{
 				ReportMaker.MakeDocument(this);
 			}
-			Rectangle bounds = DefaultPageSettings.Bounds;
+			Rectangle bounds = PaperBounds;
 			Margins m = DefaultPageSettings.Margins;
 			float width = ToUnits(bounds.Width - m.Left - m.Right);
 			float height = ToUnits(bounds.Height - m.Top - m.Bottom) - HeaderHeight;
@@ -105,7 +115,7 @@ namespace ReportEngine
 		{
 			Margins m = DefaultPageSettings.Margins;
 			float left = ToUnits(m.Left), top = ToUnits(m.Top);
-			float width = ToUnits(DefaultPageSettings.Bounds.Width - m.Left - m.Right);
+			float width = ToUnits(PaperBounds.Width - m.Left - m.Right);
 			if (Header != null)
 			{
 				float h = HeaderHeight;
@@ -150,7 +160,7 @@ namespace ReportEngine
 		public void SaveBitmaps()
 		{
 			Layout();
-			Rectangle bounds = DefaultPageSettings.Bounds;
+			Rectangle bounds = PaperBounds;
 			int dpi = bmpFileResolution > 0 ? bmpFileResolution : 300;
 			for (int i = 0; i < pages.Count; i++)
 			{

@@ -1,0 +1,79 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml;
+using CataloguePrint;
+using ReportEngine;
+using Xunit;
+
+namespace Embroidery.Tests
+{
+	public class CatalogueTests
+	{
+		[Fact]
+		public void CatalogueReportMaker_TilesAPageImageLargerThanTheArea_AndSavesPageBitmaps()
+		{
+			string dir = TestFiles.NewFolder();
+			string template = Path.Combine(dir, "Catalogue.xml");
+			File.WriteAllText(template, "<report><datasource>" + PrintFormTests.Source("<record><Name>Folder</Name><Color>#00FF00</Color></record>") +
+				"</datasource><layout><container direction='vertical'>" + PrintFormTests.Table + "<catalogue active='true'><BitmapPagePath>" +
+				PrintFormTests.Image(dir, 40, 60) + "</BitmapPagePath><BitmapWidth>100</BitmapWidth><BitmapHeight>600</BitmapHeight></catalogue></container></layout></report>");
+			CatalogueReportMaker maker = new CatalogueReportMaker { catalogueReportPath = template, culture = "en-US", firstPass = false };
+			ReportDocument doc = PrintFormTests.A4Document(maker);
+			doc.printToBmpFile = true;
+			doc.bmpFilePath = Path.Combine(dir, "catalogue.bmp");
+			doc.bmpFileResolution = 50;
+			new PrintLogic { document = doc }.Print(null, null);
+			// 600 mm on a 247 mm high area (207 mm under Mono's page bounds): 3 tiles, one a page, after the table's page.
+			Assert.Equal(4, doc.TotalPages);
+			Assert.Equal(4, PrintFormTests.PageFiles(doc.bmpFilePath).Count);
+			using (Bitmap first = new Bitmap(PrintFormTests.PageFiles(doc.bmpFilePath)[0]))
+			{
+				Assert.True(PrintFormTests.Has(first, c => c.G > 200 && c.R < 50 && c.B < 50));
+			}
+		}
+
+		[Fact]
+		public void CatalogueForm_SaveToFile_PrintsThePageTheHostMade()
+		{
+			string dir = TestFiles.NewFolder();
+			string config = Path.Combine(dir, "SelriRa", "Config");
+			Directory.CreateDirectory(config);
+			File.Copy(Dialogs.Config("Catalogue.xml"), Path.Combine(config, "Catalogue.xml"));
+			string image = PrintFormTests.Image(dir, 30, 20);
+			string shownPages = null;
+			string oldConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir);
+			try
+			{
+				Dialogs.Run("Software\\Bellario_UD", "Language", "English", dialog => shownPages = dialog.Controls["txtTotalPages"].Text, () =>
+				{
+					CatalogueForm form = new CatalogueForm();
+					form.PrintEvent += sender =>
+					{
+						XmlDocument xml = new XmlDocument();
+						xml.Load(Path.Combine(config, "Catalogue.xml"));
+						XmlNode catalogue = xml.SelectSingleNode("//catalogue");
+						catalogue["BitmapPagePath"].InnerText = image;
+						catalogue["BitmapWidth"].InnerText = "60";
+						catalogue["BitmapHeight"].InnerText = "40";
+						xml.Save(Path.Combine(config, "Catalogue.xml"));
+						((CatalogueForm)sender).DoPrintReport();
+					};
+					Dialogs.Click(form, "SaveFileButton_Click");
+					Assert.Equal(1, form.TotalPages);
+					using (Bitmap page = new Bitmap(Path.Combine(Path.GetTempPath(), "tmpCatalogue.bmp")))
+					{
+						Assert.True(PrintFormTests.Has(page, c => c.B > 200 && c.R < 50 && c.G < 50));
+					}
+				});
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfigHome);
+			}
+			Assert.Equal("1", shownPages);
+		}
+	}
+}
