@@ -4,8 +4,30 @@ using System.Windows;
 using System.IO;
 using Microsoft.Win32;
 using System.Drawing;
+using Thread_List;
+using DocumentCXM;
+using DocumentFCS;
+using SerializedData;
 using EmbOperation;
+using DVLDataManaged;
+using ReadMUEmbroidery;
+using PmuEmb;
+using FocusColours;
+using BasicCommon;
+using IconManager;
+using FigureIcon;
+using ImageWrapper;
 using DataFlowManagerManaged;
+using EmbDevice;
+using FocusDevice;
+using EmbroideryManaged;
+using M3Family;
+using M3ThreadTable;
+using DataCxmManaged;
+using DataPmuManaged;
+using DataLmuManaged;
+using DataFcsManaged;
+using Pipe_Lmu_Embroidery;
 
 namespace EmbroideryRequest
 {
