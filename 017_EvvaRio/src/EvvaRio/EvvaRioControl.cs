@@ -1358,6 +1358,40 @@ namespace EvvaRio
             _EnableUiControl(Pg, TagName, Enable);
          }
       }
+      /// <summary>
+      /// Enable or disable a commad user interface
+      /// </summary>
+      /// <param name="mainCtrl">start control</param>
+      /// <param name="TagName">Command User Interface Name</param>
+      /// <param name="Enable">if Enable true Enable Command User interface</param>
+      private bool _EnableUiControl(Control mainCtrl, string TagName, bool Enable)
+      {
+         // Same walk as _UpdateUiControl: the first leaf with the matching Tag is set and ends it.
+         bool bSet = false;
+         Control.ControlCollection myColls = mainCtrl.Controls;
+
+         if (myColls != null && myColls.Count > 0)
+         {
+            foreach (Control myCtrl in myColls)
+            {
+               if (myCtrl.Controls.Count > 0)
+                  bSet = _EnableUiControl(myCtrl, TagName, Enable);
+               else if ((myCtrl.Tag != null) && (myCtrl.Tag.ToString() == TagName))
+               {
+                  bSet = true;
+                  myCtrl.Enabled = Enable;
+               }
+               if (bSet)
+                  break;
+            }
+         }
+         else if (mainCtrl.Tag != null && mainCtrl.Tag.ToString() == TagName)
+         {
+            bSet = true;
+            mainCtrl.Enabled = Enable;
+         }
+         return bSet;
+      }
 
 
       /// <summary>
@@ -1619,6 +1653,16 @@ namespace EvvaRio
          // AssignDataSource_State rebinds.
          m_dsComboState.Clear();
       }
+
+      /// <summary>
+      /// Add State; shown after AssignDataSource_State.
+      /// </summary>
+      /// <param name="Text">state name</param>
+      /// <param name="ID">state Id</param>
+      public void AddState(string Text, int ID)
+      {
+         m_dsComboState.Add(new ComboItem(Text, ID));
+      } // AddState
 
       /// <summary>
       /// Refresh to DataSource
@@ -3222,7 +3266,7 @@ namespace EvvaRio
       {
          // Done once after a language change: sending half the height, as in quick access mode,
          // makes the main frame relayout for the new captions.
-         if (MyRibbon.CurrentTabPage != null && MyRibbon.CurrentTabPage.Name == "TabView" && m_ChangedLanguage)
+         if (MyRibbon.CurrentTabPage != null && MyRibbon.CurrentTabPage == TabView && m_ChangedLanguage)
          {
             // simulate minimization
             if (m_pMainWnd != null)
