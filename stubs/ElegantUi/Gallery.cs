@@ -120,7 +120,7 @@ namespace Elegant.Ui
         {
             base.OnClick(e);
             System.Windows.Forms.Panel content = new System.Windows.Forms.Panel { BackColor = SkinManager.Face };
-            ToolStripDropDown dropDown = new ToolStripDropDown { Padding = Padding.Empty };
+            ToolStripDropDown dropDown = null;
             int y = 2, perRow = 10;
             foreach (GalleryItemCategory category in ItemCategories)
             {
@@ -144,9 +144,7 @@ namespace Elegant.Ui
                 y += (items.Count + perRow - 1) / perRow * (Swatch + 2) + 2;
             }
             content.Size = new Size(perRow * (Swatch + 2) + 4, y + 2);
-            dropDown.Items.Add(new ToolStripControlHost(content) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = content.Size });
-            dropDown.Closed += delegate { Hover(null); };
-            dropDown.Show(this, new Point(0, Height));
+            dropDown = ShowPopup(this, content, new Point(0, Height), delegate { Hover(null); });
         }
     }
 }

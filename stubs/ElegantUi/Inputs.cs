@@ -188,10 +188,9 @@ namespace Elegant.Ui
                 list.Items.Add(row);
             list.Size = new Size(Width - LabelWidth, Math.Min(rows.Count, 8) * ItemHeight + 2);
             list.DrawItem += (s, a) => { a.DrawBackground(); if (a.Index >= 0) PaintRow(a.Graphics, list.Items[a.Index], a.Bounds, (a.State & DrawItemState.Selected) != 0); };
-            ToolStripDropDown dropDown = new ToolStripDropDown { Padding = Padding.Empty };
-            dropDown.Items.Add(new ToolStripControlHost(list) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = list.Size });
+            ToolStripDropDown dropDown = null;
             list.MouseClick += delegate { int i = list.SelectedIndex; dropDown.Close(); if (i >= 0) SelectedIndex = i; };
-            dropDown.Show(this, new Point(LabelWidth, Height));
+            dropDown = ShowPopup(this, list, new Point(LabelWidth, Height), null);
         }
     }
 }

@@ -15,6 +15,7 @@ namespace Elegant.Ui
         public int Add(System.Windows.Forms.Control item) { return List.Add(item); }
         public void AddRange(System.Windows.Forms.Control[] items) { foreach (System.Windows.Forms.Control c in items) Add(c); }
         public void Remove(System.Windows.Forms.Control item) { List.Remove(item); }
+        public bool Contains(System.Windows.Forms.Control item) { return List.Contains(item); }
     }
 
     /// <summary>A menu of controls, one under another, shown in a drop-down window.</summary>
@@ -40,16 +41,23 @@ namespace Elegant.Ui
             Owner = owner;
             if (Showing != null)
                 Showing(this, EventArgs.Empty);
-            System.Windows.Forms.Panel content = new System.Windows.Forms.Panel { BackColor = SkinManager.Face };
+            System.Windows.Forms.Panel content = new System.Windows.Forms.Panel { BackColor = SkinManager.Face, Font = owner.Font };
             content.Size = FillContent(content);
-            if (dropDown != null)
-                dropDown.Dispose();
-            dropDown = new ToolStripDropDown { Padding = Padding.Empty };
-            dropDown.Items.Add(new ToolStripControlHost(content) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = content.Size });
             foreach (System.Windows.Forms.Control c in Items)
                 c.Click += CloseOnClick;
-            dropDown.Closed += delegate { foreach (System.Windows.Forms.Control c in Items) c.Click -= CloseOnClick; };
-            dropDown.Show(owner, location);
+            dropDown = Control.ShowPopup(owner, content, location, delegate
+            {
+                foreach (System.Windows.Forms.Control c in Items)
+                    c.Click -= CloseOnClick;
+                // The items and the right pane belong to the menu, not to the window that showed them.
+                while (content.Controls.Count > 0)
+                {
+                    System.Windows.Forms.Control c = content.Controls[0];
+                    content.Controls.RemoveAt(0);
+                    if (c is Button && !Items.Contains(c) && c != owner)
+                        c.Dispose();
+                }
+            });
         }
 
         private void CloseOnClick(object sender, EventArgs e)
