@@ -9,7 +9,7 @@ namespace Elegant.Ui
 {
     /// <summary>
     /// Rows from the top: quick access toolbar, then the application button and the tab headers,
-    /// then the current tab page (hidden while Minimized). Other controls added to it sit at the
+    /// then the current tab page (hidden while Minimized). Two other controls added to it sit at the
     /// right end of the two top rows.
     /// </summary>
     public class Ribbon : Control
@@ -86,16 +86,17 @@ namespace Elegant.Ui
                 c.SetBounds(x, 1, s.Width, s.Height);
                 x += s.Width;
             }
-            int row = 0, right = Width;
+            // Other controls: the first at the right of the tab headers, the second above it.
+            int row = 1, right = Width;
             foreach (System.Windows.Forms.Control c in Controls)
             {
                 if (c is RibbonTabPage)
                     c.SetBounds(0, 2 * BarHeight, Width, PageHeight);
-                else if (!QuickAccessToolbarControls.Contains(c) && row < 2)
+                else if (!QuickAccessToolbarControls.Contains(c) && row >= 0)
                 {
                     Size s = c.GetPreferredSize(Size.Empty);
                     c.SetBounds(right - s.Width - 4, row * BarHeight + 1, s.Width, s.Height);
-                    row++;
+                    row--;
                 }
             }
         }
