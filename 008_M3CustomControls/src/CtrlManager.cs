@@ -11,8 +11,17 @@ namespace M3CustomControls
     /// </summary>
     public class CtrlManager
     {
-        [DllImport("User32.dll")]
-        public static extern bool HideCaret(IntPtr hWnd);
+        [DllImport("User32.dll", EntryPoint = "HideCaret")]
+        private static extern bool HideCaretNative(IntPtr hWnd);
+
+        /// <summary>
+        /// Where user32 is missing (Mono) the caret stays shown.
+        /// </summary>
+        public static bool HideCaret(IntPtr hWnd)
+        {
+            try { return HideCaretNative(hWnd); }
+            catch (Exception) { return false; }
+        }
 
         /// <summary>
         /// Moves the visible Xml* fields between the two controls upward to close the gaps left by

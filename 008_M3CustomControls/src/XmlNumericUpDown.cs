@@ -732,7 +732,8 @@ namespace M3CustomControls
         private TextBox GetTextBox()
         {
             TextBox retVal;
-            retVal = this.GetPrivateFieldValue(this, "upDownEdit") as TextBox;
+            // Mono names the inner text box "txtView".
+            retVal = (this.GetPrivateFieldValue(this, "upDownEdit") ?? this.GetPrivateFieldValue(this, "txtView")) as TextBox;
             return retVal;
         }
 
