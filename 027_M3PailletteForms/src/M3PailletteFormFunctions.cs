@@ -20,9 +20,18 @@ namespace M3PailletteForms
 		/// </summary>
 		public const int PAILLETTE_PROPERTIES_FORM_BASE_RESOURCE = 150;
 
-		[DllImport("User32.dll")]
+		[DllImport("User32.dll", EntryPoint = "SetForegroundWindow")]
 		[return: MarshalAs(UnmanagedType.I1)]
-		public static extern bool SetForegroundWindow(IntPtr hWnd);
+		private static extern bool SetForegroundWindowNative(IntPtr hWnd);
+
+		/// <summary>
+		/// Where user32 is missing (Mono) the owner is not brought to the front.
+		/// </summary>
+		public static bool SetForegroundWindow(IntPtr hWnd)
+		{
+			try { return SetForegroundWindowNative(hWnd); }
+			catch (Exception) { return false; }
+		}
 
 		/// <summary>
 		/// Turns off built-in tab stops and hooks this Tab handler onto each named, non-Label

@@ -1097,8 +1097,10 @@ namespace M3PailletteForms
                     Paillette currentPaillette = new Paillette(this.m_PaillettesListData.PaillettesList[currentIndex]);
 
                     this.m_PaillettesListData.PaillettesList.Insert(currentIndex + 1, currentPaillette);
-                    this.m_PailletteBindingSource.Position = currentIndex + 1;
+                    // The rows are rebuilt before the selection moves to the new one; Mono's grid
+                    // rejects a position past its old rows.
                     this.m_PailletteBindingSource.ResetBindings(false);
+                    this.m_PailletteBindingSource.Position = currentIndex + 1;
 
                     if (this.PailletteData_Changed != null)
                     {

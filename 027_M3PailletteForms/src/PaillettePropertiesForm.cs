@@ -786,7 +786,7 @@ namespace M3PailletteForms
 
             try
             {
-                if (m_PaillettePropertiesData.IsAvailableProperty[(int)PaillettePropertiesData.Properties.Deposits])
+                if (m_PaillettePropertiesData.IsAvailableProperty[(int)PaillettePropertiesData.PropertyName.Deposit])
                 {
                     this.cboDepositType.AddDefaultDataBindings(m_PaillettePropertiesData.DepositTypeData);
                     this.cboDepositType.AddNullDataBindings(m_PaillettePropertiesData.DepositTypeData);
@@ -829,7 +829,7 @@ namespace M3PailletteForms
 
                 // Both groups of bindings, deposit and fixing, depend on the same Deposits flag.
                 // When it is false, the old bindings are cleared so no stale data stays attached.
-                if (m_PaillettePropertiesData.IsAvailableProperty[(int)PaillettePropertiesData.Properties.Deposits])
+                if (m_PaillettePropertiesData.IsAvailableProperty[(int)PaillettePropertiesData.PropertyName.Deposit])
                 {
                     this.cboFixingTieIn.AddDefaultDataBindings(m_PaillettePropertiesData.TieInModeData);
                     this.cboFixingTieIn.AddNullDataBindings(m_PaillettePropertiesData.TieInModeData);

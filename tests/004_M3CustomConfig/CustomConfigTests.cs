@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using M3XmlDataManager;
+using Xunit;
+
+namespace Embroidery.Tests
+{
+    public class CustomConfigTests
+    {
+        /// <summary>Runs M3CustomConfig's Main; returns the texts of the message boxes it showed, each closed at once.</summary>
+        static List<string> Run(params string[] args)
+        {
+            List<string> messages = new List<string>();
+            MethodInfo main = Assembly.Load("M3CustomConfig").GetType("M3CustomConfig.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+                    {
+                        messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                main.Invoke(null, new object[] { args });
+            }
+            return messages;
+        }
+
+        static string MakeSequins(out string appPath)
+        {
+            appPath = TestFiles.NewFolder();
+            new RegistryManager().SetConfiguration("Path", appPath);
+            return SequinFiles.Make(0, @"[MainDir]\Resources\a.cxm", "/old/b.cxm", "/old/c.cxm");
+        }
+
+        [Fact]
+        public void SilentRunRewritesMainDirAndRelinksFilesFoundInTheFolder()
+        {
+            string appPath;
+            string path = MakeSequins(out appPath);
+            string folder = TestFiles.NewFolder();
+            File.WriteAllText(Path.Combine(folder, "b.cxm"), "");
+
+            Assert.Empty(Run(folder, "/s"));
+            Assert.Equal(appPath + @"\Resources\a.cxm", SequinFiles.Field(path, "PathFixing0"));
+            Assert.Equal(folder + @"\b.cxm", SequinFiles.Field(path, "PathFixing1"));
+            Assert.Equal("/old/c.cxm", SequinFiles.Field(path, "PathFixing2"));
+        }
+
+        [Fact]
+        public void WithoutArgumentsOnlyMainDirIsRewrittenAndEachStepIsShown()
+        {
+            string appPath;
+            string path = MakeSequins(out appPath);
+            List<string> messages = Run();
+            Assert.Equal("Update File: SequinData.xml", messages.First());
+            Assert.Equal("Paillette DataFilePath = " + path, messages[1]);
+            Assert.Equal("Convert = True", messages.Last());
+            Assert.Equal(appPath + @"\Resources\a.cxm", SequinFiles.Field(path, "PathFixing0"));
+            Assert.Equal("/old/b.cxm", SequinFiles.Field(path, "PathFixing1"));
+
+            Assert.Equal(new[] { "[MainDir] not found", "Convert = True" }, Run().Skip(2));
+            File.Delete(path);
+            Assert.Equal(new[] { "Paillette Properties Data Load Error", "Convert = False" }, Run().Skip(2));
+        }
+    }
+}

@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using M3PailletteForms;
+using M3XmlDataManager;
+using Xunit;
+
+namespace Embroidery.Tests
+{
+    /// <summary>
+    /// The sequin data and defaults the paillette classes read through the registry (HKLM, the scratch copy of
+    /// config/registry that .ci/test sets up).
+    /// </summary>
+    static class SequinFiles
+    {
+        public static string RepoFile(string relative)
+        {
+            for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+                if (File.Exists(Path.Combine(dir.FullName, "Embroidery.sln"))) return Path.Combine(dir.FullName, relative);
+            throw new DirectoryNotFoundException(relative);
+        }
+
+        /// <summary>Writes a sequin data file with these sequin paths and points DataSequinPath and DefaultDataPath at it and the shipped defaults.</summary>
+        public static string Make(int depositType, params string[] fixingPaths)
+        {
+            string path = Path.Combine(TestFiles.NewFolder(), "SequinData.xml");
+            string sequins = "";
+            for (int i = 0; i < fixingPaths.Length; i++)
+                sequins += string.Format("<PathFixing{0}>{1}</PathFixing{0}><PaillType{0}>{0}</PaillType{0}><PaillSize{0}>{2}</PaillSize{0}><PaillColor{0}>255</PaillColor{0}>", i, fixingPaths[i], 3 + i);
+            File.WriteAllText(path, "<SequinData><Record><KeyField>Deposit</KeyField><DepositType>" + depositType + "</DepositType><FixNumb>" +
+                fixingPaths.Length + "</FixNumb>" + sequins + "<SegmType>2</SegmType><RegLen>3</RegLen><RandLen>3</RandLen><PartDist>2</PartDist></Record></SequinData>");
+            RegistryManager rm = new RegistryManager();
+            Assert.True(rm.SetConfiguration("DataSequinPath", path));
+            Assert.True(rm.SetConfiguration("DefaultDataPath", RepoFile("config/DefaultData.xml")));
+            return path;
+        }
+
+        public static PaillettePropertiesData Load(string path)
+        {
+            XmlFileProperties props;
+            props.DataFilePath = path; props.RecordXPath = "SequinData/Record"; props.KeyName = "KeyField";
+            PaillettePropertiesData data = new PaillettePropertiesData(props);
+            Assert.True(data.Load());
+            return data;
+        }
+
+        public static string Field(string path, string name)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(path);
+            XmlNode node = doc.SelectSingleNode("SequinData/Record/" + name);
+            return node == null ? null : node.InnerText;
+        }
+    }
+
+    public class PailletteFormsTests
+    {
+        [Fact]
+        public void PropertiesDataLoadsAndSavesTheSequinFile()
+        {
+            string path = SequinFiles.Make(0, "a.cxm");
+            PaillettePropertiesData data = SequinFiles.Load(path);
+            Assert.True(data.IsAvailableProperty[(int)PaillettePropertiesData.PropertyName.Deposit]);
+            Assert.Equal(1, data.SegmentationTypeData.CurrentIndex);          // stored code 2 is the second choice
+            Assert.Equal(new[] { "Regular", "Random", "Segments" }, data.SegmentationTypeData.Items);
+            Assert.Equal(1.5, data.TieLengthData.CurrentValue);              // missing from the file: the default
+            Paillette sequin = data.PaillettesListData.PaillettesList.Single();
+            Assert.Equal("a.cxm", sequin.FixingPath);
+            Assert.Equal(3.0, sequin.Dimension);
+
+            data.SegmentationTypeData.CurrentIndex = 2;
+            data.PaillettesListData.PaillettesList.Add(new Paillette(sequin) { FixingPath = "b.cxm" });
+            Assert.True(data.Save());
+            Assert.Equal("6", SequinFiles.Field(path, "SegmType"));
+            Assert.Equal("2", SequinFiles.Field(path, "FixNumb"));
+            Assert.Equal("b.cxm", SequinFiles.Field(path, "PathFixing1"));
+
+            PaillettePropertiesData again = SequinFiles.Load(path);
+            Assert.Equal(2, again.SegmentationTypeData.CurrentIndex);
+            Assert.Equal(new[] { "a.cxm", "b.cxm" }, again.PaillettesListData.PaillettesList.Select(p => p.FixingPath));
+        }
+
+        [Fact]
+        public void WithoutADepositRecordNothingIsUsedOrWritten()
+        {
+            string path = SequinFiles.Make(0, "a.cxm");
+            File.WriteAllText(path, File.ReadAllText(path).Replace(">Deposit<", ">Other<"));
+            XmlFileProperties props;
+            props.DataFilePath = path; props.RecordXPath = "SequinData/Record"; props.KeyName = "KeyField";
+            PaillettePropertiesData data = new PaillettePropertiesData(props);
+            data.Load();
+            Assert.False(data.IsAvailableProperty[(int)PaillettePropertiesData.PropertyName.Deposit]);
+            Assert.False(data.DepositTypeData.IsUsed);
+            data.SegmentationTypeData.CurrentIndex = 0;
+            Assert.True(data.Save());
+            Assert.Equal("2", SequinFiles.Field(path, "SegmType"));
+
+            props.DataFilePath = path + ".missing";
+            Assert.False(new PaillettePropertiesData(props).Load());
+        }
+
+        [Fact]
+        public void DialogShowsTheDepositTypeAndDuplicatesThenSwapsSequins()
+        {
+            string path = SequinFiles.Make(1, "a.cxm");
+            int changes = 0, closings = 0;
+            using (PaillettePropertiesForm form = new PaillettePropertiesForm(0))
+            {
+                form.Changed_ValueEvent += delegate { changes++; };
+                form.FormClosingEvent += delegate { closings++; };
+                form.SetVisibleMode(true);
+                Application.DoEvents();
+                Control[] found = form.Controls.Find("tabDepositType", true);
+                TabControl depositTabs = (TabControl)found[0];
+                Assert.Equal(new[] { "tabPageSegmentation", "tabOther" }, depositTabs.TabPages.Cast<TabPage>().Select(p => p.Name));
+                Assert.True(form.Controls.Find("btnInclination", true)[0].Visible);
+                Assert.Equal("Manual", form.Controls.Find("cboDepositType", true)[0].Text);
+                DataGridView grid = ((PailletteGrid)form.Controls.Find("paillettesGrid", true)[0]).DataGrid;
+                Assert.Equal(1, grid.Rows.Count);
+                Assert.Equal(3.0, grid.Rows[0].Cells["Paillette_Dimension"].Value);
+
+                Button addSwap = (Button)form.Controls.Find("btnAddSwapPaillette", true)[0];
+                addSwap.PerformClick();
+                Assert.Equal(1, changes);
+                Assert.Equal("2", SequinFiles.Field(path, "FixNumb"));
+                Assert.Equal("a.cxm", SequinFiles.Field(path, "PathFixing1"));
+
+                PaillettesList list = (PaillettesList)((BindingSource)grid.DataSource).DataSource;
+                list[1].FixingPath = "b.cxm";
+                list[1].Dimension = 4;
+                addSwap.PerformClick();
+                Assert.Equal(2, changes);
+                Assert.Equal("b.cxm", SequinFiles.Field(path, "PathFixing0"));
+                Assert.Equal("a.cxm", SequinFiles.Field(path, "PathFixing1"));
+
+                form.Close();
+                Assert.Equal(1, closings);
+                Assert.False(form.IsOpen);
+            }
+        }
+
+        [Fact]
+        public void ComparerOrdersByTheChosenField()
+        {
+            List<Paillette> list = new List<Paillette>
+            {
+                new Paillette { FixingPath = "b", TypeValue = "2", Dimension = 4, Color = 1, Outdent = 0 },
+                new Paillette { FixingPath = "a", TypeValue = "0", Dimension = 2, Color = 3, Outdent = 1 },
+                new Paillette { FixingPath = "c", TypeValue = "1", Dimension = 3, Color = 2, Outdent = 2 },
+            };
+            list.Sort(new PailletteComparer("Dimension", PailletteComparer.CompareType.ASC));
+            Assert.Equal("acb", string.Concat(list.Select(p => p.FixingPath)));
+            list.Sort(new PailletteComparer("Color", PailletteComparer.CompareType.DESC));
+            Assert.Equal("acb", string.Concat(list.Select(p => p.FixingPath)));
+            list.Sort(new PailletteComparer("Type", PailletteComparer.CompareType.DESC));
+            Assert.Equal("bca", string.Concat(list.Select(p => p.FixingPath)));
+            Assert.Equal(0, new PailletteComparer("Unknown", PailletteComparer.CompareType.ASC).Compare(list[0], list[2]));
+        }
+    }
+}
