@@ -456,7 +456,7 @@ namespace M3PailletteForms
             if (initialValue != selecteValue)
             {
                 this.dataGridView1["Paillette_TypeImage", dataRowIndex].Value = this.m_TypeImagePicker.CurrentImage;
-                this.dataGridView1["Paillette_TypeValue", dataRowIndex].Value = selecteValue;
+                this.dataGridView1["Paillette_TypeValue", dataRowIndex].Value = selecteValue.ToString();
                 DataGridViewCell eccentricCell = this.dataGridView1["Paillette_Eccentric", dataRowIndex];
                 DataGridViewCheckBoxCell eccentricCheckBox = (DataGridViewCheckBoxCell)eccentricCell;
 

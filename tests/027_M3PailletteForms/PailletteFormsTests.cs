@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
+using M3CustomControls;
 using M3PailletteForms;
 using M3XmlDataManager;
 using Xunit;
@@ -135,6 +137,15 @@ namespace Embroidery.Tests
                 Assert.Equal(2, changes);
                 Assert.Equal("b.cxm", SequinFiles.Field(path, "PathFixing0"));
                 Assert.Equal("a.cxm", SequinFiles.Field(path, "PathFixing1"));
+
+                // Picking the Flower shape in the row's type drop-down.
+                PailletteGrid pg = (PailletteGrid)form.Controls.Find("paillettesGrid", true)[0];
+                BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+                ((ImagePicker)typeof(PailletteGrid).GetField("m_TypeImagePicker", hidden).GetValue(pg)).SelectedIndex = 2;
+                grid.CurrentCell = grid.Rows[0].Cells["Paillette_Dimension"];
+                typeof(PailletteGrid).GetMethod("typeImagePicker_SelectedIndexChanged", hidden).Invoke(pg, new object[] { null, null });
+                Assert.Equal(3, changes);
+                Assert.Equal("2", SequinFiles.Field(path, "PaillType0"));
 
                 form.Close();
                 Assert.Equal(1, closings);
