@@ -9,8 +9,11 @@ using Xunit;
 
 namespace Embroidery.Tests
 {
-    public class CustomConfigTests
+    public class CustomConfigTests : IDisposable
     {
+        readonly SavedConfiguration saved = new SavedConfiguration();
+        public void Dispose() { saved.Dispose(); }
+
         /// <summary>Runs M3CustomConfig's Main; returns the texts of the message boxes it showed, each closed at once.</summary>
         static List<string> Run(params string[] args)
         {

@@ -36,7 +36,7 @@ namespace Embroidery.Tests
                 fixingPaths.Length + "</FixNumb>" + sequins + "<SegmType>2</SegmType><RegLen>3</RegLen><RandLen>3</RandLen><PartDist>2</PartDist></Record></SequinData>");
             RegistryManager rm = new RegistryManager();
             Assert.True(rm.SetConfiguration("DataSequinPath", path));
-            Assert.True(rm.SetConfiguration("DefaultDataPath", RepoFile("config/DefaultData.xml")));
+            Assert.True(rm.SetConfiguration("DefaultDataPath", RepoFile("config/appdata/SelriRa/Millennium/Config/Sequin/Default.xml")));
             return path;
         }
 
@@ -58,8 +58,23 @@ namespace Embroidery.Tests
         }
     }
 
-    public class PailletteFormsTests
+    /// <summary>Keeps the HKLM values the tests point at their own files and puts them back afterwards.</summary>
+    sealed class SavedConfiguration : IDisposable
     {
+        static readonly string[] Names = { "Path", "DataSequinPath", "DefaultDataPath" };
+        readonly string[] values = Names.Select(n => new RegistryManager().GetConfiguration(n)).ToArray();
+
+        public void Dispose()
+        {
+            for (int i = 0; i < Names.Length; i++) new RegistryManager().SetConfiguration(Names[i], values[i]);
+        }
+    }
+
+    public class PailletteFormsTests : IDisposable
+    {
+        readonly SavedConfiguration saved = new SavedConfiguration();
+        public void Dispose() { saved.Dispose(); }
+
         [Fact]
         public void PropertiesDataLoadsAndSavesTheSequinFile()
         {
