@@ -1,4 +1,3 @@
-using ArchiveWpf.UtilityCode;
 using System;
 using System.Collections.Generic;
 using System.Linq;

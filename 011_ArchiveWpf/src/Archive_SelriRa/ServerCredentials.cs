@@ -301,7 +301,7 @@ namespace Archive_SelriRa
                     
                     Server server = new Server(conn);
 
-                    foreach (Database db in server.Databases)
+                    foreach (Microsoft.SqlServer.Management.Smo.Database db in server.Databases)
                     {
                         // System databases, snapshots and any database whose name starts with
                         // "ReportServer" are skipped before their tables are inspected.

@@ -13,6 +13,20 @@ namespace UtilityCode
 {
     public class ThumbnailInfoGenerator
     {
+        /// <summary>
+        /// Bits of a file record's LoadedInfo: the three file dates together give 7, the same as the
+        /// name, date and size bits of ArchiveWpf.MySql.DataType; 8 and 16 are that enum's stitch and colour bits.
+        /// </summary>
+        [Flags]
+        public enum INFO_FILES_ITEM_MASK
+        {
+            CREATION_TIME = 1,
+            LAST_WRITE_TIME = 2,
+            LAST_ACCESS_TIME = 4,
+            STITCHES_COUNT = 8,
+            COLORS_COUNT = 16
+        }
+
         EmbroideryRequest.EmbrRequest _EmbReq;
         /// <summary>
         /// These settings are static, so every instance shares one file path, size and set of
