@@ -18,7 +18,7 @@ namespace MySql.Data.EntityFramework
         private const string NoLimit = " LIMIT 18446744073709551615";
 
         private readonly MySqlCommand _command;
-        private readonly Dictionary<string, string> _groupAliases = new Dictionary<string, string>();
+        private readonly Dictionary<string, string> _aliases = new Dictionary<string, string>();
 
         public SqlGenerator(MySqlCommand command)
         {
@@ -74,6 +74,12 @@ namespace MySql.Data.EntityFramework
                 case DbFilterExpression filter:
                     return "SELECT * FROM " + From(filter.Input) + " WHERE " + Scalar(filter.Predicate);
                 case DbProjectExpression project:
+                    if (project.Input.Expression is DbFilterExpression filtered)
+                    {
+                        // One SELECT, so that a subquery in the filter may refer to the tables around it.
+                        _aliases[project.Input.VariableName] = filtered.Input.VariableName;
+                        return "SELECT " + Projection(project.Projection) + " FROM " + From(filtered.Input) + " WHERE " + Scalar(filtered.Predicate);
+                    }
                     return "SELECT " + Projection(project.Projection) + " FROM " + From(project.Input);
                 case DbSortExpression sort:
                     return "SELECT * FROM " + From(sort.Input) + OrderBy(sort.SortOrder) + NoLimit;
@@ -106,6 +112,10 @@ namespace MySql.Data.EntityFramework
 
         private string From(DbExpressionBinding binding)
         {
+            if (binding.Expression is DbScanExpression scan)
+            {
+                return TableName(scan.Target) + " AS " + Quote(binding.VariableName);
+            }
             return "(" + Select(binding.Expression) + ") AS " + Quote(binding.VariableName);
         }
 
@@ -122,7 +132,7 @@ namespace MySql.Data.EntityFramework
 
         private string GroupBy(DbGroupByExpression group)
         {
-            _groupAliases[group.Input.GroupVariableName] = group.Input.VariableName;
+            _aliases[group.Input.GroupVariableName] = group.Input.VariableName;
             RowType row = (RowType)((CollectionType)group.ResultType.EdmType).TypeUsage.EdmType;
             List<string> columns = new List<string>();
             for (int i = 0; i < group.Keys.Count; i++)
@@ -210,8 +220,8 @@ namespace MySql.Data.EntityFramework
                 throw new NotSupportedException(e.ExpressionKind + " as a column source is not handled by this stand-in.");
             }
             if (tail != null) path.Add(tail);
-            string alias;
-            if (!_groupAliases.TryGetValue(variable.VariableName, out alias)) alias = variable.VariableName;
+            string alias = variable.VariableName, other;
+            while (_aliases.TryGetValue(alias, out other)) alias = other;
             return Quote(alias) + "." + Quote(string.Join(".", path));
         }
 

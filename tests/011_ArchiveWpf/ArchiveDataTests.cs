@@ -149,13 +149,18 @@ namespace Embroidery.Tests
             }
         }
 
+        // The archive window sorts its own subclass of the record (MySqlBrowserFile) with these comparers.
+        private sealed class BrowserFile : selrirafiles
+        {
+        }
+
         [Fact]
         public void SortingComparers()
         {
-            selrirafiles undated = Design(null, null, null, 5, 9);
-            selrirafiles old = Design(new DateTime(2020, 1, 1), 2f, 8f, null, 3);
-            selrirafiles recent = Design(new DateTime(2024, 1, 1), 4f, 4f, 7, null);
-            List<selrirafiles> files = new List<selrirafiles> { recent, undated, old };
+            BrowserFile undated = Design(null, null, null, 5, 9);
+            BrowserFile old = Design(new DateTime(2020, 1, 1), 2f, 8f, null, 3);
+            BrowserFile recent = Design(new DateTime(2024, 1, 1), 4f, 4f, 7, null);
+            List<BrowserFile> files = new List<BrowserFile> { recent, undated, old };
 
             files.Sort(new LastWriteTimeAscendingComparer<selrirafiles>());
             Assert.Equal(new[] { undated, old, recent }, files);
@@ -177,9 +182,9 @@ namespace Embroidery.Tests
             Assert.Equal(new[] { undated, old, recent }, files);
         }
 
-        private static selrirafiles Design(DateTime? lastWrite, float? sizeX, float? sizeY, int? stitches, int? colors)
+        private static BrowserFile Design(DateTime? lastWrite, float? sizeX, float? sizeY, int? stitches, int? colors)
         {
-            return new selrirafiles
+            return new BrowserFile
             {
                 LastWriteTime = lastWrite, SizeX = sizeX, SizeY = sizeY,
                 embroideryproperties = new embroideryproperties { StitchCount = stitches, ColorCount = colors }

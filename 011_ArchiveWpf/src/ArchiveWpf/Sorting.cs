@@ -260,7 +260,7 @@ namespace ArchiveWpf
 			// The back end is chosen from x alone, and y is assumed to be the same entity type.
 			// Mixing MySql and SqlServer records in one sort makes the y lookup return null and
 			// throw.
-			if (x.GetType() == typeof(ArchiveWpf.MySql.selrirafiles))
+			if (x is ArchiveWpf.MySql.selrirafiles)
 			{
 				// The navigation property name differs in case between back ends:
 				// embroideryproperties for MySql and EmbroideryProperties for SqlServer. A record
@@ -362,7 +362,7 @@ namespace ArchiveWpf
 		{
 			int cResult = 0;
 
-			if (x.GetType() == typeof(ArchiveWpf.MySql.selrirafiles))
+			if (x is ArchiveWpf.MySql.selrirafiles)
 			{
 				ArchiveWpf.MySql.embroideryproperties xEmbroideryProperties = (ArchiveWpf.MySql.embroideryproperties)(x.GetType().GetProperty("embroideryproperties").GetValue(x, null));
 				ArchiveWpf.MySql.embroideryproperties yEmbroideryProperties = (ArchiveWpf.MySql.embroideryproperties)(y.GetType().GetProperty("embroideryproperties").GetValue(y, null));
@@ -460,7 +460,7 @@ namespace ArchiveWpf
 		{
 			int cResult = 0;
 
-			if (x.GetType() == typeof(ArchiveWpf.MySql.selrirafiles))
+			if (x is ArchiveWpf.MySql.selrirafiles)
 			{
 				ArchiveWpf.MySql.embroideryproperties xEmbroideryProperties = (ArchiveWpf.MySql.embroideryproperties)(x.GetType().GetProperty("embroideryproperties").GetValue(x, null));
 				ArchiveWpf.MySql.embroideryproperties yEmbroideryProperties = (ArchiveWpf.MySql.embroideryproperties)(y.GetType().GetProperty("embroideryproperties").GetValue(y, null));
@@ -555,7 +555,7 @@ namespace ArchiveWpf
 		{
 			int cResult = 0;
 
-			if (x.GetType() == typeof(ArchiveWpf.MySql.selrirafiles))
+			if (x is ArchiveWpf.MySql.selrirafiles)
 			{
 				ArchiveWpf.MySql.embroideryproperties xEmbroideryProperties = (ArchiveWpf.MySql.embroideryproperties)(x.GetType().GetProperty("embroideryproperties").GetValue(x, null));
 				ArchiveWpf.MySql.embroideryproperties yEmbroideryProperties = (ArchiveWpf.MySql.embroideryproperties)(y.GetType().GetProperty("embroideryproperties").GetValue(y, null));
