@@ -30,7 +30,7 @@ namespace ArchiveWpf
             Archive_SelriRa.ServerCredentials currentServer = _SvrCredentialsList.GetCurrentServer();
             try
             {
-                if (currentServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.MSSQL)
+                if (currentServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQLSERVER)
                 {
                     // SQL Server:
                     using (ArchiveWpf.SqlServer.dboSqlServerEntities dc =

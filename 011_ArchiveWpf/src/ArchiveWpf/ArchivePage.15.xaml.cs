@@ -75,7 +75,7 @@ namespace ArchiveWpf
                 {
                     // Any server type other than the two handled here sets isOk false and does no
                     // work.
-                    if (serverInfo.ServerType == ServerCredentials.SQL_SERVER_TYPE.SQLSERVER2008)
+                    if (serverInfo.ServerType == ServerCredentials.SQL_SERVER_TYPE.SQLSERVER)
                     {
                         // Update Database based on SQL Server
                         using (dboSqlServerEntities sEntity = new dboSqlServerEntities(cs))

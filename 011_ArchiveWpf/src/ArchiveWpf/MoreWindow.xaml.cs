@@ -75,7 +75,7 @@ namespace ArchiveWpf
 				// always gets the error message.
 				try
 				{
-					if( _ServerType == ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER )
+					if( _ServerType == ServerCredentials.SQL_SERVER_TYPE.SQLSERVER )
 					{
 						bOk = DeleteSqlServerDatabase( sDatabaseToDelete );
 					}
@@ -333,7 +333,7 @@ namespace ArchiveWpf
 			// exceptions; their success result is ignored here.
 			this.Cursor = System.Windows.Input.Cursors.Wait;
 			
-			if( _ServerType == ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER )
+			if( _ServerType == ServerCredentials.SQL_SERVER_TYPE.SQLSERVER )
 			{
 				LoadSqlServerDatabaseList( lstCorrectDatabases );
 			}

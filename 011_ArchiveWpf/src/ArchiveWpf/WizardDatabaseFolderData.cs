@@ -552,7 +552,7 @@ namespace ArchiveWpf
                 {
                     // A new connection is opened for every row. The first failed row stops the
                     // loop.
-                    if (currServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER)
+                    if (currServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQLSERVER)
                     {
                         string query_I = "UPDATE Configuration SET ConfigValue = @ConfigValue WHERE Description = @Description";
 
@@ -659,7 +659,7 @@ namespace ArchiveWpf
             // false after importing rows.
             try
             {
-                if (currServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER)
+                if (currServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQLSERVER)
                 {
                     using (SqlConnection cnt_I = new SqlConnection(connSqlToken))
                     {
@@ -834,7 +834,7 @@ namespace ArchiveWpf
                     // insert the Tsi Database record in current Server Connection
                     try
                     {
-                        if (currServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER)
+                        if (currServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQLSERVER)
                         {
                             using (SqlConnection cnt_I = new SqlConnection(connSqlToken))
                             {
@@ -1054,7 +1054,7 @@ namespace ArchiveWpf
 
             try
             {
-                if (currServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER)
+                if (currServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQLSERVER)
                 {
                     string query_I = "INSERT INTO Categories (CategoryName, ParentID) VALUES (@CategoryName, @ParentID); ";
                     // SCOPE_IDENTITY returns the ID generated in this batch, cast to bigint so the
@@ -1192,7 +1192,7 @@ namespace ArchiveWpf
                 long keyID = 0;
                 try
                 {
-                    if (currServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER)
+                    if (currServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQLSERVER)
                     {
                         string query_I = "INSERT INTO Categories (CategoryName, ParentID) VALUES (@CategoryName, @ParentID); ";
                         query_I += "SELECT CAST(SCOPE_IDENTITY() AS bigint);";
@@ -1307,7 +1307,7 @@ namespace ArchiveWpf
 
                         try
                         {
-                            if (currServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER)
+                            if (currServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQLSERVER)
                             {
                                 string query_I = "INSERT INTO Categories (CategoryName, ParentID) VALUES (@CategoryName, @ParentID); ";
                                 query_I += "SELECT CAST(SCOPE_IDENTITY() AS bigint);";
@@ -1411,7 +1411,7 @@ namespace ArchiveWpf
 
                                 try
                                 {
-                                    if (currServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER)
+                                    if (currServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQLSERVER)
                                     {
                                         string query_I = "INSERT INTO FilesInCategory (FileID, CategoryID) VALUES (@FileID, @CategoryID)";
 
