@@ -81,6 +81,29 @@ namespace Embroidery.Tests
         }
 
         [Fact]
+        public void DatabaseDataIsCheckedBeforeItIsSaved()
+        {
+            ServerCredentials server = MySqlServer();
+            string remote = TestFiles.NewFolder();
+            Check(ServerCredentials.DATABASE_ERRORS.CREDENTIALS_INVALID, MySqlServer(""), new DatabaseInfo("PC2", "designs", "", remote));
+            Check(ServerCredentials.DATABASE_ERRORS.DBINFO_NULL, server, null);
+            Check(ServerCredentials.DATABASE_ERRORS.PCNAME_NULL, server, new DatabaseInfo("", "designs", "", remote));
+            Check(ServerCredentials.DATABASE_ERRORS.LOCALPATH_NULL, server, new DatabaseInfo(Environment.MachineName, "designs", "", ""));
+            Check(ServerCredentials.DATABASE_ERRORS.REMOTEPATH_NOTEXISTS, server, new DatabaseInfo(Environment.MachineName, "designs", "", remote + "-missing"));
+            // Another PC's database needs its shared folder; its local path does not count here.
+            Check(ServerCredentials.DATABASE_ERRORS.REMOTEPATH_NULL, server, new DatabaseInfo("PC2", "designs", remote, ""));
+            Check(ServerCredentials.DATABASE_ERRORS.UPD_DB_ERROR, server, new DatabaseInfo("PC2", "no_such_archive", "", remote));
+        }
+
+        private static void Check(ServerCredentials.DATABASE_ERRORS expected, ServerCredentials server, DatabaseInfo info)
+        {
+            ServerCredentials.DATABASE_ERRORS error;
+            Assert.False(server.IsCorrectDatabaseData(info, out error));
+            Assert.Equal(expected, error);
+            Assert.False(server.SaveDatabaseInfo(info));
+        }
+
+        [Fact]
         public void CreateListReadAndUpdateArchiveDatabases()
         {
             string suffix = Guid.NewGuid().ToString("N").Substring(0, 8);
