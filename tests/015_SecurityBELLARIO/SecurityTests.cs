@@ -121,7 +121,7 @@ namespace Embroidery.Tests
             {
                 Level_BELLARIO.Level level = new Level_BELLARIO.Level();
                 Assert.False(level.SameLevel());
-                Assert.Equal(2, answers.Texts.Count);
+                Assert.True(answers.Texts.Count == 2, string.Join(" | ", answers.Texts));
                 Assert.NotEmpty(answers.Texts[1]);
                 Assert.StartsWith(answers.Texts[1], answers.Texts[0]);
                 Assert.EndsWith("Retry?", answers.Texts[0]);
