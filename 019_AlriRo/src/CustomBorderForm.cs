@@ -365,7 +365,7 @@ namespace AlriRo
             Rectangle client = new Rectangle(0, 0, this.Width, this.Height);
             //fill it with texture image or solid color
             //determining which brush should be used
-            if (m_FormProperties.BorderStyle == CustomBorderFormProperties.ColorStyle.Texture)
+            if (m_FormProperties.BorderStyle == CustomBorderFormProperties.ColorStyle.Image)
             {
                 TextureBrush tb = new TextureBrush(m_FormProperties.BorderTextureImage);
                 g.FillPath(tb, p);
@@ -403,7 +403,7 @@ namespace AlriRo
             }
             //the same thing with the body
 
-            if (m_FormProperties.BodyStyle == CustomBorderFormProperties.ColorStyle.Texture)
+            if (m_FormProperties.BodyStyle == CustomBorderFormProperties.ColorStyle.Image)
             {
                 // The body texture is scaled to the form size minus one border width, keeping its
                 // aspect ratio. The TextureBrush then tiles it if it comes out smaller than R5 on

@@ -6,6 +6,7 @@ using System.Net.NetworkInformation;
 using System.Threading;
 using System.Windows.Forms;
 using System.IO;
+using Archive_SelriRa;
 
 namespace AlriRo
 {
@@ -221,7 +222,7 @@ namespace AlriRo
                 {
                     // At a drive root GetDirectoryName returns null, Directory.Exists(null) is
                     // false, and the double-click does nothing.
-                    folderPath = Path.GetDirectoryName(m_CurrentFolderPath);
+                    folderPath = Path.GetDirectoryName(m_CurrentFolderPath.Replace('\\', Path.DirectorySeparatorChar));
                 }
                 else
                 {
@@ -572,7 +573,7 @@ namespace AlriRo
                     {
                         foreach (Share share in sc)
                         {
-                            if (share.ShareType == Shares.Disk)
+                            if (share.ShareType == ShareType.Disk)
                             {
                                 pathList.Add(share.ToString());
                             }
@@ -627,7 +628,7 @@ namespace AlriRo
                         {
                             // Only the last path segment is shown, e.g. "C:\Users\x" becomes "x".
                             // Double-click rebuilds the full path from m_CurrentFolderPath.
-                            string dirName = path.Substring(path.LastIndexOf('\\') + 1);
+                            string dirName = Path.GetFileName(path);
                             lsbSubFolderPaths.Items.Add(dirName);
                         }
                     }
