@@ -232,5 +232,32 @@ namespace Embroidery.Tests
             Assert.False(check.IsChecked);
             Assert.Equal(new[] { false }, changes);
         }
+
+        [Fact]
+        public void Buttons_FollowTheMouse_DisabledOnesShowTheirDisabledLookAndIgnoreIt()
+        {
+            CustomRoundButton round = new CustomRoundButton();
+            Raise(round, "OnMouseEnter", EventArgs.Empty);
+            Assert.Equal(System.Windows.Forms.VisualStyles.PushButtonState.Hot, round.ButtonState);
+            Raise(round, "OnMouseDown", LeftClick);
+            Assert.Equal(System.Windows.Forms.VisualStyles.PushButtonState.Pressed, round.ButtonState);
+            Raise(round, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, -5, 2, 0));
+            Assert.Equal(System.Windows.Forms.VisualStyles.PushButtonState.Normal, round.ButtonState);
+            round.Enabled = false;
+            Assert.Equal(System.Windows.Forms.VisualStyles.PushButtonState.Disabled, round.ButtonState);
+
+            Func<Color, Bitmap> swatch = color => { Bitmap b = new Bitmap(8, 8); using (Graphics g = Graphics.FromImage(b)) g.Clear(color); return b; };
+            PictureButton picture = new PictureButton { Size = new Size(8, 8), MouseUpImage = swatch(Color.Red), MouseDownImage = swatch(Color.Blue), DisabledImage = swatch(Color.Gray) };
+            Func<int> shown = () => { using (Bitmap b = new Bitmap(8, 8)) { picture.DrawToBitmap(b, new Rectangle(0, 0, 8, 8)); return b.GetPixel(4, 4).ToArgb(); } };
+            int downs = 0;
+            picture.MouseDown += delegate { downs++; };
+            Assert.Equal(Color.Red.ToArgb(), shown());
+            Raise(picture, "OnMouseDown", LeftClick);
+            Assert.Equal(Color.Blue.ToArgb(), shown());
+            picture.IsEnabled = false;
+            Raise(picture, "OnMouseDown", LeftClick);
+            Assert.Equal(Color.Gray.ToArgb(), shown());
+            Assert.Equal(1, downs);
+        }
     }
 }
