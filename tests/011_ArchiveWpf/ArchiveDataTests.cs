@@ -81,6 +81,29 @@ namespace Embroidery.Tests
         }
 
         [Fact]
+        public void DatabaseDataIsCheckedBeforeItIsSaved()
+        {
+            ServerCredentials server = MySqlServer();
+            string remote = TestFiles.NewFolder();
+            Check(ServerCredentials.DATABASE_ERRORS.CREDENTIALS_INVALID, MySqlServer(""), new DatabaseInfo("PC2", "designs", "", remote));
+            Check(ServerCredentials.DATABASE_ERRORS.DBINFO_NULL, server, null);
+            Check(ServerCredentials.DATABASE_ERRORS.PCNAME_NULL, server, new DatabaseInfo("", "designs", "", remote));
+            Check(ServerCredentials.DATABASE_ERRORS.LOCALPATH_NULL, server, new DatabaseInfo(Environment.MachineName, "designs", "", ""));
+            Check(ServerCredentials.DATABASE_ERRORS.REMOTEPATH_NOTEXISTS, server, new DatabaseInfo(Environment.MachineName, "designs", "", remote + "-missing"));
+            // Another PC's database needs its shared folder; its local path does not count here.
+            Check(ServerCredentials.DATABASE_ERRORS.REMOTEPATH_NULL, server, new DatabaseInfo("PC2", "designs", remote, ""));
+            Check(ServerCredentials.DATABASE_ERRORS.UPD_DB_ERROR, server, new DatabaseInfo("PC2", "no_such_archive", "", remote));
+        }
+
+        private static void Check(ServerCredentials.DATABASE_ERRORS expected, ServerCredentials server, DatabaseInfo info)
+        {
+            ServerCredentials.DATABASE_ERRORS error;
+            Assert.False(server.IsCorrectDatabaseData(info, out error));
+            Assert.Equal(expected, error);
+            Assert.False(server.SaveDatabaseInfo(info));
+        }
+
+        [Fact]
         public void CreateListReadAndUpdateArchiveDatabases()
         {
             string suffix = Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -149,13 +172,18 @@ namespace Embroidery.Tests
             }
         }
 
+        // The archive window sorts its own subclass of the record (MySqlBrowserFile) with these comparers.
+        private sealed class BrowserFile : selrirafiles
+        {
+        }
+
         [Fact]
         public void SortingComparers()
         {
-            selrirafiles undated = Design(null, null, null, 5, 9);
-            selrirafiles old = Design(new DateTime(2020, 1, 1), 2f, 8f, null, 3);
-            selrirafiles recent = Design(new DateTime(2024, 1, 1), 4f, 4f, 7, null);
-            List<selrirafiles> files = new List<selrirafiles> { recent, undated, old };
+            BrowserFile undated = Design(null, null, null, 5, 9);
+            BrowserFile old = Design(new DateTime(2020, 1, 1), 2f, 8f, null, 3);
+            BrowserFile recent = Design(new DateTime(2024, 1, 1), 4f, 4f, 7, null);
+            List<BrowserFile> files = new List<BrowserFile> { recent, undated, old };
 
             files.Sort(new LastWriteTimeAscendingComparer<selrirafiles>());
             Assert.Equal(new[] { undated, old, recent }, files);
@@ -177,9 +205,9 @@ namespace Embroidery.Tests
             Assert.Equal(new[] { undated, old, recent }, files);
         }
 
-        private static selrirafiles Design(DateTime? lastWrite, float? sizeX, float? sizeY, int? stitches, int? colors)
+        private static BrowserFile Design(DateTime? lastWrite, float? sizeX, float? sizeY, int? stitches, int? colors)
         {
-            return new selrirafiles
+            return new BrowserFile
             {
                 LastWriteTime = lastWrite, SizeX = sizeX, SizeY = sizeY,
                 embroideryproperties = new embroideryproperties { StitchCount = stitches, ColorCount = colors }
