@@ -19,7 +19,7 @@ using Microsoft.SqlServer.Management.Smo;
 using Microsoft.SqlServer.Management.Common;
 using MD = Microsoft.SqlServer.Management;
 
-using UTC = ArchiveWpf.UtilityCode;
+using UTC = UtilityCode;
 
 namespace ArchiveWpf
 {

@@ -6,6 +6,7 @@ using M3XmlDataManager;
 using EmbroideryRequest;
 using Microsoft.Win32;
 using BellarioMultiLanguages;
+using LanguageManager = BellarioMultiLanguages.LanguageManager;
 using System.Drawing;
 
 namespace ArchiveWpf {

@@ -1,4 +1,4 @@
-using ArchiveWpf.ArchiveExplorer;
+using ArchiveWpf;
 using ArchiveWpf.Properties;
 using ArchiveWpf.Utility;
 using System;

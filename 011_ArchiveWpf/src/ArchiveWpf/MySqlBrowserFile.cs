@@ -1,5 +1,5 @@
 using ArchiveWpf.MySql;
-using ArchiveWpf.UtilityCode;
+using UtilityCode;
 using M3Browser;
 using System;
 using System.Collections.Generic;
