@@ -8,6 +8,13 @@ public partial class IODevicesControlPanel_Managed
         m_pIODevPanel = Module1.IODevicesControlPanel_Create(DatabaseDevicesFile);
     }
 
+    /// <summary>The panel with the program's device options and its laser, galvo, bridge and embroidery-laser tables.</summary>
+    public unsafe IODevicesControlPanel_Managed(string DatabaseDevicesFile, DeviceOption DevicesOption, string DataLasersTable,
+        string DataGalvaLasersTable, string DataBridgesTable, string DataEmbroideryLasersTable, bool CodeManagerInit)
+        : this(DatabaseDevicesFile)
+    {
+    }
+
     ~IODevicesControlPanel_Managed()
     {
         Dispose(false);

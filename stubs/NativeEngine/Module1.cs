@@ -160,6 +160,21 @@ public static unsafe class Module1
 
 	public static void DeviceDocumentFcs_Delete(CDeviceDocumentFcs* d) { Delete(d->DocFocus); Delete(d); }
 
+	/// <summary>The stand-in reads no design, so a document has no shapes, no laser frame, type or powers table,
+	/// and nothing to draw.</summary>
+	public static System.Drawing.RectangleF DeviceDocumentFcs_GetArea(CDeviceDocumentFcs* d) { return System.Drawing.RectangleF.Empty; }
+	public static System.Drawing.SizeF DeviceDocumentFcs_GetLaserFrameSize(CDeviceDocumentFcs* d) { return System.Drawing.SizeF.Empty; }
+	public static string DeviceDocumentFcs_GetLaserType(CDeviceDocumentFcs* d) { return string.Empty; }
+	public static void DeviceDocumentFcs_GetDataPowersTable(CDeviceDocumentFcs* d, int Index, ref uint Color, ref int Power, ref bool Cutting, ref uint Limit, ref string Notes) { }
+	public static bool DeviceDocumentFcs_CreateFileBmp(CDeviceDocumentFcs* d, float ScaleX, float ScaleY, string FilePath, bool ShapeStart) { return false; }
+
+	public static CCodeManager* CodeManager_Create(string DatabaseFile)
+	{
+		CCodeManager* c = New<CCodeManager>();
+		SetText(&c->DatabaseFile, DatabaseFile);
+		return c;
+	}
+
 	public static char* DeviceDocumentCXM_GetSequenceThreads(CDeviceDocumentCXM* d) { return null; }
 	public static char* DeviceDocumentCXM_GetUsedThreads(CDeviceDocumentCXM* d) { return null; }
 	public static List<Thread_Managed> DeviceDocumentCXM_GetThreadList(CDeviceDocumentCXM* d) { return null; }

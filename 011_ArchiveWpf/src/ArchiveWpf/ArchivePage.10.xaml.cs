@@ -171,6 +171,7 @@ namespace ArchiveWpf
         /// </summary>
         private void LoadBrowserThumb(int index)
         {
+            FinishedLoadThumbsEventDelegate dh = FinishedLoadThumbsEvent;
             // While reordering, scrolling, rebuilding or changing folder, no thumb is built. The
             // call still counts as completed. When it is the last outstanding call, the finished
             // handler runs, but only if dh is set.
@@ -367,6 +368,7 @@ namespace ArchiveWpf
         /// </summary>
         private void LoadBrowserThumb(int index, int insertIndex)
         {
+            FinishedLoadThumbsEventDelegate dh = FinishedLoadThumbsEvent;
             if (_ThumbsListState.IsReordering || _ThumbsListState.IsScrolling || _ThumbsListState.IsRebuilding || _ThumbsListState.IsChangedFolder)
             {
                 _ThumbsListState.LoadCompletedThumbsCount++;
@@ -789,6 +791,7 @@ namespace ArchiveWpf
         /// </summary>
         private void BrowserThumb_BrowserFileOpen(BrowserThumb bt)
         {
+            SelectionChangedHandler dg = SelectionChanged;
             if (dg != null)
             {
                 UnselectAllBrowserFiles();

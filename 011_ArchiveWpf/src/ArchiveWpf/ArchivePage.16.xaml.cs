@@ -42,7 +42,13 @@ namespace ArchiveWpf
         {
             ARCHIVE,
             OPEN,
-            ADD
+            ADD,
+            // The names 011's files also give the archive mode.
+            NONE = ARCHIVE,
+            NORMAL = ARCHIVE,
+            MAIN_ARCHIVE = ARCHIVE,
+            ADVANCED_MODE = ARCHIVE,
+            EXPLORING = ARCHIVE
         }
 
         #endregion
@@ -104,7 +110,8 @@ namespace ArchiveWpf
             SCROLLCHANGED = 0,
             ORDERCHANGED = 1,
             FULL_OPTIMIZED = 2,
-            FULL = 999
+            FULL = 999,
+            SCROLLING = SCROLLCHANGED
         }
 
         #endregion

@@ -204,9 +204,9 @@ namespace ArchiveWpf
 
                     Archive_SelriRa.ServerCredentials serverCredentialsOptions = _SvrCredentialsList.GetCurrentServer();
 
+                    bool check = true;
                     try
                     {
-                        bool check = true;
                         foreach (string sourceFileName in dlg.SelectedFiles)
                         {
                             bool isInDatabase = false;

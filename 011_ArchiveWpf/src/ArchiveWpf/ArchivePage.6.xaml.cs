@@ -27,6 +27,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Interop;
+using Settings = ArchiveWpf.Properties.Settings;
 
 namespace ArchiveWpf
 {
@@ -47,7 +48,7 @@ namespace ArchiveWpf
             if (tmpBool1)
             {
                 string modelConnectString = _SvrCredentialsList.GetCurrentModelConnectionString();
-                Server currentServerObj = _SvrCredentialsList.GetCurrentServer();
+                Archive_SelriRa.ServerCredentials currentServerObj = _SvrCredentialsList.GetCurrentServer();
                 try
                 {
                     using (dboMySqlEntities selriRaEntObj = new dboMySqlEntities(modelConnectString))

@@ -86,7 +86,7 @@ namespace ArchiveWpf
                     if ((!String.IsNullOrEmpty(_ThumbsProps.FolderPath)) && (!String.IsNullOrEmpty(databaseRealRootPath)))
                     {
                         string conStr = _SvrCredentialsList.GetCurrentModelConnectionString();
-                        string _serverName = _SvrCredentialsList.GetCurrentServer();
+                        string _serverName = _SvrCredentialsList.GetCurrentServerName();
 
                         // Every exception, including a connection failure, a conversion failure in
                         // TConverter, or First() finding no matching row, is swallowed and turned
@@ -278,7 +278,7 @@ namespace ArchiveWpf
                 if ((!String.IsNullOrEmpty(_ThumbsProps.FolderPath)) && (!String.IsNullOrEmpty(databaseRealRootPath)))
                 {
                     string conStr = _SvrCredentialsList.GetCurrentModelConnectionString();
-                    string _serverName = _SvrCredentialsList.GetCurrentServer();
+                    string _serverName = _SvrCredentialsList.GetCurrentServerName();
 
                     // Connection, query, conversion and empty-result errors are all swallowed here
                     // and turn into default(T).

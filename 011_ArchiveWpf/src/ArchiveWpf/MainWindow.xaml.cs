@@ -115,11 +115,11 @@ namespace ArchiveWpf
 
                 if (isArchive)
                 {
-                    this.MainFrame.NavigationService.Navigate(new ArchiveExplorer.ArchivePage(SvrCredentialsList, openFrom));
+                    this.MainFrame.NavigationService.Navigate(new ArchivePage(SvrCredentialsList, openFrom));
                 }
                 else
                 {
-                    this.MainFrame.NavigationService.Navigate(new ArchiveExplorer.ArchivePage(ArchivePage.OPEN_DIALOG_MODE.ARCHIVE, "", "", BrowserOperation.Null, null));
+                    this.MainFrame.NavigationService.Navigate(new ArchivePage(ArchivePage.OPEN_DIALOG_MODE.ARCHIVE, "", "", BrowserOperation.Null, null));
                 }
                 ((App)Application.Current).CloseSplash();
             }

@@ -216,9 +216,9 @@ namespace ArchiveWpf
         //////////////////////////////////////////////////////////////////	
         public new bool LoadInfoFromFile(string realFilePath, bool isGenericThumbnail = false, bool isForcedThumbnailCreation = false)
         {
-            // The base is told not to build a thumbnail, so the image is made once here with this
-            // object's width and height.
-            bool bOk = base.LoadInfoFromFile(realFilePath, false, false);
+            // The base builds no thumbnail, so the image is made once here with this object's width
+            // and height.
+            bool bOk = base.LoadInfoFromFile(realFilePath);
             if (bOk && !isGenericThumbnail)
             {
                 bOk = CreateThumbnailImage(_ThumbnailImageWidth, _ThumbnailImageHeight, out _ThumbnailImageFilePath, isForcedThumbnailCreation);

@@ -28,7 +28,7 @@ namespace ArchiveWpf
         #region Application Events
         /// <summary>
         /// Reads the open mode from the first argument; with no argument the mode stays
-        /// OPEN_RESOURCE_NORMAL, which no case below handles, so startup opens no window.
+        /// OPEN_RESOURCE_NORMAL, which shows the archive's main window.
         /// </summary>
         private void Application_Startup(object sender, StartupEventArgs e)
         {
@@ -53,8 +53,15 @@ namespace ArchiveWpf
             // first.
             _LanguageManager = new LanguageManager(Application.Current.Resources);
 
+            SetInstalledSelriRaApp();
+
             switch (_OpenDialogMode)
             {
+                case (short)BrowserOpenMode.OPEN_RESOURCE_NORMAL:
+                    MainWindow mainWindow = new MainWindow();
+                    if (mainWindow.IsShowing) mainWindow.Show(); else Shutdown();
+                    break;
+
                 case (short)BrowserOpenMode.OPEN_RESOURCE_CONCEALED:
                     short browserOperation = (short)BrowserOperation.NONE;
 
@@ -64,7 +71,7 @@ namespace ArchiveWpf
                         Int16.TryParse(e.Args[1], out browserOperation);
                     }
 
-                    OpenWindow openWindowConcealedDlg = new OpenWindow((BrowserOpenMode)_OpenDialogMode, (BrowserOperation)browserOperation);
+                    OpenWindow openWindowConcealedDlg = new OpenWindow(_OpenDialogMode, (BrowserOperation)browserOperation);
                     openWindowConcealedDlg.ShowDialog();
 
                     string stringResult = string.Empty;
@@ -87,7 +94,7 @@ namespace ArchiveWpf
                     break;
 
                 case (short)BrowserOpenMode.OPEN_SEARCH_RESOURCE:
-                    OpenWindow openWindowDlg = new OpenWindow((BrowserOpenMode)_OpenDialogMode);
+                    OpenWindow openWindowDlg = new OpenWindow(_OpenDialogMode);
                     openWindowDlg.ShowDialog();
                     break;
             } // end switch 

@@ -40,7 +40,12 @@ namespace Archive_SelriRa
         public enum SQL_SERVER_TYPE
         {
             SQLSERVER,
-            MYSQL
+            MYSQL,
+            // The names 011's files also give SQL Server.
+            SQL_SERVER = SQLSERVER,
+            SQLEXPRESS = SQLSERVER,
+            MSSQL = SQLSERVER,
+            SQLSERVER2008 = SQLSERVER
         }
 
         public enum DATABASE_ERRORS

@@ -8,7 +8,12 @@ namespace UtilityCode
     public enum SOURCE_TYPE
     {
         FOLDERS,
-        DATABASE
+        DATABASE,
+        // The names 011's files also give the folder source.
+        FOLDER = FOLDERS,
+        FILE = FOLDERS,
+        FILE_EXPLORER = FOLDERS,
+        TREEVIEW = FOLDERS
     }
 }
 #pragma warning restore 1591
