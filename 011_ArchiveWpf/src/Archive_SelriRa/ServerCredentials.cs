@@ -40,12 +40,7 @@ namespace Archive_SelriRa
         public enum SQL_SERVER_TYPE
         {
             SQLSERVER,
-            MYSQL,
-            // The names 011's files also give SQL Server.
-            SQL_SERVER = SQLSERVER,
-            SQLEXPRESS = SQLSERVER,
-            MSSQL = SQLSERVER,
-            SQLSERVER2008 = SQLSERVER
+            MYSQL
         }
 
         public enum DATABASE_ERRORS
