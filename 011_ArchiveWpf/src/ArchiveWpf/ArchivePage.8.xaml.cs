@@ -63,7 +63,7 @@ namespace ArchiveWpf
                                      && (!selectedInFolder));
 
             // Set the toolbar buttons for the corresponding source.
-            if (_ThumbsProps.SourceType == UtilityCode.SOURCE_TYPE.FOLDER)
+            if (_ThumbsProps.SourceType == UtilityCode.SOURCE_TYPE.FOLDERS)
             {
                 // Unselect All, Delete, Cut, Copy and Paste toolbar buttons.
                 btnUnselectAll.IsEnabled = selectedInFolder;

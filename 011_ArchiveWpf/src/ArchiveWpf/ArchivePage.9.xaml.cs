@@ -38,7 +38,7 @@ namespace ArchiveWpf
 			tiCategoriesSearch.IsSelected = true;
 			tiCategoriesInfo.Visibility = Visibility.Hidden;
 
-			if (_ThumbsProps.SourceType == UtilityCode.SOURCE_TYPE.FILE_EXPLORER)
+			if (_ThumbsProps.SourceType == UtilityCode.SOURCE_TYPE.FOLDERS)
 			{
 				// source file explorer
 				lblDbTotalFilesCount.Visibility = Visibility.Hidden;

@@ -2867,7 +2867,7 @@ namespace ArchiveWpf
                             }
                             switch (item.FunctionType)
                             {
-                                case EmbOperation.EmbOperation_Managed.Function_Type.JUMP_STITCHES:
+                                case EmbOperation.EmbOperation_Managed.Function_Type.NEEDLE:
                                     {
                                         string tempNeedle = _LanguageManager.GetStringResource("BrowserThumb_Needle");
                                         // Known translations of "Needle" are shortened to fit the
@@ -2891,7 +2891,7 @@ namespace ArchiveWpf
                                         opValue = string.Format("{0} {1:d}", tempNeedle, item.NeedleNumber);
                                     }
                                     break;
-                                case EmbOperation.EmbOperation_Managed.Function_Type.TIE_STITCHES:
+                                case EmbOperation.EmbOperation_Managed.Function_Type.STOP:
                                     // A single stop shows only the word; two or more add the
                                     // count.
                                     if (item.StopsNumber > 1)
@@ -2928,10 +2928,10 @@ namespace ArchiveWpf
                                 case EmbOperation.EmbOperation_Managed.Function_Type.SEQUIN_DROP:
                                     opValue = _LanguageManager.GetStringResource("BrowserThumb_SequinDrop");
                                     break;
-                                case EmbOperation.EmbOperation_Managed.Function_Type.SEQUIN_DROP_TWO:
+                                case EmbOperation.EmbOperation_Managed.Function_Type.SEQUIN_DROP_2:
                                     opValue = _LanguageManager.GetStringResource("BrowserThumb_SequinDrop2");
                                     break;
-                                case EmbOperation.EmbOperation_Managed.Function_Type.INSERT_LASER_PHASE:
+                                case EmbOperation.EmbOperation_Managed.Function_Type.LASER_BRIDGE:
                                     opValue = _LanguageManager.GetStringResource("BrowserThumb_InsertLaserPhase");
                                     break;
                                 default:

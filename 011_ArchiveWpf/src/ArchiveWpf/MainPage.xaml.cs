@@ -126,7 +126,7 @@ namespace ArchiveWpf
 							ReInitializePagePropertiesForDatabase();
 						}
 					}
-					else if (sourceSettingsWnd.SourceType == UtilityCode.SOURCE_TYPE.FOLDER)
+					else if (sourceSettingsWnd.SourceType == UtilityCode.SOURCE_TYPE.FOLDERS)
 					{
 						// reimposta inizializzazioni pagina
 						ReInitializePagePropertiesForFolders();
@@ -208,7 +208,7 @@ namespace ArchiveWpf
 					// reimposta inizializzazioni pagina
 					ReInitializePagePropertiesForDatabase(newSvrCredentialsList);
 				}
-				else if (this._ThumbsProps.SourceType == UtilityCode.SOURCE_TYPE.FOLDER)
+				else if (this._ThumbsProps.SourceType == UtilityCode.SOURCE_TYPE.FOLDERS)
 				{
 					// set new db credentials list
 					this._SvrCredentialsList = new ServerCredentialsList(newSvrCredentialsList);
@@ -526,7 +526,7 @@ namespace ArchiveWpf
 
 		private void txtFileExplorerPath_TextChanged(object sender, TextChangedEventArgs e)
 		{
-			if (_ThumbsProps.SourceType == UtilityCode.SOURCE_TYPE.FOLDER)
+			if (_ThumbsProps.SourceType == UtilityCode.SOURCE_TYPE.FOLDERS)
 			{
 				string path = txtFileExplorerPath.Text;
 				// A path ending in a backslash, such as a drive root, has no file-name part, so it

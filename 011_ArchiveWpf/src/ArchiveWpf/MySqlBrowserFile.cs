@@ -162,7 +162,7 @@ namespace ArchiveWpf
 				    // still count as the database folder.
 				    IsInFolderForDatabase = (String.Compare(thumbsProps.FolderPath, realFolderPath, true) == 0);
 			    }
-			    else if (thumbsProps.SourceType == SOURCE_TYPE.TREEVIEW)
+			    else if (thumbsProps.SourceType == SOURCE_TYPE.FOLDERS)
 			    {
 				    LoadInfoFromFile(thumbsProps.IsGenericThumbnail, false);
 			    }

@@ -162,7 +162,7 @@ namespace ArchiveWpf
                     // Case-insensitive compare of the file's folder with the folder being shown.
                     IsInFolderForDatabase = (String.Compare(thumbsProps.FolderPath, qualifiedFileDir, true) == 0);
                 }
-                else if (thumbsProps.SourceType == SOURCE_TYPE.FILE) //Tipo "File"
+                else if (thumbsProps.SourceType == SOURCE_TYPE.FOLDERS) //Tipo "File"
                 {
                     // The result is ignored here, so for file sources this method still returns
                     // true when loading fails.

@@ -8,12 +8,7 @@ namespace UtilityCode
     public enum SOURCE_TYPE
     {
         FOLDERS,
-        DATABASE,
-        // The names 011's files also give the folder source.
-        FOLDER = FOLDERS,
-        FILE = FOLDERS,
-        FILE_EXPLORER = FOLDERS,
-        TREEVIEW = FOLDERS
+        DATABASE
     }
 }
 #pragma warning restore 1591

@@ -3570,7 +3570,7 @@ namespace WpfControls
                             string myfunction = string.Empty;
                             switch (eOpt.FunctionType)
                             {
-                                case EmbOperation_Managed.Function_Type.NEEDLE_TRIM:
+                                case EmbOperation_Managed.Function_Type.NEEDLE:
                                     {
                                         string needleString = _LanguageManager.GetStringResource("BrowserThumb_Needle");
                                         // Only these four localised words are shortened to fit the
@@ -3612,7 +3612,7 @@ namespace WpfControls
                                 case EmbOperation_Managed.Function_Type.SEQUIN_END:
                                     myfunction = _LanguageManager.GetStringResource("BrowserThumb_SequinEnd");
                                     break;
-                                case EmbOperation_Managed.Function_Type.SLOW_SPEED:
+                                case EmbOperation_Managed.Function_Type.LOW_SPEED:
                                     myfunction = _LanguageManager.GetStringResource("BrowserThumb_LowSpeed");
                                     break;
                                 case EmbOperation_Managed.Function_Type.HIGH_SPEED:
@@ -3624,13 +3624,13 @@ namespace WpfControls
                                 case EmbOperation_Managed.Function_Type.CHENILLE_END:
                                     myfunction = _LanguageManager.GetStringResource("BrowserThumb_ChenilleEnd");
                                     break;
-                                case EmbOperation_Managed.Function_Type.SEQUIN_DROP_PLACEMENT:
+                                case EmbOperation_Managed.Function_Type.SEQUIN_DROP:
                                     myfunction = _LanguageManager.GetStringResource("BrowserThumb_SequinDrop");
                                     break;
-                                case EmbOperation_Managed.Function_Type.SEQUIN_DROP_NORMAL:
+                                case EmbOperation_Managed.Function_Type.SEQUIN_DROP_2:
                                     myfunction = _LanguageManager.GetStringResource("BrowserThumb_SequinDrop2");
                                     break;
-                                case EmbOperation_Managed.Function_Type.INSERT_LASER_PHASE:
+                                case EmbOperation_Managed.Function_Type.LASER_BRIDGE:
                                     myfunction = _LanguageManager.GetStringResource("BrowserThumb_InsertLaserPhase");
                                     break;
                                 default:

@@ -109,16 +109,7 @@ namespace EmbOperation
 			SEQUIN_DROP = 26,
 			SEQUIN_DROP_2 = 27,
 			BORER_DEPTH = 30,
-			LASER_BRIDGE = 31,
-			// The names 011's thread lists give these functions.
-			NEEDLE_TRIM = NEEDLE,
-			JUMP_STITCHES = NEEDLE,
-			TIE_STITCHES = STOP,
-			SLOW_SPEED = LOW_SPEED,
-			SEQUIN_DROP_PLACEMENT = SEQUIN_DROP,
-			SEQUIN_DROP_NORMAL = SEQUIN_DROP_2,
-			SEQUIN_DROP_TWO = SEQUIN_DROP_2,
-			INSERT_LASER_PHASE = LASER_BRIDGE
+			LASER_BRIDGE = 31
 		}
 
 		public unsafe Function_Type FunctionType
