@@ -8,7 +8,8 @@ public partial class IODevicesControlPanel_Managed
         m_pIODevPanel = Module1.IODevicesControlPanel_Create(DatabaseDevicesFile);
     }
 
-    /// <summary>The panel with the program's device options and its laser, galvo, bridge and embroidery-laser tables.</summary>
+    /// <summary>The panel with the program's device options and its laser, galvo, bridge and embroidery-laser tables;
+    /// the native stand-in reads no devices database or table, so it is the panel of the devices file alone.</summary>
     public unsafe IODevicesControlPanel_Managed(string DatabaseDevicesFile, DeviceOption DevicesOption, string DataLasersTable,
         string DataGalvaLasersTable, string DataBridgesTable, string DataEmbroideryLasersTable, bool CodeManagerInit)
         : this(DatabaseDevicesFile)
