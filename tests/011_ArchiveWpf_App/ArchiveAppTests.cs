@@ -56,6 +56,28 @@ namespace Embroidery.Tests
         }
 
         [Fact]
+        public void BrowserFile_LoadInfoFromFile_RelativeToTheDatabaseRoot()
+        {
+            // ArchivePage adds a folder's files to the database through MySqlBrowserFile.LoadInfoFromFile; a generic
+            // thumbnail makes no image.
+            string root = TestFiles.NewFolder();
+            string filePath = Path.Combine(root, "photo.bmp");
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(4, 3))
+            {
+                bitmap.Save(filePath, System.Drawing.Imaging.ImageFormat.Bmp);
+            }
+            MySqlBrowserFile browserFile = new MySqlBrowserFile(root, null);
+
+            Assert.True(browserFile.LoadInfoFromFile(filePath, true));
+            Assert.Equal("photo.bmp", browserFile.FileName);
+            Assert.Equal(filePath.Substring(root.Length), browserFile.FilePath);
+            Assert.Equal(4, browserFile.SizeX);
+            Assert.Equal(3, browserFile.SizeY);
+            Assert.Equal(string.Empty, browserFile.ThumbnailImageFilePath);
+            Assert.False(browserFile.LoadInfoFromFile(Path.Combine(root, "missing.bmp"), true));
+        }
+
+        [Fact]
         public void SelectedFilesProperty_Conversions()
         {
             // The values ArchivePage.GetSelectedFilesProperty hands back: names, lock flags, sizes with missing sides.
