@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Archive_SelriRa;
 
 namespace SaveAs
 {
@@ -635,7 +636,7 @@ namespace SaveAs
                 {
                     foreach (Archive_SelriRa.Share tmpShare in shares)
                     {
-                        if (tmpShare.ShareType == Archive_SelriRa.ShareType.FileSystem)
+                        if (tmpShare.ShareType == Archive_SelriRa.ShareType.Disk)
                         {
                             dirPaths.Add(tmpShare.ToString());
                         }
@@ -735,7 +736,7 @@ namespace SaveAs
                 // selectedFolder is child of Desktop!
                 else if (selectedFolderPath.StartsWith(desktopPath, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    int indexof = selectedFolderPath.IndexOf(@"\", (desktopPath.Length + 1));
+                    int indexof = selectedFolderPath.IndexOf(System.IO.Path.DirectorySeparatorChar, (desktopPath.Length + 1));
                     if (indexof == -1)
                     {
                         if (selectedFolderPath.Length > (desktopPath.Length + 1))
@@ -806,7 +807,7 @@ namespace SaveAs
                             this.Invoke((MethodInvoker)(() => currNode.Expand()));
                             this.Invoke((MethodInvoker)(() => this.BeforeExpand += new TreeViewCancelEventHandler(TreeView_BeforeExpand)));
 
-                            indexof = selectedFolderPath.IndexOf(@"\", (indexof + 1));
+                            indexof = selectedFolderPath.IndexOf(System.IO.Path.DirectorySeparatorChar, (indexof + 1));
                             if (indexof == -1)
                             {
                                 indexof = selectedFolderPath.Length;
@@ -864,9 +865,9 @@ namespace SaveAs
                 {
                     string newFolderName = currNodeKey;
 
-                    if (!newFolderName.EndsWith(@"\"))
+                    if (!newFolderName.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
                     {
-                        newFolderName += @"\";
+                        newFolderName += System.IO.Path.DirectorySeparatorChar;
                     }
 
                     newFolderName += childName;
@@ -1020,9 +1021,9 @@ namespace SaveAs
                     if (status)
                     {
                         string completedFolderName = parentFolderName;
-                        if (!completedFolderName.EndsWith(@"\"))
+                        if (!completedFolderName.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
                         {
-                            completedFolderName += @"\";
+                            completedFolderName += System.IO.Path.DirectorySeparatorChar;
                         }
 
                         completedFolderName += newName;

@@ -711,7 +711,7 @@ namespace SaveAs
 			if ( result )
 			{
 				string databaseConnString = server.GetConnectionString( dbInfo.DatabaseName );
-				if ( server.ServerType == ServerCredentials.SQL_SERVER_TYPE.MSSQL )
+				if ( server.ServerType == ServerCredentials.SQL_SERVER_TYPE.SQLSERVER )
 				{
 					try
 					{
@@ -794,7 +794,7 @@ namespace SaveAs
 					if ( result )
 					{
 						string currDatabaseConnString = currSvr.GetConnectionString( currDbInfo.DatabaseName );
-						if ( currSvr.ServerType == ServerCredentials.SQL_SERVER_TYPE.MSSQL )
+						if ( currSvr.ServerType == ServerCredentials.SQL_SERVER_TYPE.SQLSERVER )
 						{
 							try
 							{
@@ -918,7 +918,7 @@ namespace SaveAs
 						fileTypesDataTable.Columns.Add("ExtensionTo");
 						fileTypesDataTable.Columns.Add("Options");
 
-						if ( currSvr.ServerType == ServerCredentials.SQL_SERVER_TYPE.MSSQL )
+						if ( currSvr.ServerType == ServerCredentials.SQL_SERVER_TYPE.SQLSERVER )
 						{
 							try
 							{
@@ -1079,7 +1079,7 @@ namespace SaveAs
 
 					if ( result )
 					{
-						if ( currSvr.ServerType == ServerCredentials.SQL_SERVER_TYPE.MSSQL )
+						if ( currSvr.ServerType == ServerCredentials.SQL_SERVER_TYPE.SQLSERVER )
 						{
 							try
 							{
@@ -1226,7 +1226,7 @@ namespace SaveAs
 
 					int currCurrentVersion = 1;
 					int currVersionCount = 1;
-					if ( currSvr.ServerType == ServerCredentials.SQL_SERVER_TYPE.MSSQL )
+					if ( currSvr.ServerType == ServerCredentials.SQL_SERVER_TYPE.SQLSERVER )
 					{
 						try
 						{

@@ -438,8 +438,7 @@ namespace SaveAs
 			StopFoldersListThread();
 
 			_SvrCredentialsList.SaveServersToDataFile(_ServerSettingsFilePath);
-			// The preview image was loaded with Image.FromFile, which keeps the file locked until
-			// the image is disposed.
+			// The preview image is released with the dialog.
 			if (pctPreview.Image != null)
 				pctPreview.Image.Dispose();
 
@@ -602,10 +601,10 @@ namespace SaveAs
 			chkSaveInDatabase.Enabled = false;
 
 			// SQL Server is the fallback. Only the exact text "MySQL" selects MySQL.
-			Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE selServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER_TYPE_SQLSERVER;
+			Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE selServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQLSERVER;
 			string currSelectedItem = cboServerType.Items[cboServerType.SelectedIndex].ToString();
 			if (string.Compare(currSelectedItem, "MySQL", false) == 0)
-				selServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER_TYPE_MYSQL;
+				selServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.MYSQL;
 
 			// The handlers are detached while the combos are refilled and preselected, so the
 			// refill cannot start credential prompts or database reloads. They are reattached even
@@ -819,7 +818,7 @@ namespace SaveAs
                         }
 
                         if (!isOldFormatCXM)
-						    bContinue = thumbInfo.CreateThumbnailImage(true, true, ref imgFilePath);
+						    bContinue = thumbInfo.CreateThumbnailImage(true, true, out imgFilePath);
 					}
 					if (bContinue && !isOldFormatCXM)
 					{
@@ -827,7 +826,7 @@ namespace SaveAs
 						lblPreview.Text = "Preview";
 						try
 						{
-							imgPreview = Image.FromFile(imgFilePath);
+							imgPreview = Image.FromStream(new MemoryStream(File.ReadAllBytes(imgFilePath)));
 						}
 						catch { }
 					}
@@ -929,7 +928,7 @@ namespace SaveAs
 				// Verifies if the server is available
 				if (!_IsStoppedDatabasesThread)
 				{
-					Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE currServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER_TYPE_SQLSERVER;
+					Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE currServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQLSERVER;
 					Archive_SelriRa.ServerCredentials currServer = _SvrCredentialsList.GetCurrentServer();
 					if (currServer != null && !_IsStoppedDatabasesThread)
 					{
@@ -941,15 +940,15 @@ namespace SaveAs
 								isServerAvailable = currServer.IsAvailableServer(dbInfo.DatabaseName);
 								if (!_IsStoppedDatabasesThread && isServerAvailable)
 								{
-									if (currServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER_TYPE_MYSQL)
-										currServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER_TYPE_MYSQL;
+									if (currServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.MYSQL)
+										currServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.MYSQL;
 								}
 							}
 						}
-						else if (currServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER_TYPE_MYSQL)
-							currServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER_TYPE_MYSQL;
+						else if (currServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.MYSQL)
+							currServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.MYSQL;
 						else
-							currServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER_TYPE_SQLSERVER;
+							currServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQLSERVER;
 					}
 					if (!_IsStoppedDatabasesThread)
 						cboServerType.Invoke(new MethodInvoker(delegate() { cboServerType.SelectedIndex = Convert.ToInt32(currServerType); }));
@@ -978,13 +977,13 @@ namespace SaveAs
 					cboServerName.Invoke(new MethodInvoker(delegate() { cboServerName.Items.Clear(); }));
 					cboDatabaseName.Invoke(new MethodInvoker(delegate() { cboDatabaseName.Items.Clear(); }));
 
-					Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE selServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER_TYPE_SQLSERVER;
+					Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE selServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQLSERVER;
 					string selText = string.Empty;
 					// Read through Invoke so the value is taken on the UI thread. The closure
 					// assigns selText before Invoke returns.
 					cboServerName.Invoke(new MethodInvoker(delegate () { selText = cboServerType.Items[cboServerType.SelectedIndex].ToString(); }));
 					if (string.Compare(selText, "MySQL", false) == 0)
-						selServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER_TYPE_MYSQL;
+						selServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.MYSQL;
 
 					string currentServerName = string.Empty;
 					string currentDatabaseName = string.Empty;
@@ -1051,7 +1050,7 @@ namespace SaveAs
 			// Verifies if the server is available
 			if (!_IsStoppedDatabasesThread)
 			{
-				Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE currServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER_TYPE_SQLSERVER;
+				Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE currServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQLSERVER;
 				Archive_SelriRa.ServerCredentials currServer = _SvrCredentialsList.GetCurrentServer();
 				if (currServer != null)
 				{
@@ -1061,8 +1060,8 @@ namespace SaveAs
 						isServerAvailable = currServer.IsAvailableServer(dbInfo.DatabaseName);
 						if (!_IsStoppedDatabasesThread && isServerAvailable)
 						{
-							if (currServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER_TYPE_MYSQL)
-								currServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER_TYPE_MYSQL;
+							if (currServer.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.MYSQL)
+								currServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.MYSQL;
 						}
 					}
 				}
@@ -1561,10 +1560,10 @@ namespace SaveAs
 			bool bIsLoading = _SvrCredentialsList.LoadServers();
 			if (bIsLoading)
 			{
-				Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE selServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER_TYPE_SQLSERVER;
+				Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE selServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQLSERVER;
 				string currSelectedItem = cboServerType.Items[cboServerType.SelectedIndex].ToString();
 				if (string.Compare(currSelectedItem, "MySQL", false) == 0)
-					selServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQL_SERVER_TYPE_MYSQL;
+					selServerType = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.MYSQL;
 
 				foreach (var server in _SvrCredentialsList.ServerList)
 				{

@@ -35,7 +35,9 @@ public class ImageData_Managed : IDisposable
 			ImageCodecInfo Jpeg = Array.Find(ImageCodecInfo.GetImageEncoders(), c => c.FormatID == ImageFormat.Jpeg.Guid);
 			EncoderParameters Params = new EncoderParameters(1);
 			Params.Param[0] = new EncoderParameter(Encoder.Quality, (long)Quality);
-			m_Image.Save(FileName, Jpeg, Params);
+			// Through a FileStream, so a path joined with backslashes is mapped under Mono (MONO_IOMAP).
+			using (FileStream Stream = File.Create(FileName))
+				m_Image.Save(Stream, Jpeg, Params);
 			return true;
 		}
 		catch (Exception)

@@ -10,7 +10,7 @@ namespace Embroidery.Tests
     /// <summary>EmbrRequest built as the host builds it, over 007/009/018 and the native engine's stand-in.</summary>
     public class EmbrRequestTests
     {
-        static EmbrRequest NewRequest()
+        internal static EmbrRequest NewRequest()
         {
             string dir = TestFiles.NewFolder();
             IODevicesControlPanel_Managed CPanel = new IODevicesControlPanel_Managed(Path.Combine(dir, "Devices.mdb"));
