@@ -773,7 +773,7 @@ namespace SaveAs
             else if (!IsNullNode(tnRoot))
             {
                 nodeKey = tnRoot.Name;
-                nodeCollection = tnRoot.Nodes;
+                nodeCollection = Nodes;
             }
 
             if (_IsStoppedLoading == false && isFound == false && !string.IsNullOrEmpty(nodeKey))

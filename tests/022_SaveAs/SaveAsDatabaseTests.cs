@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Archive_SelriRa;
 using ArchiveWpf.MySql;
 using MySql.Data.MySqlClient;
 using SaveAs;
 using Xunit;
+using Timer = System.Windows.Forms.Timer;
 using SQL = Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE;
 
 namespace Embroidery.Tests
@@ -31,6 +34,18 @@ namespace Embroidery.Tests
             }
         }
 
+        // An archive as 011 creates it, with its file types: one extension, and a numbered range.
+        private static void CreateArchive(ServerCredentials server, string database)
+        {
+            using (dboMySqlEntities db = new dboMySqlEntities(server.GetModelConnectionString(database)))
+            {
+                Assert.True(db.Database.CreateIfNotExists());
+                db.filetypes.Add(new filetypes { FileTypeID = 7, Description = "Design", Code = "PMU", ExtensionFrom = "PMU", Options = 1 });
+                db.filetypes.Add(new filetypes { FileTypeID = 8, Description = "Numbered", Code = "D", ExtensionFrom = "D01", ExtensionTo = "D99", Options = 0 });
+                db.SaveChanges();
+            }
+        }
+
         [Fact]
         public void SaveLockAndUpdateFilesInTheCurrentArchiveDatabase()
         {
@@ -39,14 +54,7 @@ namespace Embroidery.Tests
             string root = TestFiles.NewFolder();
             try
             {
-                // An archive as 011 creates it, with its file types: one extension, and a numbered range.
-                using (dboMySqlEntities db = new dboMySqlEntities(server.GetModelConnectionString(database)))
-                {
-                    Assert.True(db.Database.CreateIfNotExists());
-                    db.filetypes.Add(new filetypes { FileTypeID = 7, Description = "Design", Code = "PMU", ExtensionFrom = "PMU", Options = 1 });
-                    db.filetypes.Add(new filetypes { FileTypeID = 8, Description = "Numbered", Code = "D", ExtensionFrom = "D01", ExtensionTo = "D99", Options = 0 });
-                    db.SaveChanges();
-                }
+                CreateArchive(server, database);
                 // The host's server settings: this server and database are the current ones.
                 string settings = Path.Combine(TestFiles.NewFolder(), "ServerSettings.xml");
                 ServerCredentialsList list = new ServerCredentialsList(settings);
@@ -87,6 +95,82 @@ namespace Embroidery.Tests
             }
             finally
             {
+                Scalar(server, "", "DROP DATABASE IF EXISTS " + database);
+            }
+        }
+        [Fact]
+        public void SaveInTheArchiveDatabaseFromTheDialog()
+        {
+            string database = "saveas_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            ServerCredentials server = new ServerCredentials(SQL.MYSQL, Server(), "archive", "archive");
+            string root = TestFiles.NewFolder(), designs = Path.Combine(root, "designs");
+            Directory.CreateDirectory(designs);
+            // The dialog keeps its servers in the application data folder: a fresh one for this test.
+            string appData = TestFiles.NewFolder(), xdg = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Directory.CreateDirectory(Path.Combine(appData, "SelriRa"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", appData);
+            try
+            {
+                CreateArchive(server, database);
+                Assert.True(server.SaveDatabaseInfo(new DatabaseInfo(Environment.MachineName, database, root, "")));
+                // The stored login no longer works.
+                string settings = Path.Combine(appData, "SelriRa", "ServerSettings.xml");
+                ServerCredentialsList list = new ServerCredentialsList(settings);
+                Assert.True(list.AddServer(SQL.MYSQL, Server(), "archive", "stale",
+                    new List<DatabaseInfo> { new DatabaseInfo(Environment.MachineName, database, root, "", true) }));
+                Assert.True(list.SetCurrentServer(Server()));
+                Assert.True(list.SaveServersToDataFile());
+
+                SaveAsInterface host = new SaveAsInterface(settings);
+                host.DatabaseOptEnabled = true;
+                string serverType = null, servers = null, databases = null, treeRoot = null;
+                Assert.True(SaveAsTests.Show(host, Path.Combine(designs, "a.pmu"),
+                    dlg =>
+                    {
+                        serverType = SaveAsTests.Get<ComboBox>(dlg, "cboServerType").Text;
+                        servers = string.Join(",", SaveAsTests.Get<ComboBox>(dlg, "cboServerName").Items.Cast<object>());
+                        // Refreshing the databases asks the login that the server accepts.
+                        Timer answer = new Timer { Interval = 100 };
+                        answer.Tick += (s, e) =>
+                        {
+                            ServerCredentialsDialog credentials = Application.OpenForms.OfType<ServerCredentialsDialog>().FirstOrDefault();
+                            if (credentials == null)
+                                return;
+                            answer.Stop();
+                            SaveAsTests.Get<TextBox>(credentials, "txtLoginId").Text = "archive";
+                            SaveAsTests.Get<TextBox>(credentials, "txtPassword").Text = "archive";
+                            ((Button)credentials.AcceptButton).PerformClick();
+                        };
+                        answer.Start();
+                        SaveAsTests.Get<Button>(dlg, "cmdDatabasesRefresh").PerformClick();
+                        answer.Dispose();
+                        ComboBox cboDatabaseName = SaveAsTests.Get<ComboBox>(dlg, "cboDatabaseName");
+                        databases = string.Join(",", cboDatabaseName.Items.Cast<object>());
+                        cboDatabaseName.SelectedItem = database;
+                        SaveAsTests.Get<CheckBox>(dlg, "chkSaveInDatabase").Checked = true;
+                    },
+                    dlg =>
+                    {
+                        treeRoot = SaveAsTests.Get<FrmExplorerTreeView>(dlg, "explorerTreeView").Nodes[0].Name;
+                        SaveAsTests.Get<TextBox>(dlg, "txtCurrentFolder").Text = designs;
+                        SaveAsTests.Get<Button>(dlg, "btnGoToFolder").PerformClick();
+                    },
+                    dlg => SaveAsTests.Get<Button>(dlg, "btnSave").PerformClick()));
+                Assert.Equal("MySQL", serverType);
+                Assert.Equal(Server(), servers);
+                Assert.Equal(database, databases);
+                // In the database the tree shows the archive's folder alone.
+                Assert.Equal(root, treeRoot);
+                Assert.True(host.IsSaveInDatabase);
+                Assert.Equal(designs + "\\a.pmu", host.SaveFilePath);
+                // The host records the file; the new login was kept.
+                Assert.True(host.SaveFileInDatabase(host.SaveFilePath));
+                Assert.True(new ServerCredentialsList(settings).LoadServersFromDataFile());
+                Assert.Equal(1L, Convert.ToInt64(Scalar(server, database, "SELECT COUNT(*) FROM selrirafiles WHERE FileName = 'a.pmu'")));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", xdg);
                 Scalar(server, "", "DROP DATABASE IF EXISTS " + database);
             }
         }
