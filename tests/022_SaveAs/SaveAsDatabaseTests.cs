@@ -124,25 +124,31 @@ namespace Embroidery.Tests
                 SaveAsInterface host = new SaveAsInterface(settings);
                 host.DatabaseOptEnabled = true;
                 string serverType = null, servers = null, databases = null, treeRoot = null;
+                string[] messages = null;
                 Assert.True(SaveAsTests.Show(host, Path.Combine(designs, "a.pmu"),
                     dlg =>
                     {
                         serverType = SaveAsTests.Get<ComboBox>(dlg, "cboServerType").Text;
                         servers = string.Join(",", SaveAsTests.Get<ComboBox>(dlg, "cboServerName").Items.Cast<object>());
-                        // Refreshing the databases asks the login that the server accepts.
+                        // Refreshing the databases asks a login until the server accepts one.
+                        string[] passwords = { "wrong", "archive" };
+                        int tries = 0;
                         Timer answer = new Timer { Interval = 100 };
                         answer.Tick += (s, e) =>
                         {
                             ServerCredentialsDialog credentials = Application.OpenForms.OfType<ServerCredentialsDialog>().FirstOrDefault();
-                            if (credentials == null)
+                            if (credentials == null || tries == passwords.Length || Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm"))
                                 return;
-                            answer.Stop();
                             SaveAsTests.Get<TextBox>(credentials, "txtLoginId").Text = "archive";
-                            SaveAsTests.Get<TextBox>(credentials, "txtPassword").Text = "archive";
+                            SaveAsTests.Get<TextBox>(credentials, "txtPassword").Text = passwords[tries++];
                             ((Button)credentials.AcceptButton).PerformClick();
                         };
                         answer.Start();
-                        SaveAsTests.Get<Button>(dlg, "cmdDatabasesRefresh").PerformClick();
+                        using (MessageBoxAnswers refused = new MessageBoxAnswers(DialogResult.OK))
+                        {
+                            SaveAsTests.Get<Button>(dlg, "cmdDatabasesRefresh").PerformClick();
+                            messages = refused.Texts.ToArray();
+                        }
                         answer.Dispose();
                         ComboBox cboDatabaseName = SaveAsTests.Get<ComboBox>(dlg, "cboDatabaseName");
                         databases = string.Join(",", cboDatabaseName.Items.Cast<object>());
@@ -158,7 +164,8 @@ namespace Embroidery.Tests
                     dlg => SaveAsTests.Get<Button>(dlg, "btnSave").PerformClick()));
                 Assert.Equal("MySQL", serverType);
                 Assert.Equal(Server(), servers);
-                Assert.Equal(database, databases);
+                Assert.Equal(new[] { "The server cannot be reached with this login and password." }, messages);
+                Assert.Contains(database, databases.Split(','));
                 // In the database the tree shows the archive's folder alone.
                 Assert.Equal(root, treeRoot);
                 Assert.True(host.IsSaveInDatabase);

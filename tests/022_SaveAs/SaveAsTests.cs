@@ -231,6 +231,31 @@ namespace Embroidery.Tests
         }
 
         [Fact]
+        public void ViewModesAndFilters()
+        {
+            string folder = TestFiles.NewFolder();
+            File.WriteAllBytes(Path.Combine(folder, "a.pmu"), new byte[16]);
+            File.WriteAllBytes(Path.Combine(folder, "b.jpg"), new byte[16]);
+            List<string> listed = new List<string>();
+            View view = View.Details;
+            Show(NewHost(), Path.Combine(folder, "design.pmu"),
+                dlg =>
+                {
+                    listed.Add(string.Join(",", Get<ListView>(dlg, "lstFiles").Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n)));
+                    // The Pictures filter ticked as well.
+                    ((ToolStripMenuItem)Get<ToolStripDropDownButton>(dlg, "tsddFilters").DropDownItems[1]).Checked = true;
+                },
+                dlg =>
+                {
+                    listed.Add(string.Join(",", Get<ListView>(dlg, "lstFiles").Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n)));
+                    Get<ToolStripMenuItem>(dlg, "tileToolStripMenuItem").PerformClick();
+                    view = Get<ListView>(dlg, "lstFiles").View;
+                });
+            Assert.Equal(new[] { "a.pmu", "a.pmu,b.jpg" }, listed);
+            Assert.Equal(View.Tile, view);
+        }
+
+        [Fact]
         public void RemembersTheLastFolder()
         {
             string folder = TestFiles.NewFolder();
