@@ -99,6 +99,32 @@ namespace Embroidery.Tests
             }
         }
         [Fact]
+        public void DatabasesCompatibleWithAPath()
+        {
+            // Only servers known to be on this machine are looked at; no server is asked. Paths are joined with
+            // backslashes, as the dialog joins them.
+            string settings = Path.Combine(TestFiles.NewFolder(), "ServerSettings.xml");
+            ServerCredentialsList list = new ServerCredentialsList(settings);
+            Assert.True(list.AddServer(SQL.MYSQL, Server(), "archive", "archive",
+                new List<DatabaseInfo> { new DatabaseInfo(Environment.MachineName, "elsewhere", "/arc", "") }));
+            Assert.True(list.AddServer(SQL.MYSQL, "localhost", "archive", "archive", new List<DatabaseInfo> {
+                new DatabaseInfo(Environment.MachineName, "first", "/arc", ""),
+                new DatabaseInfo(Environment.MachineName, "second", "/arc\\b", "") }));
+            Assert.True(list.SaveServersToDataFile());
+            SaveAsInterface host = new SaveAsInterface(settings);
+
+            string serverName, databaseName;
+            Assert.True(host.GetFirstDatabaseCompatibleWithFilePath("/ARC\\b\\a.pmu", out serverName, out databaseName));
+            Assert.Equal("localhost first", serverName + " " + databaseName);
+            List<string> servers, databases;
+            Assert.True(host.GetDatabasesListCompatibleWithFilePath("/arc\\b\\a.pmu", out servers, out databases));
+            Assert.Equal(new[] { "first", "second" }, databases);
+            // A folder that only starts with the root's name is outside it.
+            Assert.False(host.GetFirstDatabaseCompatibleWithFilePath("/arc2\\a.pmu", out serverName, out databaseName));
+            Assert.Equal("", serverName);
+        }
+
+        [Fact]
         public void SaveInTheArchiveDatabaseFromTheDialog()
         {
             string database = "saveas_" + Guid.NewGuid().ToString("N").Substring(0, 8);
