@@ -189,7 +189,7 @@ internal unsafe partial class Module1
 
   internal static int dma(CMainFrame* b, uint wparam, int lparam)
   {
-    HWND__* aliasQualifiedName = *(int*)((nint)b + (nint)32);
+    HWND__* aliasQualifiedName = (HWND__*)*(int*)((nint)b + (nint)32);
     // This sends WM_COMMAND (273). The low 16 bits of (0xFFFF << 8) + wparam are kept, so wparam 5
     // gives 0xFF05. The low byte of wparam picks the command ID, and the high byte is always 0xFF.
     SendMessageA(aliasQualifiedName, 273U, Convert.ToUInt16((uint)(((uint)ushort.MaxValue << 8) + (int)wparam) & (uint)ushort.MaxValue), 0);
@@ -226,7 +226,7 @@ internal unsafe partial class Module1
 
   internal static void dmq(CMainFrame* b)
   {
-    HWND__* aliasQualifiedName = *(int*)((nint)b + (nint)32);
+    HWND__* aliasQualifiedName = (HWND__*)*(int*)((nint)b + (nint)32);
     SendMessageA(aliasQualifiedName, 273U, 57602U, 0);
     ebx((CWnd*)b, 6);
   }
@@ -357,9 +357,9 @@ internal unsafe partial class Module1
   {
     // The walk follows the node chain to its end without releasing anything. Only after the walk
     // is the head, count and free-list state zeroed and the block storage at offset 20 freed.
-    jc.CNode* cnode1 = *(int*)((nint)b + 4);
+    jc.CNode* cnode1 = (jc.CNode*)*(int*)((nint)b + 4);
     while (cnode1 != null)
-      cnode1 = *(int*)cnode1;
+      cnode1 = (jc.CNode*)*(int*)cnode1;
     *(int*)((nint)b + (nint)12) = 0;
     *(int*)((nint)b + (nint)16) = 0;
     *(int*)((nint)b + (nint)8) = 0;
@@ -370,9 +370,9 @@ internal unsafe partial class Module1
 
   internal static void dpm(jd* b)
   {
-    jd.CNode* cnode1 = *(int*)((nint)b + 4);
+    jd.CNode* cnode1 = (jd.CNode*)*(int*)((nint)b + 4);
     while (cnode1 != null)
-      cnode1 = *(int*)cnode1;
+      cnode1 = (jd.CNode*)*(int*)cnode1;
     *(int*)((nint)b + (nint)12) = 0;
     *(int*)((nint)b + (nint)16) = 0;
     *(int*)((nint)b + (nint)8) = 0;
@@ -383,9 +383,9 @@ internal unsafe partial class Module1
 
   internal static void dpo(je* b)
   {
-    je.CNode* cnode1 = *(int*)((nint)b + 4);
+    je.CNode* cnode1 = (je.CNode*)*(int*)((nint)b + 4);
     while (cnode1 != null)
-      cnode1 = *(int*)cnode1;
+      cnode1 = (je.CNode*)*(int*)cnode1;
     *(int*)((nint)b + (nint)12) = 0;
     *(int*)((nint)b + (nint)16) = 0;
     *(int*)((nint)b + (nint)8) = 0;
@@ -465,7 +465,7 @@ internal unsafe partial class Module1
       // hashSize whose byte count still fits.
       uint num = hashSize <= 1073741823U ? hashSize * 4U : uint.MaxValue;
       dy.CAssoc** newObject = (dy.CAssoc**)eaa(num);
-      *(int*)((nint)b + 4) = newObject;
+      *(int*)((nint)b + 4) = (int)newObject;
       // A failed allocation throws here, before memset can write through a null pointer.
       if ((nint)(*(int*)((nint)b + 4)) == 0L)
         AfxThrowInvalidArgException();
@@ -495,11 +495,11 @@ internal unsafe partial class Module1
   {
     // A null position throws. Otherwise the position moves to the next node before the stored
     // element is returned, as a forward iterator.
-    CObList.CNode* cnode = *(int*)Pos;
+    CObList.CNode* cnode = (CObList.CNode*)*(int*)Pos;
     if ((nint)cnode == 0L)
       AfxThrowInvalidArgException();
     *(int*)Pos = *(int*)cnode;
-    CEmbObjectBase* embObjectBase = *(int*)((nint)cnode + 8);
+    CEmbObjectBase* embObjectBase = (CEmbObjectBase*)*(int*)((nint)cnode + 8);
     return embObjectBase;
   }
 
@@ -527,12 +527,12 @@ internal unsafe partial class Module1
 
   internal static CDC* dqs(CEmbDCPtr* b)
   {
-    return *(int*)((nint)b + 4);
+    return (CDC*)*(int*)((nint)b + 4);
   }
 
   internal static CEmbDC* dqt(CEmbDCPtr* b)
   {
-    return *(int*)((nint)b + 4);
+    return (CEmbDC*)*(int*)((nint)b + 4);
   }
 
   internal static CWaitCursor* dqx(CWaitCursor* b)
@@ -595,7 +595,7 @@ internal unsafe partial class Module1
       dz* sequinList1 = exx(*(int*)((nint)b + (nint)224) + 16);
       CDataColorsSequinList.CDataColorsSequin* sequin1 = null;
       if (index1 >= 0 && index1 < *(int*)((nint)sequinList1 + 8))
-        sequin1 = *(int*)((nint)sequinList1 + 4) + index1 * 12;
+        sequin1 = (CDataColorsSequinList.CDataColorsSequin*)(*(int*)((nint)sequinList1 + 4) + index1 * 12);
       else
         AfxThrowInvalidArgException();
       uint num = (uint)*(int*)sequin1;
@@ -606,7 +606,7 @@ internal unsafe partial class Module1
       dz* sequinList2 = exx(*(int*)((nint)b + (nint)224) + 16);
       CDataColorsSequinList.CDataColorsSequin* sequin2 = null;
       if (index1 >= 0 && index1 < *(int*)((nint)sequinList2 + 8))
-        sequin2 = *(int*)((nint)sequinList2 + 4) + index1 * 12;
+        sequin2 = (CDataColorsSequinList.CDataColorsSequin*)(*(int*)((nint)sequinList2 + 4) + index1 * 12);
       else
         AfxThrowInvalidArgException();
       uint num1 = (uint)*(int*)((nint)sequin2 + 4);
@@ -614,7 +614,7 @@ internal unsafe partial class Module1
       dz* sequinList3 = exx(*(int*)((nint)b + (nint)224) + 16);
       CDataColorsSequinList.CDataColorsSequin* sequin3 = null;
       if (index1 >= 0 && index1 < *(int*)((nint)sequinList3 + 8))
-        sequin3 = *(int*)((nint)sequinList3 + 4) + index1 * 12;
+        sequin3 = (CDataColorsSequinList.CDataColorsSequin*)(*(int*)((nint)sequinList3 + 4) + index1 * 12);
       else
         AfxThrowInvalidArgException();
       uint num2 = (uint)*(int*)((nint)sequin3 + 8);
@@ -692,7 +692,7 @@ internal unsafe partial class Module1
 
   internal static CEmbDC* dsu(CEmbDCPtr* b)
   {
-    return *(int*)((nint)b + 4);
+    return (CEmbDC*)*(int*)((nint)b + 4);
   }
 
   internal static int dsv(PROPERTY_PAGES* b)

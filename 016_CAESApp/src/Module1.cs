@@ -13,6 +13,7 @@ using EvvaRio;
 internal partial class Module1
 {
     //******BrowserWpf***********
+#if BROWSER_WPF // 011's BrowserWpf (ArchiveWpf, WPF) is not in the build yet
     internal static unsafe EmbroideryRequest.EmbrRequest GetOldCodeRequest(CBrowserWpf* b)
     {
         unsafe
@@ -100,6 +101,7 @@ internal partial class Module1
             return bWpf;
         }
     }
+#endif
 
     //******CSaveAsInterface***********
     internal static unsafe int GetIsSaveInDatabase(CSaveAsInterface* b)
@@ -123,11 +125,11 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe CommonSaveVersion.CommonVer GetCommonVersSave(CSaveAsInterface* b)
+    internal static unsafe SaveAs.SaveDialog.CommonVersion GetCommonVersSave(CSaveAsInterface* b)
     {
         unsafe
         {
-            CommonSaveVersion.CommonVer tempCommonVersSave = GetSaveAsRoot((av*)((byte*)b + 24)).CommonVersSave;
+            SaveAs.SaveDialog.CommonVersion tempCommonVersSave = GetSaveAsRoot((av*)((byte*)b + 24)).CommonVersSave;
             return tempCommonVersSave;
         }
     }

@@ -9,7 +9,7 @@ using System.Drawing;
 using System.IO;
 using System.Runtime.InteropServices;
 
-public static unsafe class Module1
+public static unsafe partial class Module1
 {
 	// Object names of the engine's data flow (sources, destinations, devices).
 	public static char* agi = Text("DEVICE_MACHINE");

@@ -10,21 +10,23 @@ public struct CCmdTarget
     public IntPtr m_pVtbl;
 }
 
-/// <summary>MFC window; m_hWnd is the window handle.</summary>
+/// <summary>MFC window; m_hWnd is the window handle, at byte 32 as 016's functions read it.</summary>
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Explicit, Size = 64)]
 public struct CWnd
 {
-    public IntPtr m_pVtbl;
-    public IntPtr m_hWnd;
+    [System.Runtime.InteropServices.FieldOffset(0)] public IntPtr m_pVtbl;
+    [System.Runtime.InteropServices.FieldOffset(32)] public IntPtr m_hWnd;
 }
 
-/// <summary>MFC command user interface: m_nID is the command whose state is asked for.</summary>
+/// <summary>MFC command user interface: m_nID (byte 4, as 016's functions read it) is the command whose state is asked for.</summary>
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Explicit, Size = 32)]
 public struct CCmdUI
 {
-    public uint m_nID;
-    public uint m_nIndex;
+    [System.Runtime.InteropServices.FieldOffset(4)] public uint m_nID;
+    [System.Runtime.InteropServices.FieldOffset(8)] public uint m_nIndex;
 }
 
-public static unsafe class Module1
+public static unsafe partial class Module1
 {
     /// <summary>Raised for each message sent to the main frame: window, message, wParam, lParam.</summary>
     public static event Action<IntPtr, uint, uint, int> BtnCmdForms;
