@@ -193,7 +193,7 @@ internal partial class Module1
             // Each Init/Free pair below works the same way as the browser pair: it makes an empty
             // handle first and frees it exactly once.
             IntPtr ptr = (IntPtr)GCHandle.Alloc(null);
-            *(void**)b = ptr.ToPointer();
+            *(int*)b = (int)ptr;
 
             return b;
         }
@@ -205,10 +205,10 @@ internal partial class Module1
     {
         unsafe
         {
-            IntPtr handle = new IntPtr(*(void**)b);
+            IntPtr handle = new IntPtr(*(int*)b);
             GCHandle gch = (GCHandle)handle;
             gch.Free();
-            *(void**)b = null;
+            *(int*)b = 0;
         }
     }
 
@@ -218,7 +218,7 @@ internal partial class Module1
     {
         unsafe
         {
-            IntPtr handle = new IntPtr(*(void**)b);
+            IntPtr handle = new IntPtr(*(int*)b);
             GCHandle gch = (GCHandle)handle;
             gch.Target = t;
 
@@ -231,7 +231,7 @@ internal partial class Module1
     {
         unsafe
         {
-            IntPtr handle = new IntPtr(*(void**)b);
+            IntPtr handle = new IntPtr(*(int*)b);
             GCHandle gch = (GCHandle)handle;
 
             SaveAs.SaveAsInterface sI = (SaveAs.SaveAsInterface)gch.Target;
@@ -247,7 +247,7 @@ internal partial class Module1
         unsafe
         {
             IntPtr ptr = (IntPtr)GCHandle.Alloc(null);
-            *(void**)b = ptr.ToPointer();
+            *(int*)b = (int)ptr;
 
             return b;
         }
@@ -259,11 +259,11 @@ internal partial class Module1
     {
         unsafe
         {
-            IntPtr handle = new IntPtr(*(void**)b);
+            IntPtr handle = new IntPtr(*(int*)b);
 
             GCHandle gch = (GCHandle)handle;
             gch.Free();
-            *(void**)b = null;
+            *(int*)b = 0;
         }
     }
 
@@ -273,7 +273,7 @@ internal partial class Module1
     {
         unsafe
         {
-            IntPtr handle = new IntPtr(*(void**)b);
+            IntPtr handle = new IntPtr(*(int*)b);
 
             GCHandle gch = (GCHandle)handle;
             gch.Target = t;
@@ -287,7 +287,7 @@ internal partial class Module1
     {
         unsafe
         {
-            IntPtr handle = new IntPtr(*(void**)b);
+            IntPtr handle = new IntPtr(*(int*)b);
 
             GCHandle gch = (GCHandle)handle;
 

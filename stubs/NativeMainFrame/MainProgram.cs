@@ -96,7 +96,7 @@ public unsafe class NativeMainProgram
 		foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
 			if (a.GetName().Name == "CAESApp") module = a.GetType("Module1");
 		MethodInfo m = module == null ? null : module.GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
-		if (m != null) m.Invoke(null, new object[] { Pointer.Box((void*)target, m.GetParameters()[0].ParameterType), sender, e });
+		if (m != null) m.Invoke(null, new object[] { target, sender, e });
 	}
 	#endregion
 
@@ -109,9 +109,9 @@ public unsafe class NativeMainProgram
 	public static void delete(NativeArg p) { }
 	public static CWnd* AfxGetMainWnd() { return MainWnd; }
 	public static int AfxGetModuleState() { return (int)ModuleState; }
-	public static int AfxThrowArchiveException(NativeArg a0, NativeArg a1) { return 0; }
-	public static int AfxThrowInvalidArgException() { return 0; }
-	public static int AfxThrowNotSupportedException() { return 0; }
+	public static void AfxThrowArchiveException(NativeArg cause, NativeArg fileName) { throw new System.IO.IOException("CArchiveException " + cause.Int); }
+	public static void AfxThrowInvalidArgException() { throw new ArgumentException("CInvalidArgException"); }
+	public static void AfxThrowNotSupportedException() { throw new NotSupportedException("CNotSupportedException"); }
 	public static int BringWindowToTop(NativeArg a0) { return 0; }
 	public static CEmbView* GetActiveView() { return ActiveView; }
 	public static int GetClientRect(NativeArg a0, NativeArg a1) { return 0; }
