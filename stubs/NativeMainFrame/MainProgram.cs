@@ -242,7 +242,8 @@ public unsafe class NativeMainProgram
 	public static int eum(NativeArg a0, NativeArg a1, NativeArg a2, NativeArg a3) { return 0; }
 	public static CRuntimeClass* exn() { return null; }
 	public static int exw(NativeArg a0) { return 0; }
-	public static dz* exx(NativeArg a0) { return null; }
+	/// <summary>The sequin colour list of the data at p: the list object lies at p (data at +4, count at +8).</summary>
+	public static dz* exx(NativeArg p) { return (dz*)p.Ptr; }
 	public static int eyb(NativeArg a0, NativeArg a1) { return 0; }
 	public static int eyg(NativeArg a0, NativeArg a1, NativeArg a2) { return 0; }
 	public static CRuntimeClass* eyk() { return null; }

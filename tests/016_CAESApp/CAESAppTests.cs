@@ -1,11 +1,14 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
+using Microsoft.Win32;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using EvvaRio;
 using SaveAs;
+using Security_BELLARIO;
 using Xunit;
 using Button = System.Windows.Forms.Button;
 using Timer = System.Windows.Forms.Timer;
@@ -157,6 +160,78 @@ namespace Embroidery.Tests
             Assert.NotNull(shown);
             Call(Module, "FreeSaveAsRoot", saveAs);
             Call(Module, "FreeEmbrRequestRoot", request);
+        }
+        /// <summary>Runs show while a timer hands the first open T to answer; the dialogs are disposed afterwards.</summary>
+        private static object WithDialog<T>(Func<object> show, Action<T> answer) where T : Form
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T dlg = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (dlg == null)
+                    return;
+                timer.Stop();
+                answer(dlg);
+            };
+            timer.Start();
+            try { return show(); }
+            finally
+            {
+                timer.Dispose();
+                foreach (T dlg in Application.OpenForms.OfType<T>().ToList())
+                    dlg.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ConfirmOperation_AsksWithTheNativeTextUnlessToldNotToAsk()
+        {
+            const string settings = @"Software\BELLARIO_UD\AES\Settings";
+            object saved = Registry.GetValue(@"HKEY_CURRENT_USER\" + settings, "NeedleDontAsk", null);
+            Registry.CurrentUser.CreateSubKey(settings).DeleteValue("NeedleDontAsk", false);
+            CDotNetView* view = NativeMainProgram.New<CDotNetView>();
+            Call(Module, "cla", (IntPtr)((byte*)view + 288));
+            IntPtr text = (IntPtr)NativeMainProgram.NewString("Delete the needle?");
+            try
+            {
+                string asked = null;
+                Assert.Equal(false, WithDialog<ConfirmOp>(() => Call(Module, "ConfirmOperation", (IntPtr)view, text),
+                    dlg => { asked = dlg.Text; ((Button)dlg.Controls["btnCancel"]).PerformClick(); }));
+                Assert.Equal("Delete the needle?", asked);
+                Assert.Equal(true, WithDialog<ConfirmOp>(() => Call(Module, "ConfirmOperation", (IntPtr)view, text),
+                    dlg => ((Button)dlg.Controls["btnOK"]).PerformClick()));
+                Registry.SetValue(@"HKEY_CURRENT_USER\" + settings, "NeedleDontAsk", 1, RegistryValueKind.DWord);
+                Assert.Equal(true, Call(Module, "ConfirmOperation", (IntPtr)view, text));
+            }
+            finally
+            {
+                Registry.CurrentUser.CreateSubKey(settings).DeleteValue("NeedleDontAsk", false);
+                if (saved != null)
+                    Registry.SetValue(@"HKEY_CURRENT_USER\" + settings, "NeedleDontAsk", saved, RegistryValueKind.DWord);
+            }
+        }
+
+        [Fact]
+        public void SequinInfo_ShowsTheDesignsSequinColoursAndCounts()
+        {
+            // The page's embroidery data (at 224) holds its sequin list at 16: entries of colour 0x00BBGGRR and two counts.
+            CPageEmbroideryDataInfo* page = NativeMainProgram.New<CPageEmbroideryDataInfo>();
+            byte* data = (byte*)NativeMainProgram.Alloc(64);
+            int* entries = (int*)NativeMainProgram.Alloc(24);
+            int[] values = { 0x00336699, 120, 8, 0x000000FF, 40, 0 };
+            Marshal.Copy(values, 0, (IntPtr)entries, values.Length);
+            *(int*)((byte*)page + 224) = (int)data;
+            *(int*)(data + 20) = (int)entries;
+            *(int*)(data + 24) = 2;
+            object[][] rows = null;
+            WithDialog<PaillettesInfo.PaillInfo>(() => Call(Module, "drx", (IntPtr)page), info =>
+            {
+                rows = ((DataGridView)info.Controls["dataGridPaillettes"]).Rows.Cast<DataGridViewRow>()
+                    .Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray()).ToArray();
+                info.Close();
+            });
+            Assert.Equal(new object[] { Color.FromArgb(0x99, 0x66, 0x33).ToArgb().ToString(), "120", "8" }, rows[0]);
+            Assert.Equal(new object[] { Color.Red.ToArgb().ToString(), "40", "0" }, rows[1]);
         }
     }
 }
