@@ -1,5 +1,5 @@
 using ArchiveWpf.MySql;
-using ArchiveWpf.UtilityCode;
+using UtilityCode;
 using M3Browser;
 using System;
 using System.Collections.Generic;
@@ -162,7 +162,7 @@ namespace ArchiveWpf
 				    // still count as the database folder.
 				    IsInFolderForDatabase = (String.Compare(thumbsProps.FolderPath, realFolderPath, true) == 0);
 			    }
-			    else if (thumbsProps.SourceType == SOURCE_TYPE.TREEVIEW)
+			    else if (thumbsProps.SourceType == SOURCE_TYPE.FOLDERS)
 			    {
 				    LoadInfoFromFile(thumbsProps.IsGenericThumbnail, false);
 			    }
@@ -216,9 +216,9 @@ namespace ArchiveWpf
         //////////////////////////////////////////////////////////////////	
         public new bool LoadInfoFromFile(string realFilePath, bool isGenericThumbnail = false, bool isForcedThumbnailCreation = false)
         {
-            // The base is told not to build a thumbnail, so the image is made once here with this
-            // object's width and height.
-            bool bOk = base.LoadInfoFromFile(realFilePath, false, false);
+            // The base builds no thumbnail, so the image is made once here with this object's width
+            // and height.
+            bool bOk = base.LoadInfoFromFile(realFilePath);
             if (bOk && !isGenericThumbnail)
             {
                 bOk = CreateThumbnailImage(_ThumbnailImageWidth, _ThumbnailImageHeight, out _ThumbnailImageFilePath, isForcedThumbnailCreation);
