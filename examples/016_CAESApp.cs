@@ -17,8 +17,9 @@ namespace Examples
         /// 016_CAESApp: the native main program's part (its stand-in is stubs/NativeMainFrame) for one bridge of each
         /// kind: the ribbon (the frame hosts EvvaRioControl in its view and Module1.InitRibbonEvents hooks it; a ribbon
         /// command comes back as WM_COMMAND), a zoom handler (the frame's message map runs OnPageZoom for it, and
-        /// OnViewZoom_Plus), and Save As (Module1.ShowSaveDialog on the native CSaveAsInterface). The browser bridge
-        /// needs 011's BrowserWpf and is left out. CAESApp [seconds]: cancels the Save As dialog after that time.
+        /// OnViewZoom_Plus), the browser (011's BrowserWpf kept in the native CBrowserWpf) and Save As
+        /// (Module1.ShowSaveDialog on the native CSaveAsInterface). CAESApp [seconds]: cancels the Save As dialog after
+        /// that time.
         /// </summary>
         public static unsafe void CAESApp(string[] args)
         {
@@ -53,6 +54,14 @@ namespace Examples
             }
             call(frameModule, "OnViewZoom_Plus", new object[] { frame });
             Console.WriteLine("view zoom {0}, tool manager commands: {1}", frame.m_pView.Zoom, string.Join(", ", frame.m_pToolManager.Commands));
+
+            // Browser: the native CBrowserWpf keeps 011's BrowserWpf at 32 and asks it for its request (set by
+            // BrowserWpf.Initialize, which opens 011's WPF pages: WPF does not run under Mono, so it stays empty here).
+            CBrowserWpf* browser = NativeMainProgram.New<CBrowserWpf>();
+            call(module, "InitBrowserRoot", new object[] { (IntPtr)((byte*)browser + 32) });
+            call(module, "SetBrowserRoot", new object[] { (IntPtr)((byte*)browser + 32), new ArchiveWpf.BrowserWpf() });
+            Console.WriteLine("browser's request: {0}", call(module, "GetOldCodeRequest", new object[] { (IntPtr)browser }) ?? "none before Initialize");
+            call(module, "FreeBrowserRoot", new object[] { (IntPtr)((byte*)browser + 32) });
 
             // Save As: the native object holds the dialog's handle at 24 and the request's at 28.
             string data = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);

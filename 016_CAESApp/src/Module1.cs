@@ -13,7 +13,6 @@ using EvvaRio;
 internal partial class Module1
 {
     //******BrowserWpf***********
-#if BROWSER_WPF // 011's BrowserWpf (ArchiveWpf, WPF) is not in the build yet
     internal static unsafe EmbroideryRequest.EmbrRequest GetOldCodeRequest(CBrowserWpf* b)
     {
         unsafe
@@ -101,7 +100,6 @@ internal partial class Module1
             return bWpf;
         }
     }
-#endif
 
     //******CSaveAsInterface***********
     internal static unsafe int GetIsSaveInDatabase(CSaveAsInterface* b)

@@ -146,7 +146,7 @@ public struct CDataColorsSequinList { [StructLayout(LayoutKind.Sequential, Size 
 [StructLayout(LayoutKind.Sequential, Size = 28)] public struct jb { }
 [StructLayout(LayoutKind.Sequential, Size = 28)] public struct jj { }
 [StructLayout(LayoutKind.Sequential, Size = 32)] public struct CSaveAsInterface { }
-[StructLayout(LayoutKind.Sequential, Size = 36)] public struct CBrowserWpf { }
+[StructLayout(LayoutKind.Sequential, Size = 40)] public struct CBrowserWpf { }
 [StructLayout(LayoutKind.Sequential, Size = 24)] public struct CRuntimeClass { }
 [StructLayout(LayoutKind.Sequential, Size = 8)] public struct AFX_MSGMAP { }
 [StructLayout(LayoutKind.Sequential, Size = 512)] public struct CPaneDialog_ { }

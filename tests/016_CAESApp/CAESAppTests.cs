@@ -156,7 +156,12 @@ namespace Embroidery.Tests
             };
             timer.Start();
             try { Assert.Equal(0, Call(Module, "ShowSaveDialog", (IntPtr)native)); }
-            finally { timer.Dispose(); }
+            finally
+            {
+                timer.Dispose();
+                if (shown != null)
+                    shown.Dispose();
+            }
             Assert.NotNull(shown);
             Call(Module, "FreeSaveAsRoot", saveAs);
             Call(Module, "FreeEmbrRequestRoot", request);
