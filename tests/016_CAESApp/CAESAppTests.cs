@@ -107,6 +107,32 @@ namespace Embroidery.Tests
         }
 
         [Fact]
+        public void FrameUpdateHandlers_CombineTheirRightsAsWritten()
+        {
+            CAESApp.CAESApp app = new CAESApp.CAESApp();
+            CAESApp.CMainFrame frame = new CAESApp.CMainFrame { m_pView = new CAESApp.CEmbView(), m_pWorkDoc = new CAESApp.CEmbDoc() };
+            Func<string, uint, int[]> update = (handler, id) =>
+            {
+                frame.m_pWorkState.Selectable.Add(id);
+                Call(FrameModule, handler, frame, new CAESApp.CCmdUI(id));
+                return frame.m_pGuiManager.States[id];
+            };
+            // Print setup: either right 17 or right 18 enables it.
+            Assert.Equal(0, update("OnUpdateAppPrintSetup", 57606)[0]);
+            app.Grant(18);
+            Assert.Equal(1, update("OnUpdateAppPrintSetup", 57606)[0]);
+            // Tool options: any of rights 23, 12, 21; command 32862 needs right 31, a data page and outline entities.
+            Assert.Equal(0, update("OnUpdateToolOption", 32870)[0]);
+            app.Grant(21);
+            Assert.Equal(1, update("OnUpdateToolOption", 32870)[0]);
+            app.Grant(31);
+            frame.m_pView.DataPage = 1;
+            Assert.Equal(0, update("OnUpdateToolOption", 32862)[0]);
+            frame.m_pWorkDoc.EntityKinds = 2048;
+            Assert.Equal(1, update("OnUpdateToolOption", 32862)[0]);
+        }
+
+        [Fact]
         public void ZoomHandlers_ReachTheToolManagerAndTheView()
         {
             CAESApp.CMainFrame frame = new CAESApp.CMainFrame();
