@@ -2,7 +2,8 @@
 // <Module> functions with three-letter names, MFC/ATL/CRT helpers and the user32 calls): Module1 derives from
 // NativeMainProgram, so it calls them as the mixed-mode program did. The program is not rebuilt: native objects
 // live in memory below 2 GB (the functions keep pointers in 32-bit slots), texts in a table, messages sent or
-// posted to a window are kept in Messages, and access rights (eti) are only those the host granted.
+// posted to a window are kept in Messages, and access rights (eti) are only those the host granted. The functions
+// that no job here needs (window layout, property pages, undo lists, archives...) do nothing and answer 0 or null.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
