@@ -123,11 +123,11 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe CommonSaveVersion.CommonVer GetCommonVersSave(CSaveAsInterface* b)
+    internal static unsafe SaveAs.SaveDialog.CommonVersion GetCommonVersSave(CSaveAsInterface* b)
     {
         unsafe
         {
-            CommonSaveVersion.CommonVer tempCommonVersSave = GetSaveAsRoot((av*)((byte*)b + 24)).CommonVersSave;
+            SaveAs.SaveDialog.CommonVersion tempCommonVersSave = GetSaveAsRoot((av*)((byte*)b + 24)).CommonVersSave;
             return tempCommonVersSave;
         }
     }
@@ -191,7 +191,7 @@ internal partial class Module1
             // Each Init/Free pair below works the same way as the browser pair: it makes an empty
             // handle first and frees it exactly once.
             IntPtr ptr = (IntPtr)GCHandle.Alloc(null);
-            *(void**)b = ptr.ToPointer();
+            *(int*)b = (int)ptr;
 
             return b;
         }
@@ -203,10 +203,10 @@ internal partial class Module1
     {
         unsafe
         {
-            IntPtr handle = new IntPtr(*(void**)b);
+            IntPtr handle = new IntPtr(*(int*)b);
             GCHandle gch = (GCHandle)handle;
             gch.Free();
-            *(void**)b = null;
+            *(int*)b = 0;
         }
     }
 
@@ -216,7 +216,7 @@ internal partial class Module1
     {
         unsafe
         {
-            IntPtr handle = new IntPtr(*(void**)b);
+            IntPtr handle = new IntPtr(*(int*)b);
             GCHandle gch = (GCHandle)handle;
             gch.Target = t;
 
@@ -229,7 +229,7 @@ internal partial class Module1
     {
         unsafe
         {
-            IntPtr handle = new IntPtr(*(void**)b);
+            IntPtr handle = new IntPtr(*(int*)b);
             GCHandle gch = (GCHandle)handle;
 
             SaveAs.SaveAsInterface sI = (SaveAs.SaveAsInterface)gch.Target;
@@ -245,7 +245,7 @@ internal partial class Module1
         unsafe
         {
             IntPtr ptr = (IntPtr)GCHandle.Alloc(null);
-            *(void**)b = ptr.ToPointer();
+            *(int*)b = (int)ptr;
 
             return b;
         }
@@ -257,11 +257,11 @@ internal partial class Module1
     {
         unsafe
         {
-            IntPtr handle = new IntPtr(*(void**)b);
+            IntPtr handle = new IntPtr(*(int*)b);
 
             GCHandle gch = (GCHandle)handle;
             gch.Free();
-            *(void**)b = null;
+            *(int*)b = 0;
         }
     }
 
@@ -271,7 +271,7 @@ internal partial class Module1
     {
         unsafe
         {
-            IntPtr handle = new IntPtr(*(void**)b);
+            IntPtr handle = new IntPtr(*(int*)b);
 
             GCHandle gch = (GCHandle)handle;
             gch.Target = t;
@@ -285,7 +285,7 @@ internal partial class Module1
     {
         unsafe
         {
-            IntPtr handle = new IntPtr(*(void**)b);
+            IntPtr handle = new IntPtr(*(int*)b);
 
             GCHandle gch = (GCHandle)handle;
 
