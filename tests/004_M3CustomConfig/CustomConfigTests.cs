@@ -14,25 +14,15 @@ namespace Embroidery.Tests
         readonly SavedConfiguration saved = new SavedConfiguration();
         public void Dispose() { saved.Dispose(); }
 
-        /// <summary>Runs M3CustomConfig's Main; returns the texts of the message boxes it showed, each closed at once.</summary>
+        /// <summary>Runs M3CustomConfig's Main; returns the texts of the message boxes it showed, each answered at once.</summary>
         static List<string> Run(params string[] args)
         {
-            List<string> messages = new List<string>();
             MethodInfo main = Assembly.Load("M3CustomConfig").GetType("M3CustomConfig.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
-            using (Timer timer = new Timer { Interval = 50 })
+            using (MessageBoxAnswers answers = new MessageBoxAnswers(DialogResult.OK))
             {
-                timer.Tick += delegate
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
-                    {
-                        messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                        box.Close();
-                    }
-                };
-                timer.Start();
                 main.Invoke(null, new object[] { args });
+                return answers.Texts;
             }
-            return messages;
         }
 
         static string MakeSequins(out string appPath)
