@@ -254,8 +254,7 @@ namespace ArchiveWpf
                         {
                             // SQL Express and full SQL Server share the same entity model. Any
                             // other type except MySQL ends with bRet false.
-                            if (serverCredentials.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQLSERVER
-                                || serverCredentials.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQLSERVER)
+                            if (serverCredentials.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQLSERVER)
                             {
                                 dboSqlServerEntities context = new dboSqlServerEntities(currentConnectionString);
 
@@ -974,8 +973,7 @@ namespace ArchiveWpf
 
                         if (bProcessed)
                         {
-                            if (serverCredentials.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQLSERVER
-                                     || serverCredentials.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQLSERVER)
+                            if (serverCredentials.ServerType == Archive_SelriRa.ServerCredentials.SQL_SERVER_TYPE.SQLSERVER)
                             {
                                 dboSqlServerEntities context = new dboSqlServerEntities(currentConnectionString);
 
