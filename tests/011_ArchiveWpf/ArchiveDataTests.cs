@@ -27,13 +27,14 @@ namespace Embroidery.Tests
             return new ServerCredentials(SQL.MYSQL, Server(), "archive", password);
         }
 
-        private static void Sql(string database, string sql)
+        // Runs SQL of the test's own on the test server; the first column of the first row it reads, if any.
+        internal static object Sql(string database, string sql)
         {
             using (MySqlConnection conn = new MySqlConnection(MySqlServer().GetMySqlConnectionString(database)))
             using (MySqlCommand cmd = new MySqlCommand(sql, conn))
             {
                 conn.Open();
-                cmd.ExecuteNonQuery();
+                return cmd.ExecuteScalar();
             }
         }
 

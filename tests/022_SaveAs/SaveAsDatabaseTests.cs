@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Archive_SelriRa;
 using ArchiveWpf.MySql;
-using MySql.Data.MySqlClient;
 using SaveAs;
 using Xunit;
 using Timer = System.Windows.Forms.Timer;
@@ -19,16 +18,6 @@ namespace Embroidery.Tests
     /// </summary>
     public class SaveAsDatabaseTests
     {
-        private static object Scalar(ServerCredentials server, string database, string sql)
-        {
-            using (MySqlConnection conn = new MySqlConnection(server.GetMySqlConnectionString(database)))
-            using (MySqlCommand cmd = new MySqlCommand(sql, conn))
-            {
-                conn.Open();
-                return cmd.ExecuteScalar();
-            }
-        }
-
         // An archive as 011 creates it, with its file types: one extension, and a numbered range.
         private static void CreateArchive(ServerCredentials server, string database)
         {
@@ -67,12 +56,12 @@ namespace Embroidery.Tests
                 Assert.True(host.SaveFileInDatabase(design, false));
                 Assert.True(host.ExistsFileInCurrentDatabase(design));
                 Assert.True(host.ExistsFileInDatabase(design, ArchiveDataTests.Server(), database));
-                Assert.Equal("7 0 1 1", Scalar(server, database,
+                Assert.Equal("7 0 1 1", ArchiveDataTests.Sql(database,
                     "SELECT CONCAT_WS(' ', FileTypeID, IsLocked, CurrentVersion, VersionCount) FROM selrirafiles WHERE FileName = 'a.pmu'"));
                 Assert.True(host.SaveFileInDatabase(numbered));
-                Assert.Equal(8L, Convert.ToInt64(Scalar(server, database, "SELECT FileTypeID FROM selrirafiles WHERE FileName = 'b.d05'")));
+                Assert.Equal(8L, Convert.ToInt64(ArchiveDataTests.Sql(database, "SELECT FileTypeID FROM selrirafiles WHERE FileName = 'b.d05'")));
                 // Only the design's type (Options 1) gets embroidery properties.
-                Assert.Equal(1L, Convert.ToInt64(Scalar(server, database, "SELECT COUNT(*) FROM embroideryproperties")));
+                Assert.Equal(1L, Convert.ToInt64(ArchiveDataTests.Sql(database, "SELECT COUNT(*) FROM embroideryproperties")));
 
                 // Unknown type, or a file outside the archive's root: not recorded.
                 Assert.False(host.SaveFileInDatabase(Path.Combine(root, "c.abc")));
@@ -80,17 +69,17 @@ namespace Embroidery.Tests
                 Assert.False(host.ExistsFileInDatabase(Path.Combine(TestFiles.NewFolder(), "a.pmu"), ArchiveDataTests.Server(), database));
 
                 Assert.True(host.LockFileInDatabase(design, true));
-                Assert.Equal(1L, Convert.ToInt64(Scalar(server, database, "SELECT IsLocked FROM selrirafiles WHERE FileName = 'a.pmu'")));
+                Assert.Equal(1L, Convert.ToInt64(ArchiveDataTests.Sql(database, "SELECT IsLocked FROM selrirafiles WHERE FileName = 'a.pmu'")));
                 // Saved again: a new version, unlocked as asked.
                 Assert.True(host.SaveFileInDatabase(design, false));
                 Assert.True(host.UpdateFileInDatabase(design, false));
-                Assert.Equal("7 0 3 3", Scalar(server, database,
+                Assert.Equal("7 0 3 3", ArchiveDataTests.Sql(database,
                     "SELECT CONCAT_WS(' ', FileTypeID, IsLocked, CurrentVersion, VersionCount) FROM selrirafiles WHERE FileName = 'a.pmu'"));
-                Assert.Equal(2L, Convert.ToInt64(Scalar(server, database, "SELECT COUNT(*) FROM selrirafiles")));
+                Assert.Equal(2L, Convert.ToInt64(ArchiveDataTests.Sql(database, "SELECT COUNT(*) FROM selrirafiles")));
             }
             finally
             {
-                Scalar(server, "", "DROP DATABASE IF EXISTS " + database);
+                ArchiveDataTests.Sql("", "DROP DATABASE IF EXISTS " + database);
             }
         }
         [Fact]
@@ -194,12 +183,12 @@ namespace Embroidery.Tests
                 // The host records the file; the new login was kept.
                 Assert.True(host.SaveFileInDatabase(host.SaveFilePath));
                 Assert.True(new ServerCredentialsList(settings).LoadServersFromDataFile());
-                Assert.Equal(1L, Convert.ToInt64(Scalar(server, database, "SELECT COUNT(*) FROM selrirafiles WHERE FileName = 'a.pmu'")));
+                Assert.Equal(1L, Convert.ToInt64(ArchiveDataTests.Sql(database, "SELECT COUNT(*) FROM selrirafiles WHERE FileName = 'a.pmu'")));
             }
             finally
             {
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", xdg);
-                Scalar(server, "", "DROP DATABASE IF EXISTS " + database);
+                ArchiveDataTests.Sql("", "DROP DATABASE IF EXISTS " + database);
             }
         }
     }
