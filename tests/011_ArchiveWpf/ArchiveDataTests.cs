@@ -73,8 +73,9 @@ namespace Embroidery.Tests
         [Fact]
         public void ServerThatDoesNotAnswer()
         {
-            // IPv6 loopback on MySQL's own port: the test server listens on 127.0.0.1 alone.
-            ServerCredentials silent = new ServerCredentials(SQL.MYSQL, "::1", "archive", "archive");
+            // This machine (localhost, 127.0.0.1) on MySQL's own port, where nothing listens: the test server takes a port
+            // from 3307. Named as localhost, since MySql.Data takes an address it failed to reach as down for the process.
+            ServerCredentials silent = new ServerCredentials(SQL.MYSQL, "localhost", "archive", "archive");
             Assert.False(silent.IsAvailableServer());
             Assert.False(silent.LoadDatabaseList());
             Assert.Empty(silent.DatabaseInfoList);
