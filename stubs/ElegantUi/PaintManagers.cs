@@ -273,18 +273,15 @@ namespace Elegant.Ui
 
     /// <summary>The down arrow button of a vertical scroll bar.</summary>
     [Serializable]
-    public abstract class VerticalScrollBarNextButtonBaseGlyph : Glyph
+    public abstract class VerticalScrollBarNextButtonBaseGlyph : ThemePartGlyphBase
     {
-        protected abstract UxThemeState ThemeState { get; }
+        internal override string ClassList { get { return "SCROLLBAR"; } }
+        internal override int Part { get { return (int)UxThemePart.SBP_ARROWBTN; } }
         protected abstract ButtonState ButtonState { get; }
 
-        public override void Render(System.Windows.Forms.Control control, Graphics g, Rectangle bounds, bool rtlCorrection)
+        protected override void RenderNonThemed(Graphics g, Rectangle bounds)
         {
-            IntPtr handle = UxThemeHandleCache.GetThemeHandle(control, "SCROLLBAR");
-            if (handle != IntPtr.Zero)
-                UxThemeUtilities.DrawThemeBackground(handle, g, (int)UxThemePart.SBP_ARROWBTN, Convert.ToInt32(ThemeState), Control.RectangleToWindowfulParent(control, bounds));
-            else
-                ControlPaint.DrawScrollButton(g, bounds, ScrollButton.Down, ButtonState);
+            ControlPaint.DrawScrollButton(g, bounds, ScrollButton.Down, ButtonState);
         }
     }
 }
