@@ -23,7 +23,6 @@ namespace Elegant.Ui
     {
         private ToolStripDropDown dropDown;
 
-        public PopupMenu() { }
         public PopupMenu(IContainer container) { container.Add(this); }
 
         public PopupMenuItemCollection Items { get; } = new PopupMenuItemCollection();
@@ -91,7 +90,6 @@ namespace Elegant.Ui
     /// <summary>The application button's menu: its items on the left, RightPaneControl on the right, an exit button below.</summary>
     public class ApplicationMenu : PopupMenu
     {
-        public ApplicationMenu() { }
         public ApplicationMenu(IContainer container) : base(container) { }
 
         public System.Windows.Forms.Control RightPaneControl { get; set; }
