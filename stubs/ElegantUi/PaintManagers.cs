@@ -156,18 +156,17 @@ namespace Elegant.Ui
 
     /// <summary>A window caption button (close, maximize, restore).</summary>
     [Serializable]
-    public abstract class TitleBarButtonGlyphBase : Glyph
+    public abstract class TitleBarButtonGlyphBase : ThemePartGlyphBase
     {
         protected abstract CaptionButton CaptionButtonType { get; }
         protected abstract UxThemePart ThemePart { get; }
+        internal override string ClassList { get { return "WINDOW"; } }
+        internal override int Part { get { return (int)ThemePart; } }
+        protected override UxThemeState ThemeState { get { return UxThemeState.Normal; } }
 
-        public override void Render(System.Windows.Forms.Control control, Graphics g, Rectangle bounds, bool rtlCorrection)
+        protected override void RenderNonThemed(Graphics g, Rectangle bounds)
         {
-            IntPtr handle = UxThemeHandleCache.GetThemeHandle(control, "WINDOW");
-            if (handle != IntPtr.Zero)
-                UxThemeUtilities.DrawThemeBackground(handle, g, Convert.ToInt32(ThemePart), Convert.ToInt32(UxThemeState.Normal), Control.RectangleToWindowfulParent(control, bounds));
-            else
-                ControlPaint.DrawCaptionButton(g, bounds, CaptionButtonType, ButtonState.Normal);
+            ControlPaint.DrawCaptionButton(g, bounds, CaptionButtonType, ButtonState.Normal);
         }
     }
 
