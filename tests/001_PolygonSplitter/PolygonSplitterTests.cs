@@ -62,10 +62,7 @@ namespace Embroidery.Tests
         /// <summary>Opens the file as Program.Main does and shows the main window.</summary>
         static View Open(string path, Document.TypeMode mode)
         {
-            Document doc = new Document();
-            doc.TheTypeMode = mode;
-            doc.LoadXML(path);
-            View v = new View(doc);
+            View v = new View(Reload(path, mode));
             v.Show();
             for (int i = 0; i < 5; i++)
                 Application.DoEvents();
