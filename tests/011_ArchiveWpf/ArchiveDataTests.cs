@@ -16,13 +16,13 @@ namespace Embroidery.Tests
     /// </summary>
     public class ArchiveDataTests
     {
-        // MySql.Data's form of a server name with a port.
-        private static string Server()
+        // MySql.Data's form of a server name with a port (022's archive tests use it too).
+        internal static string Server()
         {
             return "(address=127.0.0.1:" + (Environment.GetEnvironmentVariable("MARIADB_PORT") ?? "3307") + ",priority=100)";
         }
 
-        private static ServerCredentials MySqlServer(string password = "archive")
+        internal static ServerCredentials MySqlServer(string password = "archive")
         {
             return new ServerCredentials(SQL.MYSQL, Server(), "archive", password);
         }

@@ -19,11 +19,6 @@ namespace Embroidery.Tests
     /// </summary>
     public class SaveAsDatabaseTests
     {
-        private static string Server()
-        {
-            return "(address=127.0.0.1:" + (Environment.GetEnvironmentVariable("MARIADB_PORT") ?? "3307") + ",priority=100)";
-        }
-
         private static object Scalar(ServerCredentials server, string database, string sql)
         {
             using (MySqlConnection conn = new MySqlConnection(server.GetMySqlConnectionString(database)))
@@ -50,7 +45,7 @@ namespace Embroidery.Tests
         public void SaveLockAndUpdateFilesInTheCurrentArchiveDatabase()
         {
             string database = "saveas_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            ServerCredentials server = new ServerCredentials(SQL.MYSQL, Server(), "archive", "archive");
+            ServerCredentials server = ArchiveDataTests.MySqlServer();
             string root = TestFiles.NewFolder();
             try
             {
@@ -58,9 +53,9 @@ namespace Embroidery.Tests
                 // The host's server settings: this server and database are the current ones.
                 string settings = Path.Combine(TestFiles.NewFolder(), "ServerSettings.xml");
                 ServerCredentialsList list = new ServerCredentialsList(settings);
-                Assert.True(list.AddServer(SQL.MYSQL, Server(), "archive", "archive",
+                Assert.True(list.AddServer(SQL.MYSQL, ArchiveDataTests.Server(), "archive", "archive",
                     new List<DatabaseInfo> { new DatabaseInfo(Environment.MachineName, database, root, "", true) }));
-                Assert.True(list.SetCurrentServer(Server()));
+                Assert.True(list.SetCurrentServer(ArchiveDataTests.Server()));
                 Assert.True(list.SaveServersToDataFile());
 
                 string design = Path.Combine(root, "designs", "a.pmu");
@@ -71,7 +66,7 @@ namespace Embroidery.Tests
 
                 Assert.True(host.SaveFileInDatabase(design, false));
                 Assert.True(host.ExistsFileInCurrentDatabase(design));
-                Assert.True(host.ExistsFileInDatabase(design, Server(), database));
+                Assert.True(host.ExistsFileInDatabase(design, ArchiveDataTests.Server(), database));
                 Assert.Equal("7 0 1 1", Scalar(server, database,
                     "SELECT CONCAT_WS(' ', FileTypeID, IsLocked, CurrentVersion, VersionCount) FROM selrirafiles WHERE FileName = 'a.pmu'"));
                 Assert.True(host.SaveFileInDatabase(numbered));
@@ -82,7 +77,7 @@ namespace Embroidery.Tests
                 // Unknown type, or a file outside the archive's root: not recorded.
                 Assert.False(host.SaveFileInDatabase(Path.Combine(root, "c.abc")));
                 Assert.False(host.SaveFileInDatabase(Path.Combine(TestFiles.NewFolder(), "d.pmu")));
-                Assert.False(host.ExistsFileInDatabase(Path.Combine(TestFiles.NewFolder(), "a.pmu"), Server(), database));
+                Assert.False(host.ExistsFileInDatabase(Path.Combine(TestFiles.NewFolder(), "a.pmu"), ArchiveDataTests.Server(), database));
 
                 Assert.True(host.LockFileInDatabase(design, true));
                 Assert.Equal(1L, Convert.ToInt64(Scalar(server, database, "SELECT IsLocked FROM selrirafiles WHERE FileName = 'a.pmu'")));
@@ -105,7 +100,7 @@ namespace Embroidery.Tests
             // backslashes, as the dialog joins them.
             string settings = Path.Combine(TestFiles.NewFolder(), "ServerSettings.xml");
             ServerCredentialsList list = new ServerCredentialsList(settings);
-            Assert.True(list.AddServer(SQL.MYSQL, Server(), "archive", "archive",
+            Assert.True(list.AddServer(SQL.MYSQL, ArchiveDataTests.Server(), "archive", "archive",
                 new List<DatabaseInfo> { new DatabaseInfo(Environment.MachineName, "elsewhere", "/arc", "") }));
             Assert.True(list.AddServer(SQL.MYSQL, "localhost", "archive", "archive", new List<DatabaseInfo> {
                 new DatabaseInfo(Environment.MachineName, "first", "/arc", ""),
@@ -128,7 +123,7 @@ namespace Embroidery.Tests
         public void SaveInTheArchiveDatabaseFromTheDialog()
         {
             string database = "saveas_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            ServerCredentials server = new ServerCredentials(SQL.MYSQL, Server(), "archive", "archive");
+            ServerCredentials server = ArchiveDataTests.MySqlServer();
             string root = TestFiles.NewFolder(), designs = Path.Combine(root, "designs");
             Directory.CreateDirectory(designs);
             // The dialog keeps its servers in the application data folder: a fresh one for this test.
@@ -142,9 +137,9 @@ namespace Embroidery.Tests
                 // The stored login no longer works.
                 string settings = Path.Combine(appData, "SelriRa", "ServerSettings.xml");
                 ServerCredentialsList list = new ServerCredentialsList(settings);
-                Assert.True(list.AddServer(SQL.MYSQL, Server(), "archive", "stale",
+                Assert.True(list.AddServer(SQL.MYSQL, ArchiveDataTests.Server(), "archive", "stale",
                     new List<DatabaseInfo> { new DatabaseInfo(Environment.MachineName, database, root, "", true) }));
-                Assert.True(list.SetCurrentServer(Server()));
+                Assert.True(list.SetCurrentServer(ArchiveDataTests.Server()));
                 Assert.True(list.SaveServersToDataFile());
 
                 SaveAsInterface host = new SaveAsInterface(settings);
@@ -189,7 +184,7 @@ namespace Embroidery.Tests
                     },
                     dlg => SaveAsTests.Get<Button>(dlg, "btnSave").PerformClick()));
                 Assert.Equal("MySQL", serverType);
-                Assert.Equal(Server(), servers);
+                Assert.Equal(ArchiveDataTests.Server(), servers);
                 Assert.Equal(new[] { "The server cannot be reached with this login and password." }, messages);
                 Assert.Contains(database, databases.Split(','));
                 // In the database the tree shows the archive's folder alone.
