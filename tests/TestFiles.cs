@@ -3,7 +3,7 @@ using System.IO;
 
 namespace Embroidery.Tests
 {
-    /// <summary>Fresh folders under the system's temporary folder for the tests' files.</summary>
+    /// <summary>Fresh folders under the system's temporary folder for the tests' files, and the application-data folder pointed at one.</summary>
     public static class TestFiles
     {
         public static string NewFolder()
@@ -11,6 +11,15 @@ namespace Embroidery.Tests
             string dir = Path.Combine(Path.GetTempPath(), "embtests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             return dir;
+        }
+
+        /// <summary>Runs the test with the application-data folder (XDG_CONFIG_HOME under Mono) set to this folder, then sets it back.</summary>
+        public static void WithConfigHome(string folder, Action test)
+        {
+            string old = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
+            try { test(); }
+            finally { Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", old); }
         }
     }
 }

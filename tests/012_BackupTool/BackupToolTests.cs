@@ -72,11 +72,8 @@ namespace Embroidery.Tests
 
         private static void WithConfigFolder(Action<string> test)
         {
-            string old = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
             string dir = TestFiles.NewFolder();
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(dir, "appdata"));
-            try { test(dir); }
-            finally { Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", old); }
+            TestFiles.WithConfigHome(Path.Combine(dir, "appdata"), () => test(dir));
         }
 
         private static string[] Files(string dir) => Directory.Exists(dir)

@@ -43,9 +43,7 @@ namespace Embroidery.Tests
 			File.Copy(Dialogs.Config("appdata/SelriRa/Config/Catalogue.xml"), Path.Combine(config, "Catalogue.xml"));
 			string image = PrintFormTests.Image(dir, 30, 20);
 			string shownPages = null;
-			string oldConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir);
-			try
+			TestFiles.WithConfigHome(dir, () =>
 			{
 				Dialogs.Run("Software\\Bellario_UD", "Language", "English", dialog => shownPages = dialog.Controls["txtTotalPages"].Text, () =>
 				{
@@ -68,11 +66,7 @@ namespace Embroidery.Tests
 						Assert.True(PrintFormTests.Has(page, c => c.B > 200 && c.R < 50 && c.G < 50));
 					}
 				});
-			}
-			finally
-			{
-				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfigHome);
-			}
+			});
 			Assert.Equal("1", shownPages);
 		}
 	}
