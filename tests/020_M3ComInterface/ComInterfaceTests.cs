@@ -283,7 +283,7 @@ namespace Embroidery.Tests
         public void ModalPrintDialog_AsksTheHostForTheReportDataAndPrintsThroughIt()
         {
             string template = Path.Combine(TestFiles.NewFolder(), "Report.xml");
-            File.Copy(SequinFiles.RepoFile("config/appdata/SelriRa/Millennium/Config/Report/Report.xml"), template);
+            File.Copy(TestFiles.Config("appdata/SelriRa/Millennium/Config/Report/Report.xml"), template);
             new RegistryManager().SetConfiguration("ReportPath", template);
             M3ComDialog dialogs = new M3ComDialog();
             Assert.Equal(0, dialogs.ShowModalDialog("Unknown"));

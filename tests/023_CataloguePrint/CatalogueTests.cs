@@ -40,7 +40,7 @@ namespace Embroidery.Tests
 			string dir = TestFiles.NewFolder();
 			string config = Path.Combine(dir, "SelriRa", "Config");
 			Directory.CreateDirectory(config);
-			File.Copy(Dialogs.Config("appdata/SelriRa/Config/Catalogue.xml"), Path.Combine(config, "Catalogue.xml"));
+			File.Copy(TestFiles.Config("appdata/SelriRa/Config/Catalogue.xml"), Path.Combine(config, "Catalogue.xml"));
 			string image = PrintFormTests.Image(dir, 30, 20);
 			string shownPages = null;
 			TestFiles.WithConfigHome(dir, () =>

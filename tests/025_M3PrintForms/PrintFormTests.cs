@@ -117,7 +117,7 @@ namespace Embroidery.Tests
 		{
 			string dir = TestFiles.NewFolder();
 			string template = Path.Combine(dir, "Report.xml");
-			File.Copy(Dialogs.Config("appdata/SelriRa/Millennium/Config/Report/Report.xml"), template);
+			File.Copy(TestFiles.Config("appdata/SelriRa/Millennium/Config/Report/Report.xml"), template);
 			string shownPages = null;
 			Dialogs.Run("Software\\Bellario_UD\\Millennium3", "ReportPath", template, dialog => shownPages = ((NumericUpDown)dialog.Controls["udPage"]).Maximum.ToString(), () =>
 			{
@@ -131,7 +131,7 @@ namespace Embroidery.Tests
 				Assert.True(form.PrintToBmpFile);
 			});
 			Assert.Equal("1", shownPages);
-			Assert.Equal(File.ReadAllText(Dialogs.Config("appdata/SelriRa/Millennium/Config/Report/Report.xml")), File.ReadAllText(template));
+			Assert.Equal(File.ReadAllText(TestFiles.Config("appdata/SelriRa/Millennium/Config/Report/Report.xml")), File.ReadAllText(template));
 		}
 
 		[Fact]
@@ -139,7 +139,7 @@ namespace Embroidery.Tests
 		{
 			string dir = TestFiles.NewFolder();
 			string template = Path.Combine(dir, "Report.xml");
-			File.Copy(Dialogs.Config("appdata/SelriRa/Millennium/Config/Report/Report.xml"), template);
+			File.Copy(TestFiles.Config("appdata/SelriRa/Millennium/Config/Report/Report.xml"), template);
 			List<string> messages = new List<string>();
 			Dialogs.Run("Software\\Bellario_UD\\Millennium3", "ReportPath", template, dialog => messages.Add(dialog.Controls.Count > 0 ? dialog.Text : ""), () =>
 			{
@@ -195,12 +195,6 @@ namespace Embroidery.Tests
 				if (old == null) k.DeleteValue(name, false); else k.SetValue(name, old);
 				k.Close();
 			}
-		}
-
-		/// <summary>A file of the repository's config folder (tests run from tests/bin/Debug).</summary>
-		public static string Config(string name)
-		{
-			return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "config", name);
 		}
 
 		public static void Click(Form form, string handler)

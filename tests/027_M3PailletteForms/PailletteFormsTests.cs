@@ -18,13 +18,6 @@ namespace Embroidery.Tests
     /// </summary>
     static class SequinFiles
     {
-        public static string RepoFile(string relative)
-        {
-            for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
-                if (File.Exists(Path.Combine(dir.FullName, "Embroidery.sln"))) return Path.Combine(dir.FullName, relative);
-            throw new DirectoryNotFoundException(relative);
-        }
-
         /// <summary>Writes a sequin data file with these sequin paths and points DataSequinPath and DefaultDataPath at it and the shipped defaults.</summary>
         public static string Make(int depositType, params string[] fixingPaths)
         {
@@ -36,7 +29,7 @@ namespace Embroidery.Tests
                 fixingPaths.Length + "</FixNumb>" + sequins + "<SegmType>2</SegmType><RegLen>3</RegLen><RandLen>3</RandLen><PartDist>2</PartDist></Record></SequinData>");
             RegistryManager rm = new RegistryManager();
             Assert.True(rm.SetConfiguration("DataSequinPath", path));
-            Assert.True(rm.SetConfiguration("DefaultDataPath", RepoFile("config/appdata/SelriRa/Millennium/Config/Sequin/Default.xml")));
+            Assert.True(rm.SetConfiguration("DefaultDataPath", TestFiles.Config("appdata/SelriRa/Millennium/Config/Sequin/Default.xml")));
             return path;
         }
 
