@@ -17,13 +17,7 @@ namespace Embroidery.Tests
     {
         const string SequinDialog = "M3PailletteForms.PaillettePropertiesForm";
         readonly SavedConfiguration saved = new SavedConfiguration();
-        readonly string oldReportPath = new RegistryManager().GetConfiguration("ReportPath");
-
-        public void Dispose()
-        {
-            saved.Dispose();
-            new RegistryManager().SetConfiguration("ReportPath", oldReportPath);
-        }
+        public void Dispose() { saved.Dispose(); }
 
         static string DataFile()
         {

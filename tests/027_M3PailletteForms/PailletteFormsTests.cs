@@ -54,7 +54,7 @@ namespace Embroidery.Tests
     /// <summary>Keeps the HKLM values the tests point at their own files and puts them back afterwards.</summary>
     sealed class SavedConfiguration : IDisposable
     {
-        static readonly string[] Names = { "Path", "DataSequinPath", "DefaultDataPath" };
+        static readonly string[] Names = { "Path", "DataSequinPath", "DefaultDataPath", "ReportPath" };
         readonly string[] values = Names.Select(n => new RegistryManager().GetConfiguration(n)).ToArray();
 
         public void Dispose()
