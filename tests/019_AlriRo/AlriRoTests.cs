@@ -13,11 +13,6 @@ namespace Embroidery.Tests
     /// <summary>019 AlriRo: the keypad, the frame and its settings dialog, the folder chooser, the skin, the tiles.</summary>
     public class AlriRoTests
     {
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
         /// <summary>Raises a control's event as a user's action would, through its protected OnXxx method.</summary>
         private static void Raise(Control control, string onMethod, EventArgs e)
         {
@@ -74,23 +69,23 @@ namespace Embroidery.Tests
                     else if (settings != null && (step == 0 || step == 3))
                     {
                         step++;
-                        settings.BeginInvoke((MethodInvoker)(() => Raise(Field<Label>(settings, "lblBorderSizeValue"), "OnClick", EventArgs.Empty)));
+                        settings.BeginInvoke((MethodInvoker)(() => Raise(SaveAsTests.Get<Label>(settings, "lblBorderSizeValue"), "OnClick", EventArgs.Empty)));
                     }
                     else if (settings != null && step == 1)
                     {
                         step++;
-                        settings.BeginInvoke((MethodInvoker)(() => Raise(Field<Label>(settings, "lblBodyStyleValue"), "OnClick", EventArgs.Empty)));
+                        settings.BeginInvoke((MethodInvoker)(() => Raise(SaveAsTests.Get<Label>(settings, "lblBodyStyleValue"), "OnClick", EventArgs.Empty)));
                     }
                     else if (settings != null && step == 2)
                     {
                         step++;
-                        Field<CheckBox>(settings, "chkBodyForeColor").Checked = true;
-                        Field<Button>(settings, "btnOk").PerformClick();
+                        SaveAsTests.Get<CheckBox>(settings, "chkBodyForeColor").Checked = true;
+                        SaveAsTests.Get<Button>(settings, "btnOk").PerformClick();
                     }
                     else if (settings != null && step == 4)
                     {
                         step++;
-                        Field<Button>(settings, "btnCancel").PerformClick();
+                        SaveAsTests.Get<Button>(settings, "btnCancel").PerformClick();
                     }
                 };
                 user.Start();
@@ -116,7 +111,7 @@ namespace Embroidery.Tests
             form.Closing_Form += () => closeRequests++;
             form.Show();
             Assert.Equal(new Size(400, 300), form.Size);
-            PictureBox back = Field<PictureBox>(form, "pctBack"), close = Field<PictureBox>(form, "pctClose"), maximize = Field<PictureBox>(form, "pctMaximize");
+            PictureBox back = SaveAsTests.Get<PictureBox>(form, "pctBack"), close = SaveAsTests.Get<PictureBox>(form, "pctClose"), maximize = SaveAsTests.Get<PictureBox>(form, "pctMaximize");
 
             Raise(maximize, "OnMouseClick", LeftClick);
             Assert.True(form.IsFormMaximized);
@@ -145,11 +140,11 @@ namespace Embroidery.Tests
 
             SelectFolderForm form = new SelectFolderForm(root);
             form.Show();
-            ListBox subFolders = Field<ListBox>(form, "lsbSubFolderPaths");
+            ListBox subFolders = SaveAsTests.Get<ListBox>(form, "lsbSubFolderPaths");
             Assert.Equal(new[] { "...", "Roses", "Tulips" }, subFolders.Items.Cast<string>().OrderBy(s => s));
 
-            TextBox current = Field<TextBox>(form, "txtCurrentFolderPath");
-            PictureBox ok = Field<PictureBox>(form, "pctOk");
+            TextBox current = SaveAsTests.Get<TextBox>(form, "txtCurrentFolderPath");
+            PictureBox ok = SaveAsTests.Get<PictureBox>(form, "pctOk");
             current.Text = Path.Combine(root, "Lilies");
             Raise(ok, "OnMouseClick", LeftClick);
             Assert.True(form.Visible);
@@ -157,7 +152,7 @@ namespace Embroidery.Tests
             Assert.False(ok.Enabled);
 
             current.Text = root;
-            Raise(Field<PictureBox>(form, "pctFolderConfirm"), "OnMouseClick", LeftClick);
+            Raise(SaveAsTests.Get<PictureBox>(form, "pctFolderConfirm"), "OnMouseClick", LeftClick);
             subFolders.SelectedItem = "Roses";
             Raise(subFolders, "OnDoubleClick", EventArgs.Empty);
             Assert.Equal(new[] { "..." }, subFolders.Items.Cast<string>());

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using M3ComInterface;
@@ -218,11 +217,6 @@ namespace Embroidery.Tests
             Assert.Equal(0, data.UpdateReportFile_DoubleTable());
         }
 
-        static T Field<T>(M3ComDialog dialogs, string name)
-        {
-            return (T)typeof(M3ComDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialogs);
-        }
-
         [Fact]
         public void ModelessDialog_IsLockedRefreshedMovedAndClosed_WithItsEventsAtTheHost()
         {
@@ -240,7 +234,7 @@ namespace Embroidery.Tests
                 Assert.Equal(0, dialogs.ShowModelessDialog("Unknown", host.Handle.ToInt32(), false));
                 Assert.Equal(1, dialogs.ShowModelessDialog(SequinDialog, host.Handle.ToInt32(), true));
                 Application.DoEvents();
-                PaillettePropertiesForm form = Field<PaillettePropertiesForm>(dialogs, "m_PaillettePropertiesForm");
+                PaillettePropertiesForm form = SaveAsTests.Get<PaillettePropertiesForm>(dialogs, "m_PaillettePropertiesForm");
                 Assert.True(form.Visible);
                 Assert.True(dialogs.IsOpenDialog(SequinDialog));
                 Assert.False(dialogs.IsOpenDialog("M3PrintForms.PrintForm"));
@@ -317,7 +311,7 @@ namespace Embroidery.Tests
             }
             Assert.Equal(new[] { "UpdateReport", "Print" }.Select(e => "M3PrintForms.PrintForm:" + e), events);
             Assert.Equal(1, printed);
-            Assert.True(Field<PrintForm>(dialogs, "m_PrintForm").PrintToBmpFile);
+            Assert.True(SaveAsTests.Get<PrintForm>(dialogs, "m_PrintForm").PrintToBmpFile);
         }
     }
 }
