@@ -13,13 +13,26 @@ namespace Embroidery.Tests
 {
     public class SecurityTests
     {
+        internal const string DontAskSettings = @"Software\BELLARIO_UD\AES\Settings";
+
+        /// <summary>Runs the test with ConfirmOp's "don't ask again" value (NeedleDontAsk) cleared, then puts the user's value back.</summary>
+        internal static void WithoutDontAsk(System.Action test)
+        {
+            object saved = Registry.GetValue(@"HKEY_CURRENT_USER\" + DontAskSettings, "NeedleDontAsk", null);
+            Registry.CurrentUser.CreateSubKey(DontAskSettings).DeleteValue("NeedleDontAsk", false);
+            try { test(); }
+            finally
+            {
+                Registry.CurrentUser.CreateSubKey(DontAskSettings).DeleteValue("NeedleDontAsk", false);
+                if (saved != null)
+                    Registry.SetValue(@"HKEY_CURRENT_USER\" + DontAskSettings, "NeedleDontAsk", saved, RegistryValueKind.DWord);
+            }
+        }
+
         [Fact]
         public void ConfirmOp_RemembersDontAskOnlyWhenTickedAndConfirmed()
         {
-            const string settings = @"Software\BELLARIO_UD\AES\Settings";
-            object saved = Registry.GetValue(@"HKEY_CURRENT_USER\" + settings, "NeedleDontAsk", null);
-            Registry.CurrentUser.CreateSubKey(settings).DeleteValue("NeedleDontAsk", false);
-            try
+            WithoutDontAsk(() =>
             {
                 Assert.True(ConfirmOp.IsActive());
                 Assert.Equal(DialogResult.Cancel, Answer(true, "btnCancel"));
@@ -28,13 +41,7 @@ namespace Embroidery.Tests
                 Assert.True(ConfirmOp.IsActive());
                 Assert.Equal(DialogResult.OK, Answer(true, "btnOK"));
                 Assert.False(ConfirmOp.IsActive());
-            }
-            finally
-            {
-                Registry.CurrentUser.CreateSubKey(settings).DeleteValue("NeedleDontAsk", false);
-                if (saved != null)
-                    Registry.SetValue(@"HKEY_CURRENT_USER\" + settings, "NeedleDontAsk", saved, RegistryValueKind.DWord);
-            }
+            });
         }
 
         private static DialogResult Answer(bool dontAsk, string button)

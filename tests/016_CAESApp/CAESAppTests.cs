@@ -217,29 +217,20 @@ namespace Embroidery.Tests
         [Fact]
         public void ConfirmOperation_AsksWithTheNativeTextUnlessToldNotToAsk()
         {
-            const string settings = @"Software\BELLARIO_UD\AES\Settings";
-            object saved = Registry.GetValue(@"HKEY_CURRENT_USER\" + settings, "NeedleDontAsk", null);
-            Registry.CurrentUser.CreateSubKey(settings).DeleteValue("NeedleDontAsk", false);
-            CDotNetView* view = NativeMainProgram.New<CDotNetView>();
-            Call(Module, "cla", (IntPtr)((byte*)view + 288));
-            IntPtr text = (IntPtr)NativeMainProgram.NewString("Delete the needle?");
-            try
+            SecurityTests.WithoutDontAsk(() =>
             {
+                CDotNetView* view = NativeMainProgram.New<CDotNetView>();
+                Call(Module, "cla", (IntPtr)((byte*)view + 288));
+                IntPtr text = (IntPtr)NativeMainProgram.NewString("Delete the needle?");
                 string asked = null;
                 Assert.Equal(false, WithDialog<ConfirmOp>(() => Call(Module, "ConfirmOperation", (IntPtr)view, text),
                     dlg => { asked = dlg.Text; ((Button)dlg.Controls["btnCancel"]).PerformClick(); }));
                 Assert.Equal("Delete the needle?", asked);
                 Assert.Equal(true, WithDialog<ConfirmOp>(() => Call(Module, "ConfirmOperation", (IntPtr)view, text),
                     dlg => ((Button)dlg.Controls["btnOK"]).PerformClick()));
-                Registry.SetValue(@"HKEY_CURRENT_USER\" + settings, "NeedleDontAsk", 1, RegistryValueKind.DWord);
+                Registry.SetValue(@"HKEY_CURRENT_USER\" + SecurityTests.DontAskSettings, "NeedleDontAsk", 1, RegistryValueKind.DWord);
                 Assert.Equal(true, Call(Module, "ConfirmOperation", (IntPtr)view, text));
-            }
-            finally
-            {
-                Registry.CurrentUser.CreateSubKey(settings).DeleteValue("NeedleDontAsk", false);
-                if (saved != null)
-                    Registry.SetValue(@"HKEY_CURRENT_USER\" + settings, "NeedleDontAsk", saved, RegistryValueKind.DWord);
-            }
+            });
         }
 
         [Fact]
