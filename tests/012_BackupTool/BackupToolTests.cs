@@ -55,8 +55,7 @@ namespace Embroidery.Tests
         {
             int y = node.Bounds.Top + node.Bounds.Height / 2;
             int x = Enumerable.Range(0, node.Bounds.Left).First(i => tree.HitTest(i, y).Location == TreeViewHitTestLocations.StateImage);
-            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+            AlriRoTests.Raise(tree, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
         }
 
         private static void ChooseFolder(frmMain form, string folder)

@@ -14,7 +14,7 @@ namespace Embroidery.Tests
     public class AlriRoTests
     {
         /// <summary>Raises a control's event as a user's action would, through its protected OnXxx method.</summary>
-        private static void Raise(Control control, string onMethod, EventArgs e)
+        internal static void Raise(Control control, string onMethod, EventArgs e)
         {
             typeof(Control).GetMethod(onMethod, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
         }
