@@ -55,8 +55,7 @@ namespace Embroidery.Tests
         {
             int y = node.Bounds.Top + node.Bounds.Height / 2;
             int x = Enumerable.Range(0, node.Bounds.Left).First(i => tree.HitTest(i, y).Location == TreeViewHitTestLocations.StateImage);
-            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+            AlriRoTests.Raise(tree, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
         }
 
         private static void ChooseFolder(frmMain form, string folder)
@@ -72,11 +71,8 @@ namespace Embroidery.Tests
 
         private static void WithConfigFolder(Action<string> test)
         {
-            string old = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
             string dir = TestFiles.NewFolder();
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(dir, "appdata"));
-            try { test(dir); }
-            finally { Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", old); }
+            TestFiles.WithConfigHome(Path.Combine(dir, "appdata"), () => test(dir));
         }
 
         private static string[] Files(string dir) => Directory.Exists(dir)
