@@ -1,8 +1,8 @@
 // Plain stand-in of the native MFC main program's classes as 016_CAESApp's class-style handlers
 // (CAESApp/Module1.cs, namespace CAESApp) see them: the application object CAESApp, the main frame
 // CMainFrame with its GUI manager, work state, tool manager, view, document, panes and state bar.
-// The program itself is not rebuilt: each object only keeps what the handlers set or read, so the host
-// (the example or a test) can drive them and see the result. Access rights are granted only by the
+// The program itself is not rebuilt: each object only keeps what the handlers read or the host (the example
+// or a test) sets or checks; the other calls do nothing. Access rights are granted only by the
 // host's own call to CAESApp.Grant; nothing is granted by default.
 using System;
 using System.Collections.Generic;
@@ -42,8 +42,7 @@ public class CStateBar
 		PUNCH_NONE, PUNCH_AUTOMATIC, PUNCH_COLUMN, PUNCH_SATIN, PUNCH_RUNNING_STITCH, PUNCH_COLOR_CHANGE, PUNCH_SETTING,
 		PUNCH_BOX, PUNCH_COLUMN_LIST, PUNCH_SATIN_LIST, PUNCH_MANUAL
 	}
-	public PUNCH_STATE State;
-	public void SetState(PUNCH_STATE state) { State = state; }
+	public void SetState(PUNCH_STATE state) { }
 }
 
 /// <summary>Actions of the icon list pane.</summary>
@@ -64,7 +63,6 @@ namespace CAESApp
 	public class CAESApp : CWinApp
 	{
 		readonly HashSet<int> granted = new HashSet<int>();
-		public int WorkStateSaves;
 
 		/// <summary>Grants right to this application; only the host calls it.</summary>
 		public void Grant(int right) { granted.Add(right); }
@@ -72,7 +70,7 @@ namespace CAESApp
 		/// <summary>1 when the right was granted, else 0 (the licence data behind it is not here).</summary>
 		public int ApplyDataAccessRight(int right, int check) { return granted.Contains(right) ? 1 : 0; }
 
-		public void WorkStateSave() { WorkStateSaves++; }
+		public void WorkStateSave() { }
 	}
 
 	/// <summary>Native functions that the handlers call directly.</summary>
@@ -82,15 +80,13 @@ namespace CAESApp
 		/// <summary>Threshold for the random access check mode (RAND_MAX + 1 by default: always below).</summary>
 		public static int s_nAccessCheckLimit = 32768;
 		static readonly Random random = new Random();
-		public static readonly List<IntPtr> Invalidated = new List<IntPtr>();
 		static readonly CObList transfers = new CObList();
 
 		public static CWinApp AfxGetApp() { return App; }
 		public static int rand() { return random.Next(32768); }
-		public static void InvalidateRect(IntPtr hWnd, object lpRect, int bErase) { Invalidated.Add(hWnd); }
+		public static void InvalidateRect(IntPtr hWnd, object lpRect, int bErase) { }
 		public static void DestroyObList(CObList list) { list.m_nCount = 0; }
-		public static int HelpSupportShows;
-		public static void HelpSupportShow() { HelpSupportShows++; }
+		public static void HelpSupportShow() { }
 		public static CObList GetTransferList() { return transfers; }
 		public static void FlushTransferList(CObList list) { }
 		public static void DeleteTransferList(CObList list) { list.m_nCount = 0; }
@@ -132,21 +128,20 @@ namespace CAESApp
 	{
 		public readonly List<int> Commands = new List<int>();
 		public CTool.TOOL Tool;
-		public int Resets;
 		public void ExecuteCommand(CEmbView view, int command) { Commands.Add(command); }
 		public void SetTool(CEmbView view, CTool.TOOL tool, int redraw) { Tool = tool; }
-		public void ResetView(CEmbView view) { Resets++; }
+		public void ResetView(CEmbView view) { }
 	}
 
 	/// <summary>Design view: zoom factor and the display options read by the handlers.</summary>
 	public class CEmbView : CWnd
 	{
 		public double Zoom = 1;
-		public int DataPage, DataDocAttr, DataShadow, Updates;
+		public int DataPage, DataDocAttr, DataShadow;
 		public int GetDataPage() { return DataPage; }
 		public int GetDataDocAttr() { return DataDocAttr; }
 		public int GetData_Shadow() { return DataShadow; }
-		public void UpdateWindow() { Updates++; }
+		public void UpdateWindow() { }
 		public void OnZoomIn() { Zoom *= 2; }
 		public void OnZoomOut() { Zoom /= 2; }
 		public void OnZoomAll() { Zoom = 1; }
@@ -157,8 +152,7 @@ namespace CAESApp
 
 	public class CEntityManager
 	{
-		public int Count;
-		public void RemoveAllEntities() { Count = 0; }
+		public void RemoveAllEntities() { }
 	}
 
 	/// <summary>Design document: entity state and the entity kinds it holds (bit mask).</summary>
@@ -166,26 +160,24 @@ namespace CAESApp
 	{
 		public CEmbObjectEmbr EntitiesState;
 		public CEntityManager m_pEntityManager = new CEntityManager();
-		public int EntityKinds, Releases;
+		public int EntityKinds;
 		public CEmbObjectEmbr GetEntitiesState() { return EntitiesState; }
 		public int EntityObjectListTest(int kind) { return (EntityKinds & kind) != 0 ? 1 : 0; }
-		public void ReleaseManager(int redraw) { Releases++; }
+		public void ReleaseManager(int redraw) { }
 	}
 
 	/// <summary>Hand tool data and the function that applies it to a document.</summary>
 	public class CDataFunction
 	{
 		public CTool.HAND m_hHandTool;
-		public CTool.HAND Applied;
-		public static void Sub_Set_H(CEmbDoc doc, CDataFunction data, int redraw) { data.Applied = data.m_hHandTool; }
+		public static void Sub_Set_H(CEmbDoc doc, CDataFunction data, int redraw) { }
 	}
 
 	/// <summary>Dockable pane; m_hWnd is set once the pane's window exists.</summary>
 	public class CPaneDialog : CWnd
 	{
-		public bool Visible;
-		public void ShowPane() { Visible = true; }
-		public void HidePane() { Visible = false; }
+		public void ShowPane() { }
+		public void HidePane() { }
 	}
 
 	/// <summary>Text pane: hands out the automatic text settings it holds.</summary>
@@ -202,16 +194,14 @@ namespace CAESApp
 
 	public class CDataFlowManager
 	{
-		public bool Running;
-		public void Stop() { Running = false; }
+		public void Stop() { }
 	}
 
 	public class CPrintPreviewState { }
 
 	public class CMDIFrameWndEx : CWnd
 	{
-		public int Preview;
-		public static void OnSetPreviewMode(CMDIFrameWndEx frame, int bPreview, CPrintPreviewState state) { frame.Preview = bPreview; }
+		public static void OnSetPreviewMode(CMDIFrameWndEx frame, int bPreview, CPrintPreviewState state) { }
 	}
 
 	/// <summary>The main frame: its members as the handlers use them.</summary>
@@ -231,17 +221,12 @@ namespace CAESApp
 			m_wndPaneRunningStitch = new CPaneDialog(), m_wndPaneColorChange = new CPaneDialog(), m_wndPaneSetting = new CPaneDialog(),
 			m_wndPaneBox = new CPaneDialog(), m_wndPaneColumnList = new CPaneDialog();
 		public CPaneDialogText m_wndPaneText = new CPaneDialogText();
-		public CUIManagerTool GuiTool;
-		public readonly List<CEmbIconList.ACTION> IconActions = new List<CEmbIconList.ACTION>();
-		public int PngExports, BmpExports, GuiRestores;
-
-		public void GuiSetTool(CUIManager.DEVELOP_TP develop, CTool.TOOL tool) { GuiTool = new CUIManagerTool { Develop = develop, Tool = tool }; }
+		public void GuiSetTool(CUIManager.DEVELOP_TP develop, CTool.TOOL tool) { }
 		public void Sub_SetTool(CTool.TOOL tool, int a, int redraw) { m_hCurrentTool = tool; }
-		public void IconListAction(CEmbIconList.ACTION action) { IconActions.Add(action); }
-		public void ExportPng() { PngExports++; }
-		public void ExportBmp() { BmpExports++; }
-		public void RestoreGuiAfterPreview() { GuiRestores++; }
+		public void IconListAction(CEmbIconList.ACTION action) { }
+		public void ExportPng() { }
+		public void ExportBmp() { }
+		public void RestoreGuiAfterPreview() { }
 	}
 
-	public class CUIManagerTool { public CUIManager.DEVELOP_TP Develop; public CTool.TOOL Tool; }
 }

@@ -79,14 +79,8 @@ public unsafe class NativeMainProgram
 	public static readonly int* ModuleState = (int*)Alloc(64);
 	/// <summary>AfxGetMainWnd: the main frame's window object.</summary>
 	public static CWnd* MainWnd;
-	/// <summary>The active design view and its document.</summary>
-	public static CEmbView* ActiveView;
-	public static CEmbDoc* Document;
-	/// <summary>Commands the work state allows (eso), the view's zoom (eae), the commands and tool the UI manager ran.</summary>
+	/// <summary>Commands the work state allows (eso).</summary>
 	public static readonly HashSet<uint> AllowedCommands = new HashSet<uint>();
-	public static float ViewScale = 1;
-	public static readonly List<int> Commands = new List<int>();
-	public static int Tool;
 	/// <summary>Ribbon element names of command ids.</summary>
 	public static readonly Dictionary<uint, string> CommandNames = new Dictionary<uint, string>();
 
@@ -114,7 +108,7 @@ public unsafe class NativeMainProgram
 	public static void AfxThrowInvalidArgException() { throw new ArgumentException("CInvalidArgException"); }
 	public static void AfxThrowNotSupportedException() { throw new NotSupportedException("CNotSupportedException"); }
 	public static int BringWindowToTop(NativeArg a0) { return 0; }
-	public static CEmbView* GetActiveView() { return ActiveView; }
+	public static CEmbView* GetActiveView() { return null; }
 	public static int GetClientRect(NativeArg a0, NativeArg a1) { return 0; }
 	public static int InvalidateRect(NativeArg hWnd, NativeArg rect, NativeArg erase) { return 1; }
 	public static int IsWindowVisible(NativeArg a0) { return 0; }
@@ -133,8 +127,8 @@ public unsafe class NativeMainProgram
 	public static int cry(NativeArg a0, NativeArg a1, NativeArg a2) { return 0; }
 	public static int crz(NativeArg a0, NativeArg a1, NativeArg a2) { return 0; }
 	public static AFX_MSGMAP* csn() { return null; }
-	public static CEmbDoc* cst(NativeArg frame) { return Document; }
-	public static CEmbView* csu(NativeArg frame) { return ActiveView; }
+	public static CEmbDoc* cst(NativeArg frame) { return null; }
+	public static CEmbView* csu(NativeArg frame) { return null; }
 	public static int cxo(NativeArg a0) { return 0; }
 	public static int cza(NativeArg a0, NativeArg a1) { return 0; }
 	public static int czy(NativeArg a0, NativeArg a1, NativeArg a2, NativeArg a3) { return 0; }
@@ -151,7 +145,7 @@ public unsafe class NativeMainProgram
 	public static int dzx(NativeArg a0, NativeArg a1, NativeArg a2) { return 0; }
 	public static uint dzy(NativeArg a0, NativeArg a1, NativeArg a2) { return 0; }
 	public static int eaa(NativeArg a0) { return 0; }
-	public static void eae(CEmbView* view, float scale, int redraw) { ViewScale = scale; }
+	public static void eae(CEmbView* view, float scale, int redraw) { }
 	public static int eag(NativeArg a0) { return 0; }
 	public static CRuntimeClass* eal() { return null; }
 	public static int eam(NativeArg a0) { return 0; }
@@ -226,8 +220,8 @@ public unsafe class NativeMainProgram
 	public static int erm(NativeArg a0, NativeArg a1) { return 0; }
 	public static int ern(NativeArg a0, NativeArg a1) { return 0; }
 	public static int ese(NativeArg a0) { return 0; }
-	public static int esh(NativeArg uiManager, NativeArg view, NativeArg tool, NativeArg redraw) { Tool = tool.Int; return 1; }
-	public static int esi(NativeArg uiManager, NativeArg view, NativeArg command) { Commands.Add(command.Int); return 1; }
+	public static int esh(NativeArg uiManager, NativeArg view, NativeArg tool, NativeArg redraw) { return 1; }
+	public static int esi(NativeArg uiManager, NativeArg view, NativeArg command) { return 1; }
 	public static int esj(NativeArg a0, NativeArg a1) { return 0; }
 	public static int esk(NativeArg a0, NativeArg a1) { return 0; }
 	public static int esl(NativeArg a0, NativeArg a1) { return 0; }
