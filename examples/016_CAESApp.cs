@@ -64,11 +64,7 @@ namespace Examples
             call(module, "FreeBrowserRoot", new object[] { (IntPtr)((byte*)browser + 32) });
 
             // Save As: the native object holds the dialog's handle at 24 and the request's at 28.
-            string data = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            IODevicesControlPanel_Managed panel = new IODevicesControlPanel_Managed(data + "\\SelriRa\\Config\\SelriRa_Devices.mdb");
-            EmbrRequest request = new EmbrRequest(new DataFlowManagerManaged.DataFlowManager_Managed(panel), new OptionManager_Managed(2, 0),
-                new DataPowersTable_Managed(), data + "\\SelriRa\\Millennium\\Config\\AES_DatiConfigurazione.mdb",
-                data + "\\SelriRa\\Config\\SelriRa_Devices.mdb", data + "\\SelriRa\\Config\\Filati.mdb");
+            EmbrRequest request = NewEmbrRequest();
             SaveAsInterface saveAs = new SaveAsInterface { SaveFolderPath = Path.GetTempPath(), SaveFileName = "design.pmu",
                 DialogFilter = "Designs (*.pmu)|*.pmu[1]|All files (*.*)|*.*[0]" };
             CSaveAsInterface* native = NativeMainProgram.New<CSaveAsInterface>();

@@ -17,17 +17,7 @@ namespace Examples
             if (args.Length == 0)
                 File.WriteAllBytes(FileName, new byte[16]);
             string IconFileName = args.Length > 1 ? args[1] : Path.ChangeExtension(FileName, ".icon.bmp");
-
-            string DataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            string DatabaseDevicesFile = DataPath + "\\SelriRa\\Config\\SelriRa_Devices.mdb";
-            string DatabaseConfigFile = DataPath + "\\SelriRa\\Millennium\\Config\\AES_DatiConfigurazione.mdb";
-            string ThreadsFile = DataPath + "\\SelriRa\\Config\\Filati.mdb";
-
-            OptionManager_Managed Options = new OptionManager_Managed(2, 0);
-            DataPowersTable_Managed DataPowers = new DataPowersTable_Managed();
-            IODevicesControlPanel_Managed CPanel = new IODevicesControlPanel_Managed(DatabaseDevicesFile);
-            DataFlowManagerManaged.DataFlowManager_Managed DFowMgr = new DataFlowManagerManaged.DataFlowManager_Managed(CPanel);
-            EmbrRequest EmbrReq = new EmbrRequest(DFowMgr, Options, DataPowers, DatabaseConfigFile, DatabaseDevicesFile, ThreadsFile);
+            EmbrRequest EmbrReq = NewEmbrRequest();
 
             string FileType = null;
             bool IsAvailable = false;
@@ -40,6 +30,21 @@ namespace Examples
             EmbrReq.GetInfoThreadList(FileName, ref IsAvailable);
             Console.WriteLine("Thread list:    " + (IsAvailable ? "read" : "not available"));
             Console.WriteLine("Icon:           " + (EmbrReq.BuildIcon(64, 64, true, FileName, IconFileName) ? IconFileName : "not built"));
+        }
+
+        /// <summary>EmbrRequest built as the host builds it, on the databases in the user's application data.</summary>
+        internal static EmbrRequest NewEmbrRequest()
+        {
+            string DataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            string DatabaseDevicesFile = DataPath + "\\SelriRa\\Config\\SelriRa_Devices.mdb";
+            string DatabaseConfigFile = DataPath + "\\SelriRa\\Millennium\\Config\\AES_DatiConfigurazione.mdb";
+            string ThreadsFile = DataPath + "\\SelriRa\\Config\\Filati.mdb";
+
+            OptionManager_Managed Options = new OptionManager_Managed(2, 0);
+            DataPowersTable_Managed DataPowers = new DataPowersTable_Managed();
+            IODevicesControlPanel_Managed CPanel = new IODevicesControlPanel_Managed(DatabaseDevicesFile);
+            DataFlowManagerManaged.DataFlowManager_Managed DFowMgr = new DataFlowManagerManaged.DataFlowManager_Managed(CPanel);
+            return new EmbrRequest(DFowMgr, Options, DataPowers, DatabaseConfigFile, DatabaseDevicesFile, ThreadsFile);
         }
     }
 }
