@@ -124,18 +124,22 @@ namespace ReportEngine
 			List<Section> flow = new List<Section>();
 			Flatten(body, flow);
 			List<List<Placed>> pages = new List<List<Placed>>();
-			List<Placed> page = new List<Placed>();
-			pages.Add(page);
+			List<Placed> page = null;
 			float y = 0;
+			void NewPage()
+			{
+				page = new List<Placed>();
+				pages.Add(page);
+				y = 0;
+			}
+			NewPage();
 			foreach (Section s in flow)
 			{
 				if (s is PageBreak)
 				{
 					if (page.Count > 0)
 					{
-						page = new List<Placed>();
-						pages.Add(page);
-						y = 0;
+						NewPage();
 					}
 					continue;
 				}
@@ -149,9 +153,7 @@ namespace ReportEngine
 						int fit = (int)Math.Floor((height - y - table.MarginTop - table.MarginBottom - header) / row);
 						if (fit < 1 && page.Count > 0)
 						{
-							page = new List<Placed>();
-							pages.Add(page);
-							y = 0;
+							NewPage();
 							continue;
 						}
 						int count = Math.Min(Math.Max(fit, 1), table.DataView.Count - first);
@@ -165,9 +167,7 @@ namespace ReportEngine
 				SizeF o = s.MeasureOuter(g, width);
 				if (page.Count > 0 && y + o.Height > height)
 				{
-					page = new List<Placed>();
-					pages.Add(page);
-					y = 0;
+					NewPage();
 				}
 				float x = s.MarginLeft;
 				SectionBox box = s as SectionBox;
