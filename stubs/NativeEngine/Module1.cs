@@ -29,7 +29,6 @@ public static unsafe partial class Module1
 
 	// Settings the engine keeps for every instance.
 	public static string PathDBM3Configuration, PathDBM3Devices, PathDBM3Threads, LanguageM3Device;
-	public static bool ResourceHandleM3DeviceSet, ErrorWarningMessageDisabled;
 
 	#region Memory and text
 	static readonly List<IntPtr> Strings = new List<IntPtr> { IntPtr.Zero };
@@ -75,7 +74,8 @@ public static unsafe partial class Module1
 	#endregion
 
 	#region Devices, formats and data flow
-	public static void SetResourceHandleDLLM3Device() { ResourceHandleM3DeviceSet = true; }
+	/// <summary>Points the engine at its resource DLL: the stand-in has no resources.</summary>
+	public static void SetResourceHandleDLLM3Device() { }
 
 	/// <summary>The control panel holds the engine's own file formats; its devices come from the devices
 	/// database, which the stand-in does not read, so it has no machines and no device options.</summary>
