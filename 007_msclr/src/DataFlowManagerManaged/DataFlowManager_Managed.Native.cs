@@ -119,41 +119,38 @@ namespace DataFlowManagerManaged
         /// <summary>
         /// The format whose operation name is Format (case-insensitive), or null.
         /// </summary>
-        public unsafe DeviceFile_Managed GetFileFormat(string Format)
+        public DeviceFile_Managed GetFileFormat(string Format)
         {
-            NativeFilterList* PFormats = GetFormats();
-
-            for (int i = 0; i < PFormats->Count; i++)
-            {
-                if (string.Compare(Module1.ToStr(&PFormats->Items[i]->OpName), Format, true) == 0)
-                    return NewDeviceFile(PFormats->Items[i]);
-            }
-
-            return null;
+            return FindFormat(Format, false);
         }
 
         /// <summary>
         /// The format whose extension is the path's (case-insensitive), or null.
         /// </summary>
-        public unsafe DeviceFile_Managed GetFileFormatFromPath(string FilePath)
+        public DeviceFile_Managed GetFileFormatFromPath(string FilePath)
+        {
+            return FindFormat(Path.GetExtension(FilePath).TrimStart('.'), true);
+        }
+
+        /// <summary>
+        /// A copy of the first format whose operation name, or extension when ByExtension, is Value (case-insensitive), or null.
+        /// </summary>
+        private unsafe DeviceFile_Managed FindFormat(string Value, bool ByExtension)
         {
             NativeFilterList* PFormats = GetFormats();
-            string Ext = Path.GetExtension(FilePath).TrimStart('.');
 
             for (int i = 0; i < PFormats->Count; i++)
             {
-                if (string.Compare(Module1.ToStr(&PFormats->Items[i]->Extension), Ext, true) == 0)
-                    return NewDeviceFile(PFormats->Items[i]);
+                CDeviceFile* DevFile = PFormats->Items[i];
+                if (string.Compare(Module1.ToStr(ByExtension ? &DevFile->Extension : &DevFile->OpName), Value, true) == 0)
+                {
+                    DeviceFile_Managed pRet = new DeviceFile_Managed();
+                    pRet.ConvertFromUnmanaged(DevFile);
+                    return pRet;
+                }
             }
 
             return null;
-        }
-
-        private static unsafe DeviceFile_Managed NewDeviceFile(CDeviceFile* DevFile)
-        {
-            DeviceFile_Managed pRet = new DeviceFile_Managed();
-            pRet.ConvertFromUnmanaged(DevFile);
-            return pRet;
         }
 
         public unsafe DeviceEmbMachine_Managed GetEmbMachine(string Machine)
