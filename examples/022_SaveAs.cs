@@ -23,11 +23,7 @@ namespace Examples
             string FileName = args.Length > 1 ? args[1] : "design.pmu";
             string Filter = args.Length > 2 ? args[2] : "Designs (*.pmu)|*.pmu[1]|Pictures (*.jpg)|*.jpg[0]|All files (*.*)|*.*[0]";
 
-            string DataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            IODevicesControlPanel_Managed CPanel = new IODevicesControlPanel_Managed(DataPath + "\\SelriRa\\Config\\SelriRa_Devices.mdb");
-            EmbrRequest EmbrReq = new EmbrRequest(new DataFlowManagerManaged.DataFlowManager_Managed(CPanel), new OptionManager_Managed(2, 0),
-                new DataPowersTable_Managed(), DataPath + "\\SelriRa\\Millennium\\Config\\AES_DatiConfigurazione.mdb",
-                DataPath + "\\SelriRa\\Config\\SelriRa_Devices.mdb", DataPath + "\\SelriRa\\Config\\Filati.mdb");
+            EmbrRequest EmbrReq = NewEmbrRequest();
 
             SaveAsItf.DatabaseOptEnabled = true;
             SaveAsItf.CommonVerList = new List<string> { "Version 6.6", "Version 6.2" };
