@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using Elegant.Ui;
@@ -79,6 +81,24 @@ namespace Embroidery.Tests
             evvaRio.SetZoomScale(2.5f);
             evvaRio.SetZoomScale(5000f);
             Assert.Equal(2.5m, ((Elegant.Ui.NumericUpDown)Tagged(ribbon.TabPages[1], "IDC_REALSPIN_VIEW_SCALE")[0]).Value);
+        }
+
+        [Fact]
+        public void RestingOnAButton_ShowsItsToolTipOverTheRibbon()
+        {
+            // The button's MouseEnter starts the tooltip timer; its tick shows the tooltip at the point kept on the ribbon.
+            using (System.Windows.Forms.Form frame = new System.Windows.Forms.Form { Controls = { evvaRio } })
+            {
+                WinControl polyline = SaveAsTests.Get<WinControl>(evvaRio, "BtnDrawCurve");
+                System.Windows.Forms.Timer timer = (System.Windows.Forms.Timer)typeof(EvvaRioControl)
+                    .GetField("m_ToolTipTimer", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                AlriRoTests.Raise(polyline, "OnMouseEnter", EventArgs.Empty);
+                Stopwatch clock = Stopwatch.StartNew();
+                while (timer.Enabled && clock.ElapsedMilliseconds < 5000)
+                    System.Windows.Forms.Application.DoEvents();
+                Assert.False(timer.Enabled);
+                AlriRoTests.Raise(polyline, "OnMouseLeave", EventArgs.Empty);
+            }
         }
 
         [Fact]

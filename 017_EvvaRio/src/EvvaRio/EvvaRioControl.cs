@@ -318,7 +318,7 @@ namespace EvvaRio
       private static string m_ToolTipString  = "ToolTip";
 
       /// <summary>
-      /// Stays null in the shown code, so Show and Hide are called with no owner window.
+      /// The ribbon, whose client coordinates m_ToolTipPoint holds; set when the tooltip timer starts.
       /// </summary>
       private static IWin32Window m_ToolTipWnd = null;
       private static Point m_ToolTipPoint = new System.Drawing.Point();
@@ -2567,6 +2567,7 @@ namespace EvvaRio
          m_ToolTipTimer.Start();
          Point pg;
          pg = Control.MousePosition;
+	      m_ToolTipWnd = this.MyRibbon;
 	      m_ToolTipPoint = this.MyRibbon.PointToClient(pg);
 	      m_ToolTipPoint.X = m_ToolTipPoint.X+15;
 	      m_ToolTipPoint.Y = m_ToolTipPoint.Y+15;
