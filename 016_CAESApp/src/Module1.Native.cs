@@ -25,7 +25,13 @@ internal unsafe partial class Module1 : NativeMainProgram
     internal static void ckb(int b, ATL.v* Name, bool Enable, bool Check) { UpdateUiControl(View(b), Name, Enable, Check); }
     internal static void ckc(int b, ATL.v* Name, bool Enable) { EnableUiControl(View(b), Name, Enable); }
     internal static void ckd(int b, ATL.v* Name, bool Check) { SetCheckUiControl(View(b), Name, Check); }
-    internal static void ckg(CDotNetView* b, Control mainCntrl) { HookControlEvents(b, mainCntrl); }
+    // ckg hooks the controls within what it is given: a tab page's group, and each control inside it.
+    internal static void ckg(CDotNetView* b, Control mainCntrl)
+    {
+        HookControlEvents(b, mainCntrl);
+        foreach (Control c in mainCntrl.Controls)
+            ckg(b, c);
+    }
 
     // The frame's handlers (Module1.3.cs, Module1.4.cs) pass the ribbon pane and the property sheet as the
     // 32-bit values they read from the frame.

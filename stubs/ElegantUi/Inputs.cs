@@ -7,10 +7,14 @@ using System.Windows.Forms;
 
 namespace Elegant.Ui
 {
-    /// <summary>A number between Minimum and Maximum, changed by Increment with its arrows or the Up/Down keys.</summary>
+    /// <summary>
+    /// A number between Minimum and Maximum, changed by Increment with its arrows or the Up/Down keys, or typed
+    /// (taken on Enter, an arrow or leaving the box).
+    /// </summary>
     public class NumericUpDown : Control
     {
         private decimal value, minimum, maximum = 100;
+        private string typed;
 
         public event EventHandler ValueChanged;
 
@@ -34,8 +38,14 @@ namespace Elegant.Ui
             }
         }
 
+        /// <summary>Takes the typed number, if any, then steps by delta within Minimum and Maximum.</summary>
         private void Step(decimal delta)
         {
+            decimal typedValue;
+            if (typed != null && decimal.TryParse(typed, out typedValue))
+                delta += typedValue - value;
+            typed = null;
+            Invalidate();
             Value = Math.Max(minimum, Math.Min(maximum, value + delta));
         }
 
@@ -48,13 +58,30 @@ namespace Elegant.Ui
                 Step(e.Y < Height / 2 ? Increment : -Increment);
         }
 
-        protected override bool IsInputKey(Keys keyData) { return keyData == Keys.Up || keyData == Keys.Down || base.IsInputKey(keyData); }
+        protected override bool IsInputKey(Keys keyData) { return keyData == Keys.Up || keyData == Keys.Down || keyData == Keys.Enter || base.IsInputKey(keyData); }
 
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
             if (e.KeyCode == Keys.Up) Step(Increment);
             else if (e.KeyCode == Keys.Down) Step(-Increment);
+            else if (e.KeyCode == Keys.Enter) Step(0);
+        }
+
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            base.OnKeyPress(e);
+            if (char.IsDigit(e.KeyChar) || e.KeyChar.ToString() == System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator)
+                typed += e.KeyChar;
+            else if (e.KeyChar == '\b' && !string.IsNullOrEmpty(typed))
+                typed = typed.Substring(0, typed.Length - 1);
+            Invalidate();
+        }
+
+        protected override void OnLeave(EventArgs e)
+        {
+            base.OnLeave(e);
+            Step(0);
         }
 
         protected override void OnMouseWheel(MouseEventArgs e)
@@ -68,7 +95,7 @@ namespace Elegant.Ui
             Graphics g = e.Graphics;
             g.FillRectangle(SystemBrushes.Window, 0, 0, Width - 1, Height - 1);
             g.DrawRectangle(SystemPens.ControlDark, 0, 0, Width - 1, Height - 1);
-            TextRenderer.DrawText(g, value.ToString(), Font, new Rectangle(2, 0, Width - 16, Height), Enabled ? SystemColors.WindowText : SystemColors.GrayText, TextFormatFlags.VerticalCenter | TextFormatFlags.Right);
+            TextRenderer.DrawText(g, typed ?? value.ToString(), Font, new Rectangle(2, 0, Width - 16, Height), Enabled ? SystemColors.WindowText : SystemColors.GrayText, TextFormatFlags.VerticalCenter | TextFormatFlags.Right);
             ControlPaint.DrawScrollButton(g, Width - 14, 1, 13, Height / 2 - 1, ScrollButton.Up, ButtonState.Flat);
             ControlPaint.DrawScrollButton(g, Width - 14, Height / 2, 13, Height / 2 - 1, ScrollButton.Down, ButtonState.Flat);
         }

@@ -79,6 +79,8 @@ public unsafe class NativeMainProgram
 	public static readonly int* ModuleState = (int*)Alloc(64);
 	/// <summary>AfxGetMainWnd: the main frame's window object.</summary>
 	public static CWnd* MainWnd;
+	/// <summary>The frame's active design view (GetActiveView).</summary>
+	public static readonly CEmbView* ActiveView = New<CEmbView>();
 	/// <summary>Commands the work state allows (eso).</summary>
 	public static readonly HashSet<uint> AllowedCommands = new HashSet<uint>();
 	/// <summary>Ribbon element names of command ids.</summary>
@@ -108,7 +110,7 @@ public unsafe class NativeMainProgram
 	public static void AfxThrowInvalidArgException() { throw new ArgumentException("CInvalidArgException"); }
 	public static void AfxThrowNotSupportedException() { throw new NotSupportedException("CNotSupportedException"); }
 	public static int BringWindowToTop(NativeArg a0) { return 0; }
-	public static CEmbView* GetActiveView() { return null; }
+	public static CEmbView* GetActiveView() { return ActiveView; }
 	public static int GetClientRect(NativeArg a0, NativeArg a1) { return 0; }
 	public static int InvalidateRect(NativeArg hWnd, NativeArg rect, NativeArg erase) { return 1; }
 	public static int IsWindowVisible(NativeArg a0) { return 0; }
@@ -145,7 +147,7 @@ public unsafe class NativeMainProgram
 	public static int dzx(NativeArg a0, NativeArg a1, NativeArg a2) { return 0; }
 	public static uint dzy(NativeArg a0, NativeArg a1, NativeArg a2) { return 0; }
 	public static int eaa(NativeArg a0) { return 0; }
-	public static void eae(CEmbView* view, float scale, int redraw) { }
+	public static void eae(CEmbView* view, float scale, int redraw) { view->Scale = scale; }
 	public static int eag(NativeArg a0) { return 0; }
 	public static CRuntimeClass* eal() { return null; }
 	public static int eam(NativeArg a0) { return 0; }

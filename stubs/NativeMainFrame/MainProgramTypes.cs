@@ -172,7 +172,8 @@ public struct CDataColorsSequinList { [StructLayout(LayoutKind.Sequential, Size 
 [StructLayout(LayoutKind.Sequential, Size = 28)] public struct CFastList { }
 [StructLayout(LayoutKind.Sequential, Size = 28)] public struct CStringArray { }
 [StructLayout(LayoutKind.Sequential, Size = 64)] public struct CUndo { }
-[StructLayout(LayoutKind.Sequential, Size = 512)] public struct CEmbView { }
+/// <summary>A design view: keeps the zoom scale that eae sets.</summary>
+[StructLayout(LayoutKind.Sequential, Size = 512)] public struct CEmbView { public float Scale; }
 [StructLayout(LayoutKind.Sequential, Size = 256)] public struct CEmbObjectEmbr { }
 [StructLayout(LayoutKind.Sequential, Size = 64)] public struct CEmbObjectBase { }
 [StructLayout(LayoutKind.Sequential, Size = 64)] public struct CEmbObjectStitch { }

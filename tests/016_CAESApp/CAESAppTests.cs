@@ -66,6 +66,23 @@ namespace Embroidery.Tests
         }
 
         [Fact]
+        public void ZoomBox_SteppedOrTypedValue_BecomesTheActiveViewsScale()
+        {
+            using (EvvaRioControl evvaRio = new EvvaRioControl())
+            {
+                // The box sits in a group of the Draw tab: InitRibbonEvents hooks it through ckg.
+                Call(Module, "InitRibbonEvents", (IntPtr)Host(evvaRio));
+                Elegant.Ui.NumericUpDown zoom = SaveAsTests.Get<Elegant.Ui.NumericUpDown>(evvaRio, "tButtonZoomValue2");
+                AlriRoTests.Raise(zoom, "OnKeyDown", new KeyEventArgs(Keys.Up));
+                Assert.Equal(1.25f, NativeMainProgram.ActiveView->Scale);
+                foreach (char c in "12")
+                    AlriRoTests.Raise(zoom, "OnKeyPress", new KeyPressEventArgs(c));
+                AlriRoTests.Raise(zoom, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                Assert.Equal(12f, NativeMainProgram.ActiveView->Scale);
+            }
+        }
+
+        [Fact]
         public void FrameUpdateHandlers_RefuseTheCommandWithoutTheRight()
         {
             // Class-style handler: the print item stays disabled until right 16 is granted.
