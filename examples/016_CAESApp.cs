@@ -18,8 +18,9 @@ namespace Examples
         /// kind: the ribbon (the frame hosts EvvaRioControl in its view and Module1.InitRibbonEvents hooks it; a ribbon
         /// command comes back as WM_COMMAND), a zoom handler (the frame's message map runs OnPageZoom for it, and
         /// OnViewZoom_Plus), the browser (011's BrowserWpf kept in the native CBrowserWpf) and Save As
-        /// (Module1.ShowSaveDialog on the native CSaveAsInterface). CAESApp [seconds]: cancels the Save As dialog after
-        /// that time.
+        /// (Module1.ShowSaveDialog on the native CSaveAsInterface). Then the frame stays open for the ribbon; each change
+        /// of the zoom box prints the active view's scale. CAESApp [seconds]: cancels the Save As dialog and closes the
+        /// frame after that time.
         /// </summary>
         public static unsafe void CAESApp(string[] args)
         {
@@ -38,6 +39,8 @@ namespace Examples
             view->m_pSite->m_gcEventHelper = GCHandle.ToIntPtr(GCHandle.Alloc(new CWinFormsEventsHelper(evvaRio)));
             call(module, "clf", new object[] { (IntPtr)((byte*)view + 252) });
             call(module, "InitRibbonEvents", new object[] { (IntPtr)view });
+            ((Elegant.Ui.NumericUpDown)FindTagged(evvaRio.SuperRibbon.TabPages[1], "IDC_REALSPIN_VIEW_SCALE")).ValueChanged +=
+                delegate { Console.WriteLine("active view's scale {0}", NativeMainProgram.ActiveView->Scale); };
             NativeMainProgram.MainWnd = NativeMainProgram.New<CWnd>();
             NativeMainProgram.MainWnd->m_hWnd = frameWnd.Handle;
 
@@ -77,14 +80,15 @@ namespace Examples
             if (args.Length > 0)
             {
                 Timer timer = new Timer { Interval = int.Parse(args[0]) * 1000 };
-                timer.Tick += (s, e) => { timer.Stop(); foreach (SaveDialog d in Application.OpenForms.OfType<SaveDialog>().ToList()) d.Close(); };
+                timer.Tick += (s, e) => { timer.Stop(); foreach (SaveDialog d in Application.OpenForms.OfType<SaveDialog>().ToList()) d.Close(); frameWnd.Close(); };
                 timer.Start();
             }
             int saved = (int)call(module, "ShowSaveDialog", new object[] { (IntPtr)native });
             Console.WriteLine(saved != 0 ? "Saved as " + saveAs.SaveFilePath : "Save As cancelled");
             call(module, "FreeSaveAsRoot", new object[] { saveAsSlot });
             call(module, "FreeEmbrRequestRoot", new object[] { requestSlot });
-            frameWnd.Close();
+            if (!frameWnd.IsDisposed)
+                Application.Run(frameWnd);
         }
     }
 }
