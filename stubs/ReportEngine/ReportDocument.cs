@@ -35,6 +35,9 @@ namespace ReportEngine
 		private float contentHeight;
 		private int printedPage;
 
+		/// <summary>Document units per inch of the document drawn or laid out last: the world unit of its pages and fonts.</summary>
+		internal static float WorldPerInch = 25.4f;
+
 		public int TotalPages { get { return pages.Count; } }
 
 		/// <summary>Height of all content as one flow: full pages plus the part used on the last one.</summary>
@@ -69,6 +72,19 @@ namespace ReportEngine
 
 		internal float HeaderHeight { get { return Header == null ? 0 : ToUnits(39); } }
 
+		/// <summary>
+		/// Makes the world unit the document unit, through a scale over a page unit of unitsPerInch: libgdiplus draws
+		/// no DrawString into a rectangle unless the page unit is the surface's own (pixels of a bitmap, 1/100 inch
+		/// of a preview page, points of a print job, whose pages share one Graphics).
+		/// </summary>
+		internal void Prepare(Graphics g, GraphicsUnit unit, float unitsPerInch)
+		{
+			WorldPerInch = UnitsPerInch(DocumentUnit);
+			g.PageUnit = unit;
+			g.ResetTransform();
+			g.ScaleTransform(unitsPerInch / WorldPerInch, unitsPerInch / WorldPerInch);
+		}
+
 		/// <summary>Asks the report maker for the content and lays it out onto pages.</summary>
 		public void Layout()
 		{
@@ -86,7 +102,7 @@ namespace ReportEngine
 			using (Bitmap bmp = new Bitmap(1, 1))
 			using (Graphics g = Graphics.FromImage(bmp))
 			{
-				g.PageUnit = DocumentUnit;
+				Prepare(g, GraphicsUnit.Pixel, g.DpiX);
 				pages = Paginator.Paginate(g, Body, width, height, out contentHeight);
 			}
 		}
@@ -103,14 +119,21 @@ namespace ReportEngine
 			base.OnPrintPage(e);
 			if (pages.Count > 0)
 			{
-				e.Graphics.PageUnit = DocumentUnit;
+				if (PrintController.IsPreview)
+				{
+					Prepare(e.Graphics, GraphicsUnit.Display, 100);
+				}
+				else
+				{
+					Prepare(e.Graphics, GraphicsUnit.Point, 72);
+				}
 				DrawPage(e.Graphics, printedPage);
 			}
 			printedPage++;
 			e.HasMorePages = printedPage < pages.Count;
 		}
 
-		/// <summary>Draws one page; the graphics' page unit is the document unit, origin at the paper corner.</summary>
+		/// <summary>Draws one page; the graphics' world unit is the document unit (Prepare), origin at the paper corner.</summary>
 		internal void DrawPage(Graphics g, int index)
 		{
 			Margins m = DefaultPageSettings.Margins;
@@ -119,17 +142,13 @@ namespace ReportEngine
 			if (Header != null)
 			{
 				float h = HeaderHeight;
-				using (Font font = TextStyle.PageHeader.CreateFont())
-				using (Brush brush = new SolidBrush(Color.Black))
+				StringAlignment[] aligns = { StringAlignment.Near, StringAlignment.Center, StringAlignment.Far };
+				for (int i = 0; i < 3; i++)
 				{
-					StringAlignment[] aligns = { StringAlignment.Near, StringAlignment.Center, StringAlignment.Far };
-					for (int i = 0; i < 3; i++)
+					string text = Header[i].Replace("%tp", pages.Count.ToString()).Replace("%p", (index + 1).ToString());
+					using (StringFormat sf = new StringFormat { Alignment = aligns[i], LineAlignment = StringAlignment.Center })
 					{
-						string text = Header[i].Replace("%tp", pages.Count.ToString()).Replace("%p", (index + 1).ToString());
-						using (StringFormat sf = new StringFormat { Alignment = aligns[i], LineAlignment = StringAlignment.Center })
-						{
-							g.DrawString(text, font, brush, new RectangleF(left, top, width, h * 0.8f), sf);
-						}
+						TextStyle.PageHeader.Draw(g, text, new RectangleF(left, top, width, h * 0.8f), sf);
 					}
 				}
 				if (HeaderLine)
@@ -170,7 +189,7 @@ namespace ReportEngine
 					using (Graphics g = Graphics.FromImage(bmp))
 					{
 						g.Clear(Color.White);
-						g.PageUnit = DocumentUnit;
+						Prepare(g, GraphicsUnit.Pixel, dpi);
 						DrawPage(g, i);
 					}
 					bmp.Save(PageFilePath(bmpFilePath, i + 1, pages.Count), ImageFormat.Bmp);

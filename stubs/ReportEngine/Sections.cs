@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 
 namespace ReportEngine
 {
@@ -38,9 +39,48 @@ namespace ReportEngine
 			PageHeader = new TextStyle(9, false);
 		}
 
-		internal Font CreateFont()
+		/// <summary>
+		/// Text is laid out in hundredths of the world unit (the document unit): libgdiplus measures and places
+		/// glyphs at whole world units, too coarse in millimetres.
+		/// </summary>
+		private const float Fine = 100;
+
+		/// <summary>The style's font in the given style: Size points, in hundredths of the world unit.</summary>
+		private Font CreateFont(FontStyle style)
 		{
-			return new Font(FontFamily, Size, Bold ? FontStyle.Bold : FontStyle.Regular, GraphicsUnit.Point);
+			return new Font(FontFamily, Size * ReportDocument.WorldPerInch / 72 * Fine, (Bold ? FontStyle.Bold : 0) | style, GraphicsUnit.World);
+		}
+
+		/// <summary>The font's line spacing in world units, the same on every surface (a print job's GetHeight is not).</summary>
+		internal float LineHeight()
+		{
+			using (Font font = CreateFont(FontStyle.Regular))
+			{
+				return font.Size * font.FontFamily.GetLineSpacing(font.Style) / font.FontFamily.GetEmHeight(font.Style) / Fine;
+			}
+		}
+
+		internal SizeF Measure(Graphics g, string text, float maxWidth)
+		{
+			GraphicsState state = g.Save();
+			g.ScaleTransform(1 / Fine, 1 / Fine);
+			using (Font font = CreateFont(FontStyle.Regular))
+			{
+				SizeF s = g.MeasureString(text, font, new SizeF(maxWidth * Fine, 10000 * Fine));
+				g.Restore(state);
+				return new SizeF(s.Width / Fine, s.Height / Fine);
+			}
+		}
+
+		internal void Draw(Graphics g, string text, RectangleF bounds, StringFormat format, FontStyle style = FontStyle.Regular)
+		{
+			GraphicsState state = g.Save();
+			g.ScaleTransform(1 / Fine, 1 / Fine);
+			using (Font font = CreateFont(style))
+			{
+				g.DrawString(text, font, Brushes.Black, new RectangleF(bounds.X * Fine, bounds.Y * Fine, bounds.Width * Fine, bounds.Height * Fine), format);
+			}
+			g.Restore(state);
 		}
 	}
 
@@ -79,19 +119,13 @@ namespace ReportEngine
 
 		internal override SizeF Measure(Graphics g, float maxWidth)
 		{
-			using (Font font = TextStyle.CreateFont())
-			{
-				SizeF s = g.MeasureString(Text, font, new SizeF(Math.Max(maxWidth, 1), 10000));
-				return new SizeF(s.Width, Math.Max(s.Height, font.GetHeight(g)));
-			}
+			SizeF s = TextStyle.Measure(g, Text, Math.Max(maxWidth, 1));
+			return new SizeF(s.Width, Math.Max(s.Height, TextStyle.LineHeight()));
 		}
 
 		internal override void Draw(Graphics g, RectangleF bounds)
 		{
-			using (Font font = TextStyle.CreateFont())
-			{
-				g.DrawString(Text, font, Brushes.Black, bounds);
-			}
+			TextStyle.Draw(g, Text, bounds, null);
 		}
 	}
 
@@ -137,7 +171,7 @@ namespace ReportEngine
 
 		internal override SizeF Measure(Graphics g, float maxWidth)
 		{
-			float perInch = ReportDocument.UnitsPerInch(g.PageUnit);
+			float perInch = ReportDocument.WorldPerInch;
 			return new SizeF(Image.Width / Image.HorizontalResolution * perInch, Image.Height / Image.VerticalResolution * perInch);
 		}
 
@@ -270,10 +304,7 @@ namespace ReportEngine
 
 		private static float LineHeight(Graphics g, TextStyle style)
 		{
-			using (Font font = style.CreateFont())
-			{
-				return font.GetHeight(g) + 2 * Padding;
-			}
+			return style.LineHeight() + 2 * Padding;
 		}
 
 		internal override SizeF Measure(Graphics g, float maxWidth)
@@ -313,33 +344,30 @@ namespace ReportEngine
 			TextStyle style = row == null ? HeaderTextStyle : DetailRowTextStyle;
 			foreach (TableColumn c in Columns)
 			{
-				FontStyle fs = (style.Bold || (row != null && c.Bold) ? FontStyle.Bold : 0) | (row != null && c.Italic ? FontStyle.Italic : 0);
-				using (Font font = new Font(style.FontFamily, style.Size, fs, GraphicsUnit.Point))
+				FontStyle fs = (row != null && c.Bold ? FontStyle.Bold : 0) | (row != null && c.Italic ? FontStyle.Italic : 0);
+				RectangleF cell = new RectangleF(x, y, c.Width, height);
+				string text = row == null ? c.Title : Convert.ToString(row[c.Field]);
+				if (row != null && c.IsColor)
 				{
-					RectangleF cell = new RectangleF(x, y, c.Width, height);
-					string text = row == null ? c.Title : Convert.ToString(row[c.Field]);
-					if (row != null && c.IsColor)
+					using (Brush brush = new SolidBrush(ParseColor(text)))
 					{
-						using (Brush brush = new SolidBrush(ParseColor(text)))
-						{
-							g.FillRectangle(brush, cell.X + Padding, cell.Y + Padding, cell.Width - 2 * Padding, cell.Height - 2 * Padding);
-						}
+						g.FillRectangle(brush, cell.X + Padding, cell.Y + Padding, cell.Width - 2 * Padding, cell.Height - 2 * Padding);
 					}
-					else
-					{
-						StringAlignment a = c.Alignment == HorizontalAlignment.Center ? StringAlignment.Center
-							: c.Alignment == HorizontalAlignment.Right ? StringAlignment.Far : StringAlignment.Near;
-						using (StringFormat sf = new StringFormat(StringFormatFlags.NoWrap) { Alignment = a, LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter })
-						{
-							g.DrawString(text, font, Brushes.Black, RectangleF.Inflate(cell, -Padding, 0), sf);
-						}
-					}
-					if (InnerPen != null)
-					{
-						g.DrawRectangle(InnerPen, cell.X, cell.Y, cell.Width, cell.Height);
-					}
-					x += c.Width;
 				}
+				else
+				{
+					StringAlignment a = c.Alignment == HorizontalAlignment.Center ? StringAlignment.Center
+						: c.Alignment == HorizontalAlignment.Right ? StringAlignment.Far : StringAlignment.Near;
+					using (StringFormat sf = new StringFormat(StringFormatFlags.NoWrap) { Alignment = a, LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter })
+					{
+						style.Draw(g, text, RectangleF.Inflate(cell, -Padding, 0), sf, fs);
+					}
+				}
+				if (InnerPen != null)
+				{
+					g.DrawRectangle(InnerPen, cell.X, cell.Y, cell.Width, cell.Height);
+				}
+				x += c.Width;
 			}
 		}
 
