@@ -222,11 +222,14 @@ namespace ReportEngine
 
 		public void Preview(object sender, EventArgs e)
 		{
+			// Mono's preview leaves its preview controller on the document, which a later Print would print into.
+			PrintController controller = document.PrintController;
 			using (System.Windows.Forms.PrintPreviewDialog dialog = new System.Windows.Forms.PrintPreviewDialog())
 			{
 				dialog.Document = document;
 				dialog.ShowDialog();
 			}
+			document.PrintController = controller;
 		}
 
 		/// <summary>Prints to the selected printer, or to page bitmaps when printToBmpFile is set.</summary>
