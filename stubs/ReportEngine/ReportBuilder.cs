@@ -117,27 +117,53 @@ namespace ReportEngine
 		/// <summary>
 		/// Flows the body downwards over pages of the given content size. Vertical containers are opened
 		/// into the flow, a horizontal one is one line (split at its page breaks), a table of the flow splits
-		/// between rows. A page break starts a new page unless the page is still empty.
+		/// between rows. A line with a table that does not fit the room left stands from here on: its tables'
+		/// rows go on over the following pages. A page break starts a new page unless the page is still empty.
 		/// </summary>
 		public static List<List<Placed>> Paginate(Graphics g, LinearContainer body, float width, float height, out float contentHeight)
 		{
 			List<Section> flow = new List<Section>();
 			Flatten(body, flow);
 			List<List<Placed>> pages = new List<List<Placed>>();
-			List<Placed> page = null;
+			int page = -1;
 			float y = 0;
 			void NewPage()
 			{
-				page = new List<Placed>();
-				pages.Add(page);
+				pages.Add(new List<Placed>());
+				page = pages.Count - 1;
 				y = 0;
+			}
+			// Places the table's rows at x from height top of page p on, over the following pages as they need.
+			void PlaceTable(SectionTable table, float x, ref int p, ref float top)
+			{
+				float header = table.HeaderHeight(g), row = table.RowHeight(g);
+				int first = 0;
+				while (first < table.DataView.Count)
+				{
+					int fit = (int)Math.Floor((height - top - table.MarginTop - table.MarginBottom - header) / row);
+					if (fit < 1 && pages[p].Count > 0)
+					{
+						if (++p == pages.Count) pages.Add(new List<Placed>());
+						top = 0;
+						continue;
+					}
+					int count = Math.Min(Math.Max(fit, 1), table.DataView.Count - first);
+					float h = header + count * row;
+					pages[p].Add(new Placed { Section = table, Bounds = new RectangleF(x + table.MarginLeft, top + table.MarginTop, table.Width, h), FirstRow = first, RowCount = count });
+					top += h + table.MarginTop + table.MarginBottom;
+					first += count;
+				}
+			}
+			Placed Whole(Section s, float x, float top, SizeF o)
+			{
+				return new Placed { Section = s, Bounds = new RectangleF(x + s.MarginLeft, top + s.MarginTop, o.Width - s.MarginLeft - s.MarginRight, o.Height - s.MarginTop - s.MarginBottom) };
 			}
 			NewPage();
 			foreach (Section s in flow)
 			{
 				if (s is PageBreak)
 				{
-					if (page.Count > 0)
+					if (pages[page].Count > 0)
 					{
 						NewPage();
 					}
@@ -146,41 +172,56 @@ namespace ReportEngine
 				SectionTable table = s as SectionTable;
 				if (table != null)
 				{
-					float header = table.HeaderHeight(g), row = table.RowHeight(g);
-					int first = 0;
-					while (first < table.DataView.Count)
-					{
-						int fit = (int)Math.Floor((height - y - table.MarginTop - table.MarginBottom - header) / row);
-						if (fit < 1 && page.Count > 0)
-						{
-							NewPage();
-							continue;
-						}
-						int count = Math.Min(Math.Max(fit, 1), table.DataView.Count - first);
-						float h = header + count * row;
-						page.Add(new Placed { Section = table, Bounds = new RectangleF(table.MarginLeft, y + table.MarginTop, table.Width, h), FirstRow = first, RowCount = count });
-						y += h + table.MarginTop + table.MarginBottom;
-						first += count;
-					}
+					PlaceTable(table, 0, ref page, ref y);
 					continue;
 				}
 				SizeF o = s.MeasureOuter(g, width);
-				if (page.Count > 0 && y + o.Height > height)
+				LinearContainer line = s as LinearContainer;
+				if (line != null && y + o.Height > height && line.Sections.Exists(c => c is SectionTable))
+				{
+					int last = page;
+					float bottom = y, x = line.MarginLeft;
+					foreach (Section c in line.Sections)
+					{
+						SizeF co = c.MeasureOuter(g, width - x);
+						int p = page;
+						float top = y + line.MarginTop;
+						if (c is SectionTable)
+						{
+							PlaceTable((SectionTable)c, x, ref p, ref top);
+						}
+						else
+						{
+							pages[p].Add(Whole(c, x, top, co));
+							top += co.Height;
+						}
+						if (p > last || (p == last && top > bottom))
+						{
+							last = p;
+							bottom = top;
+						}
+						x += co.Width;
+					}
+					page = last;
+					y = bottom + line.MarginBottom;
+					continue;
+				}
+				if (pages[page].Count > 0 && y + o.Height > height)
 				{
 					NewPage();
 				}
-				float x = s.MarginLeft;
+				float shift = 0;
 				SectionBox box = s as SectionBox;
 				if (box != null && box.HorizontalAlignment != HorizontalAlignment.Left)
 				{
-					x += (width - o.Width) / (box.HorizontalAlignment == HorizontalAlignment.Center ? 2 : 1);
+					shift = (width - o.Width) / (box.HorizontalAlignment == HorizontalAlignment.Center ? 2 : 1);
 				}
-				page.Add(new Placed { Section = s, Bounds = new RectangleF(x, y + s.MarginTop, o.Width - s.MarginLeft - s.MarginRight, o.Height - s.MarginTop - s.MarginBottom) });
+				pages[page].Add(Whole(s, shift, y, o));
 				y += o.Height;
 			}
-			if (page.Count == 0 && pages.Count > 1)
+			if (pages[page].Count == 0 && pages.Count > 1)
 			{
-				pages.Remove(page);
+				pages.RemoveAt(page);
 				y = height;
 			}
 			contentHeight = (pages.Count - 1) * height + y;
