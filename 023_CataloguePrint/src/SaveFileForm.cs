@@ -281,7 +281,7 @@ namespace CataloguePrint {
             if (_TotalPages > 1) {
                 // A page above _TotalPages keeps the unsuffixed path.
                 if (currentPage <= _TotalPages) {
-                    realImageFilePath = Path.GetDirectoryName(realImageFilePath) + @"\" +
+                    realImageFilePath = Path.GetDirectoryName(realImageFilePath) + Path.DirectorySeparatorChar +
                                        Path.GetFileNameWithoutExtension(realImageFilePath) + "-page" + currentPage.ToString() + Path.GetExtension(realImageFilePath);
                 }
             }

@@ -173,7 +173,7 @@ namespace M3PrintForms
 
                 string tmpPath = System.IO.Path.GetTempPath();
                 // This makes sure a separator sits before the folder name "_print".
-                if (!tmpPath.EndsWith("\\")) { tmpPath += "\\"; }
+                if (!tmpPath.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString())) { tmpPath += System.IO.Path.DirectorySeparatorChar; }
                 tmpPath += "_print";
 
                 if (!System.IO.Directory.Exists(tmpPath)) {
@@ -187,7 +187,7 @@ namespace M3PrintForms
                 if (saveFile) {
                     // In attachment mode the file always goes to the temp folder under the source
                     // name, so an earlier file of that name is overwritten.
-                    _ImageFilePath = tmpPath + "\\" + System.IO.Path.GetFileNameWithoutExtension(_BmpFilePath) + reqImageExtension;
+                    _ImageFilePath = tmpPath + System.IO.Path.DirectorySeparatorChar + System.IO.Path.GetFileNameWithoutExtension(_BmpFilePath) + reqImageExtension;
                 }
             }
             else {
@@ -345,7 +345,7 @@ namespace M3PrintForms
             // the path unchanged.
             if (_TotalPages > 1 && currentPage <= _TotalPages)
             {
-                imgRealPath = System.IO.Path.GetDirectoryName(imgRealPath) + "\\" + System.IO.Path.GetFileNameWithoutExtension(imgRealPath) +
+                imgRealPath = System.IO.Path.GetDirectoryName(imgRealPath) + System.IO.Path.DirectorySeparatorChar + System.IO.Path.GetFileNameWithoutExtension(imgRealPath) +
                                 "-page" + currentPage.ToString() + System.IO.Path.GetExtension(imgRealPath);
             }
 
