@@ -70,7 +70,7 @@ namespace Examples
             Application.Run(host);
         }
 
-        /// <summary>The host's data for the print: general data and the colours of a design, in the report template.</summary>
+        /// <summary>The host's data for the print: the design's name, the date and its colours, in the report template (the customer is the user's, typed in the dialog).</summary>
         private static int WriteReportData(M3ComXmlDataManager data)
         {
             RegistryManager registry = new RegistryManager();
@@ -81,7 +81,6 @@ namespace Examples
             ok &= data.LoadDataRecordset("report/datasource/source[@name='GeneralData']/record", "");
             ok &= data.MoveFirstDataRecord();
             ok &= data.SetStringFieldValue("Design", "Rose");
-            ok &= data.SetStringFieldValue("Customer", "Example customer");
             ok &= data.SetStringFieldValue("Date", DateTime.Today.ToShortDateString());
             ok &= data.LoadDataRecordset("report/datasource/source[@name='Colors']/record", "Needle");
             data.DeleteAllDataRecords();

@@ -22,7 +22,7 @@ namespace Examples
 			PrintForm form = new PrintForm();
 			form.UpdateReportEvent += sender => EditTemplate(template =>
 			{
-				SetRecord(template, "GeneralData", 0, "Rose", "Example customer", DateTime.Today.ToShortDateString());
+				SetRecord(template, "GeneralData", 0, "Rose", null, DateTime.Today.ToShortDateString());
 				SetRecord(template, "WorkData", 0, "12500", "3", "80.0", "60.0");
 				SetRecord(template, "Colors", 0, "1", "200,30,40", "R-200", "6000");
 				SetRecord(template, "Colors", 1, "2", "30,140,60", "G-140", "4500");
@@ -71,7 +71,7 @@ namespace Examples
 			template.Save(path);
 		}
 
-		/// <summary>Sets row number index (after the columns node) of a data source, adding it when missing.</summary>
+		/// <summary>Sets row number index (after the columns node) of a data source, adding it when missing; a null value leaves its field as it is.</summary>
 		private static void SetRecord(XmlDocument template, string source, int index, params string[] values)
 		{
 			XmlNode node = template.SelectSingleNode("/report/datasource/source[@name='" + source + "']");
@@ -88,7 +88,7 @@ namespace Examples
 			XmlNode row = node.ChildNodes[index + 1];
 			for (int i = 0; i < values.Length; i++)
 			{
-				row.ChildNodes[i].InnerText = values[i];
+				if (values[i] != null) row.ChildNodes[i].InnerText = values[i];
 			}
 		}
 
