@@ -47,7 +47,7 @@ namespace Embroidery.Tests
         private static T Find<T>(Control parent, string name = null) where T : Control =>
             FindAll<T>(parent).First(c => name == null || c.Name == name);
 
-        private static IEnumerable<T> FindAll<T>(Control parent) where T : Control =>
+        internal static IEnumerable<T> FindAll<T>(Control parent) where T : Control =>
             parent.Controls.Cast<Control>().SelectMany(c => (c is T t ? new[] { t } : new T[0]).Concat(FindAll<T>(c)));
 
         /// <summary>Clicks a node's check box image, as the user does.</summary>

@@ -1,9 +1,11 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using CataloguePrint;
+using M3CustomControls;
 using ReportEngine;
 using Xunit;
 
@@ -17,7 +19,7 @@ namespace Embroidery.Tests
 			string dir = TestFiles.NewFolder();
 			string template = Path.Combine(dir, "Catalogue.xml");
 			File.WriteAllText(template, "<report><datasource>" + PrintFormTests.Source("<record><Name>Folder</Name><Color>#00FF00</Color></record>") +
-				"</datasource><layout><container direction='vertical'>" + PrintFormTests.Table + "<catalogue active='true'><BitmapPagePath>" +
+				"</datasource><layout>" + PrintFormTests.Header + "<container direction='vertical'>" + PrintFormTests.Table + "<catalogue active='true'><BitmapPagePath>" +
 				PrintFormTests.Image(dir, 40, 60) + "</BitmapPagePath><BitmapWidth>100</BitmapWidth><BitmapHeight>600</BitmapHeight></catalogue></container></layout></report>");
 			CatalogueReportMaker maker = new CatalogueReportMaker { catalogueReportPath = template, culture = "en-US", firstPass = false };
 			ReportDocument doc = PrintFormTests.A4Document(maker);
@@ -28,10 +30,21 @@ namespace Embroidery.Tests
 			// 600 mm on a 247 mm high area (207 mm under Mono's page bounds): 3 tiles, one a page, after the table's page.
 			Assert.Equal(4, doc.TotalPages);
 			Assert.Equal(4, PrintFormTests.PageFiles(doc.bmpFilePath).Count);
+			Assert.All(PrintFormTests.PageFiles(doc.bmpFilePath), page => Assert.True(PrintFormTests.HeaderHasText(page)));
 			using (Bitmap first = new Bitmap(PrintFormTests.PageFiles(doc.bmpFilePath)[0]))
 			{
 				Assert.True(PrintFormTests.Has(first, c => c.G > 200 && c.R < 50 && c.B < 50));
 			}
+
+			// Saved as the user does, through the file dialog: one file a page, the first one shown before.
+			SaveFileForm save = new SaveFileForm(doc.bmpFilePath, 4);
+			Assert.NotNull(((ImagePanel)save.Controls.Find("ipImage", true)[0]).Image);
+			Dialogs.Run("Software\\Bellario_UD", "Language", "English", dialog =>
+			{
+				BackupToolTests.FindAll<ComboBox>(dialog).First(c => c.Text == "catalogue").Text = Path.Combine(dir, "saved");
+				BackupToolTests.FindAll<Button>(dialog).First(b => b.Text == "Save").PerformClick();
+			}, () => Dialogs.Click(save, "btnSave_Click"));
+			Assert.Equal(4, PrintFormTests.PageFiles(Path.Combine(dir, "saved.bmp")).Count);
 		}
 
 		[Fact]

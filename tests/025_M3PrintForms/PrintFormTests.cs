@@ -4,9 +4,11 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
+using M3CustomControls;
 using M3PrintForms;
 using Microsoft.Win32;
 using ReportEngine;
@@ -21,6 +23,8 @@ namespace Embroidery.Tests
 			"<column name='Name' width='60' align='left' type='string'><en-US>Name</en-US></column>" +
 			"<column name='Color' width='20' align='center' type='rgb'><en-US>Colour</en-US></column></columns>" +
 			"<border>full</border><margins top='0' left='0' bottom='2' right='0' /></table>";
+
+		internal const string Header = "<header active='true' height='10'><left type='text'>Sheet</left><right type='pagenum' /></header>";
 
 		internal static string Source(string rows)
 		{
@@ -54,39 +58,60 @@ namespace Embroidery.Tests
 			return pages;
 		}
 
+		/// <summary>Whether the header of a page file (A4, margins 79, 50 dpi) has text: dark pixels above its rule.</summary>
+		internal static bool HeaderHasText(string page)
+		{
+			using (Bitmap bmp = new Bitmap(page))
+			using (Bitmap header = bmp.Clone(new Rectangle(40, 40, 333, 14), bmp.PixelFormat))
+			{
+				return Has(header, c => c.R < 128);
+			}
+		}
+
 		[Fact]
 		public void ReportMaker_LaysOutTableAndOversizedImageOnPages_AndSavesPageBitmaps()
 		{
 			string dir = TestFiles.NewFolder();
 			string image = Image(dir, 10, 40);
 			string template = Path.Combine(dir, "report.xml");
-			File.WriteAllText(template, "<report><datasource>" + Source("<record><Name>Rose</Name><Color>255,0,0</Color></record>") +
-				"</datasource><layout><header active='true' height='10'><left type='text'>Sheet</left><right type='pagenum' /></header>" +
-				"<container direction='vertical'>" + Table + "<imagebox active='true'><image><pathname>" + image +
+			File.WriteAllText(template, "<report><datasource>" + Source(string.Concat(Enumerable.Repeat("<record><Name>Rose</Name><Color>255,0,0</Color></record>", 60))) +
+				"</datasource><layout>" + Header + "<container direction='vertical'><container direction='horizontal'>" + Table +
+				"</container><imagebox active='true'><image><pathname>" + image +
 				"</pathname><width>100</width><height>300</height></image></imagebox></container></layout></report>");
 			ReportMaker maker = new ReportMaker { reportPath = template, culture = "en-US" };
 			ReportDocument doc = A4Document(maker);
 			PrintLogic logic = new PrintLogic { document = doc };
 
-			// The measuring pass leaves images out: one page.
+			// The measuring pass leaves images out: the 60 rows of the side-by-side table go on over two pages.
 			logic.TestPrint(null, null);
-			Assert.Equal(1, doc.TotalPages);
+			Assert.Equal(2, doc.TotalPages);
+			// The preview leaves the document's own print controller on it, so a later Print prints.
+			Dialogs.Run("Software\\Bellario_UD", "Language", "English", dialog => { }, () => logic.Preview(null, null));
+			Assert.False(doc.PrintController.IsPreview);
 
-			// 300 mm is higher than the area (247 mm, 207 mm under Mono's page bounds): a page break after the table, then 2 pieces.
+			// 300 mm is higher than the area (247 mm, 207 mm under Mono's page bounds): a page break after the table's two pages, then 2 pieces.
 			maker.firstPass = false;
 			doc.printToBmpFile = true;
-			doc.bmpFilePath = Path.Combine(dir, "sheet.bmp");
+			doc.bmpFilePath = Path.Combine(dir, Path.GetFileName(dir) + ".bmp");
 			doc.bmpFileResolution = 50;
 			logic.Print(null, null);
-			Assert.Equal(3, doc.TotalPages);
+			Assert.Equal(4, doc.TotalPages);
 			List<string> pages = PageFiles(doc.bmpFilePath);
-			Assert.Equal(3, pages.Count);
-			using (Bitmap first = new Bitmap(pages[0]), second = new Bitmap(pages[1]))
+			Assert.Equal(4, pages.Count);
+			Assert.All(pages, page => Assert.True(HeaderHasText(page)));
+			using (Bitmap first = new Bitmap(pages[0]), third = new Bitmap(pages[2]))
 			{
 				Assert.Equal(new Size(413, 584), first.Size);
 				Assert.True(Has(first, c => c.R > 200 && c.G < 50 && c.B < 50));
-				Assert.True(Has(second, c => c.B > 200 && c.R < 50 && c.G < 50));
+				Assert.True(Has(third, c => c.B > 200 && c.R < 50 && c.G < 50));
 			}
+
+			// Saved as an attachment, every page goes to the temporary folder's _print, the first one shown before.
+			SaveFileForm save = new SaveFileForm(doc.bmpFilePath, pages.Count, true);
+			Assert.NotNull(((ImagePanel)save.Controls.Find("ipImage", true)[0]).Image);
+			Dialogs.Click(save, "btnSave_Click");
+			Assert.Equal(Path.Combine(Path.GetTempPath(), "_print", Path.GetFileName(doc.bmpFilePath)), save.ImageFilePath);
+			Assert.Equal(4, PageFiles(save.ImageFilePath).Count);
 		}
 
 		[Fact]
