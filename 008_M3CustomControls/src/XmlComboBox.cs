@@ -422,6 +422,18 @@ namespace M3CustomControls
         }
 
         /// <summary>
+        /// Carry out pre-SelectedIndexChangedEvent processing for the SelectedIndexChanged message.
+        /// </summary>
+        /// <param name="e">A <see cref="EventArgs"/> object that contains the event data.</param>
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            // Mono's drop-down list raises no TextChanged when a selection changes the text shown:
+            // it is raised here, before SelectedIndexChanged, as Windows does.
+            this.OnTextChanged(e);
+            base.OnSelectedIndexChanged(e);
+        }
+
+        /// <summary>
         /// Carry out pre-TextChanged processing for the TextChanged message.
         /// </summary>
         /// <param name="e">A <see cref="EventArgs"/> object that contains the event data.</param>

@@ -722,6 +722,37 @@ namespace M3CustomControls
             // number shown is selected when the control gets the focus.
             this.Select(0, this.Value.ToString().Length + this.DecimalPlaces + 1);
         }
+
+        /// <summary>
+        /// Carry out pre-LeaveEvent processing for the Leave message.
+        /// </summary>
+        /// <param name="e">A <see cref="EventArgs"/> object that contains the event data.</param>
+        protected override void OnLeave(EventArgs e)
+        {
+            // Mono parses the typed text only after Leave, and not at all once it has lost track
+            // of a user edit: the text reaches Value here, before the Leave handlers run.
+            this.ParseEditText();
+            base.OnLeave(e);
+        }
+
+        /// <summary>
+        /// Increments the value; the control takes the focus first, as a click on the spin buttons
+        /// gives it (Mono's buttons do not).
+        /// </summary>
+        public override void UpButton()
+        {
+            this.Focus();
+            base.UpButton();
+        }
+
+        /// <summary>
+        /// Decrements the value; the control takes the focus first, as in UpButton.
+        /// </summary>
+        public override void DownButton()
+        {
+            this.Focus();
+            base.DownButton();
+        }
         #endregion
 
         #region Private Internal Methods

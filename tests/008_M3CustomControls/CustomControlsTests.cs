@@ -72,7 +72,12 @@ namespace Embroidery.Tests
                 Assert.Equal(Color.Red.ToArgb(), color.Controls.OfType<XmlTextBox>().Single().BackColor.ToArgb());
                 Assert.True(txt.AddDefaultDataBindings(f.Name) && ud.AddDefaultDataBindings(f.Count) && cbo.AddDefaultDataBindings(f.Kind) && chk.AddDefaultDataBindings(f.Flag));
 
-                txt.Text = "Ann"; ud.Value = 7; cbo.SelectedIndex = 2; chk.Checked = true;
+                // Two numbers typed in a row, each followed by leaving the box.
+                foreach (string typed in new[] { "6", "7" })
+                {
+                    ud.Focus(); ud.Controls.OfType<TextBox>().Single().Text = typed; txt.Focus();
+                }
+                txt.Text = "Ann"; cbo.SelectedIndex = 2; chk.Checked = true;
                 Assert.True(txt.RefreshDataBindings() && ud.RefreshDataBindings() && cbo.RefreshDataBindings() && chk.RefreshDataBindings());
             }
             XmlRecord r = f.Data.Recordset.CurrentRecord;
