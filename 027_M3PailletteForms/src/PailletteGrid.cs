@@ -498,7 +498,8 @@ namespace M3PailletteForms
         {
             // Order matters: columns are bound and arranged first, then the menu reads the row
             // count, and the grid is sized before images load, because image loading depends on
-            // which rows are displayed.
+            // which rows are displayed. Mono raises this event only when the grid's data source is
+            // set, not after ResetBindings, so each ResetBindings here is followed by a call.
             this.AdjustGridColumnsProperties();
             this.AdjustGridContextMenu();
             this.AdaptGridToDataSource();
@@ -697,6 +698,7 @@ namespace M3PailletteForms
                 // ResetBindings is done before the grid is attached, so DataBindingComplete builds
                 // columns and images from the new list.
                 this.m_PailletteBindingSource.ResetBindings(false);
+                this.dataGridView1_DataBindingComplete(null, null);
                 this.dataGridView1.DataSource = this.m_PailletteBindingSource;
             }
             catch (Exception)
@@ -1100,6 +1102,7 @@ namespace M3PailletteForms
                     // The rows are rebuilt before the selection moves to the new one; Mono's grid
                     // rejects a position past its old rows.
                     this.m_PailletteBindingSource.ResetBindings(false);
+                    this.dataGridView1_DataBindingComplete(null, null);
                     this.m_PailletteBindingSource.Position = currentIndex + 1;
 
                     if (this.PailletteData_Changed != null)
@@ -1125,6 +1128,9 @@ namespace M3PailletteForms
             bool success = true;
 
             this.dataGridView1.CellValueChanged -= new DataGridViewCellEventHandler(this.dataGridView1_CellValueChanged);
+            // Mono's grid edits the right-clicked cell and, when ResetBindings clears the rows,
+            // writes that edit into the row now in its place: the edit is ended first.
+            this.dataGridView1.EndEdit();
 
             try
             {
@@ -1153,6 +1159,7 @@ namespace M3PailletteForms
                     // moved into it, not the one the user picked.
                     this.m_PailletteBindingSource.Position = currentIndex;
                     this.m_PailletteBindingSource.ResetBindings(false);
+                    this.dataGridView1_DataBindingComplete(null, null);
 
                     if (this.PailletteData_Changed != null)
                     {
@@ -1178,6 +1185,8 @@ namespace M3PailletteForms
             bool success = true;
 
             this.dataGridView1.CellValueChanged -= new DataGridViewCellEventHandler(this.dataGridView1_CellValueChanged);
+            // The edit is ended first, as in SwapRow.
+            this.dataGridView1.EndEdit();
 
             try
             {
@@ -1216,6 +1225,10 @@ namespace M3PailletteForms
                             PaillettesList pailletteList = this.m_PailletteBindingSource.DataSource as PaillettesList;
 
                             pailletteList.RemoveAt(currentIndex);
+                            // The rows are rebuilt before the selection moves, as in DuplicateRow;
+                            // Mono's grid rejected a position while it still held the removed row.
+                            this.m_PailletteBindingSource.ResetBindings(false);
+                            this.dataGridView1_DataBindingComplete(null, null);
 
                             // After the removal the selection stays at the same index, or falls
                             // back to the new last row when the deleted row was the last one. For
@@ -1228,7 +1241,6 @@ namespace M3PailletteForms
                             {
                                 this.m_PailletteBindingSource.Position = pailletteList.Count - 1;
                             }
-                            this.m_PailletteBindingSource.ResetBindings(false);
 
                             if (this.PailletteData_Changed != null)
                             {
