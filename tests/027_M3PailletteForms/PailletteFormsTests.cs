@@ -113,7 +113,7 @@ namespace Embroidery.Tests
         }
 
         [Fact]
-        public void DialogShowsTheDepositTypeAndDuplicatesThenSwapsSequins()
+        public void DialogShowsTheDepositTypeAndSavesEachEdit()
         {
             string path = SequinFiles.Make(1, "a.cxm");
             int changes = 0, closings = 0;
@@ -137,6 +137,8 @@ namespace Embroidery.Tests
                 Assert.Equal(1, changes);
                 Assert.Equal("2", SequinFiles.Field(path, "FixNumb"));
                 Assert.Equal("a.cxm", SequinFiles.Field(path, "PathFixing1"));
+                ToolStripItemCollection menu = grid.ContextMenuStrip.Items;
+                Assert.True(menu["swapToolStripMenuItem"].Available && menu["cancelToolStripMenuItem"].Available);
 
                 PaillettesList list = (PaillettesList)((BindingSource)grid.DataSource).DataSource;
                 list[1].FixingPath = "b.cxm";
@@ -154,6 +156,24 @@ namespace Embroidery.Tests
                 typeof(PailletteGrid).GetMethod("typeImagePicker_SelectedIndexChanged", hidden).Invoke(pg, new object[] { null, null });
                 Assert.Equal(3, changes);
                 Assert.Equal("2", SequinFiles.Field(path, "PaillType0"));
+
+                // Deleting the last sequin from the context menu.
+                grid.CurrentCell = grid.Rows[1].Cells["Paillette_Dimension"];
+                using (new MessageBoxAnswers(DialogResult.Yes))
+                    menu["cancelToolStripMenuItem"].PerformClick();
+                Assert.Equal("1", SequinFiles.Field(path, "FixNumb"));
+                Assert.Equal("b.cxm", SequinFiles.Field(path, "PathFixing0"));
+
+                // A typed distance, then a spin click and a deposit type picked in the list.
+                XmlNumericUpDown distance = (XmlNumericUpDown)form.Controls.Find("udSegmentationRandomDepositDistance", true)[0];
+                ComboBox depositType = (ComboBox)form.Controls.Find("cboDepositType", true)[0];
+                distance.Focus(); distance.Controls.OfType<TextBox>().Single().Text = "4"; depositType.Focus();
+                Assert.Equal("4", SequinFiles.Field(path, "RandLen"));
+                ((XmlNumericUpDown)form.Controls.Find("udSegmentationRandomPercentage", true)[0]).UpButton();
+                Assert.Equal("21", SequinFiles.Field(path, "RandPerc"));
+                depositType.Focus(); depositType.SelectedIndex = 2;
+                Assert.Equal("2", SequinFiles.Field(path, "DepositType"));
+                Assert.False(form.Controls.Find("btnInclination", true)[0].Visible);
 
                 form.Close();
                 Assert.Equal(1, closings);
