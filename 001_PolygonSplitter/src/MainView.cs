@@ -20,6 +20,8 @@ namespace PolygonSplitter
         private VScrollBar m_VScroll;          
         private HScrollBar m_HScroll;             
         private PointF m_Origin;                  
+        // The bars' values at the last scroll: Mono raises Scroll with OldValue -1.
+        private int m_VScrollValue, m_HScrollValue;
                                                                        
         private SizeF m_WorkSizeF = new SizeF(200.0f, 200.0f);  
         private FormWindowState m_WinState;
@@ -220,7 +222,8 @@ namespace PolygonSplitter
         /// </summary>
         private void MainView_ScrollY(object sender, ScrollEventArgs e)
         {
-            int shift = e.NewValue - e.OldValue ;
+            int shift = e.NewValue - m_VScrollValue;
+            m_VScrollValue = e.NewValue;
             double yShift = PixToMillimeter(shift);
 
             m_Origin.Y -= (float)yShift;
@@ -231,7 +234,8 @@ namespace PolygonSplitter
 
         private void MainView_ScrollX(object sender, ScrollEventArgs e)
         {
-            int shift = e.NewValue - e.OldValue;
+            int shift = e.NewValue - m_HScrollValue;
+            m_HScrollValue = e.NewValue;
             double xShift = PixToMillimeter(shift);
 
             m_Origin.X -= (float)xShift;
@@ -317,7 +321,7 @@ namespace PolygonSplitter
             {
                 m_VScroll.Minimum = 0;
                 m_VScroll.Maximum = sizeH + 1 - m_VScroll.LargeChange;
-                m_VScroll.Value = m_VScroll.Maximum / 2;
+                m_VScroll.Value = m_VScrollValue = m_VScroll.Maximum / 2;
                 m_VScroll.Show();
             }
             else
@@ -331,7 +335,7 @@ namespace PolygonSplitter
             {
                 m_HScroll.Minimum = 0;
                 m_HScroll.Maximum = sizeW + 1 - m_HScroll.LargeChange;
-                m_HScroll.Value = m_HScroll.Maximum / 2;
+                m_HScroll.Value = m_HScrollValue = m_HScroll.Maximum / 2;
                 m_HScroll.Show();
             }
             else

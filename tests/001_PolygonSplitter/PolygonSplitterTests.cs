@@ -233,6 +233,33 @@ namespace Embroidery.Tests
         }
 
         [Fact]
+        public void Scroll_ArrowAndThumbMoveTheDrawingByTheBarsChange()
+        {
+            View v = Open(NewFile(), Document.TypeMode.FILL);
+            foreach (string name in new[] { "vScrollBar", "hScrollBar" })
+            {
+                ScrollBar bar = (ScrollBar)v.Controls.Find(name, true)[0];
+                bool vertical = bar is VScrollBar;
+                int length = vertical ? bar.Height : bar.Width;
+                foreach (int drag in new[] { 0, 20 })    // a click on the far arrow, then the thumb dragged 20 pixels
+                {
+                    int at = drag == 0 ? length - 5 : length / 2;
+                    PointF before = v.TransformPointWordlToDev(PointF.Empty);
+                    int value = bar.Value;
+                    foreach (string on in new[] { "OnMouseDown", "OnMouseMove", "OnMouseUp" })
+                    {
+                        int p = on == "OnMouseDown" ? at : at + drag;
+                        AlriRoTests.Raise(bar, on, new MouseEventArgs(MouseButtons.Left, 1, vertical ? 8 : p, vertical ? p : 8, 0));
+                    }
+                    PointF after = v.TransformPointWordlToDev(PointF.Empty);
+                    Assert.True(bar.Value > value);
+                    Assert.Equal(value - bar.Value, vertical ? after.Y - before.Y : after.X - before.X, 1.0);
+                }
+            }
+            v.Dispose();
+        }
+
+        [Fact]
         public void SavePrompt_HasTextAndCaption()
         {
             Document doc = new Document();
