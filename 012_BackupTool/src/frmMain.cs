@@ -850,7 +850,7 @@ namespace BackupTool
                 if (chkMillennium.Checked)
                     treeView.Nodes.Insert(0, destNode);
                 if (chkFocusCut.Checked)
-                    treeView.Nodes.Insert(1, fakeNode);
+                    treeView.Nodes.Add(fakeNode);
                 currNode = null;
                 currTreeViewNode = null;
                 isOk = false;
@@ -986,10 +986,7 @@ namespace BackupTool
                 {
                     if (!m_trwBackup.Nodes.Contains(tempNode))
                     {
-                        // Index 1 assumes the Millennium root is already at index 0; when only
-                        // FocusCut is checked the collection is empty and this Insert throws,
-                        // which is caught and logged only in non-release builds.
-                        m_trwBackup.Nodes.Insert(1, tempNode);
+                        m_trwBackup.Nodes.Add(tempNode);
                     }
                 }
                 else

@@ -149,6 +149,36 @@ namespace Embroidery.Tests
         }
 
         [Fact]
+        public void BackupOfFocusCutAlone_CopiesItsFiles()
+        {
+            WithConfigFolder(dir =>
+            {
+                string data = Path.Combine(dir, "appdata", "SelriRa", "Focus2000", "Config", "Data");
+                Directory.CreateDirectory(data);
+                File.WriteAllText(Path.Combine(data, "General.xml"), "general");
+                string backup = Path.Combine(dir, "backup");
+                Directory.CreateDirectory(backup);
+                using (var form = new frmMain())
+                {
+                    form.Show();
+                    var tree = Find<TriStateTreeViewNET>(form);
+                    Find<CheckBox>(form, "chkMillennium").Checked = false;
+                    Find<CheckBox>(form, "chkFocusCut").Checked = false;
+                    Find<CheckBox>(form, "chkFocusCut").Checked = true;     // FocusCut's root goes into the empty tree
+                    TreeNode root = Assert.Single(tree.Nodes.Cast<TreeNode>());
+                    ChooseFolder(form, backup);
+                    root.Expand(); ClickStateImage(tree, root); ClickStateImage(tree, root);
+                    using (var answers = new DialogAnswers(form))
+                    {
+                        Find<Button>(form, "cmdSave").PerformClick();
+                        Assert.EndsWith("Backup completed.", answers.Seen.Last());
+                    }
+                }
+                Assert.Equal(new[] { "/Data/General.xml=general" }, Files(Path.Combine(backup, "Focus2000")));
+            });
+        }
+
+        [Fact]
         public void RestoreFromMissingFolder_SaysSoAndCopiesNothing_ThenAppBoxAndExit()
         {
             WithConfigFolder(dir =>
