@@ -41,6 +41,14 @@ namespace Security_BELLARIO
             }
         }
 
+        /// <summary>Callers Show and Refresh this window and then work without a message loop: Mono paints it only
+        /// once its messages are pumped.</summary>
+        public override void Refresh()
+        {
+            base.Refresh();
+            Application.DoEvents();
+        }
+
         protected override CreateParams CreateParams
         {
             get
