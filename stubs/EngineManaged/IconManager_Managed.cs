@@ -1,9 +1,9 @@
 // Stand-in for IconManager_Managed, the engine's thumbnail renderer of design files (not here; a renderer is not
-// rebuilt). For a design file that exists it writes a blank picture of the asked size in the background colour,
-// so the callers' icon jobs run through; for a missing file it fails as the renderer would.
+// rebuilt). For an existing file of a type the engine recognises it writes a blank picture of the asked size in the
+// background colour, so the callers' icon jobs run through; for a missing file, or one of a type the engine does not
+// recognise, it fails as the renderer would.
 using System;
 using System.Drawing;
-using System.IO;
 using DataFlowManagerManaged;
 
 public class IconManager_Managed : IDisposable
@@ -13,8 +13,9 @@ public class IconManager_Managed : IDisposable
 		bool bPaillettes, bool bTransparentPaillettes, bool bConnections, int EmbPartitionICON_LINE,
 		bool bGenericShapes, bool bMaintainProportion, bool ShowDebugMessage)
 	{
-		if (!File.Exists(FileName) || Width <= 0 || Height <= 0)
-			return false;
+		using (InfoDataFileEmb_Managed Info = new InfoDataFileEmb_Managed(FileName, DataFlowManager))
+			if (!Info.IsFileInfoOK || Width <= 0 || Height <= 0)
+				return false;
 		try
 		{
 			using (Bitmap Icon = new Bitmap(Width, Height))
