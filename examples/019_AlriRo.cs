@@ -106,7 +106,7 @@ namespace Examples
                 form.Controls.Add(new NumericUpDownExt { Location = new Point(20, 90), Size = new Size(100, 26), Value = 3 });
                 form.Controls.Add(new Label { Text = "Label", Location = new Point(200, 90), AutoSize = true });
                 form.Controls.Add(new CustomCheckBox { LabelText = "Check", Location = new Point(20, 140) });
-                if (!form.LoadSpartacusSkin(skinPath))
+                if (!form.LoadSpartacusSkin(skinPath) && !File.Exists(skinPath))
                     form.SaveSpartacusSkin();
                 form.ApplySpartacusSkin();
                 form.ShowDialog();
