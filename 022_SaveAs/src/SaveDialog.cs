@@ -675,7 +675,7 @@ namespace SaveAs
 					ServerCredentialsDialog serverCredDlg = new ServerCredentialsDialog(serverType, currSelectedItem);
 					DialogResult userResult = serverCredDlg.ShowDialog();
 					if (userResult == DialogResult.OK)
-						bContinue = _SvrCredentialsList.SetServer(serverCredDlg.SvrCredentials);
+						bContinue = _SvrCredentialsList.SetServer(serverCredDlg.SvrCredentials) && _SvrCredentialsList.SetCurrentServer(currSelectedItem);
 				}
 				if (bContinue)
 					LoadDatabasesListFromServerData();

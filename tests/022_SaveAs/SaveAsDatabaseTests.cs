@@ -123,24 +123,22 @@ namespace Embroidery.Tests
             {
                 CreateArchive(server, database);
                 Assert.True(server.SaveDatabaseInfo(new DatabaseInfo(Environment.MachineName, database, root, "")));
-                // The stored login no longer works.
+                // The stored login no longer works, and no server is the current one.
                 string settings = Path.Combine(appData, "SelriRa", "ServerSettings.xml");
                 ServerCredentialsList list = new ServerCredentialsList(settings);
-                Assert.True(list.AddServer(SQL.MYSQL, ArchiveDataTests.Server(), "archive", "stale",
-                    new List<DatabaseInfo> { new DatabaseInfo(Environment.MachineName, database, root, "", true) }));
-                Assert.True(list.SetCurrentServer(ArchiveDataTests.Server()));
+                Assert.True(list.AddServer(SQL.MYSQL, ArchiveDataTests.Server(), "archive", "stale"));
                 Assert.True(list.SaveServersToDataFile());
 
                 SaveAsInterface host = new SaveAsInterface(settings);
                 host.DatabaseOptEnabled = true;
-                string serverType = null, servers = null, databases = null, treeRoot = null;
+                string servers = null, databases = null, treeRoot = null;
                 string[] messages = null;
                 Assert.True(SaveAsTests.Show(host, Path.Combine(designs, "a.pmu"),
                     dlg =>
                     {
-                        serverType = SaveAsTests.Get<ComboBox>(dlg, "cboServerType").Text;
+                        SaveAsTests.Get<ComboBox>(dlg, "cboServerType").SelectedItem = "MySQL";
                         servers = string.Join(",", SaveAsTests.Get<ComboBox>(dlg, "cboServerName").Items.Cast<object>());
-                        // Refreshing the databases asks a login until the server accepts one.
+                        // Choosing the server asks a login until the server accepts one.
                         string[] passwords = { "wrong", "archive" };
                         int tries = 0;
                         Timer answer = new Timer { Interval = 100 };
@@ -156,14 +154,14 @@ namespace Embroidery.Tests
                         answer.Start();
                         using (MessageBoxAnswers refused = new MessageBoxAnswers(DialogResult.OK))
                         {
-                            SaveAsTests.Get<Button>(dlg, "cmdDatabasesRefresh").PerformClick();
+                            SaveAsTests.Get<ComboBox>(dlg, "cboServerName").SelectedItem = ArchiveDataTests.Server();
+                            ComboBox cboDatabaseName = SaveAsTests.Get<ComboBox>(dlg, "cboDatabaseName");
+                            databases = string.Join(",", cboDatabaseName.Items.Cast<object>());
+                            cboDatabaseName.SelectedItem = database;
+                            SaveAsTests.Get<CheckBox>(dlg, "chkSaveInDatabase").Checked = true;
                             messages = refused.Texts.ToArray();
                         }
                         answer.Dispose();
-                        ComboBox cboDatabaseName = SaveAsTests.Get<ComboBox>(dlg, "cboDatabaseName");
-                        databases = string.Join(",", cboDatabaseName.Items.Cast<object>());
-                        cboDatabaseName.SelectedItem = database;
-                        SaveAsTests.Get<CheckBox>(dlg, "chkSaveInDatabase").Checked = true;
                     },
                     dlg =>
                     {
@@ -172,7 +170,6 @@ namespace Embroidery.Tests
                         SaveAsTests.Get<Button>(dlg, "btnGoToFolder").PerformClick();
                     },
                     dlg => SaveAsTests.Get<Button>(dlg, "btnSave").PerformClick()));
-                Assert.Equal("MySQL", serverType);
                 Assert.Equal(ArchiveDataTests.Server(), servers);
                 Assert.Equal(new[] { "The server cannot be reached with this login and password." }, messages);
                 Assert.Contains(database, databases.Split(','));
