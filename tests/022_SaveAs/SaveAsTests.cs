@@ -215,19 +215,30 @@ namespace Embroidery.Tests
         {
             string folder = TestFiles.NewFolder();
             File.WriteAllBytes(Path.Combine(folder, "a.pmu"), new byte[16]);
+            using (System.Drawing.Bitmap picture = new System.Drawing.Bitmap(320, 80))
+                picture.Save(Path.Combine(folder, "b.png"), System.Drawing.Imaging.ImageFormat.Png);
             SaveAsInterface host = NewHost();
             host.EmbReq = EmbrRequestTests.NewRequest();
-            System.Drawing.Size preview = System.Drawing.Size.Empty;
+            System.Drawing.Size preview = System.Drawing.Size.Empty, picturePreview = System.Drawing.Size.Empty;
             string fileName = null;
             Show(host, Path.Combine(folder, "design.pmu"), dlg =>
             {
                 Get<ListView>(dlg, "lstFiles").Items[0].Selected = true;
                 preview = Get<PictureBox>(dlg, "pctPreview").Image.Size;
                 fileName = Get<TextBox>(dlg, "txtFileName").Text;
+                // All files ticked as well: the picture is listed.
+                ((ToolStripMenuItem)Get<ToolStripDropDownButton>(dlg, "tsddFilters").DropDownItems[2]).Checked = true;
+            },
+            dlg =>
+            {
+                Get<ListView>(dlg, "lstFiles").FindItemWithText("b.png").Selected = true;
+                picturePreview = Get<PictureBox>(dlg, "pctPreview").Image.Size;
             });
             // The thumbnail, 20 px smaller than the picture box, drawn by the engine's stand-in.
             Assert.Equal(new System.Drawing.Size(160, 160), preview);
             Assert.Equal("a.pmu", fileName);
+            // The picture's own thumbnail keeps its proportions.
+            Assert.Equal(new System.Drawing.Size(160, 40), picturePreview);
         }
 
         [Fact]

@@ -1206,7 +1206,7 @@ namespace UtilityCode
             bool f1 = File.Exists(_FilePath);
             if (f1)
             {
-                using (Bitmap bmpTemp = new Bitmap(_FilePath))
+                using (Bitmap bmpTemp = new Bitmap(new MemoryStream(File.ReadAllBytes(_FilePath))))
                 {
                     if (!_IsStretchedThumbnailImage)
                     {
@@ -1311,7 +1311,9 @@ namespace UtilityCode
             bool f1 = true;
             try
             {
-                bmp.Save(filePath, System.Drawing.Imaging.ImageFormat.Jpeg);
+                // Through a stream (read too, in ExtractIcon), so a path joined with backslashes is mapped under Mono (MONO_IOMAP).
+                using (FileStream stream = File.Create(filePath))
+                    bmp.Save(stream, System.Drawing.Imaging.ImageFormat.Jpeg);
             }
             catch (Exception ex)
             {
