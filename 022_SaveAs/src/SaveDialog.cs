@@ -581,7 +581,8 @@ namespace SaveAs
 		private void txtCurrentFolder_Leave(object sender, EventArgs e)
 		{
 			// Forbid the user to write heavy folder path
-			if (!btnGoToFolder.ContainsFocus)
+			// Under Mono the Go button (clicked, or Enter) is the active control during this Leave and gets the focus after it.
+			if (!btnGoToFolder.ContainsFocus && ActiveControl != btnGoToFolder)
 			{
 				string treeviewFolderPath = GetTreeviewCurrentFolderPath();
 				txtCurrentFolder.Text = treeviewFolderPath;
