@@ -263,6 +263,8 @@ namespace SaveAs
                 this._IsSaveInDatabase = this._SaveDialog.IsSavingInDatabase;
 				this._CommonVerSave = this._SaveDialog.CommonVersSave;
 			}
+			// Its results are read: the dialog's windows are freed now, not by finalizers once the host's X display is gone (Mono).
+			this._SaveDialog.Dispose( );
 
 			if ( !result ) 
 			{

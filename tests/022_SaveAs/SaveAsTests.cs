@@ -45,7 +45,6 @@ namespace Embroidery.Tests
         internal static bool Show(SaveAsInterface host, string filePath, params Action<SaveDialog>[] steps)
         {
             int next = 0;
-            SaveDialog shown = null;
             Stopwatch clock = Stopwatch.StartNew();
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
@@ -53,7 +52,6 @@ namespace Embroidery.Tests
                 SaveDialog dlg = Application.OpenForms.OfType<SaveDialog>().FirstOrDefault();
                 if (dlg == null || (!IsIdle(dlg) && clock.Elapsed.TotalSeconds < 60))
                     return;
-                shown = dlg;
                 timer.Stop();
                 if (next < steps.Length && clock.Elapsed.TotalSeconds < 60)
                     steps[next++](dlg);
@@ -69,8 +67,6 @@ namespace Embroidery.Tests
             finally
             {
                 timer.Dispose();
-                if (shown != null)
-                    shown.Dispose();
             }
         }
 
