@@ -581,7 +581,8 @@ namespace SaveAs
 		private void txtCurrentFolder_Leave(object sender, EventArgs e)
 		{
 			// Forbid the user to write heavy folder path
-			if (!btnGoToFolder.ContainsFocus)
+			// Under Mono the Go button (clicked, or Enter) is the active control during this Leave and gets the focus after it.
+			if (!btnGoToFolder.ContainsFocus && ActiveControl != btnGoToFolder)
 			{
 				string treeviewFolderPath = GetTreeviewCurrentFolderPath();
 				txtCurrentFolder.Text = treeviewFolderPath;
@@ -675,7 +676,7 @@ namespace SaveAs
 					ServerCredentialsDialog serverCredDlg = new ServerCredentialsDialog(serverType, currSelectedItem);
 					DialogResult userResult = serverCredDlg.ShowDialog();
 					if (userResult == DialogResult.OK)
-						bContinue = _SvrCredentialsList.SetServer(serverCredDlg.SvrCredentials);
+						bContinue = _SvrCredentialsList.SetServer(serverCredDlg.SvrCredentials) && _SvrCredentialsList.SetCurrentServer(currSelectedItem);
 				}
 				if (bContinue)
 					LoadDatabasesListFromServerData();
