@@ -199,12 +199,7 @@ namespace Embroidery.Tests
             };
             timer.Start();
             try { Assert.Equal(0, Call(Module, "ShowSaveDialog", (IntPtr)native)); }
-            finally
-            {
-                timer.Dispose();
-                if (shown != null)
-                    shown.Dispose();
-            }
+            finally { timer.Dispose(); }
             Assert.NotNull(shown);
             Call(Module, "FreeSaveAsRoot", saveAs);
             Call(Module, "FreeEmbrRequestRoot", request);
