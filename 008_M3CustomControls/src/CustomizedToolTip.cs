@@ -39,6 +39,23 @@ namespace M3CustomControls
             this.Draw += new DrawToolTipEventHandler(CustomizedToolTip_Draw);
         }
 
+        /// <summary>
+        /// Mono's ToolTip.Show casts the window's top-level control to Form and so throws for a control in a
+        /// drop-down (ToolStripDropDown): that control gets the text as its own tooltip instead, shown where the mouse rests.
+        /// </summary>
+        public new void Show(string text, IWin32Window window, Point point)
+        {
+            try
+            {
+                base.Show(text, window, point);
+            }
+            catch (InvalidCastException)
+            {
+                this.ShowAlways = true;
+                SetToolTip((Control)window, text);
+            }
+        }
+
         private void CustomizedToolTip_Popup(object sender, PopupEventArgs e)
         {
             if (!IsAutoSize) e.ToolTipSize = Size;

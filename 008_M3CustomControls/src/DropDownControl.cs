@@ -48,6 +48,8 @@ namespace M3CustomControls
         protected void InitializeDropDown(Control dropDownItem)
         {
             if (Controls.Contains(dropDownItem)) Controls.Remove(dropDownItem);
+            // Mono's host keeps the control's own location inside the pop-up; .NET moves it to the top left.
+            dropDownItem.Location = Point.Empty;
 
             m_DropDownHost = new ToolStripControlHost(dropDownItem);
             m_DropDownHost.Margin = Padding.Empty;
