@@ -8,6 +8,7 @@ using System.Xml;
 using M3CustomControls;
 using M3PailletteForms;
 using M3XmlDataManager;
+using Microsoft.Win32;
 using Xunit;
 
 namespace Embroidery.Tests
@@ -178,6 +179,57 @@ namespace Embroidery.Tests
                 form.Close();
                 Assert.Equal(1, closings);
                 Assert.False(form.IsOpen);
+            }
+        }
+
+        [Fact]
+        public void FixingPickerShowsTheHoveredFileAndItsFolderButtonAndSavesThePick()
+        {
+            string folder = TestFiles.NewFolder();
+            foreach (string name in new[] { "a.cxm", "b.cxm" }) File.WriteAllText(Path.Combine(folder, name), "cxm");
+            string path = SequinFiles.Make(1, Path.Combine(folder, "a.cxm"));
+            RegistryManager rm = new RegistryManager();
+            string oldFolder = rm.GetCurrentUserConfiguration("SequinFolderPath");
+            rm.SetCurrentUserConfiguration("SequinFolderPath", folder);
+            try
+            {
+                using (PaillettePropertiesForm form = new PaillettePropertiesForm(0))
+                {
+                    int changes = 0;
+                    form.Changed_ValueEvent += delegate { changes++; };
+                    form.SetVisibleMode(true);
+                    Application.DoEvents();
+                    PailletteGrid pg = (PailletteGrid)form.Controls.Find("paillettesGrid", true)[0];
+                    BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+                    int fixingColumn = pg.DataGrid.Columns["Paillette_FixingImage"].Index;
+                    typeof(PailletteGrid).GetMethod("dataGridView1_CellMouseDown", hidden).Invoke(pg, new object[] { pg.DataGrid,
+                        new DataGridViewCellMouseEventArgs(fixingColumn, 0, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)) });
+                    ImagePicker picker = (ImagePicker)typeof(PailletteGrid).GetField("m_FixingImagePicker", hidden).GetValue(pg);
+                    ImagesGrid images = (ImagesGrid)typeof(ImagePicker).GetField("imagesGrid1", hidden).GetValue(picker);
+                    Assert.Equal(new[] { "a", "b" }, images.DropDownImageList.Select(i => i.FileName));
+
+                    // The folder button lies inside the open drop-down.
+                    Control folderButton = (Control)typeof(ImagePicker).GetField("btnChangeFolderPath", hidden).GetValue(picker);
+                    Control dropDown = folderButton.TopLevelControl;
+                    Assert.True(dropDown.Visible);
+                    Assert.True(dropDown.RectangleToScreen(dropDown.ClientRectangle).Contains(folderButton.RectangleToScreen(folderButton.ClientRectangle)));
+
+                    // Resting on the second image gives its file name as the tooltip.
+                    typeof(DataGridView).GetMethod("OnCellMouseMove", hidden).Invoke(images.DataGridView, new object[] {
+                        new DataGridViewCellMouseEventArgs(1, 0, 5, 5, new MouseEventArgs(MouseButtons.None, 0, 5, 5, 0)) });
+                    ToolTip tip = (ToolTip)typeof(ImagesGrid).GetField("m_GridCellToolTip", hidden).GetValue(images);
+                    Assert.Equal("b", tip.GetToolTip(images.DataGridView));
+
+                    images.SelectedIndex = 1;
+                    Assert.False(dropDown.Visible);
+                    Assert.Equal(1, changes);
+                    Assert.Equal(Path.Combine(folder, "b.cxm"), SequinFiles.Field(path, "PathFixing0"));
+                }
+            }
+            finally
+            {
+                if (oldFolder == "") Registry.CurrentUser.CreateSubKey(@"Software\Bellario_UD\Millennium3").DeleteValue("SequinFolderPath", false);
+                else rm.SetCurrentUserConfiguration("SequinFolderPath", oldFolder);
             }
         }
 
