@@ -228,8 +228,8 @@ namespace AlriRo
                 {
                     folderPath = m_CurrentFolderPath;
                     // Avoids a doubled separator: "C:\" + "Users" gives "C:\Users", while
-                    // "C:\Users" + "x" gives "C:\Users\x".
-                    if (string.IsNullOrEmpty(folderPath) || folderPath.EndsWith(@"\"))
+                    // "C:\Users" + "x" gives "C:\Users\x"; a root such as "/" ends in "/".
+                    if (string.IsNullOrEmpty(folderPath) || folderPath.EndsWith(@"\") || folderPath.EndsWith("/"))
                     {
                         folderPath += selectedPath; // Relative path.
                     }
@@ -271,7 +271,7 @@ namespace AlriRo
                     // Builds the same joined path as the double-click, so the tooltip shows where
                     // that item would lead.
                     string combinedPath = m_CurrentFolderPath;
-                    if (string.IsNullOrEmpty(combinedPath) || combinedPath.EndsWith(@"\"))
+                    if (string.IsNullOrEmpty(combinedPath) || combinedPath.EndsWith(@"\") || combinedPath.EndsWith("/"))
                     {
                         combinedPath += selectedPath;
                     }

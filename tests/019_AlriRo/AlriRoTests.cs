@@ -162,6 +162,26 @@ namespace Embroidery.Tests
         }
 
         [Fact]
+        public void SelectFolder_OpensEachSubFolderFromTheFileSystemRootDownToTheChosenOne()
+        {
+            string roses = Path.Combine(TestFiles.NewFolder(), "Roses");
+            Directory.CreateDirectory(roses);
+            string top = Path.GetPathRoot(roses);
+
+            SelectFolderForm form = new SelectFolderForm(top);
+            form.Show();
+            ListBox subFolders = SaveAsTests.Get<ListBox>(form, "lsbSubFolderPaths");
+            foreach (string name in roses.Substring(top.Length).Split(Path.DirectorySeparatorChar))
+            {
+                subFolders.SelectedItem = name;
+                Raise(subFolders, "OnDoubleClick", EventArgs.Empty);
+            }
+            Assert.Equal(new[] { "..." }, subFolders.Items.Cast<string>());
+            Raise(SaveAsTests.Get<PictureBox>(form, "pctOk"), "OnMouseClick", LeftClick);
+            Assert.Equal(roses, form.SelectedFolderPath.Replace('\\', Path.DirectorySeparatorChar));
+        }
+
+        [Fact]
         public void Skin_FromASettingsFileColoursTheFormAndItsControls_AMissingPictureIsSavedAsOff()
         {
             string folder = TestFiles.NewFolder();
