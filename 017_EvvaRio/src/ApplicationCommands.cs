@@ -153,6 +153,19 @@ public class ApplicationCommands
 
     public Command HELP_RELEASENOTES;
     public Command REMOTE_SUPPORT;
+    public Command FILE_CLOSE;
+    public Command FILE_SAVE_AS;
+    public Command OPEN_BACKUP_FILE;
+    public Command PASTE_WITH_OFFSET;
+    public Command WINDOW_NEW;
+    public Command WINDOW_CASCADE;
+    public Command WINDOW_TILE_HORZ;
+    public Command WINDOW_TILE_VERT;
+    public Command XEN_ARRANGE_WINDOWS;
+    public Command HELP_MANUAL;
+    public Command NEEDLE_NEW_REARRANGE;
+    public Command MACHINE_NEEDLES_TO_STOP;
+    public Command MACHINE_STOP_TO_NEEDLES;
 
 
     /// <summary>
@@ -299,5 +312,18 @@ public class ApplicationCommands
         // A field added to the class needs a matching assignment in this constructor. Otherwise
         // any code that reads it gets null.
         REMOTE_SUPPORT = new Command( "ID_REMOTE_SUPPORT" );      
+        FILE_CLOSE = new Command( "ID_FILE_CLOSE" );
+        FILE_SAVE_AS = new Command( "ID_FILE_SAVE_AS" );
+        OPEN_BACKUP_FILE = new Command( "ID_OPEN_BACKUP_FILE" );
+        PASTE_WITH_OFFSET = new Command( "ID_PASTE_WITH_OFFSET" );
+        WINDOW_NEW = new Command( "ID_WINDOW_NEW" );
+        WINDOW_CASCADE = new Command( "ID_WINDOW_CASCADE" );
+        WINDOW_TILE_HORZ = new Command( "ID_WINDOW_TILE_HORZ" );
+        WINDOW_TILE_VERT = new Command( "ID_WINDOW_TILE_VERT" );
+        XEN_ARRANGE_WINDOWS = new Command( "ID_XEN_ARRANGE_WINDOWS" );
+        HELP_MANUAL = new Command( "ID_HELP_MANUAL" );
+        NEEDLE_NEW_REARRANGE = new Command( "ID_NEEDLE_NEW_REARRANGE" );
+        MACHINE_NEEDLES_TO_STOP = new Command( "ID_MACHINE_NEEDLES_TO_STOP" );
+        MACHINE_STOP_TO_NEEDLES = new Command( "ID_MACHINE_STOP_TO_NEEDLES" );
     }
 }

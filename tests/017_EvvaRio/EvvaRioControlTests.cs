@@ -74,9 +74,8 @@ namespace Embroidery.Tests
             evvaRio.SetCheckUiControl("ID_VIEW_SNAP", true);
             Assert.All(Tagged(ribbon, "ID_VIEW_SNAP"), c => Assert.True(((ToggleButton)c).Pressed));
             // A control without a command is found on the tab page by its tag.
-            ribbon.CurrentTabPage = ribbon.TabPages[0];
-            evvaRio.EnableUiControl("ID_PASTE_WITH_OFFSET", false);
-            Assert.False(Tagged(ribbon.CurrentTabPage, "ID_PASTE_WITH_OFFSET")[0].Enabled);
+            evvaRio.EnableUiControl("IDC_REALSPIN_VIEW_SCALE", false);
+            Assert.False(Tagged(ribbon.CurrentTabPage, "IDC_REALSPIN_VIEW_SCALE")[0].Enabled);
 
             evvaRio.SetZoomScale(2.5f);
             evvaRio.SetZoomScale(5000f);
@@ -254,6 +253,27 @@ namespace Embroidery.Tests
             Assert.Equal(EmbeddedTheme.Office2010Black, SkinManager.GetCurrentThemeName(Product.Ribbon).EmbeddedTheme);
             Assert.Equal(new uint[] { 1051, (uint)ribbon.MinimumSize.Height, 1 }, messages[1]);
             Assert.Equal("Black", evvaRio.GetVisualTheme());
+        }
+
+        [Fact]
+        public void MenuItemsNamingACommand_ReachTheHostAsIt()
+        {
+            // File, paste with offset, window, help and needle items: each click reaches the host as the command its tag names.
+            string[] items = { "BtnFileClose", "BtnFileSaveAs", "BtnOpenBackupFile", "checkBox1", "button65", "button69", "button68",
+                "button67", "button66", "BtnHelp", "button56", "button57", "button58" };
+            List<object> reached = new List<object>(), tags = new List<object>();
+            foreach (Command c in CommandManager.Commands)
+            {
+                c.Executed += (s, e) => reached.Add(((Command)s).Name);
+                c.DataChanged += (s, e) => reached.Add(((Command)s).Name);
+            }
+            foreach (string name in items)
+            {
+                WinControl item = SaveAsTests.Get<WinControl>(evvaRio, name);
+                tags.Add(item.Tag);
+                AlriRoTests.Raise(item, "OnClick", EventArgs.Empty);
+            }
+            Assert.Equal(tags, reached);
         }
     }
 }

@@ -728,6 +728,7 @@ namespace EvvaRio
          // 
          // checkBox1
          // 
+         this.checkBox1.Command = commands.PASTE_WITH_OFFSET;
          this.checkBox1.Name = "checkBox1";
          this.checkBox1.Tag = "ID_PASTE_WITH_OFFSET";
          // 
@@ -1393,16 +1394,19 @@ namespace EvvaRio
          // 
          // button56
          // 
+         this.button56.Command = commands.NEEDLE_NEW_REARRANGE;
          this.button56.Name = "button56";
          this.button56.Tag = "ID_NEEDLE_NEW_REARRANGE";
          // 
          // button57
          // 
+         this.button57.Command = commands.MACHINE_NEEDLES_TO_STOP;
          this.button57.Name = "button57";
          this.button57.Tag = "ID_MACHINE_NEEDLES_TO_STOP";
          // 
          // button58
          // 
+         this.button58.Command = commands.MACHINE_STOP_TO_NEEDLES;
          this.button58.Name = "button58";
          this.button58.Tag = "ID_MACHINE_STOP_TO_NEEDLES";
          // 
@@ -1605,26 +1609,31 @@ namespace EvvaRio
          // 
          // button65
          // 
+         this.button65.Command = commands.WINDOW_NEW;
          this.button65.Name = "button65";
          this.button65.Tag = "ID_WINDOW_NEW";
          // 
          // button69
          // 
+         this.button69.Command = commands.WINDOW_CASCADE;
          this.button69.Name = "button69";
          this.button69.Tag = "ID_WINDOW_CASCADE";
          // 
          // button68
          // 
+         this.button68.Command = commands.WINDOW_TILE_HORZ;
          this.button68.Name = "button68";
          this.button68.Tag = "ID_WINDOW_TILE_HORZ";
          // 
          // button67
          // 
+         this.button67.Command = commands.WINDOW_TILE_VERT;
          this.button67.Name = "button67";
          this.button67.Tag = "ID_WINDOW_TILE_VERT";
          // 
          // button66
          // 
+         this.button66.Command = commands.XEN_ARRANGE_WINDOWS;
          this.button66.Name = "button66";
          this.button66.Tag = "ID_XEN_ARRANGE_WINDOWS";
          // 
@@ -1666,6 +1675,7 @@ namespace EvvaRio
          // 
          // BtnHelp
          // 
+         this.BtnHelp.Command = commands.HELP_MANUAL;
          this.BtnHelp.Name = "BtnHelp";
          this.BtnHelp.Tag = "ID_HELP_MANUAL";
          // 
@@ -1703,6 +1713,7 @@ namespace EvvaRio
          // 
          // BtnFileClose
          // 
+         this.BtnFileClose.Command = commands.FILE_CLOSE;
          this.BtnFileClose.Name = "BtnFileClose";
          this.BtnFileClose.Tag = "ID_FILE_CLOSE";
          // 
@@ -1720,6 +1731,7 @@ namespace EvvaRio
          // 
          // BtnFileSaveAs
          // 
+         this.BtnFileSaveAs.Command = commands.FILE_SAVE_AS;
          this.BtnFileSaveAs.Name = "BtnFileSaveAs";
          this.BtnFileSaveAs.Tag = "ID_FILE_SAVE_AS";
          // 
@@ -1741,6 +1753,7 @@ namespace EvvaRio
          // 
          // BtnOpenBackupFile
          // 
+         this.BtnOpenBackupFile.Command = commands.OPEN_BACKUP_FILE;
          this.BtnOpenBackupFile.Name = "BtnOpenBackupFile";
          this.BtnOpenBackupFile.Tag = "ID_OPEN_BACKUP_FILE";
          // 
