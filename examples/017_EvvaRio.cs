@@ -18,7 +18,7 @@ namespace Examples
         /// </summary>
         public static unsafe void EvvaRio(string[] args)
         {
-            Form frame = new Form { Text = "Main frame", Size = new Size(1500, 420) };
+            Form frame = new Form { Text = "Main frame", Size = new Size(1250, 420) };
             EvvaRioControl evvaRio = new EvvaRioControl { Dock = DockStyle.Top };
             TextBox log = new TextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill };
             frame.Controls.Add(log);

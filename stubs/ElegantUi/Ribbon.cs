@@ -195,12 +195,25 @@ namespace Elegant.Ui
         }
     }
 
-    /// <summary>A ribbon tab: its groups stand side by side.</summary>
+    /// <summary>A ribbon tab: its groups stand side by side; while they are wider than the tab, a scroll bar at its bottom scrolls them.</summary>
     public class RibbonTabPage : Control
     {
+        private readonly HScrollBar scroll = new HScrollBar { Visible = false };
+
+        public RibbonTabPage()
+        {
+            scroll.ValueChanged += delegate { PerformLayout(); };
+            Controls.Add(scroll);
+        }
+
         protected override void OnLayout(LayoutEventArgs levent)
         {
-            LayoutRow(this, 2, 2);
+            int width = LayoutRow(this, 2 - scroll.Value, 2).Width + scroll.Value;
+            scroll.SetBounds(0, Height - scroll.Height, Width, scroll.Height);
+            scroll.Maximum = width;
+            scroll.LargeChange = Math.Max(Width, 1);
+            scroll.Value = Math.Max(0, Math.Min(scroll.Value, width - Width));
+            scroll.Visible = width > Width;
         }
 
         protected override void OnPaintBackground(PaintEventArgs e)
