@@ -493,6 +493,7 @@ namespace PolygonSplitter
 						m_IsChanged = true;
 						m_Working = false;
 						m_View.Invalidate();
+						e.Handled = true;
 					}
 
 					break;

@@ -1230,6 +1230,8 @@ namespace PolygonSplitter
                             m_IsChanged = true;
                             m_Working = false;
                             m_View.Invalidate();
+                            // Handled: the key goes on to no focused control, such as the zoom box.
+                            e.Handled = true;
                         }
                         break;
                     }

@@ -29,6 +29,17 @@ namespace Embroidery.Tests
             public void Release(float x, float y) { OnMouseUp(At(x, y)); }
             public void Key(Keys k) { OnKeyDown(new KeyEventArgs(k)); }
 
+            /// <summary>A key pressed while the zoom box has the focus, caret first: its text box gets it, the form (KeyPreview) sees it before.</summary>
+            public void KeyInZoomBox(Keys k)
+            {
+                NumericUpDown zoom = (NumericUpDown)Controls.Find("tsnud_Zoom", true)[0];
+                TextBox box = (TextBox)(typeof(UpDownBase).GetField("txtView", BindingFlags.NonPublic | BindingFlags.Instance)
+                    ?? typeof(UpDownBase).GetField("upDownEdit", BindingFlags.NonPublic | BindingFlags.Instance)).GetValue(zoom);
+                box.SelectionStart = 0;
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(box, new object[] { Message.Create(box.Handle, 0x100, (IntPtr)k, IntPtr.Zero) });   // WM_KEYDOWN
+            }
+
             MouseEventArgs At(float x, float y)
             {
                 PointF p = TransformPointWordlToDev(new PointF(x, y));
@@ -139,7 +150,10 @@ namespace Embroidery.Tests
             v.Release(20.1f, 29.9f);                        // onto (20,30)
             v.Press(0.5f, 29.6f);                           // select the second cut
             v.Release(0.5f, 29.6f);
-            v.Key(Keys.Delete);
+            NumericUpDown zoom = (NumericUpDown)v.Controls.Find("tsnud_Zoom", true)[0];
+            string shown = zoom.Text;
+            v.KeyInZoomBox(Keys.Delete);                    // the tool's key: the zoom box keeps its text
+            Assert.Equal(shown, zoom.Text);
             SaveAndClose(v);
 
             AssertSegment(Assert.Single(Reload(path).TheFill.TheCuts), 0, 0, 20, 30);
