@@ -46,6 +46,8 @@ namespace PolygonSplitter
 
             m_ZoomValue = 3.0f;
             m_DisplayBitmap = new Bitmap(Width, Height);
+            Resize += MainView_Resize;
+            ResizeEnd += MainView_ResizeEnd;
             m_DrawGrfx = null;
             AutoScroll = false;
             AutoScrollMinSize = new Size(0, 0); 
