@@ -801,8 +801,11 @@ namespace SaveAs
                         }
                         else
                         {
-                            // expand the currNode
-                            AddChildNodes(currNode);
+                            // expand the currNode, reading its sub-folders once
+                            if (currNode.HasDummyChildNode() || currNode.Nodes.Count == 0)
+                            {
+                                AddChildNodes(currNode);
+                            }
                             this.Invoke((MethodInvoker)(() => this.BeforeExpand -= new TreeViewCancelEventHandler(TreeView_BeforeExpand)));
                             this.Invoke((MethodInvoker)(() => currNode.Expand()));
                             this.Invoke((MethodInvoker)(() => this.BeforeExpand += new TreeViewCancelEventHandler(TreeView_BeforeExpand)));
@@ -863,6 +866,14 @@ namespace SaveAs
                 // create a new folder under currNode
                 if (status == true)
                 {
+                    // a never expanded node reads its sub-folders first, the placeholder gone
+                    // (AddChildNodes adds them through BeginInvoke, after the new folder below)
+                    if (selectedNode.HasDummyChildNode())
+                    {
+                        selectedNode.Nodes.Clear();
+                        AddChildNodes(selectedNode);
+                    }
+
                     string newFolderName = currNodeKey;
 
                     if (!newFolderName.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
