@@ -180,6 +180,36 @@ namespace Embroidery.Tests
         }
 
         [Fact]
+        public void NewFolderInAnUnreadFolderAndATypedFolderShowEachSubFolderOnce()
+        {
+            string folder = TestFiles.NewFolder(), typed = Path.Combine(folder, "a", "b");
+            Directory.CreateDirectory(Path.Combine(typed, "c"));
+            Directory.CreateDirectory(Path.Combine(folder, "a2"));
+            string afterNewFolder = null;
+            List<string> twice = null;
+            Show(NewHost(), Path.Combine(folder, "design.pmu"),
+                // The start folder is selected, its node never expanded.
+                dlg => Get<ToolStripButton>(dlg, "tsbNewFolder").PerformClick(),
+                dlg =>
+                {
+                    FrmExplorerTreeView tree = Get<FrmExplorerTreeView>(dlg, "explorerTreeView");
+                    tree.SelectedNode.EndEdit(true);
+                    afterNewFolder = string.Join(",", tree.SelectedNode.Parent.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(n => n, StringComparer.Ordinal));
+                    Get<TextBox>(dlg, "txtCurrentFolder").Text = typed;
+                    Get<Button>(dlg, "btnGoToFolder").PerformClick();
+                },
+                dlg =>
+                {
+                    twice = new List<string>();
+                    for (TreeNode node = Get<FrmExplorerTreeView>(dlg, "explorerTreeView").SelectedNode; node != null; node = node.Parent)
+                        twice.AddRange(node.Nodes.Cast<TreeNode>().GroupBy(n => n.Name).Where(g => g.Count() > 1).Select(g => g.Key));
+                    twice.Insert(0, SelectedFolder(dlg));
+                });
+            Assert.Equal("New folder,a,a2", afterNewFolder);
+            Assert.Equal(new[] { typed }, twice);
+        }
+
+        [Fact]
         public void RenameAndDeleteFilesWithF2AndDel()
         {
             string folder = TestFiles.NewFolder();
