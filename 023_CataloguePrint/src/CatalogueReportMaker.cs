@@ -350,6 +350,9 @@ namespace CataloguePrint {
 		{
 			// Get available width
 			Drawing.Rectangle rect = document.DefaultPageSettings.Bounds;
+			// Mono's Bounds has the margins taken off already: the paper's own size, turned for landscape.
+			Drawing.Printing.PaperSize paper = document.DefaultPageSettings.PaperSize;
+			if (System.Type.GetType("Mono.Runtime") != null) rect = document.DefaultPageSettings.Landscape ? new Drawing.Rectangle(0, 0, paper.Height, paper.Width) : new Drawing.Rectangle(0, 0, paper.Width, paper.Height);
 			Drawing.Printing.Margins margins = document.DefaultPageSettings.Margins;
 			int w = rect.Width - (margins.Left + margins.Right);
 			float totalWidth = (float)(w * 0.254);                     // 0.254 mm / 1/100 inch
@@ -630,6 +633,9 @@ namespace CataloguePrint {
 		public void GetArea(ReportEngine.ReportDocument doc, ref float area_x_mm, ref float area_y_mm)
 		{
 			Drawing.Rectangle rect = doc.DefaultPageSettings.Bounds;
+			// Mono's Bounds has the margins taken off already: the paper's own size, turned for landscape.
+			Drawing.Printing.PaperSize paper = doc.DefaultPageSettings.PaperSize;
+			if (System.Type.GetType("Mono.Runtime") != null) rect = doc.DefaultPageSettings.Landscape ? new Drawing.Rectangle(0, 0, paper.Height, paper.Width) : new Drawing.Rectangle(0, 0, paper.Width, paper.Height);
 			Drawing.Printing.Margins margins = doc.DefaultPageSettings.Margins;
 			float w = rect.Width - (margins.Left + margins.Right);
 			float h = rect.Height - (margins.Top + margins.Bottom) - 39; 	// page header height = 39

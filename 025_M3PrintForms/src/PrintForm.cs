@@ -1461,6 +1461,9 @@ namespace M3PrintForms
 		private Boolean ValidMargins()
 		{
 			Rectangle pageSize = reportDocument.DefaultPageSettings.Bounds;
+			// Mono's Bounds has the margins taken off already: the paper's own size, turned for landscape.
+			PaperSize paper = reportDocument.DefaultPageSettings.PaperSize;
+			if (Type.GetType("Mono.Runtime") != null) pageSize = reportDocument.DefaultPageSettings.Landscape ? new Rectangle(0, 0, paper.Height, paper.Width) : new Rectangle(0, 0, paper.Width, paper.Height);
 			Margins pageMargins = reportDocument.DefaultPageSettings.Margins;
 			float minLeftMargin = reportDocument.DefaultPageSettings.PrintableArea.X;
 			float minTopMargin = reportDocument.DefaultPageSettings.PrintableArea.Y;

@@ -447,6 +447,9 @@ namespace M3PrintForms
         public void ProcessColumns(XmlNode columns, TableTitleInfo info)
         {
             Rectangle pageBounds = document.DefaultPageSettings.Bounds;
+            // Mono's Bounds has the margins taken off already: the paper's own size, turned for landscape.
+            System.Drawing.Printing.PaperSize paper = document.DefaultPageSettings.PaperSize;
+            if (Type.GetType("Mono.Runtime") != null) pageBounds = document.DefaultPageSettings.Landscape ? new Rectangle(0, 0, paper.Height, paper.Width) : new Rectangle(0, 0, paper.Width, paper.Height);
             System.Drawing.Printing.Margins pageMargins = 
                 document.DefaultPageSettings.Margins;
             int contentWidth = (
@@ -944,6 +947,9 @@ namespace M3PrintForms
         public void GetArea(ReportDocument doc, ref float area_x_mm, ref float area_y_mm)
         {
             Rectangle pageBounds = doc.DefaultPageSettings.Bounds;
+            // Mono's Bounds has the margins taken off already: the paper's own size, turned for landscape.
+            System.Drawing.Printing.PaperSize paper = doc.DefaultPageSettings.PaperSize;
+            if (Type.GetType("Mono.Runtime") != null) pageBounds = doc.DefaultPageSettings.Landscape ? new Rectangle(0, 0, paper.Height, paper.Width) : new Rectangle(0, 0, paper.Width, paper.Height);
 
             System.Drawing.Printing.Margins pageMargins =
                 doc.DefaultPageSettings.Margins;

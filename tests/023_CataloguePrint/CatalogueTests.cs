@@ -27,7 +27,7 @@ namespace Embroidery.Tests
 			doc.bmpFilePath = Path.Combine(dir, "catalogue.bmp");
 			doc.bmpFileResolution = 50;
 			new PrintLogic { document = doc }.Print(null, null);
-			// 600 mm on a 247 mm high area (207 mm under Mono's page bounds): 3 tiles, one a page, after the table's page.
+			// 600 mm on a 247 mm high area: 3 tiles, one a page, after the table's page.
 			Assert.Equal(4, doc.TotalPages);
 			Assert.Equal(4, PrintFormTests.PageFiles(doc.bmpFilePath).Count);
 			Assert.All(PrintFormTests.PageFiles(doc.bmpFilePath), page => Assert.True(PrintFormTests.HeaderHasText(page)));
@@ -61,6 +61,9 @@ namespace Embroidery.Tests
 				Dialogs.Run("Software\\Bellario_UD", "Language", "English", dialog => shownPages = dialog.Controls["txtTotalPages"].Text, () =>
 				{
 					CatalogueForm form = new CatalogueForm();
+					// Margins of 50 + 50 mm leave over 100 mm of the paper's width, room for the 60 mm page.
+					((NumericUpDown)form.Controls.Find("LeftUpDown", true)[0]).Value = 50;
+					((NumericUpDown)form.Controls.Find("RightUpDown", true)[0]).Value = 50;
 					form.PrintEvent += sender =>
 					{
 						XmlDocument xml = new XmlDocument();

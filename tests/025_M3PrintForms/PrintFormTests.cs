@@ -89,7 +89,7 @@ namespace Embroidery.Tests
 			Dialogs.Run("Software\\Bellario_UD", "Language", "English", dialog => { }, () => logic.Preview(null, null));
 			Assert.False(doc.PrintController.IsPreview);
 
-			// 300 mm is higher than the area (247 mm, 207 mm under Mono's page bounds): a page break after the table's two pages, then 2 pieces.
+			// 300 mm is higher than the area (247 mm): a page break after the table's two pages, then 2 pieces.
 			maker.firstPass = false;
 			doc.printToBmpFile = true;
 			doc.bmpFilePath = Path.Combine(dir, Path.GetFileName(dir) + ".bmp");
@@ -160,7 +160,7 @@ namespace Embroidery.Tests
 		}
 
 		[Fact]
-		public void PrintForm_Print_RefusesBadMarginsAndAMissingPrinter()
+		public void PrintForm_Print_TakesWideMarginsThatFit_RefusesBadMarginsAndAMissingPrinter()
 		{
 			string dir = TestFiles.NewFolder();
 			string template = Path.Combine(dir, "Report.xml");
@@ -173,6 +173,12 @@ namespace Embroidery.Tests
 				form.PrintEvent += sender => printed = true;
 				form.UpdateReportEvent += sender => { };
 				Control page = form.Controls["tabControl"].Controls["tabPage1"].Controls["MarginsGroupBox"];
+				// 50 + 50 mm leave over 100 mm of the paper's width: printed.
+				((NumericUpDown)page.Controls["LeftUpDown"]).Value = 50;
+				((NumericUpDown)page.Controls["RightUpDown"]).Value = 50;
+				Dialogs.Click(form, "PrintButton_Click");
+				Assert.True(printed);
+				printed = false;
 				((NumericUpDown)page.Controls["LeftUpDown"]).Value = 100;
 				((NumericUpDown)page.Controls["RightUpDown"]).Value = 100;
 				Dialogs.Click(form, "PrintButton_Click");
