@@ -316,7 +316,7 @@ namespace CataloguePrint {
             
             if (rbBmpFormat.Checked) {
                 try {
-                    resultBmp.Save(destFilePath);
+                    resultBmp.Save(destFilePath, ImageFormat.Bmp);
                 } catch (Exception) {
                     isOk = false;
                 }

@@ -389,7 +389,7 @@ namespace M3PrintForms
             {
                 try
                 {
-                    bmpFileWithBckColor.Save(destFilePath);
+                    bmpFileWithBckColor.Save(destFilePath, ImageFormat.Bmp);
                 }
                 catch (Exception)
                 {

@@ -45,6 +45,7 @@ namespace Embroidery.Tests
 				BackupToolTests.FindAll<Button>(dialog).First(b => b.Text == "Save").PerformClick();
 			}, () => Dialogs.Click(save, "btnSave_Click"));
 			Assert.Equal(4, PrintFormTests.PageFiles(Path.Combine(dir, "saved.bmp")).Count);
+			Assert.All(PrintFormTests.PageFiles(Path.Combine(dir, "saved.bmp")), page => Assert.Equal("BM", File.ReadAllText(page).Substring(0, 2)));
 		}
 
 		[Fact]

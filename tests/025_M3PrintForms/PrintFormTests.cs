@@ -112,6 +112,7 @@ namespace Embroidery.Tests
 			Dialogs.Click(save, "btnSave_Click");
 			Assert.Equal(Path.Combine(Path.GetTempPath(), "_print", Path.GetFileName(doc.bmpFilePath)), save.ImageFilePath);
 			Assert.Equal(4, PageFiles(save.ImageFilePath).Count);
+			Assert.All(PageFiles(save.ImageFilePath), page => Assert.Equal("BM", File.ReadAllText(page).Substring(0, 2)));
 		}
 
 		[Fact]
