@@ -114,6 +114,17 @@ namespace ReportEngine
 			printedPage = 0;
 		}
 
+		/// <summary>Mono's preview sizes its pages from PaperSize alone: a preview page gets the paper turned for landscape.</summary>
+		protected override void OnQueryPageSettings(QueryPageSettingsEventArgs e)
+		{
+			base.OnQueryPageSettings(e);
+			if (PrintController.IsPreview && e.PageSettings.Landscape)
+			{
+				e.PageSettings.PaperSize = new PaperSize(e.PageSettings.PaperSize.PaperName, PaperBounds.Width, PaperBounds.Height);
+				e.PageSettings.Landscape = false;
+			}
+		}
+
 		protected override void OnPrintPage(PrintPageEventArgs e)
 		{
 			base.OnPrintPage(e);
