@@ -155,6 +155,7 @@ namespace CataloguePrint
             resources.ApplyResources(this.tbCatalogue, "tbCatalogue");
             this.tbCatalogue.Name = "tbCatalogue";
             this.tbCatalogue.SelectedIndex = 0;
+            this.tbCatalogue.KeyDown += new System.Windows.Forms.KeyEventHandler(this.CatalogueForm_KeyDown);
             // 
             // tpLayout
             // 
@@ -254,6 +255,7 @@ namespace CataloguePrint
             resources.ApplyResources(this.PrinterCombo, "PrinterCombo");
             this.PrinterCombo.Name = "PrinterCombo";
             this.PrinterCombo.Sorted = true;
+            this.PrinterCombo.DropDownClosed += new System.EventHandler(this.PrinterCombo_DropDownClosed);
             // 
             // PrinterLabel
             // 
@@ -309,6 +311,7 @@ namespace CataloguePrint
             0,
             0,
             0});
+            this.BottomUpDown.Enter += new System.EventHandler(this.BottomUpDown_Enter);
             // 
             // BottomLabel
             // 
@@ -324,6 +327,7 @@ namespace CataloguePrint
             0,
             0,
             0});
+            this.TopUpDown.Enter += new System.EventHandler(this.TopUpDown_Enter);
             // 
             // TopBottom
             // 
@@ -339,6 +343,7 @@ namespace CataloguePrint
             0,
             0,
             0});
+            this.RightUpDown.Enter += new System.EventHandler(this.RightUpDown_Enter);
             // 
             // RightLabel
             // 
@@ -354,6 +359,7 @@ namespace CataloguePrint
             0,
             0,
             0});
+            this.LeftUpDown.Enter += new System.EventHandler(this.LeftUpDown_Enter);
             // 
             // LeftLabel
             // 
@@ -604,6 +610,8 @@ namespace CataloguePrint
             this.Name = "CatalogueForm";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
+            this.Load += new System.EventHandler(this.CatalogueForm_Load);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.CatalogueForm_KeyDown);
             this.tbCatalogue.ResumeLayout(false);
             this.tpLayout.ResumeLayout(false);
             this.gbImage.ResumeLayout(false);
