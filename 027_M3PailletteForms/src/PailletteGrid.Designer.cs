@@ -60,13 +60,13 @@ namespace M3PailletteForms
             this.dataGridView1.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
             this.dataGridView1.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.Paillette_FixingImage,
-            this.Paillette_FixingPath,
             this.Paillette_TypeImage,
-            this.Paillette_TypeValue,
             this.Paillette_Dimension,
             this.Paillette_Color,
             this.Paillette_Outdent,
-            this.Paillette_Eccentric});
+            this.Paillette_Eccentric,
+            this.Paillette_FixingPath,
+            this.Paillette_TypeValue});
             this.dataGridView1.Name = "dataGridView1";
             this.dataGridView1.RowHeadersVisible = false;
             // 

@@ -872,16 +872,18 @@ namespace M3PailletteForms
                 }
 
                 // DisplayIndex values are set in sequence so the on-screen column order is fixed
-                // after every rebind, even though the user may reorder columns.
+                // after every rebind, even though the user may reorder columns. The hidden columns
+                // come last, as in the Designer's column list: Mono's grid counts display positions
+                // among the visible columns only, and its DisplayIndex moves no other column.
                 int index = 0;
                 this.dataGridView1.Columns["Paillette_FixingImage"].DisplayIndex = index++;
-                this.dataGridView1.Columns["Paillette_FixingPath"].DisplayIndex = index++;
                 this.dataGridView1.Columns["Paillette_TypeImage"].DisplayIndex = index++;
-                this.dataGridView1.Columns["Paillette_TypeValue"].DisplayIndex = index++;
                 this.dataGridView1.Columns["Paillette_Dimension"].DisplayIndex = index++;
                 this.dataGridView1.Columns["Paillette_Color"].DisplayIndex = index++;
                 this.dataGridView1.Columns["Paillette_Outdent"].DisplayIndex = index++;
                 this.dataGridView1.Columns["Paillette_Eccentric"].DisplayIndex = index++;
+                this.dataGridView1.Columns["Paillette_FixingPath"].DisplayIndex = index++;
+                this.dataGridView1.Columns["Paillette_TypeValue"].DisplayIndex = index++;
             }
             catch (Exception)
             {
