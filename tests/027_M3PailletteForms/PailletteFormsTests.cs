@@ -182,6 +182,49 @@ namespace Embroidery.Tests
         }
 
         [Fact]
+        public void GridRefusesASizeOutOfItsLimitsKeepsDecimalsAndItsColumnsOnReturnAndTab()
+        {
+            string path = SequinFiles.Make(1, "a.cxm", "b.cxm");
+            using (PaillettePropertiesForm form = new PaillettePropertiesForm(0))
+            {
+                form.Changed_ValueEvent += delegate { };
+                form.SetVisibleMode(true);
+                Application.DoEvents();
+                DataGridView grid = ((PailletteGrid)form.Controls.Find("paillettesGrid", true)[0]).DataGrid;
+                MethodInfo dialogKey = typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance);
+                Action<int, string, string, Keys> type = (row, column, text, key) =>
+                {
+                    grid.CurrentCell = grid.Rows[row].Cells[column];
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = text;
+                    dialogKey.Invoke(grid, new object[] { key });
+                };
+
+                // -5 is below the shipped defaults' minimum size: the cell stays in its edit and nothing is saved.
+                type(0, "Paillette_Dimension", "-5", Keys.Return);
+                Assert.Equal("Paillette_Dimension", grid.CurrentCell.OwningColumn.Name);
+                Assert.Equal("3", SequinFiles.Field(path, "PaillSize0"));
+                grid.CancelEdit();
+
+                // Return and Tab move to the next cell and scroll no column away.
+                type(0, "Paillette_Outdent", "1.5", Keys.Return);
+                Assert.Equal(new[] { 1, grid.Columns["Paillette_Outdent"].Index }, new[] { grid.CurrentCell.RowIndex, grid.CurrentCell.ColumnIndex });
+                Assert.Equal(0, grid.HorizontalScrollingOffset);
+                type(1, "Paillette_Outdent", "1.7", Keys.Tab);
+                Assert.Equal(new[] { 1, grid.Columns["Paillette_Eccentric"].Index }, new[] { grid.CurrentCell.RowIndex, grid.CurrentCell.ColumnIndex });
+                Assert.Equal(0, grid.HorizontalScrollingOffset);
+                Assert.Equal("1.7", SequinFiles.Field(path, "PaillOutdent1"));
+
+                // One decimal place: 1.5 is shown as 1.5 and stays so through an edit left unchanged.
+                grid.CurrentCell = grid.Rows[0].Cells["Paillette_Outdent"];
+                grid.BeginEdit(true);
+                Assert.Equal("1.5", grid.EditingControl.Text);
+                grid.CurrentCell = grid.Rows[0].Cells["Paillette_Dimension"];
+                Assert.Equal("1.5", SequinFiles.Field(path, "PaillOutdent0"));
+            }
+        }
+
+        [Fact]
         public void ComparerOrdersByTheChosenField()
         {
             List<Paillette> list = new List<Paillette>
