@@ -23,22 +23,23 @@ namespace Examples
                 "<Record><KeyField>Kind</KeyField><CtrlType>3</CtrlType><Default>0</Default><Combo>Circle|Square|Star</Combo><ComboSeparator>|</ComboSeparator><IsMandatory>1</IsMandatory><IsEnabled>1</IsEnabled><IsVisible>1</IsVisible></Record>" +
                 "<Record><KeyField>Flag</KeyField><CtrlType>2</CtrlType><Default>0</Default><IsEnabled>1</IsEnabled><IsVisible>1</IsVisible></Record>" +
                 "<Record><KeyField>Colour</KeyField><CtrlType>1</CtrlType><Default>255</Default><IsMandatory>0</IsMandatory><IsEnabled>1</IsEnabled><IsVisible>1</IsVisible></Record>" +
-                "</Defaults><Data><Record><Count>4</Count><Kind>1</Kind><Flag>1</Flag><Colour>65280</Colour></Record></Data></Root>");
+                "<Record><KeyField>Shape</KeyField><CtrlType>1</CtrlType><Default>0</Default><IsMandatory>0</IsMandatory><IsEnabled>1</IsEnabled><IsVisible>1</IsVisible></Record>" +
+                "</Defaults><Data><Record><Count>4</Count><Kind>1</Kind><Flag>1</Flag><Colour>65280</Colour><Shape>1</Shape></Record></Data></Root>");
 
             XmlDataFile defaults = new XmlDataFile(new XmlFileProperties { DataFilePath = path, RecordXPath = "Root/Defaults/Record", KeyName = "KeyField" });
             XmlDataFile data = new XmlDataFile(new XmlFileProperties { DataFilePath = path, RecordXPath = "Root/Data/Record", KeyName = "" });
             defaults.LoadData(); data.LoadData();
             StringData name = new StringData("Name"), kind = new StringData("Kind");
-            IntegerData count = new IntegerData("Count"), colour = new IntegerData("Colour");
+            IntegerData count = new IntegerData("Count"), colour = new IntegerData("Colour"), shape = new IntegerData("Shape");
             BooleanData flag = new BooleanData("Flag");
-            FieldData[] fields = { name, kind, count, colour, flag };
+            FieldData[] fields = { name, kind, count, colour, flag, shape };
             foreach (FieldData field in fields)
             {
                 defaults.Recordset.FindRecord(field.FieldName);
                 field.LoadDefaultData(defaults.Recordset.CurrentRecord);
             }
             XmlRecord record = data.Recordset.CurrentRecord;
-            name.LoadData(record); kind.LoadData(record); count.LoadData(record); colour.LoadData(record); flag.LoadData(record);
+            name.LoadData(record); kind.LoadData(record); count.LoadData(record); colour.LoadData(record); flag.LoadData(record); shape.LoadData(record);
 
             Form form = new Form { Text = "M3CustomControls", ClientSize = new Size(300, 250) };
             XmlTextBox txtName = new XmlTextBox { Location = new Point(100, 10) };
@@ -62,14 +63,15 @@ namespace Examples
                 chkFlag.InitControl(flag); chkFlag.AddDefaultDataBindings(flag);
                 colorCtrl.InitControl(colour); colorCtrl.AddDefaultDataBindings(colour);
                 shapePicker.InitControl_PailletteShape(5, new Size(20, 20));
-                shapePicker.SelectedIndex = 0;
+                shapePicker.SelectedIndex = shape.CurrentValue;
+                shapePicker.SelectedIndexChanged += delegate { shape.CurrentValue = shapePicker.SelectedIndex; };
             };
             btnSave.Click += delegate
             {
                 if (!new CtrlErrorManager().IsCorrectControlsList(form.Controls, errors)) return;
                 txtName.RefreshDataBindings(); udCount.RefreshDataBindings(); cboKind.RefreshDataBindings();
                 chkFlag.RefreshDataBindings(); colorCtrl.DataBindings["ColorValue"].WriteValue();
-                name.SaveData(record); count.SaveData(record); kind.SaveData(record); flag.SaveData(record); colour.SaveData(record);
+                name.SaveData(record); count.SaveData(record); kind.SaveData(record); flag.SaveData(record); colour.SaveData(record); shape.SaveData(record);
                 data.SaveData();
                 Console.WriteLine(File.ReadAllText(path));
             };
