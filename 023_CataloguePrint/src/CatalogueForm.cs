@@ -1810,10 +1810,7 @@ namespace CataloguePrint
 			// ============================================================
 			// Verifico se e' rispettato il limite di area minimo
 			// ============================================================
-			Rectangle pageBounds = catalogueReportDocument.DefaultPageSettings.Bounds;
-			// Mono's Bounds has the margins taken off already: the paper's own size, turned for landscape.
-			PaperSize paper = catalogueReportDocument.DefaultPageSettings.PaperSize;
-			if (Type.GetType("Mono.Runtime") != null) pageBounds = catalogueReportDocument.DefaultPageSettings.Landscape ? new Rectangle(0, 0, paper.Height, paper.Width) : new Rectangle(0, 0, paper.Width, paper.Height);
+			Rectangle pageBounds = CatalogueReportMaker.PageBounds(catalogueReportDocument.DefaultPageSettings);
 			Margins pageMargins = catalogueReportDocument.DefaultPageSettings.Margins;
 
 			float hardMarginX = catalogueReportDocument.DefaultPageSettings.PrintableArea.X;

@@ -349,10 +349,7 @@ namespace CataloguePrint {
 		public void ProcessColumns(XmlNode columns, TableTitleInfo info)
 		{
 			// Get available width
-			Drawing.Rectangle rect = document.DefaultPageSettings.Bounds;
-			// Mono's Bounds has the margins taken off already: the paper's own size, turned for landscape.
-			Drawing.Printing.PaperSize paper = document.DefaultPageSettings.PaperSize;
-			if (System.Type.GetType("Mono.Runtime") != null) rect = document.DefaultPageSettings.Landscape ? new Drawing.Rectangle(0, 0, paper.Height, paper.Width) : new Drawing.Rectangle(0, 0, paper.Width, paper.Height);
+			Drawing.Rectangle rect = PageBounds(document.DefaultPageSettings);
 			Drawing.Printing.Margins margins = document.DefaultPageSettings.Margins;
 			int w = rect.Width - (margins.Left + margins.Right);
 			float totalWidth = (float)(w * 0.254);                     // 0.254 mm / 1/100 inch
@@ -629,13 +626,19 @@ namespace CataloguePrint {
 			ProcessParameters();
 		}
 
+		// The page's bounds, margins included. Mono's PageSettings.Bounds has the margins taken off already:
+		// there it is the paper's own size, turned for landscape.
+		internal static Drawing.Rectangle PageBounds(Drawing.Printing.PageSettings settings)
+		{
+			if (System.Type.GetType("Mono.Runtime") == null) return settings.Bounds;
+			Drawing.Printing.PaperSize paper = settings.PaperSize;
+			return settings.Landscape ? new Drawing.Rectangle(0, 0, paper.Height, paper.Width) : new Drawing.Rectangle(0, 0, paper.Width, paper.Height);
+		}
+
 		// Get area available for data
 		public void GetArea(ReportEngine.ReportDocument doc, ref float area_x_mm, ref float area_y_mm)
 		{
-			Drawing.Rectangle rect = doc.DefaultPageSettings.Bounds;
-			// Mono's Bounds has the margins taken off already: the paper's own size, turned for landscape.
-			Drawing.Printing.PaperSize paper = doc.DefaultPageSettings.PaperSize;
-			if (System.Type.GetType("Mono.Runtime") != null) rect = doc.DefaultPageSettings.Landscape ? new Drawing.Rectangle(0, 0, paper.Height, paper.Width) : new Drawing.Rectangle(0, 0, paper.Width, paper.Height);
+			Drawing.Rectangle rect = PageBounds(doc.DefaultPageSettings);
 			Drawing.Printing.Margins margins = doc.DefaultPageSettings.Margins;
 			float w = rect.Width - (margins.Left + margins.Right);
 			float h = rect.Height - (margins.Top + margins.Bottom) - 39; 	// page header height = 39

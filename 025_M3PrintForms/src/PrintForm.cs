@@ -1460,10 +1460,7 @@ namespace M3PrintForms
 		/// </summary>
 		private Boolean ValidMargins()
 		{
-			Rectangle pageSize = reportDocument.DefaultPageSettings.Bounds;
-			// Mono's Bounds has the margins taken off already: the paper's own size, turned for landscape.
-			PaperSize paper = reportDocument.DefaultPageSettings.PaperSize;
-			if (Type.GetType("Mono.Runtime") != null) pageSize = reportDocument.DefaultPageSettings.Landscape ? new Rectangle(0, 0, paper.Height, paper.Width) : new Rectangle(0, 0, paper.Width, paper.Height);
+			Rectangle pageSize = ReportMaker.PageBounds(reportDocument.DefaultPageSettings);
 			Margins pageMargins = reportDocument.DefaultPageSettings.Margins;
 			float minLeftMargin = reportDocument.DefaultPageSettings.PrintableArea.X;
 			float minTopMargin = reportDocument.DefaultPageSettings.PrintableArea.Y;

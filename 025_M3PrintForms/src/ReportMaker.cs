@@ -446,10 +446,7 @@ namespace M3PrintForms
        //*****************************************************************************
         public void ProcessColumns(XmlNode columns, TableTitleInfo info)
         {
-            Rectangle pageBounds = document.DefaultPageSettings.Bounds;
-            // Mono's Bounds has the margins taken off already: the paper's own size, turned for landscape.
-            System.Drawing.Printing.PaperSize paper = document.DefaultPageSettings.PaperSize;
-            if (Type.GetType("Mono.Runtime") != null) pageBounds = document.DefaultPageSettings.Landscape ? new Rectangle(0, 0, paper.Height, paper.Width) : new Rectangle(0, 0, paper.Width, paper.Height);
+            Rectangle pageBounds = PageBounds(document.DefaultPageSettings);
             System.Drawing.Printing.Margins pageMargins = 
                 document.DefaultPageSettings.Margins;
             int contentWidth = (
@@ -944,12 +941,20 @@ namespace M3PrintForms
             ProcessParameters();         
         }
        //*****************************************************************************
+        /// <summary>
+        /// The page's bounds, margins included. Mono's PageSettings.Bounds has the margins taken off already:
+        /// there it is the paper's own size, turned for landscape.
+        /// </summary>
+        internal static Rectangle PageBounds(System.Drawing.Printing.PageSettings settings)
+        {
+            if (Type.GetType("Mono.Runtime") == null) return settings.Bounds;
+            System.Drawing.Printing.PaperSize paper = settings.PaperSize;
+            return settings.Landscape ? new Rectangle(0, 0, paper.Height, paper.Width) : new Rectangle(0, 0, paper.Width, paper.Height);
+        }
+       //*****************************************************************************
         public void GetArea(ReportDocument doc, ref float area_x_mm, ref float area_y_mm)
         {
-            Rectangle pageBounds = doc.DefaultPageSettings.Bounds;
-            // Mono's Bounds has the margins taken off already: the paper's own size, turned for landscape.
-            System.Drawing.Printing.PaperSize paper = doc.DefaultPageSettings.PaperSize;
-            if (Type.GetType("Mono.Runtime") != null) pageBounds = doc.DefaultPageSettings.Landscape ? new Rectangle(0, 0, paper.Height, paper.Width) : new Rectangle(0, 0, paper.Width, paper.Height);
+            Rectangle pageBounds = PageBounds(doc.DefaultPageSettings);
 
             System.Drawing.Printing.Margins pageMargins =
                 doc.DefaultPageSettings.Margins;
