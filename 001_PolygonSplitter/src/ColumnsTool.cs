@@ -387,7 +387,7 @@ namespace PolygonSplitter
 				}
 			}
 			// Check the expected distance
-			if (MinDistance >= SearchDistance)
+			if (MinDistance >= SearchDistance * SearchDistance)
 				FoundIndex = -1;
 			return FoundIndex;
 		}
