@@ -524,8 +524,7 @@ namespace PolygonSplitter
             {
                 PointF _pt = new PointF(Pt.m_Pt.X, Pt.m_Pt.Y);
 
-                // Compares squared distances, while SearchDistance is compared below as a plain
-                // length.
+                // Compares squared distances, so SearchDistance is squared below to match.
                 double cost = RenmeZo.BasicGraphics.PointFDistanceSquare(ptIn, _pt);
                 if (cost < minDist)
                 {
@@ -544,7 +543,7 @@ namespace PolygonSplitter
 
             // For example a nearest point 2 mm away gives 4 here, which passes a 5 mm search
             // distance.
-            if (minDist < SearchDistance)
+            if (minDist < SearchDistance * SearchDistance)
             {
                 NearestCutPt = GetNearestCutPt(IndexArray, nIndex);
             }
