@@ -580,10 +580,8 @@ namespace PolygonSplitter
 			String[] Separators = {"\n"};
 			char[] SeparatorsChar = Separators[0].ToCharArray();
 			string[] SegsToken = null;
-			// The split is capped at 1000 tokens. From line 1000 on, the rest of the text stays in
-			// the last token, which then splits into more than 4 fields and is dropped, so at most
-			// 999 segments are read.
-			SegsToken = SBDesc.ToString().Split(SeparatorsChar, 1000);
+			// Every line becomes its own token, so all segments are read.
+			SegsToken = SBDesc.ToString().Split(SeparatorsChar);
 
 
 			foreach (string CSeg in SegsToken)
@@ -641,7 +639,7 @@ namespace PolygonSplitter
 			String[] Separators = {"\n"};
 			char[] SeparatorsChar = Separators[0].ToCharArray();
 			string[] CPTToken = null;
-			// The same 1000-token cap as for segments applies here, so at most 999 cut points are
+			// The split is capped at 1000 tokens here, so at most 999 cut points are
 			// read.
 			CPTToken = SBDesc.ToString().Split(SeparatorsChar, 1000);
 
