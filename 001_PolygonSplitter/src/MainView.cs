@@ -488,6 +488,14 @@ namespace PolygonSplitter
             // The smaller ratio fits both directions, and the 0.84 factor leaves a margin. For
             // example, ratios of 2.0 and 1.5 give a zoom of 1.5 * 0.84 = 1.26.
             m_ZoomValue = m_ZoomValue * min * 0.84f;            
+            if (!(m_ZoomValue >= 0.1f))
+            {
+                m_ZoomValue = 0.1f;
+            }
+            else if (m_ZoomValue > 50.0f)
+            {
+                m_ZoomValue = 50.0f;
+            }
             // NumericUpDown throws if the value is outside 0.1 to 50. Setting the value also
             // raises ValueChanged.
             tsnud_Zoom.Value = (decimal)m_ZoomValue;
@@ -502,7 +510,7 @@ namespace PolygonSplitter
             }
             else
             {
-                m_Origin.X = lftTop.X + (float)PixToMillimeter(border);
+                m_Origin.X = (float)PixToMillimeter(border) - lftTop.X;
             }
             // Puts the area's top a title-bar height above the bottom of the client area.
             m_Origin.Y = (float)PixToMillimeter(ClientSize.Height - titleBarHeight) + lftTop.Y;
