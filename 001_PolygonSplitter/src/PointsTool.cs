@@ -199,7 +199,9 @@ namespace PolygonSplitter
                 m_View.TransformPointsDevToWorld(Pt);
 
                 PointF p = Pt[0];
-                Bitmap Marker = new Bitmap(PolygonSplitter.Properties.Resources.EntryPt);
+                Bitmap Res = PolygonSplitter.Properties.Resources.EntryPt;
+                Bitmap Marker = new Bitmap(Res);
+                Res.Dispose();
                 m_View.TheDrawGrfx.DrawImage(Marker, p);
                 Marker.Dispose();
 			}
