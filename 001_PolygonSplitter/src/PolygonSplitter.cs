@@ -1180,22 +1180,24 @@ namespace PolygonSplitter
                                 {
                                     m_WD.Pt2 = SearchNearestPt(m_WD.Pt2.Value, 1000);
                                     // As in insert mode, both ends are rebound to the nearest
-                                    // point. Unlike insert mode, Pt1 and Pt2 are not compared
-                                    // again here, so if both land on the same point the Segment
-                                    // constructor throws.
+                                    // point, and Pt1 and Pt2 are compared again below before
+                                    // the Segment is built.
                                     m_WD.Pt1 = SearchNearestPt(m_WD.Pt1.Value, 1000);
                                 }
                                 Pen p = new Pen(Color.Black, 0);
                                 m_View.TheDrawGrfx.DrawLine(p, m_WD.Pt1.Value, m_WD.Pt2.Value);
-                                Segment S = new Segment(m_WD.Pt1.Value, m_WD.Pt2.Value);
-                                if (m_ExtendSegment == true)
-                                    S.ExtendSegment(0.5F);
-                                // The replacement is added before the dragged segment is removed.
-                                // m_WD.S is a reference, so Remove deletes that exact instance and
-                                // not an equal-looking one.
-                                m_Segments.Add(S);
-                                m_Segments.Remove(m_WD.S);
-                                m_IsChanged = true;
+                                if (m_WD.Pt1 != m_WD.Pt2)
+                                {
+                                    Segment S = new Segment(m_WD.Pt1.Value, m_WD.Pt2.Value);
+                                    if (m_ExtendSegment == true)
+                                        S.ExtendSegment(0.5F);
+                                    // The replacement is added before the dragged segment is removed.
+                                    // m_WD.S is a reference, so Remove deletes that exact instance and
+                                    // not an equal-looking one.
+                                    m_Segments.Add(S);
+                                    m_Segments.Remove(m_WD.S);
+                                    m_IsChanged = true;
+                                }
                                 m_View.Invalidate();
                                 p.Dispose();
                             }
