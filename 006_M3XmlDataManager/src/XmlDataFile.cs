@@ -739,6 +739,7 @@ namespace M3XmlDataManager
 							}
 
 						}
+						if (!m_bResult) break;
 					}
 				}
 				
