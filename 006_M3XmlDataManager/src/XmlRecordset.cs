@@ -283,10 +283,10 @@ namespace M3XmlDataManager
                         attributeName = attributePair.Name;
                         attributeValue = attributePair.Value;
 
-                        // A record that lacks one of the listed attributes makes the indexer
-                        // return null, which throws and ends the whole search as a failure instead
-                        // of skipping that record.
-                        bResult = String.Compare(record.Node.Attributes[attributeName].Value, attributeValue, true) == 0;
+                        // A record that lacks one of the listed attributes does not match, and the
+                        // search goes on with the next record.
+                        XmlAttribute recordAttribute = record.Node.Attributes[attributeName];
+                        bResult = recordAttribute != null && String.Compare(recordAttribute.Value, attributeValue, true) == 0;
 
                         if (!bResult)
                         {
