@@ -246,6 +246,7 @@ namespace M3CustomControls
         {
             // Swallows key presses so the value can only change through the colour picker.
             e.Handled = true;
+            e.SuppressKeyPress = true;
         }
 
         /// <summary>
