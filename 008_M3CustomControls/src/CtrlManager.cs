@@ -158,7 +158,7 @@ namespace M3CustomControls
                     currentControl = GetControlByTabIndex(controlsContainer, i);
                 }
 
-                if (currentControl.Visible)
+                if (currentControl != null && currentControl.Visible)
                 {
                     // The container ends two control heights below the bottom of the last visible
                     // control.
