@@ -132,7 +132,8 @@ namespace M3CustomControls
 						case ".jpg":
 						case ".gif":
 							enFileStream = new FileStream(m_FilePath, FileMode.Open);
-							enFileImage = Image.FromStream(enFileStream);
+							using (Image enStreamImage = Image.FromStream(enFileStream))
+								enFileImage = new Bitmap(enStreamImage);
 							enFileStream.Close();
 							if (newSize.Equals(new Size(0, 0)))
 							{
@@ -156,7 +157,8 @@ namespace M3CustomControls
 							if (enMethodResult != 2)
 								break;
 							enFileStream = new FileStream(enFinalString, FileMode.Open);
-							m_FileImage = Image.FromStream(enFileStream);
+							using (Image enStreamImage = Image.FromStream(enFileStream))
+								m_FileImage = new Bitmap(enStreamImage);
 							enFileStream.Close();
 							File.Delete(enFinalString);
 							break;
@@ -250,7 +252,8 @@ namespace M3CustomControls
 						case ".jpg":
 						case ".gif":
 							lcStream = new FileStream(filePath, FileMode.Open);
-							lcReturn = Image.FromStream(lcStream);
+							using (Image lcStreamImage = Image.FromStream(lcStream))
+								lcReturn = new Bitmap(lcStreamImage);
 							lcStream.Close();
 							// A zero size keeps the original dimensions.
 							if (!imageSize.Equals(new Size(0, 0)))
