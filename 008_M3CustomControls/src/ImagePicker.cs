@@ -281,10 +281,10 @@ namespace M3CustomControls
 
                 ImagePathChanged(null, null);
             }
-            else if (SelectedIndexChanged != null)
+            else
             {
                 this.SelectedIndex = selectedIndexValue;
-                SelectedIndexChanged(null, null);
+                if (SelectedIndexChanged != null) SelectedIndexChanged(null, null);
             }
         }
 
