@@ -671,16 +671,25 @@ namespace M3CustomControls
 
                 /* Binding
                  */
+                m_DataGridView.Paint -= dataGridView_Paint;
                 m_DataGridView.Paint += dataGridView_Paint;
-                // These handlers are added on each call to this method.
+                // These handlers are removed first on each call, so each stays attached once.
+                m_DataGridView.CellFormatting -= dataGridView_CellFormatting;
                 m_DataGridView.CellFormatting += dataGridView_CellFormatting;
+                m_DataGridView.CellLeave -= dataGridView_CellLeave;
                 m_DataGridView.CellLeave += dataGridView_CellLeave;
+                m_DataGridView.CellEnter -= dataGridView_CellEnter;
                 m_DataGridView.CellEnter += dataGridView_CellEnter;
+                m_DataGridView.CellPainting -= dataGridView_CellPainting;
                 m_DataGridView.CellPainting += dataGridView_CellPainting;
+                m_DataGridView.CellMouseDown -= dataGridView_CellMouseDown;
                 m_DataGridView.CellMouseDown += dataGridView_CellMouseDown;
                 
+                m_DataGridView.CellMouseEnter -= dataGridView_CellMouseEnter;
                 m_DataGridView.CellMouseEnter += dataGridView_CellMouseEnter;
+                m_DataGridView.CellMouseLeave -= dataGridView_CellMouseLeave;
                 m_DataGridView.CellMouseLeave += dataGridView_CellMouseLeave;
+                m_DataGridView.CellMouseMove -= dataGridView_CellMouseMove;
                 m_DataGridView.CellMouseMove += dataGridView_CellMouseMove;
             }
             catch (Exception)
