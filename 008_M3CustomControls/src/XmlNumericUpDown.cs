@@ -630,15 +630,11 @@ namespace M3CustomControls
 
             decimal fieldValue = 0;
 
-            // The flag enters here still set from the last key; this check runs only when it is
-            // still true.
+            // The text shown is always checked here, whatever the last key left in the flag.
+            this.m_IsKeyPressEnabled = decimal.TryParse(selectedField, out fieldValue);
             if (this.m_IsKeyPressEnabled == true)
             {
-                this.m_IsKeyPressEnabled = decimal.TryParse(selectedField, out fieldValue);
-                if (this.m_IsKeyPressEnabled == true)
-                {
-                    this.m_IsKeyPressEnabled = (fieldValue >= this.Minimum && fieldValue <= this.Maximum);
-                }
+                this.m_IsKeyPressEnabled = (fieldValue >= this.Minimum && fieldValue <= this.Maximum);
             }
 
             if (this.m_IsKeyPressEnabled == true)
