@@ -109,6 +109,7 @@ namespace M3CustomControls
                     isVisible = data.IsVisible;
                     isNull = data.IsNull;
                     isUsed = data.IsUsed;
+                    m_IsNullValue = isNull;
 
                     // Set control current values
                     if (isNull || (!isUsed))
@@ -133,6 +134,7 @@ namespace M3CustomControls
                     isVisible = data.IsVisible;
                     isNull = data.IsNull;
                     isUsed = data.IsUsed;
+                    m_IsNullValue = isNull;
 
                     // Set control current values
                     if (isNull || (!isUsed))
@@ -157,6 +159,7 @@ namespace M3CustomControls
                     isVisible = data.IsVisible;
                     isNull = data.IsNull;
                     isUsed = data.IsUsed;
+                    m_IsNullValue = isNull;
 
                     // Set control current values
                     if (isNull || (!isUsed))
