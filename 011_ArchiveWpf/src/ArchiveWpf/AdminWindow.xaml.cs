@@ -646,13 +646,23 @@ namespace ArchiveWpf
 
 				#region SMO
 
-				ServerConnection conn = new ServerConnection(
-						_SvrCredentialsList.GetCurrentServerName(),
-						_SvrCredentialsList.GetCurrentLoginId(),
-						_SvrCredentialsList.GetCurrentPassword());
+				Server svr = null;
+				Database dbSql = null;
+				try
+				{
+					ServerConnection conn = new ServerConnection(
+							_SvrCredentialsList.GetCurrentServerName(),
+							_SvrCredentialsList.GetCurrentLoginId(),
+							_SvrCredentialsList.GetCurrentPassword());
 
-				Server svr = new Server(conn);
-				Database dbSql = svr.Databases[_SvrCredentialsList.GetCurrentDatabaseName()];
+					svr = new Server(conn);
+					dbSql = svr.Databases[_SvrCredentialsList.GetCurrentDatabaseName()];
+				}
+				catch (Exception ex)
+				{
+					dbSql = null;
+					System.Windows.MessageBox.Show(ex.Message);
+				}
 
 				IsCorrect = dbSql != null;
 				if (IsCorrect)
@@ -3222,7 +3232,7 @@ namespace ArchiveWpf
 				{
 					string connString = currServer.GetConnectionString();
 					MySqlConnection myConn = new MySqlConnection(connString);
-					MySqlCommand myCmd = new MySqlCommand("GRANT ALL PRIVILEGES ON *.* TO '" + EscapeMySqlString(updLoginId) + "';", myConn);
+					MySqlCommand myCmd = new MySqlCommand("GRANT ALL PRIVILEGES ON *.* TO '" + EscapeMySqlString(updLoginId) + "'@'" + EscapeMySqlString(currServer.ServerName) + "';", myConn);
 					try
 					{
 						myConn.Open();
@@ -3535,7 +3545,7 @@ namespace ArchiveWpf
 					{
 						try
 						{
-							MySqlDataAdapter myAdapter = new MySqlDataAdapter("SELECT name, is_disabled FROM sys.server_principals WHERE default_database_name = @DatabaseName ORDER BY name;", myConn);
+							MySqlDataAdapter myAdapter = new MySqlDataAdapter("SELECT DISTINCT User AS name, IF(Select_priv = 'Y', 'False', 'True') AS is_disabled FROM mysql.db WHERE Db = @DatabaseName ORDER BY name;", myConn);
 							myAdapter.SelectCommand.Parameters.AddWithValue("@DatabaseName", currServer.GetCurrentDatabaseInfo().DatabaseName ?? string.Empty);
 							myAdapter.Fill(dSet);
 						}
