@@ -219,7 +219,7 @@ namespace ArchiveWpf
             var excecuteCondition = false;
 
             // A stop request or an index past the end of the list ends the call with the cursor
-            // reset. This path does not raise the completed count.
+            // reset. This path still raises the completed count.
             if (_IsStoppedBrowserThumbsListThread)
             {
                 excecuteCondition = true;
@@ -232,6 +232,15 @@ namespace ArchiveWpf
             if (excecuteCondition)
             {
                 this.Cursor = null;
+
+                _ThumbsListState.LoadCompletedThumbsCount++;
+                if (_ThumbsListState.LoadCompletedThumbsCount == _ThumbsListState.LoadInvokedThumbsCount)
+                {
+                    if (dh != null)
+                    {
+                        ArchivePage_FinishedLoadThumbsEvent();
+                    }
+                }
 
                 return;
             }
@@ -620,7 +629,7 @@ namespace ArchiveWpf
                                         string.Compare(fileMd.Notes, newNotes) != 0;
                                     if (notesChanged)
                                     {
-                                        fileMd.Notes = browserFile.Notes;
+                                        fileMd.Notes = newNotes;
                                     }
 
                                     try
@@ -730,7 +739,7 @@ namespace ArchiveWpf
                                         string.Compare(fileMd.Notes, newNotes) != 0;
                                     if (notesChanged)
                                     {
-                                        fileMd.Notes = browserFile.Notes;
+                                        fileMd.Notes = newNotes;
                                     }
 
                                     try
