@@ -791,9 +791,8 @@ namespace ArchiveWpf
             });
             if (foundItem != null)
             {
-                // This assigns only to the local variable, so the item stored in the list stays as
-                // it was.
-                foundItem = new SqlServerBrowserFile(browserFile);
+                // This replaces the item stored in the list with a copy of the changed file.
+                _SqlServerBrowserFilesList[_SqlServerBrowserFilesList.IndexOf(foundItem)] = new SqlServerBrowserFile(browserFile);
                 InitializeToolbarButtons();
             }        
         }
@@ -807,7 +806,7 @@ namespace ArchiveWpf
 
             if (foundItem != null)
             {
-                foundItem = new MySqlBrowserFile(browserFile);
+                _MySqlBrowserFilesList[_MySqlBrowserFilesList.IndexOf(foundItem)] = new MySqlBrowserFile(browserFile);
                 InitializeToolbarButtons();
             }
         }
