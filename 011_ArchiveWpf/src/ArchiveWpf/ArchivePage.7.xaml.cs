@@ -80,10 +80,11 @@ namespace ArchiveWpf
 				// Disabled the specific filters from Save
 				if (_OpenDialogMode == OPEN_DIALOG_MODE.OPEN) {
 					// In open-dialog mode, only extensions that the opening program asked for stay
-					// visible. Every other row is unchecked, disabled and collapsed.
+					// visible. Every other row is unchecked, disabled and collapsed; the last row has no
+					// extension text box and is left as it is.
 					filtersFromOpenWindow = CreateFiltersOpenWindow();
 
-					for (int j = 0; j < lstFilters.Items.Count; j++) {		                        
+					for (int j = 0; j < lstFilters.Items.Count - 1; j++) {		                        
 						
 						System.Windows.Controls.CheckBox chk = GetFilterCheckBoxInFiltersListBox(lstFilters, j);
 						System.Windows.Controls.TextBox txtExtension = GetExtensionTextBoxInFiltersListBox(lstFilters, j);
