@@ -451,7 +451,7 @@ namespace ArchiveWpf
             // zero file count with files already processed gives infinity, and the bar is then
             // filled.
             double tempProgressBarValue = ((double)processedFilesCount / (double)filesToCheckCount);
-            if (Double.IsInfinity(tempProgressBarValue))
+            if (Double.IsInfinity(tempProgressBarValue) || Double.IsNaN(tempProgressBarValue))
             {
                 pbStatus.Value = pbStatus.Maximum;
             }
@@ -505,7 +505,7 @@ namespace ArchiveWpf
             // This uses the same fraction as in the rebuild case. For example, 50 of 200 files
             // gives 0.25 of Maximum, and a zero total with files already processed fills the bar.
             double tempProgressBarValue = ((double)processedFilesCount / (double)filesToCheckCount);
-            if (Double.IsInfinity(tempProgressBarValue))
+            if (Double.IsInfinity(tempProgressBarValue) || Double.IsNaN(tempProgressBarValue))
             {
                 pbStatus.Value = pbStatus.Maximum;
             }
