@@ -103,13 +103,13 @@ namespace ArchiveWpf
                                     {
                                         firstSelectedBrowserFile = (from selriRaFile in sqlServerRequestArchive.SelriRaFiles
                                                                     where selriRaFile.FileID == firstSelectedFileID
-                                                                    select TConverter.ChangeType<T>(selriRaFile.FileName)).First<T>();
+                                                                    select selriRaFile.FileName).AsEnumerable().Select(v => TConverter.ChangeType<T>(v)).First<T>();
                                     }
                                     else if (propName == "FilePath")
                                     {
                                         firstSelectedBrowserFile = (from selriRaFile in sqlServerRequestArchive.SelriRaFiles
                                                                     where selriRaFile.FileID == firstSelectedFileID
-                                                                    select TConverter.ChangeType<T>(selriRaFile.FilePath)).First<T>();
+                                                                    select selriRaFile.FilePath).AsEnumerable().Select(v => TConverter.ChangeType<T>(v)).First<T>();
                                     }
                                     else if (propName == "RealFilePath")
                                     {
@@ -120,14 +120,14 @@ namespace ArchiveWpf
                                         // "D:\Archive\a\b.dst".
                                         firstSelectedBrowserFile = (from selriRaFile in sqlServerRequestArchive.SelriRaFiles
                                                                     where selriRaFile.FileID == firstSelectedFileID
-                                                                    select TConverter.ChangeType<T>(databaseRealRootPath + selriRaFile.FilePath)).First<T>();
+                                                                    select selriRaFile.FilePath).AsEnumerable().Select(v => TConverter.ChangeType<T>(databaseRealRootPath + v)).First<T>();
 
                                     }
                                     else if (propName == "IsLocked")
                                     {
                                         firstSelectedBrowserFile = (from selriRaFile in sqlServerRequestArchive.SelriRaFiles
                                                                     where selriRaFile.FileID == firstSelectedFileID
-                                                                    select TConverter.ChangeType<T>(selriRaFile.IsLocked)).First<T>();
+                                                                    select selriRaFile.IsLocked).AsEnumerable().Select(v => TConverter.ChangeType<T>(v)).First<T>();
                                     }
                                     else if (propName == "SizeXY")
                                     {
@@ -136,7 +136,7 @@ namespace ArchiveWpf
                                         // TConverter, so T must be a type that converter accepts.
                                         firstSelectedBrowserFile = (from selriRaFile in sqlServerRequestArchive.SelriRaFiles
                                                                     where selriRaFile.FileID == firstSelectedFileID
-                                                                    select TConverterNullableSizeF.ChangeType<T>(new NullableSizeF(selriRaFile.SizeX, selriRaFile.SizeY))).First<T>();
+                                                                    select new { selriRaFile.SizeX, selriRaFile.SizeY }).AsEnumerable().Select(s => TConverterNullableSizeF.ChangeType<T>(new NullableSizeF(s.SizeX, s.SizeY))).First<T>();
                                     }
                                     else if (propName == "StitchCount")
                                     {
@@ -147,13 +147,13 @@ namespace ArchiveWpf
                                         // First() throws and the catch returns default(T).
                                         firstSelectedBrowserFile = (from embroideryProperty in sqlServerRequestArchive.EmbroideryProperties
                                                                     where embroideryProperty.EmbroideryID == firstSelectedFileID
-                                                                    select TConverter.ChangeType<T>(embroideryProperty == null ? null : embroideryProperty.StitchCount)).First<T>();
+                                                                    select embroideryProperty).AsEnumerable().Select(p => TConverter.ChangeType<T>(p == null ? null : p.StitchCount)).First<T>();
                                     }
                                     else if (propName == "ColorCount")
                                     {
                                         firstSelectedBrowserFile = (from embroideryProperty in sqlServerRequestArchive.EmbroideryProperties
                                                                     where embroideryProperty.EmbroideryID == firstSelectedFileID
-                                                                    select TConverter.ChangeType<T>(embroideryProperty == null ? null : embroideryProperty.ColorCount)).First<T>();
+                                                                    select embroideryProperty).AsEnumerable().Select(p => TConverter.ChangeType<T>(p == null ? null : p.ColorCount)).First<T>();
                                     }
                                     else
                                     {
@@ -162,7 +162,7 @@ namespace ArchiveWpf
                                         // stored path.
                                         firstSelectedBrowserFile = (from selriRaFile in sqlServerRequestArchive.SelriRaFiles
                                                                     where selriRaFile.FileID == firstSelectedFileID
-                                                                    select TConverter.ChangeType<T>(selriRaFile.FilePath)).First<T>();
+                                                                    select selriRaFile.FilePath).AsEnumerable().Select(v => TConverter.ChangeType<T>(v)).First<T>();
                                     }
                                 }
                                 else
@@ -292,13 +292,13 @@ namespace ArchiveWpf
                                 {
                                     firstSelectedBrowserFile = (from selriRaFile in mySqlRequestArchive.selrirafiles
                                                                 where selriRaFile.FileID == firstSelectedFileID
-                                                                select TConverter.ChangeType<T>(selriRaFile.FileName)).First<T>();
+                                                                select selriRaFile.FileName).AsEnumerable().Select(v => TConverter.ChangeType<T>(v)).First<T>();
                                 }
                                 else if (propName == "FilePath")
                                 {
                                     firstSelectedBrowserFile = (from selriRaFile in mySqlRequestArchive.selrirafiles
                                                                 where selriRaFile.FileID == firstSelectedFileID
-                                                                select TConverter.ChangeType<T>(selriRaFile.FilePath)).First<T>();
+                                                                select selriRaFile.FilePath).AsEnumerable().Select(v => TConverter.ChangeType<T>(v)).First<T>();
                                 }
                                 else if (propName == "RealFilePath")
                                 {
@@ -306,19 +306,19 @@ namespace ArchiveWpf
                                     // from the stored root or from FilePath.
                                     firstSelectedBrowserFile = (from selriRaFile in mySqlRequestArchive.selrirafiles
                                                                 where selriRaFile.FileID == firstSelectedFileID
-                                                                select TConverter.ChangeType<T>(databaseRealRootPath + selriRaFile.FilePath)).First<T>();
+                                                                select selriRaFile.FilePath).AsEnumerable().Select(v => TConverter.ChangeType<T>(databaseRealRootPath + v)).First<T>();
                                 }
                                 else if (propName == "IsLocked")
                                 {
                                     firstSelectedBrowserFile = (from selriRaFile in mySqlRequestArchive.selrirafiles
                                                                 where selriRaFile.FileID == firstSelectedFileID
-                                                                select TConverter.ChangeType<T>(selriRaFile.IsLocked)).First<T>();
+                                                                select selriRaFile.IsLocked).AsEnumerable().Select(v => TConverter.ChangeType<T>(v)).First<T>();
                                 }
                                 else if (propName == "SizeXY")
                                 {
                                     firstSelectedBrowserFile = (from selriRaFile in mySqlRequestArchive.selrirafiles
                                                                 where selriRaFile.FileID == firstSelectedFileID
-                                                                select TConverterNullableSizeF.ChangeType<T>(new NullableSizeF(selriRaFile.SizeX, selriRaFile.SizeY))).First<T>();
+                                                                select new { selriRaFile.SizeX, selriRaFile.SizeY }).AsEnumerable().Select(s => TConverterNullableSizeF.ChangeType<T>(new NullableSizeF(s.SizeX, s.SizeY))).First<T>();
                                 }
                                 else if (propName == "StitchCount")
                                 {
@@ -327,13 +327,13 @@ namespace ArchiveWpf
                                     // model.
                                     firstSelectedBrowserFile = (from embroideryProperty in mySqlRequestArchive.embroideryproperties
                                                                 where embroideryProperty.EmbroideryID == firstSelectedFileID
-                                                                select TConverter.ChangeType<T>(embroideryProperty == null ? null : embroideryProperty.StitchCount)).First<T>();
+                                                                select embroideryProperty).AsEnumerable().Select(p => TConverter.ChangeType<T>(p == null ? null : p.StitchCount)).First<T>();
                                 }
                                 else if (propName == "ColorCount")
                                 {
                                     firstSelectedBrowserFile = (from embroideryProperty in mySqlRequestArchive.embroideryproperties
                                                                 where embroideryProperty.EmbroideryID == firstSelectedFileID
-                                                                select TConverter.ChangeType<T>(embroideryProperty == null ? null : embroideryProperty.ColorCount)).First<T>();
+                                                                select embroideryProperty).AsEnumerable().Select(p => TConverter.ChangeType<T>(p == null ? null : p.ColorCount)).First<T>();
                                 }
                                 else
                                 {
@@ -341,7 +341,7 @@ namespace ArchiveWpf
                                     // Server fallback.
                                     firstSelectedBrowserFile = (from selriRaFile in mySqlRequestArchive.selrirafiles
                                                                 where selriRaFile.FileID == firstSelectedFileID
-                                                                select TConverter.ChangeType<T>(selriRaFile.FilePath)).First<T>();
+                                                                select selriRaFile.FilePath).AsEnumerable().Select(v => TConverter.ChangeType<T>(v)).First<T>();
                                 }
                             }
                             else
