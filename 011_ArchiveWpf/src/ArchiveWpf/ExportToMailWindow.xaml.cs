@@ -1906,9 +1906,9 @@ namespace ArchiveWpf
             bool useColor = false;
 
             bool usedThread = false;
-            // This runs even when the report failed to load. It relies on pEmbrReqBrowse being
-            // set, which happens only in the branch above.
-            string UsedThreads = pEmbrReqBrowse.GetUsedThreads(filePath, ref usedThread);
+            // The threads are read only when pEmbrReqBrowse was set in the branch above;
+            // otherwise the list is empty.
+            string UsedThreads = isCorrect ? pEmbrReqBrowse.GetUsedThreads(filePath, ref usedThread) : string.Empty;
             // The thread list is a comma-terminated string of names. When it is non-empty, the
             // whole Colors source is removed and rebuilt below, after its "active" flag has been
             // remembered. When it is empty, only the old records are removed.
@@ -2047,12 +2047,12 @@ namespace ArchiveWpf
                     int index = 0;
                     while (str.Length > 0)
                     {
-                        if (!skipDiv)
+                        if (!skipDiv || index == 0)
                         {
                             // Index 0 always creates Colors. The first index that is a multiple of
                             // divValue creates Colors1 and clears createFirst, so no third source
                             // is ever made.
-                            if ((index % divValue == 0) && createFirst != false || index == 0)
+                            if (index == 0 || (index % divValue == 0) && createFirst != false)
                             {
                                 if (index == 0)
                                 {
