@@ -234,6 +234,7 @@ namespace ArchiveWpf
             if (_IsOnlyLogin)
             {
                 _IsOnlyLogin = false;
+                LoadServersListFromProperties();
                 SetControlsProperties();
             }
             else
