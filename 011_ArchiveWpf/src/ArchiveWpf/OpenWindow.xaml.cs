@@ -438,11 +438,11 @@ namespace ArchiveWpf
         {
         }
 
-        public OtherFiltersCollection this[int index]
+        public OtherFilter this[int index]
         {
             get
             {
-                return (OtherFiltersCollection)(this.List[index]);
+                return (OtherFilter)(this.List[index]);
             }
             set
             {
