@@ -220,9 +220,8 @@ namespace ArchiveWpf
             _ThumbnailImageWidth = thumbnailImageWidth;
             _ThumbnailImageHeight = thumbnailImageHeight;
 
-            // Calls the (bool isGenericThumbnail, bool) overload, so isForcedThumbnailCreation
-            // arrives as isGenericThumbnail and forced creation is left false.
-            return LoadInfoFromFile(isForcedThumbnailCreation);
+            // Calls the (bool isGenericThumbnail, bool) overload with a non-generic thumbnail.
+            return LoadInfoFromFile(false, isForcedThumbnailCreation);
         }
 
         public bool LoadInfoFromFile(string realFilePath, int thumbnailImageWidth, int thumbnailImageHeight, bool isForcedThumbnailCreation = false)
@@ -230,9 +229,8 @@ namespace ArchiveWpf
             _ThumbnailImageWidth = thumbnailImageWidth;
             _ThumbnailImageHeight = thumbnailImageHeight;
 
-            // The forced flag is passed in the isGenericThumbnail position, and false in the
-            // forced position.
-            return LoadInfoFromFile(realFilePath, isForcedThumbnailCreation, false);
+            // The thumbnail is not generic, and the forced flag is passed in the forced position.
+            return LoadInfoFromFile(realFilePath, false, isForcedThumbnailCreation);
         }
 
         // GetThumbnailImage -- dato il codice il programma restituisce l'anteprima sotto forma d'immagine in formato (BitmapImage)
@@ -454,9 +452,11 @@ namespace ArchiveWpf
         public bool ExportLaserMachine(string FilePath)
         {
             // The flag is set for the whole export, including the modal dialog, and cleared at the
-            // end on every normal return path.
+            // end on every return path.
             ArchivePage._BlckThread = true;
             bool isOk = false;
+            try
+            {
             if (SelriRaFileReq != null)
             {
                 int pos = FilePath.LastIndexOf('.');
@@ -486,7 +486,11 @@ namespace ArchiveWpf
                 }
             }
 
-            ArchivePage._BlckThread = false;
+            }
+            finally
+            {
+                ArchivePage._BlckThread = false;
+            }
             return isOk;
         }
         #endregion
