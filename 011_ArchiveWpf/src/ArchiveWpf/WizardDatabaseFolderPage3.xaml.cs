@@ -210,8 +210,7 @@ namespace ArchiveWpf
             try
             {
                 // create the new share with the name and local path given as parameters to the function
-                NTAccount accountName = new NTAccount("Everyone");
-                SecurityIdentifier sid = (SecurityIdentifier)accountName.Translate(typeof(SecurityIdentifier));
+                SecurityIdentifier sid = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
                 byte[] sidArray = new byte[sid.BinaryLength]; sid.GetBinaryForm(sidArray, 0);
 
                 ManagementObject userName = new ManagementClass(new ManagementPath("Win32_Trustee"), null);
@@ -252,7 +251,7 @@ namespace ArchiveWpf
                     DirectorySecurity localFolderDirectorySecurity = Directory.GetAccessControl(@localFolderPath,
                         AccessControlSections.All);
 
-                    localFolderDirectorySecurity.AddAccessRule(new FileSystemAccessRule("Everyone",
+                    localFolderDirectorySecurity.AddAccessRule(new FileSystemAccessRule(sid,
                         FileSystemRights.FullControl, (InheritanceFlags.ObjectInherit | InheritanceFlags.ContainerInherit),
                         PropagationFlags.None, AccessControlType.Allow));
 
