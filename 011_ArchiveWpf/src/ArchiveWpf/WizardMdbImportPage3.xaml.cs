@@ -250,13 +250,13 @@ namespace ArchiveWpf
             try
             {
                 // Create the trustee for Everyone
-                NTAccount everyoneAccount = new NTAccount( "Everyone" );
-                SecurityIdentifier everyoneSID = (SecurityIdentifier) everyoneAccount.Translate( typeof( SecurityIdentifier ) );
+                SecurityIdentifier everyoneSID = new SecurityIdentifier( WellKnownSidType.WorldSid, null );
+                NTAccount everyoneAccount = (NTAccount) everyoneSID.Translate( typeof( NTAccount ) );
                 byte[] binaryForm = new byte[everyoneSID.BinaryLength];
                 everyoneSID.GetBinaryForm( binaryForm, 0 );
 
                 ManagementObject managementTrustee = new ManagementClass( new ManagementPath( "Win32_Trustee" ), null );
-                managementTrustee["Name"] = "Everyone";
+                managementTrustee["Name"] = everyoneAccount.Value;
                 managementTrustee["SID"] = binaryForm;
 
                 // Create an ACE for Everyone with total control (FullControl)
@@ -292,7 +292,7 @@ namespace ArchiveWpf
                     //  Assign permissions in the disk.
                     DirectorySecurity directorySecurity = System.IO.Directory.GetAccessControl( localFolderPath,
                         AccessControlSections.All );
-                    directorySecurity.AddAccessRule( new FileSystemAccessRule( "Everyone", FileSystemRights.FullControl,
+                    directorySecurity.AddAccessRule( new FileSystemAccessRule( everyoneSID, FileSystemRights.FullControl,
                         InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit,
                         PropagationFlags.None, AccessControlType.Allow ) );
                     System.IO.Directory.SetAccessControl( localFolderPath, directorySecurity );
