@@ -25,6 +25,7 @@ namespace Archive_SelriRa
         private List<IpAddressRange> _IpAddressRangesList;
         private List<Thread> _IpAddressRangesThreadsList;
         private bool _IsThreadsStopped;
+        private readonly object _IpAddressRangesLock = new object();
 
         public int IpAddressRangesCompletedCount
         {
@@ -102,10 +103,10 @@ namespace Archive_SelriRa
             _IpAddressRangesCompletedCount = 0;
             // 255 addresses in blocks of 4 gives 64 ranges. The last block covers .253 to .255.
             _IpAddressRangesTotalCount = (int)Math.Ceiling((double)255 / IP_RANGE);
-            _IsRunning = true;
             _IsFullChecked = false;
             // Stops any earlier scan first, so old threads cannot report into the new lists.
             KillThreads();
+            _IsRunning = true;
             _IsThreadsStopped = false;
             _IpAddressRangesThreadsList = new List<Thread>();
             _IpAddressRangesList = new List<IpAddressRange>();
@@ -134,14 +135,20 @@ namespace Archive_SelriRa
                         }
                         IpAddressRange ipRange = new IpAddressRange(strIpPrefix, startIp4, IP_RANGE);
                         ipRange.NotifyCheckCompleted += new IpAddressRange.NotifyCheckCompletedHandler(IpRange_NotifyCheckCompleted);
-                        _IpAddressRangesList.Add(ipRange);
+                        lock (_IpAddressRangesLock)
+                        {
+                            _IpAddressRangesList.Add(ipRange);
+                        }
                         if (_IsThreadsStopped)
                         {
                             bOk = false;
                             break;
                         }
                         Thread newThread = new Thread(ipRange.CheckIpRange);
-                        _IpAddressRangesThreadsList.Add(newThread);
+                        lock (_IpAddressRangesLock)
+                        {
+                            _IpAddressRangesThreadsList.Add(newThread);
+                        }
                         newThread.Start();
                     }
                 }
@@ -159,22 +166,32 @@ namespace Archive_SelriRa
         public void KillThreads()
         {
             _IsThreadsStopped = true;
-            if (_IpAddressRangesList != null)
+            // A stop from another thread can come while the start loop still adds to both lists,
+            // so they are read under the lock and the threads are stopped from a copy.
+            Thread[] rangeThreads = null;
+            lock (_IpAddressRangesLock)
             {
-                foreach (IpAddressRange ipRange in _IpAddressRangesList)
+                if (_IpAddressRangesList != null)
                 {
-                    ipRange.KillThread();
+                    foreach (IpAddressRange ipRange in _IpAddressRangesList)
+                    {
+                        ipRange.KillThread();
+                    }
+                }
+                if (_IpAddressRangesThreadsList != null)
+                {
+                    rangeThreads = _IpAddressRangesThreadsList.ToArray();
                 }
             }
-            if (_IpAddressRangesThreadsList != null)
+            if (rangeThreads != null)
             {
-                foreach (Thread rangeThread in _IpAddressRangesThreadsList)
+                foreach (Thread rangeThread in rangeThreads)
                 {
                     // Abort is requested first and the wait follows, so both stop signals reach
                     // every thread before blocking.
                     rangeThread.Abort();
                 }
-                foreach (Thread rangeThread in _IpAddressRangesThreadsList)
+                foreach (Thread rangeThread in rangeThreads)
                 {
                     // Spins until each thread ends. This blocks the calling thread for as long as
                     // a ping or DNS call takes to unwind.
@@ -188,7 +205,10 @@ namespace Archive_SelriRa
         {
             // Runs on the worker thread that finished. Completion is recounted from the list
             // rather than incremented.
-            _IpAddressRangesCompletedCount = (from item in _IpAddressRangesList where (item.IsCheckComplete == true) select item).Count();
+            lock (_IpAddressRangesLock)
+            {
+                _IpAddressRangesCompletedCount = (from item in _IpAddressRangesList where (item.IsCheckComplete == true) select item).Count();
+            }
             bool IsCompleted = (_IpAddressRangesCompletedCount == _IpAddressRangesTotalCount);
             if (IsCompleted)
             {
