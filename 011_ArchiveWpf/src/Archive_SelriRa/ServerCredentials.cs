@@ -460,7 +460,9 @@ namespace Archive_SelriRa
 
                 if(resultValue)
                 {
-                    dbInfo = dbInfoRes;
+                    dbInfo.LocalPath = dbInfoRes.LocalPath;
+                    dbInfo.PcName = dbInfoRes.PcName;
+                    dbInfo.RemotePath = dbInfoRes.RemotePath;
                 }
             }
 
