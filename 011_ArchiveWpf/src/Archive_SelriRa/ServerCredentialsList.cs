@@ -296,10 +296,11 @@ namespace Archive_SelriRa
 
                         try
                         {
-                            if (!string.IsNullOrEmpty(row["ServerName"].ToString()) &&
-                                !string.IsNullOrEmpty(row["InstanceName"].ToString()))
+                            if (!string.IsNullOrEmpty(row["ServerName"].ToString()))
                             {
-                                string tmpServerName = row["ServerName"].ToString() + "\\" + row["InstanceName"].ToString();
+                                string tmpServerName = string.IsNullOrEmpty(row["InstanceName"].ToString())
+                                    ? row["ServerName"].ToString()
+                                    : row["ServerName"].ToString() + "\\" + row["InstanceName"].ToString();
 
                                 bool foundServerInList = false;
                                 foreach (ServerCredentials serverCredentials in this._ServerList)
