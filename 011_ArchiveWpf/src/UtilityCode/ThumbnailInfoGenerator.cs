@@ -560,10 +560,9 @@ namespace UtilityCode
                                     else
                                     {
 
-                                        // A fresh properties object replaces the record's one for
-                                        // every property field, so loading one field drops the
-                                        // others that were held before.
-                                        ArchiveWpf.SqlServer.EmbroideryProperties ep = new ArchiveWpf.SqlServer.EmbroideryProperties();
+                                        // The record's existing properties object is reused when
+                                        // present, so loading one field keeps the others.
+                                        ArchiveWpf.SqlServer.EmbroideryProperties ep = selriRaFile.EmbroideryProperties ?? new ArchiveWpf.SqlServer.EmbroideryProperties();
                                         ep.EmbroideryID = (int)selriRaFile.FileID;
 
                                         if (fieldName == "StitchCount")
@@ -913,10 +912,9 @@ namespace UtilityCode
         public bool CreateThumbnailImage(bool TrueView, bool Background, out string thumbnailImageFilePath)
         {
             bool f1 = true;
-            // The cache path is always built with the stretched and beveled flags off, so
-            // stretched or beveled thumbnails share one file name with plain ones of the same
-            // size.
-            thumbnailImageFilePath = GetUniqueThumbImageFilePath(_FilePath,_ThumbnailImageWidth,_ThumbnailImageHeight, false, false);
+            // The cache path is built with the current stretched and beveled flags, so each
+            // style variant gets its own file name.
+            thumbnailImageFilePath = GetUniqueThumbImageFilePath(_FilePath,_ThumbnailImageWidth,_ThumbnailImageHeight, _IsStretchedThumbnailImage, _IsBeveledThumbnailImage);
             
             string s = Path.GetExtension(_FilePath).ToLower();
             Bitmap bmp;
