@@ -2617,6 +2617,8 @@ namespace WpfControls
                     MessageBox.Show("SaveReport - error SelriRaReq");
                 }
             }
+            if (!ok)
+            { return; }
 
             string realFilePath = string.Empty;
             if (_SqlServerBrowserFile != null)
@@ -3414,7 +3416,7 @@ namespace WpfControls
                         foreach (EmbOperation_Managed eOpt in ops)
                         {
                             string path;
-                            if ((!operationlistmulti) && (((count - 1) % maxColoriTabella == 0) && ((thisTable == true) || ((count - 1) == 0))))
+                            if (((!operationlistmulti) && ((count - 1) % maxColoriTabella == 0) && (thisTable == true)) || (count == 1))
                             {
                                 if (count == 1)
                                 {
