@@ -211,8 +211,11 @@ namespace WpfControls
                 }
             }
 
+            if (dataTable == null)
+                dataTable = new System.Data.DataTable();
+
             Dictionary<long, CategoryTreeViewItem> categoryItemsDictionary = new Dictionary<long, CategoryTreeViewItem>();
-            // When the loads fail, dataTable is still the empty table created above, so the loop
+            // When the loads fail, dataTable is an empty table, so the loop
             // runs zero times and only the two fixed roots remain.
             foreach (DataRow row in dataTable.Rows)
             {
@@ -336,6 +339,14 @@ namespace WpfControls
                 {
                     isValidCategories = false;
                 }
+            }
+
+            // The empty table needs the CategoryID column that SetChildCategoryItemsCheckState
+            // selects on, or Select throws for every category in the tree.
+            if (dataTable == null)
+            {
+                dataTable = new System.Data.DataTable();
+                dataTable.Columns.Add("CategoryID", typeof(long));
             }
 
             // In file mode the pseudo item reads "No Categories". It is ticked exactly when the
