@@ -199,6 +199,9 @@ namespace WpfControls {
         /// on focus loss. An empty name on Enter keeps the box in edit mode.
         /// </summary>
         private void TextBox_KeyDown(object sender, KeyEventArgs e) {
+            if (this._TextBox.IsReadOnly) {
+                return;
+            }
             if (e.Key == Key.Return) {
                 string newCategoryName = this.CategoryName;
                 if (!string.IsNullOrEmpty(newCategoryName)) {
