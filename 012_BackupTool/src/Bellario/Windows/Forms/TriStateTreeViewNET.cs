@@ -380,10 +380,10 @@ namespace BackupTool.Bellario.Windows.Forms
 		{
 			base.OnMouseDown(e);
 			
-			// The toggle runs on a click anywhere on a node row, not only on the checkbox image.
+			// The toggle runs only on a click on the checkbox image of a node.
 			System.Windows.Forms.TreeViewHitTestInfo objHitTestInfo = this.HitTest(e.X, e.Y);
 			
-			if (objHitTestInfo.Node != null)
+			if (objHitTestInfo.Node != null && objHitTestInfo.Location == System.Windows.Forms.TreeViewHitTestLocations.StateImage)
 			{
 				TriStateTreeNode objTreeNode = (TriStateTreeNode) objHitTestInfo.Node;
 				
@@ -420,6 +420,7 @@ namespace BackupTool.Bellario.Windows.Forms
 				// changes the state without opening the node.
 				e.Cancel = true;
 			}
+			base.OnBeforeExpand(e);
 		}
 		
 		/// <summary>
