@@ -550,6 +550,7 @@ namespace BackupTool
         private const string NODE_NAME_F3_STONEMACHINE = NODE_NAME_F3 + @"|STONEMACHINE";
 
         private string m_SelectedPath;
+        private string m_SaveError;
 
         [AccessedThroughProperty("m_trwBackup")]
         private TriStateTreeViewNET _m_trwBackup;
@@ -1830,16 +1831,24 @@ namespace BackupTool
                     lblWaiting.Refresh();
                     // Ordinary nodes are copied first, then the archive databases in a separate
                     // step.
+                    m_SaveError = "";
                     SaveSelectedNodes();
                     if (rbtBackup.Checked)
                     {
                         BackupArchiveNodes();
-                        MessageBox.Show(GetResourceString(28), GetResourceString(21), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        if (string.IsNullOrEmpty(m_SaveError))
+                            MessageBox.Show(GetResourceString(28), GetResourceString(21), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     else
                     {
                         RestoreArchiveNodes();
-                        MessageBox.Show(GetResourceString(26), GetResourceString(21), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        if (string.IsNullOrEmpty(m_SaveError))
+                            MessageBox.Show(GetResourceString(26), GetResourceString(21), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }
+
+                    if (!string.IsNullOrEmpty(m_SaveError))
+                    {
+                        MessageBox.Show(m_SaveError, GetResourceString(20), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
             }
@@ -1926,64 +1935,71 @@ namespace BackupTool
                     foreach (TreeNode currentNode in CurrentNode.Nodes)
                     {
                         savedNode = currentNode;
-                        // The state is read from m_trwBackup, the visible tree, while the nodes
-                        // iterated come from m_M3Node or m_F3Node; GetTreeNodeState therefore
-                        // relies on these being the same node objects the view displays.
-                        nodeState = m_trwBackup.GetTreeNodeState((TriStateTreeNode)savedNode);
-                        if (nodeState == CheckState.Checked)
+                        try
                         {
-                            SourcePath = Conversions.ToString(savedNode.Tag);
-                            if (rbtBackup.Checked)
+                            // The state is read from m_trwBackup, the visible tree, while the nodes
+                            // iterated come from m_M3Node or m_F3Node; GetTreeNodeState therefore
+                            // relies on these being the same node objects the view displays.
+                            nodeState = m_trwBackup.GetTreeNodeState((TriStateTreeNode)savedNode);
+                            if (nodeState == CheckState.Checked)
                             {
-                                if (IsMillennium)
+                                SourcePath = Conversions.ToString(savedNode.Tag);
+                                if (rbtBackup.Checked)
                                 {
-                                    SourceFolder = GetM3ConfigurationPath();
-                                    DestFolder = m_SelectedPath + @"\" + M3_FOLDER;
+                                    if (IsMillennium)
+                                    {
+                                        SourceFolder = GetM3ConfigurationPath();
+                                        DestFolder = m_SelectedPath + @"\" + M3_FOLDER;
+                                    }
+                                    else
+                                    {
+                                        SourceFolder = GetF3ConfigurationPath();
+                                        DestFolder = m_SelectedPath + @"\" + F3_FOLDER;
+                                    }
+                                }
+                                else if (IsMillennium)
+                                {
+                                    SourceFolder = m_SelectedPath + @"\" + M3_FOLDER;
+                                    DestFolder = GetM3ConfigurationPath();
                                 }
                                 else
                                 {
-                                    SourceFolder = GetF3ConfigurationPath();
-                                    DestFolder = m_SelectedPath + @"\" + F3_FOLDER;
+                                    SourceFolder = m_SelectedPath + @"\" + F3_FOLDER;
+                                    DestFolder = GetF3ConfigurationPath();
+                                }
+
+                                // Both sides in one form: Mono turns the backslashes of a path that has
+                                // passed through Path.GetDirectoryName into slashes.
+                                FileDest = Path.GetFullPath(SourcePath).Replace(Path.GetFullPath(SourceFolder), DestFolder);
+                                FolderDest = Path.GetDirectoryName(FileDest);
+                                folder = new DirectoryInfo(FolderDest);
+                                if (!folder.Exists)
+                                {
+                                    folder.Create();
+                                }
+
+                                // A DirectoryInfo is used here only to read the extension of the
+                                // destination; a node whose name has an extension is copied as a file,
+                                // one without is copied as a whole folder with overwrite. A folder
+                                // whose name contains a dot is therefore treated as a file.
+                                folder = new DirectoryInfo(FileDest);
+                                if (folder.Extension.Length != 0)
+                                {
+                                    FileSystem.FileCopy(SourcePath, FileDest);
+                                }
+                                else
+                                {
+                                    My.MyProject.Computer.FileSystem.CopyDirectory(SourcePath, FileDest, true);
                                 }
                             }
-                            else if (IsMillennium)
+                            else if (nodeState == CheckState.Indeterminate)
                             {
-                                SourceFolder = m_SelectedPath + @"\" + M3_FOLDER;
-                                DestFolder = GetM3ConfigurationPath();
-                            }
-                            else
-                            {
-                                SourceFolder = m_SelectedPath + @"\" + F3_FOLDER;
-                                DestFolder = GetF3ConfigurationPath();
-                            }
-
-                            // Both sides in one form: Mono turns the backslashes of a path that has
-                            // passed through Path.GetDirectoryName into slashes.
-                            FileDest = Path.GetFullPath(SourcePath).Replace(Path.GetFullPath(SourceFolder), DestFolder);
-                            FolderDest = Path.GetDirectoryName(FileDest);
-                            folder = new DirectoryInfo(FolderDest);
-                            if (!folder.Exists)
-                            {
-                                folder.Create();
-                            }
-
-                            // A DirectoryInfo is used here only to read the extension of the
-                            // destination; a node whose name has an extension is copied as a file,
-                            // one without is copied as a whole folder with overwrite. A folder
-                            // whose name contains a dot is therefore treated as a file.
-                            folder = new DirectoryInfo(FileDest);
-                            if (folder.Extension.Length != 0)
-                            {
-                                FileSystem.FileCopy(SourcePath, FileDest);
-                            }
-                            else
-                            {
-                                My.MyProject.Computer.FileSystem.CopyDirectory(SourcePath, FileDest, true);
+                                SaveNode((TriStateTreeNode)savedNode);
                             }
                         }
-                        else if (nodeState == CheckState.Indeterminate)
+                        catch (Exception copyException)
                         {
-                            SaveNode((TriStateTreeNode)savedNode);
+                            m_SaveError = copyException.Message;
                         }
                     }
                 }
@@ -2278,6 +2294,12 @@ namespace BackupTool
                     else
                     {
                         lblPath.Text = m_SelectedPath;
+                    }
+
+                    if (rbtRescue.Checked)
+                    {
+                        CreateTreeViewMainNodes();
+                        LoadTreeView();
                     }
                 }
             }
