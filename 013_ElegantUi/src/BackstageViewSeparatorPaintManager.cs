@@ -40,9 +40,9 @@ namespace Elegant.Ui
 
         public override Glyph GetBackgroundGlyph(System.Windows.Forms.Control control)
         {
-            // The cache is keyed by the bitmap instance, so this only hits if the resource
-            // property hands back the same object each time.
-            Bitmap bitmap = Resources.BvSeparator;
+            // The cache is keyed by the bitmap instance, so the resource bitmap is read once and
+            // kept for later calls.
+            Bitmap bitmap = _separatorBitmap ?? (_separatorBitmap = Resources.BvSeparator);
             Glyph glyph;
             if (!_glyphs.TryGetValue(bitmap, out glyph))
             {
@@ -78,6 +78,8 @@ namespace Elegant.Ui
         /// One cache per manager instance; glyphs are never removed.
         /// </summary>
         private readonly Dictionary<Bitmap, Glyph> _glyphs = new Dictionary<Bitmap, Glyph>();
+
+        private Bitmap _separatorBitmap;
 
         #endregion
     }
