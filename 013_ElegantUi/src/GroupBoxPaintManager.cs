@@ -64,6 +64,7 @@ namespace Elegant.Ui
 			{
 				target1 = g.GetHdc();
 				WinApi.SelectClipRgn(target1, target2);
+				WinApi.DeleteObject(target2);
 				g.ReleaseHdc(target1);
 			}
 
