@@ -406,7 +406,10 @@ namespace CAESApp
             pThis.m_bShowShadow = hh_1;
 
             CWnd pWnd = pThis.m_pView;
-            InvalidateRect(pWnd.m_hWnd, null, 1);
+            if (pWnd != null)
+            {
+                InvalidateRect(pWnd.m_hWnd, null, 1);
+            }
         }
 
         public static void OnUpdateViewShadow(CMainFrame pThis, CCmdUI pCmdUI)
