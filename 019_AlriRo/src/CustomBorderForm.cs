@@ -414,6 +414,7 @@ namespace AlriRo
                 g.FillRectangle(tb, m_R5);
                 tb.Dispose();
                 tb = null;
+                resizedImage.Dispose();
             }
             else if (m_FormProperties.BodyStyle == CustomBorderFormProperties.ColorStyle.Solid)
             {
@@ -954,7 +955,7 @@ namespace AlriRo
         {
 
             MinimumSize = frm.MinimumSize;
-            m_TransparentColor = frm.TransparentColor;
+            TransparentColor = frm.TransparentColor;
             m_FormProperties = new CustomBorderFormProperties(frm.FormProperties);
 
         }
@@ -983,7 +984,18 @@ namespace AlriRo
             // skips the repaint.
             if (frm.ShowDialog() == DialogResult.OK)
             {
+                int oldBorderSize = m_FormProperties.BorderSize;
                 m_FormProperties = new CustomBorderFormProperties(frm.FormProperties);
+                ChangeFormRegion();
+                RelocateRunTimeControls();
+                RelocateStaticControls(oldBorderSize, m_FormProperties.BorderSize);
+                foreach (Control ctl in this.Controls)
+                {
+                    bool isStaticControl = ctl.Tag == null || !(String.Compare(ctl.Tag.ToString(), RUNTIME_TAG) == 0);
+                    if (isStaticControl && ctl is Label) ctl.BackColor = m_FormProperties.LabelBackColor;
+                    else if (isStaticControl && ctl is PictureBox) ctl.BackColor = m_FormProperties.PictureBackColor;
+                    else if (isStaticControl && ctl is Panel) ctl.BackColor = m_FormProperties.PanelBackColor;
+                }
                 this.Invalidate();
             }
         }
@@ -1184,7 +1196,7 @@ namespace AlriRo
                 // The owner is only resized when its saved geometry differs from this window's.
                 if (formOwner.IsFormMaximized != this.IsFormMaximized || formOwner.FormLocation != this.FormLocation || formOwner.FormSize != this.FormSize)
                 {
-                    formOwner.ChangeFormSize();
+                    formOwner.InitializeFormSizeWithRefresh(this.IsFormMaximized, this.FormLocation, this.FormSize);
                 }
             }
             //If the owner is not a CustomBorderForm we still close this form
