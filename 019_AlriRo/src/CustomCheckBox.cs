@@ -34,7 +34,7 @@ namespace AlriRo {
             set {
                 m_LabelText = value;
                 lblText.Text = m_LabelText;
-                Size p = System.Windows.Forms.TextRenderer.MeasureText(m_LabelText, m_LabelFont);
+                Size p = System.Windows.Forms.TextRenderer.MeasureText(m_LabelText, lblText.Font);
                 // Centres the label vertically. With a height of 52 and text 20 high, y is 26-10 =
                 // 16.
                 int y = this.Height / 2 - p.Height / 2;
