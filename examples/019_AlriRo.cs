@@ -48,11 +48,8 @@ namespace Examples
 
                 CustomCheckBox chkTiles = new CustomCheckBox { Location = new Point(30, 190), LabelText = "Tiles" };
                 Controls.Add(chkTiles);
-                // The array lays its tiles out from its host's own position: the host fills a frame at (0, 0).
-                Panel pnlFrame = new Panel { Location = new Point(30, 250), Size = new Size(420, 180) };
-                Panel pnlTiles = new Panel { Dock = DockStyle.Fill, BackColor = Color.White };
-                pnlFrame.Controls.Add(pnlTiles);
-                Controls.Add(pnlFrame);
+                Panel pnlTiles = new Panel { Location = new Point(30, 250), Size = new Size(420, 180), BackColor = Color.White };
+                Controls.Add(pnlTiles);
                 RadioButtonExtArray tiles = new RadioButtonExtArray(pnlTiles, 3);
                 tiles.Add(Swatch(Color.Red), "Red");
                 tiles.Add(Swatch(Color.Green), "Green");

@@ -113,7 +113,7 @@ namespace AlriRo
             m_HostControl.Controls.Add(Item);
 
             // The tag holds the list position that Checked_Changed reads back as the index.
-            // Removing from the middle leaves later tags out of step with their positions.
+            // Removing from the middle renumbers later tags to keep them in step with their positions.
             Item.Tag = Count - 1;
             Item.Checked_Changed += Checked_Changed;
 
@@ -152,6 +152,18 @@ namespace AlriRo
             {
                 m_HostControl.Controls.Remove(this[index]);
                 List.RemoveAt(index);
+                for (int i = index; i < Count; i++)
+                {
+                    this[i].Tag = i;
+                }
+                if (m_SelectedIndex == index)
+                {
+                    m_SelectedIndex = -1;
+                }
+                else if (m_SelectedIndex > index)
+                {
+                    m_SelectedIndex--;
+                }
             }
         }
         public void Resize()
@@ -175,10 +187,10 @@ namespace AlriRo
                 return;
             }
 
-            // The start point is the host's own Top and Left, so tile positions are offset by
-            // where the host sits in its parent.
-            topstart = m_HostControl.Top;
-            leftstart = m_HostControl.Left;
+            // The start point is the host's own client origin, since tiles are children of the
+            // host.
+            topstart = 0;
+            leftstart = 0;
 
             // Docked tool strips take their size off the usable area, and top and left strips also
             // push the grid's start point past them.
