@@ -177,6 +177,13 @@ namespace AlriRo
         private void tsbNetwork_Click(object sender, EventArgs e)
         {
             // Do not stop the thread ourself as a thread itself can stop it internally.
+            // While a scan is still filling the Network view, the list is kept as it is.
+            if ((m_CurrentFolderPath == NETWORK_FOLDER_NAME) && !m_IsStoppedNetworkThread &&
+                (m_NetworkChildNodesThread != null) && m_NetworkChildNodesThread.IsAlive)
+            {
+                txtCurrentFolderPath.Text = NETWORK_FOLDER_NAME;
+                return;
+            }
             PopulateSubFolderPaths(NETWORK_FOLDER_NAME);
         }
 
@@ -601,7 +608,14 @@ namespace AlriRo
                     cond = Directory.Exists(m_CurrentFolderPath);
                     if (cond)
                     {
-                        pathList = Directory.GetDirectories(m_CurrentFolderPath).ToList<string>();
+                        try
+                        {
+                            pathList = Directory.GetDirectories(m_CurrentFolderPath).ToList<string>();
+                        }
+                        catch (UnauthorizedAccessException)
+                        {
+                            // A folder the user may not list is opened with no sub-folders.
+                        }
                     }
                 }
                 if (cond)
