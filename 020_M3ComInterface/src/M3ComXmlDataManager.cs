@@ -1191,7 +1191,7 @@ namespace M3ComInterface
 
             if (bLoaded == true)
             {
-                XmlNodeList nodeList = m_XmlDataFile.Recordset.RecordSetNode.NextSibling.ChildNodes;
+                XmlNodeList nodeList = m_XmlDataFile.Recordset.RecordSetNode.ChildNodes;
                 foreach (XmlNode node in nodeList)
                 {
                     // First column name = "Operation List"

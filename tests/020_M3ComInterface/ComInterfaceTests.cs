@@ -198,12 +198,12 @@ namespace Embroidery.Tests
             Assert.Equal(1, data.UpdateReportFile_DoubleTable());
             Assert.Equal(upgraded, File.ReadAllText(path));
 
-            // The note column of the operation tables after the side-by-side tables.
+            // The note column of the side-by-side operation tables; the tables after them keep theirs.
             Assert.Equal(1, data.LoadDataFile(path));
             data.SetWidthNoteColumnOpList("60");
             doc.Load(path);
-            Assert.Equal("60", Attribute(doc, "report/layout/container/container[2]/table/columns/column[@name='Note']/@width"));
-            Assert.Equal("45", Attribute(doc, side1 + "columns[@datasource='OperationList']/column[@name='Note']/@width"));
+            Assert.Equal("20", Attribute(doc, "report/layout/container/container[2]/table/columns/column[@name='Note']/@width"));
+            Assert.Equal("60,60", Attribute(doc, side1 + "columns/column[@name='Note']/@width"));
 
             // Four tables without the four copies, a missing table to copy, or no template: refused and left as is.
             foreach (string tables in new[] { side + Table("Other", "Other"), Table("Colors", "Colors") + Table("Operation List", "OperationList") + Table("Other", "Other") })
