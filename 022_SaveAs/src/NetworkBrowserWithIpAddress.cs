@@ -128,7 +128,7 @@ namespace SaveAs
 
                         var ipRange = new IpAddressRange(ipPrefix, startRangeIp, IP_RANGE);
                         ipRange.NotifyCheckCompleted += new IpAddressRange.NotifyCheckCompletedHandler(IpRange_NotifyCheckCompleted);
-                        _IpAddressRangesList.Add(ipRange);
+                        lock(_IpAddressRangesList) _IpAddressRangesList.Add(ipRange);
 
                         if(_IsThreadsStopped)
                         {
@@ -172,7 +172,8 @@ namespace SaveAs
         /// </summary>
         private void IpRange_NotifyCheckCompleted()
         {
-            _IpAddressRangesCompletedCount = _IpAddressRangesList.Where(item => item.IsCheckComplete).Count();
+            var ipAddressRangesList = _IpAddressRangesList;
+            lock(ipAddressRangesList) _IpAddressRangesCompletedCount = ipAddressRangesList.Where(item => item.IsCheckComplete).Count();
             if(_IpAddressRangesCompletedCount == _IpAddressRangesTotalCount) _IsFullChecked = true;
         }
 
