@@ -6,7 +6,7 @@ namespace SaveAs
     public struct SHFILEINFO
     {
         public IntPtr hIcon;
-        public IntPtr iIcon;
+        public int iIcon;
         public uint dwAttributes;
         /// <summary>
         /// The fixed buffer sizes of 260 and 80 characters must match the native structure layout
