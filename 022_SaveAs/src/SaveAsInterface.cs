@@ -282,7 +282,9 @@ namespace SaveAs
 			bool isSavingInDatabase = false, bool isScanningNetwork = false )
 		{
 			this._EmbReq = embReq;
-			return ShowSaveDialog( realFilePath, filter, rootPath, isSavingInDatabase, isScanningNetwork );
+			bool result = ShowSaveDialog( realFilePath, filter, rootPath, isSavingInDatabase, isScanningNetwork );
+			embReq = this._EmbReq;
+			return result;
 		}
 
 
@@ -1046,9 +1048,10 @@ namespace SaveAs
 									prefix = saveFileExt.Substring(0, 1);
 									extractedValue = saveFileExt.Substring(1);
 
-									// Rows with an empty ExtensionFrom make Substring(0, 1) throw
-									// inside this query; the exception is not caught here.
+									// Rows with a missing or empty ExtensionFrom are skipped by
+									// this query.
 									List<DataRow> rangeRows = fileTypesDataTable.AsEnumerable().Where(row =>
+											!String.IsNullOrEmpty(row.Field<string>("ExtensionFrom")) &&
 											string.Compare(prefix, row.Field<string>("ExtensionFrom").Substring(0, 1), true) == 0 &&
 											int.TryParse(row.Field<string>("ExtensionFrom").Substring(1), out  minValue) &&
 											!String.IsNullOrEmpty(row.Field<string>("ExtensionTo")) &&
