@@ -1515,7 +1515,14 @@ namespace SaveAs
 			{
 				// Normalises the typed path and drops trailing separators. A drive root keeps its
 				// "\", because "C:" alone means the current directory on that drive.
-				folderPath = Path.GetFullPath(folderPath).TrimEnd('\\');
+				try
+				{
+					folderPath = Path.GetFullPath(folderPath).TrimEnd('\\');
+				}
+				catch
+				{
+					return string.Empty;
+				}
 				if (IsLogicalDrive(folderPath + @"\"))
 					folderPath += @"\";
 			}
