@@ -19,7 +19,7 @@ namespace SaveAs
 			ImageKey = node.ImageKey;
 
 			foreach (TreeNode subNode in node.Nodes)
-				Nodes.Add(subNode);
+				Nodes.Add((TreeNode)subNode.Clone());
 		}
 
 		public TreeNodeExt(TreeNode node, TreeNode[] subNodesArray)
