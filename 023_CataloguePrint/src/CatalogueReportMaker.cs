@@ -372,6 +372,15 @@ namespace CataloguePrint {
 			if (dv.Count == 0 || !active)
 				return;
 
+			if (!string.IsNullOrEmpty(info.title))
+			{
+				builder.AddText(info.title);
+				builder.CurrentSection.MarginTop = info.marginTop;
+				builder.CurrentSection.MarginBottom = info.marginBottom;
+				builder.CurrentSection.MarginLeft = info.marginLeft;
+				builder.CurrentSection.MarginRight = info.marginRight;
+			}
+
 			builder.AddTable(dv, true);
 			XmlNodeList cols = columns.ChildNodes;
 			int maxCols = cols.Count;
@@ -461,8 +470,8 @@ namespace CataloguePrint {
 			try
 			{
 				// The previous stream is released before a new one is opened, so each catalogue
-				// keeps at most one image file open. The stream stays open after the Bitmap is
-				// built, because a Bitmap made from a stream reads from it for its whole lifetime.
+				// keeps at most one image file open. The printed image is a copy of the bitmap read
+				// from the stream, so releasing the stream later leaves earlier images intact.
 				if (fileImage != null)
 				{
 					fileImage.Dispose();
@@ -473,7 +482,8 @@ namespace CataloguePrint {
 				// FileShare.Delete lets the image file be deleted or replaced while this stream
 				// still holds it.
 				fileImage = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Delete);
-				printedImage = new System.Drawing.Bitmap(fileImage);
+				using (Drawing.Bitmap streamImage = new System.Drawing.Bitmap(fileImage))
+					printedImage = new System.Drawing.Bitmap(streamImage);
 			}
 			catch (System.Exception)
 			{
