@@ -141,7 +141,8 @@ namespace CataloguePrint {
             // The suggested name is the print file's base name. The extension comes from the
             // filter and is enforced below.
             saveFileDialog1.FileName = Path.GetFileNameWithoutExtension(_BmpFilePath);
-            bool isOk = (saveFileDialog1.ShowDialog() == DialogResult.OK);
+            bool dialogOk = (saveFileDialog1.ShowDialog() == DialogResult.OK);
+            bool isOk = dialogOk;
             if (isOk) {
                 _ImageFilePath = saveFileDialog1.FileName;
 
@@ -174,7 +175,7 @@ namespace CataloguePrint {
                 }
 
                 // On failure the path is cleared, so the dialog returns no output path. A
-                // cancelled dialog also leaves it empty, so the error box below never shows on
+                // cancelled dialog also leaves it empty, and the error box below never shows on
                 // cancel.
                 if (!isOk) {
                     _ImageFilePath = String.Empty;
@@ -185,9 +186,8 @@ namespace CataloguePrint {
                 this.DialogResult = DialogResult.OK;
                 this.Close();
             } else {
-                // The path was cleared at line 167 on every failure, so as the code stands this
-                // branch does not run.
-                if (!String.IsNullOrEmpty(_ImageFilePath)) {
+                // The error box shows only when a destination was chosen and saving failed.
+                if (dialogOk) {
                     MessageBox.Show(m_LanguageManager.GetResourceString(4), m_LanguageManager.GetResourceString(0), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     _ImageFilePath = String.Empty;
                 }
@@ -309,10 +309,18 @@ namespace CataloguePrint {
         private bool SaveImageFile(string sourceFilePath, string destFilePath) {
             bool isOk = true;
 
-            // This runs outside any try. A missing or unreadable source page throws out of
-            // btnSave_Click instead of returning false.
-            Bitmap bmpSource = new Bitmap(sourceFilePath);
-            Bitmap resultBmp = Transparent2Color(bmpSource, Color.White);
+            // A missing or unreadable source page returns false.
+            Bitmap bmpSource = null;
+            Bitmap resultBmp = null;
+            try {
+                bmpSource = new Bitmap(sourceFilePath);
+                resultBmp = Transparent2Color(bmpSource, Color.White);
+            } catch (Exception) {
+                if (bmpSource != null) {
+                    bmpSource.Dispose();
+                }
+                return false;
+            }
             
             if (rbBmpFormat.Checked) {
                 try {
