@@ -1030,12 +1030,16 @@ namespace EmbroideryRequest
 					}
 				}
 
-				// When the source format is not recognised, ObjSrc stays null and the method still
-				// returns true, because RetValue was set to true at the start.
+				// When the source format is not recognised, ObjSrc stays null and the method
+				// returns false.
 				if (ObjSrc != null)
 				{
 					RetValue = m_DataFlowManager.Transfer(ObjSrc, FilePath,
 														  DevFile.GetOpName(), NewFilePath, true);
+				}
+				else
+				{
+					RetValue = false;
 				}
 			}
 
@@ -1083,6 +1087,10 @@ namespace EmbroideryRequest
 				RetValue = m_DataFlowManager.Transfer(ObjSrc, FilePath,
 													  DeviceFile_Managed.Get_DEVICE_MACHINE(), EmbMachine.GetOpName(), 
 													  true);
+			}
+			else
+			{
+				RetValue = false;
 			}
 
 			return RetValue;
