@@ -158,6 +158,9 @@ namespace M3PailletteForms
         {
             bool bEquals = true;
 
+            if (object.ReferenceEquals(p1, p2)) return true;
+            if ((object)p1 == null || (object)p2 == null) return false;
+
             // Path and type are compared ignoring case, so "A.dat" and "a.dat" count as equal
             // here.
             bEquals = string.Compare(p1.FixingPath, p2.FixingPath, true) == 0;
@@ -167,6 +170,7 @@ namespace M3PailletteForms
             bEquals &= p1.Dimension == p2.Dimension;
             bEquals &= p1.Color == p2.Color;
             bEquals &= p1.Outdent == p2.Outdent;
+            bEquals &= p1.Eccentric == p2.Eccentric;
 
             return bEquals;
         }
@@ -207,11 +211,11 @@ namespace M3PailletteForms
         /// Implémentation de la fonction 'GetHashCode'
         /// </summary>
         /// <returns>
-        /// Le résultat de la fonction 'GetHashCode' de System.Object.
+        /// Un code de hachage calculé à partir de la couleur et de l'excentricité.
         /// </returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return m_Color.GetHashCode() ^ m_IsEccentric.GetHashCode();
         }
     }
 }
