@@ -409,7 +409,7 @@ namespace M3PailletteForms
             int dataRowIndex = this.dataGridView1.CurrentCell.RowIndex;
             // The picked path is compared with the stored one, and nothing is written or raised
             // when the user picks the current image again.
-            string initialImagePath = this.dataGridView1["Paillette_FixingPath", dataRowIndex].Value.ToString();
+            string initialImagePath = Convert.ToString(this.dataGridView1["Paillette_FixingPath", dataRowIndex].Value);
 
             if (String.Compare(initialImagePath, selectedImagePath) != 0)
             {
@@ -1404,10 +1404,9 @@ namespace M3PailletteForms
                         TimeSpan ts = timeStop - timeStart;
                         // Only the first load is timed: once a load finishes under 100 ms the flag
                         // stays true and later refreshes load every visible fixing image in one
-                        // pass instead of one row per timer tick. TimeSpan.Milliseconds is the
-                        // millisecond component, not the total, so a 1.05 s load reads as 50 and
-                        // also sets the flag.
-                        this.m_IsFastLoadFixingImage = (ts.Milliseconds < 100);
+                        // pass instead of one row per timer tick. The total elapsed time is
+                        // compared, so a 1.05 s load does not set the flag.
+                        this.m_IsFastLoadFixingImage = (ts.TotalMilliseconds < 100);
                     }
 
                     if (loadSucceeded)
