@@ -454,7 +454,7 @@ namespace M3PailletteForms
 
                 // The value falls back to 0 when it is missing. Any value other than 1 leaves the
                 // option off.
-                int number = (int)Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\SOFTWARE\Bellario_UD\Millennium3", "AvoidCtrlDistPaill", 0);
+                int number = Convert.ToInt32(Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\SOFTWARE\Bellario_UD\Millennium3", "AvoidCtrlDistPaill", 0));
                 if (number == 1)
                     this.chkAvoidCtrlDist.Checked = true;
                 else
@@ -515,7 +515,9 @@ namespace M3PailletteForms
                 gridStyle.IsSwapEnabled = true;
 
                 isInitialized &= this.paillettesGrid.InitControl(gridStyle, m_PailletteFolderPath, m_PailletteExtension, new Size(20, 20));
+                this.paillettesGrid.PailletteFolderPath_Changed -= new EventHandler(PailletteFolderPath_Changed);
                 this.paillettesGrid.PailletteFolderPath_Changed += new EventHandler(PailletteFolderPath_Changed);
+                this.paillettesGrid.PailletteData_Changed -= new EventHandler(PailletteData_Changed);
                 this.paillettesGrid.PailletteData_Changed += new EventHandler(PailletteData_Changed);
 
                 //==============================
