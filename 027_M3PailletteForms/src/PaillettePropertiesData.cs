@@ -522,7 +522,8 @@ namespace M3PailletteForms
 
 				result &= m_PaillettesListData.LoadData(m_DepositDataRecord);
 				// The first item becomes current only when the list loaded without error and is
-				// not empty. Otherwise the current index keeps its previous value.
+				// not empty. Otherwise the current index keeps its previous value while that is still
+				// inside the reloaded list, else none is current.
 				if(result)
 				{//set first index as current paillette
 					if(m_PaillettesListData.Count.CurrentValue > 0)

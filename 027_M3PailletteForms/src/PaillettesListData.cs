@@ -313,6 +313,7 @@ namespace M3PailletteForms
 			{
 				m_Count.CurrentValue = m_PaillettesList.Count;
 			}
+			CurrentPailletteIndex = CurrentPailletteIndex;
 
 			return result;
 		}
@@ -442,9 +443,10 @@ namespace M3PailletteForms
 			bool result = true;
 			try
 			{
-				// Removing an item does not update the current index, which can then point past
-				// the end of the list or to a different item.
+				// Removing an item does not shift the current index, which can then point to a
+				// different item; an index left past the end of the list is cleared.
 				m_PaillettesList.RemoveAt(index);
+				CurrentPailletteIndex = CurrentPailletteIndex;
 			}
 			catch(Exception)
 			{
