@@ -281,9 +281,9 @@ namespace PolygonSplitter
 					{
 						double Distance = CutPt.Distance(Pt[0]);
 
-						// Both tests are needed: the radius limits the pick, and the strict
-						// less-than keeps the first of two equally near points.
-						if ( (Distance <= searchDist) && (Distance < m_WD.Dist) )
+						// Both tests are needed: the radius, squared as Distance is, limits the
+						// pick, and the strict less-than keeps the first of two equally near points.
+						if ( (Distance <= searchDist * searchDist) && (Distance < m_WD.Dist) )
 						{
                             m_WD.Pt = CutPt;
                             m_WD.Dist = Distance;
