@@ -1249,9 +1249,7 @@ namespace PolygonSplitter
             // searching the closest Point in a range
             foreach (PointF iWPt in m_Points)
             {
-                // Squared distances are compared here and also against SearchDistance, so the
-                // capture radius acts on the square. For example, Wd=4 accepts points up to a real
-                // distance of 2.
+                // Squared distances are compared here, so SearchDistance is squared below to match.
                 lD = RenmeZo.BasicGraphics.PointFDistanceSquare(ptIn, iWPt);
                 if (lD < lDMin)
                 {
@@ -1260,7 +1258,7 @@ namespace PolygonSplitter
                 }
             }
             // Capture distance passed ?
-            if (lDMin < SearchDistance)
+            if (lDMin < SearchDistance * SearchDistance)
                 Result = new PointF?(iTMatch);
             return Result;
         }
