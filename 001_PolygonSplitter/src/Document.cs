@@ -639,9 +639,8 @@ namespace PolygonSplitter
 			String[] Separators = {"\n"};
 			char[] SeparatorsChar = Separators[0].ToCharArray();
 			string[] CPTToken = null;
-			// The split is capped at 1000 tokens here, so at most 999 cut points are
-			// read.
-			CPTToken = SBDesc.ToString().Split(SeparatorsChar, 1000);
+			// Every line becomes its own token, so all cut points are read.
+			CPTToken = SBDesc.ToString().Split(SeparatorsChar);
 
 			foreach (string CCutPoint in CPTToken)
 			{
