@@ -212,7 +212,9 @@ namespace PolygonSplitter
                 m_View.TransformPointsDevToWorld(Pt);
 
                 PointF p = Pt[0];
-                Bitmap Marker = new Bitmap(PolygonSplitter.Properties.Resources.ExitPt);
+                Bitmap Res = PolygonSplitter.Properties.Resources.ExitPt;
+                Bitmap Marker = new Bitmap(Res);
+                Res.Dispose();
                 m_View.TheDrawGrfx.DrawImage(Marker, p);
                 Marker.Dispose();
 			}
