@@ -160,6 +160,21 @@ namespace Embroidery.Tests
         }
 
         [Fact]
+        public void FillMode_ModifyDraggingAnEndOntoThePointOfTheOtherKeepsTheCut()
+        {
+            // The end at (20,0.05) lies off the outline: snapping binds it to (20,0), where the dragged end lands.
+            string path = NewFile("<Fill><Cuts>\n20.00\t0.05\t20.00\t30.00</Cuts></Fill>");
+            View v = Open(path, Document.TypeMode.FILL);
+            v.Press(20, 15);                                // select the cut
+            v.Release(20, 15);
+            v.Press(20, 29.9f);                             // drag its end at (20,30)
+            v.Release(20, 0.1f);                            // onto (20,0)
+            SaveAndClose(v);
+
+            AssertSegment(Assert.Single(Reload(path).TheFill.TheCuts), 20, 0.05f, 20, 30);
+        }
+
+        [Fact]
         public void FillMode_DeleteAllClearsTheCuts()
         {
             string path = NewFile("<Fill><Cuts>\n0.00\t0.00\t40.00\t30.00</Cuts><Slants>\n1.00\t1.00\t5.00\t5.00</Slants></Fill>");
