@@ -262,6 +262,23 @@ namespace Embroidery.Tests
         }
 
         [Fact]
+        public void Open_FitsATinyAreaAndAnAreaLeftOfTheYAxisABorderIn()
+        {
+            // The tiny area asks for a zoom past the box's maximum.
+            foreach (var (shape, left) in new[] { ("1\t0\t0\n1\t0.5\t0\n1\t0.5\t0.3\n1\t0\t0", 0f),
+                                                  ("1\t-30\t0\n1\t10\t0\n1\t10\t30\n1\t-30\t0", -30f) })
+            {
+                string path = Path.Combine(TestFiles.NewFolder(), "outline.xml");
+                File.WriteAllText(path, "<Document><Source><Outline><ShapesNr>1</ShapesNr><Sh0>\n" + shape +
+                    "\n</Sh0></Outline></Source></Document>");
+                View v = Open(path, Document.TypeMode.FILL);
+                float x = v.TransformPointWordlToDev(new PointF(left, 0)).X;
+                v.Dispose();
+                Assert.Equal(20, x, 1.0);                   // the fitting's border, in pixels
+            }
+        }
+
+        [Fact]
         public void Scroll_ArrowAndThumbMoveTheDrawingByTheBarsChange()
         {
             View v = Open(NewFile(), Document.TypeMode.FILL);
