@@ -330,6 +330,21 @@ namespace Embroidery.Tests
         }
 
         [Fact]
+        public void Formats_MoreThanAThousandSegmentsAndCutPointsAreAllRead()
+        {
+            StringBuilder cuts = new StringBuilder(), points = new StringBuilder();
+            for (int i = 1; i <= 1200; i++)
+            {
+                cuts.AppendFormat("\n{0}.00\t0.00\t{0}.00\t30.00", i);
+                points.AppendFormat("\n{0}.00\t0.00", i);
+            }
+            Document doc = Reload(NewFile("<Fill><Cuts>" + cuts + "</Cuts></Fill><Column><Sh0><CutPoints>" + points +
+                "</CutPoints></Sh0></Column>"));
+            Assert.Equal(1200, doc.TheFill.TheCuts.Count);
+            Assert.Equal(1200, doc.TheColumnsList.TheColumns[0].TheCutPoints.Count);
+        }
+
+        [Fact]
         public void Formats_EmptyEntryKeepsThePointButEmptyExitClearsIt()
         {
             Document doc = new Document();
