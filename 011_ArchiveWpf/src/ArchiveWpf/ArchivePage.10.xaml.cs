@@ -419,6 +419,15 @@ namespace ArchiveWpf
             {
                 this.Cursor = null;
 
+                _ThumbsListState.LoadCompletedThumbsCount++;
+                if (_ThumbsListState.LoadCompletedThumbsCount == _ThumbsListState.LoadInvokedThumbsCount)
+                {
+                    if (dh != null)
+                    {
+                        ArchivePage_FinishedLoadThumbsEvent();
+                    }
+                }
+
                 return;
             }
 
