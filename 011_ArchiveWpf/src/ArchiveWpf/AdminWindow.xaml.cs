@@ -3340,7 +3340,7 @@ namespace ArchiveWpf
 				{
 					string connString = currServer.GetConnectionString();
 					MySqlConnection myConn = new MySqlConnection(connString);
-					MySqlCommand myCmd = new MySqlCommand("REVOKE ALL PRIVILEGES ON *.* FROM '" + EscapeMySqlString(updLoginId) + "';", myConn);
+					MySqlCommand myCmd = new MySqlCommand("REVOKE ALL PRIVILEGES ON *.* FROM '" + EscapeMySqlString(updLoginId) + "'@'" + EscapeMySqlString(currServer.ServerName) + "';", myConn);
 					try
 					{
 						myConn.Open();
