@@ -18,33 +18,31 @@ namespace Elegant.Ui.CommonFiles
     }
 
     /// <summary>
-    /// Glyphs are cached per check mark bitmap, so the same bitmap always yields the same glyph
-    /// instance.
+    /// Glyphs are cached per state, as a resource bitmap is a new object on each read, so one
+    /// state always yields the same glyph instance.
     /// </summary>
     public virtual Glyph GetCheckMarkGlyph(ToggleButtonBase toggleButton)
     {
-        Bitmap checkMark = GetCheckMark(toggleButton);
         Glyph result;
-        if (!_glyphs.TryGetValue(checkMark, out result))
+        if (!_glyphs.TryGetValue(toggleButton.State, out result))
         {
-            TextureGlyph textureGlyph = new TextureGlyph(checkMark);
+            TextureGlyph textureGlyph = new TextureGlyph(GetCheckMark(toggleButton));
             // Fill stretches the bitmap over the whole check mark area.
             textureGlyph.GlyphAlignment = DockStyle.Fill;
             result = textureGlyph;
-            _glyphs[checkMark] = result;
+            _glyphs[toggleButton.State] = result;
         }
         return result;
     }
 
     /// <summary>
-    /// Should return the same bitmap instance for a given look; a new bitmap on each call adds a
-    /// cache entry every time.
+    /// The check mark bitmap for the button's state.
     /// </summary>
     protected abstract Bitmap GetCheckMark(ToggleButtonBase toggleButton);
 
     /// <summary>
-    /// Keyed by bitmap reference and never cleared, so entries live as long as this paint manager.
+    /// Keyed by state and never cleared, so entries live as long as this paint manager.
     /// </summary>
-    private readonly Dictionary<Bitmap, Glyph> _glyphs = new Dictionary<Bitmap, Glyph>();
+    private readonly Dictionary<int, Glyph> _glyphs = new Dictionary<int, Glyph>();
   }
 }
