@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -179,6 +180,60 @@ namespace Embroidery.Tests
         }
 
         [Fact]
+        public void BackupWithOneFileGone_CopiesTheOthersAndSaysItFailed()
+        {
+            WithConfigFolder(dir =>
+            {
+                string data = Path.Combine(dir, "appdata", "SelriRa", "Millennium", "Config", "Data");
+                Directory.CreateDirectory(data);
+                File.WriteAllText(Path.Combine(data, "A.ndl"), "a");
+                File.WriteAllText(Path.Combine(data, "C.ndl"), "c");
+                string backup = Path.Combine(dir, "backup");
+                Directory.CreateDirectory(backup);
+                using (var form = new frmMain())
+                {
+                    form.Show();
+                    var tree = Find<TriStateTreeViewNET>(form);
+                    ChooseFolder(form, backup);
+                    TreeNode root = tree.Nodes[0];
+                    root.Expand(); ClickStateImage(tree, root); ClickStateImage(tree, root);
+                    File.Delete(Path.Combine(data, "A.ndl"));
+                    using (var answers = new DialogAnswers(form))
+                    {
+                        Find<Button>(form, "cmdSave").PerformClick();
+                        Assert.StartsWith("Error: ", answers.Seen.Last());
+                    }
+                }
+                Assert.Equal(new[] { "/Data/C.ndl=c" }, Files(Path.Combine(backup, "Millennium")).Where(f => !f.Contains("Archive")));
+            });
+        }
+
+        [Fact]
+        public void RestoreFromAChosenFolder_ListsItsFilesAndCopiesThemBack()
+        {
+            WithConfigFolder(dir =>
+            {
+                string backup = Path.Combine(dir, "backup");
+                Directory.CreateDirectory(Path.Combine(backup, "Millennium", "Data"));
+                File.WriteAllText(Path.Combine(backup, "Millennium", "Data", "A.ndl"), "a");
+                using (var form = new frmMain())
+                {
+                    form.Show();
+                    var tree = Find<TriStateTreeViewNET>(form);
+                    Find<RadioButton>(form, "rbtRescue").Checked = true;
+                    ChooseFolder(form, backup);
+                    ClickStateImage(tree, tree.Nodes[0]);
+                    using (var answers = new DialogAnswers(form))
+                    {
+                        Find<Button>(form, "cmdSave").PerformClick();
+                        Assert.EndsWith("Restore completed.", answers.Seen.Last());
+                    }
+                }
+                Assert.Equal("a", File.ReadAllText(Path.Combine(dir, "appdata", "SelriRa", "Millennium", "Config", "Data", "A.ndl")));
+            });
+        }
+
+        [Fact]
         public void RestoreFromMissingFolder_SaysSoAndCopiesNothing_ThenAppBoxAndExit()
         {
             WithConfigFolder(dir =>
@@ -235,6 +290,31 @@ namespace Embroidery.Tests
             Assert.True(new[] { root, leaf, folder, file1, file2 }.All(n => n.StateImageIndex == (int)TriStateTreeNode.IMG_CHECK_STATE.CHECKED));
             Assert.Equal(-1, noBox.StateImageIndex);
             Assert.Equal(new[] { "file1", "file2", "leaf", "root", "root" }, toggled);
+        }
+
+        [Fact]
+        public void ClickOnANodesText_ChangesNoTick()
+        {
+            using (var form = new Form())
+            {
+                var tree = new TriStateTreeViewNET { Dock = DockStyle.Fill };
+                form.Controls.Add(tree);
+                var root = new TriStateTreeNode("root", "root", true);
+                tree.Nodes.Add(root);
+                TriStateTreeNode folder = root.AddSubNode("folder", 0, true, CheckState.Checked);
+                folder.AddSubNode("file", 1, true, CheckState.Checked);
+                root.AddSubNode("other", 0).AddSubNode("file2", 1);
+                root.CheckState = CheckState.Indeterminate;
+                root.ExpandAll();
+                form.Show();
+                var toggled = new List<string>();
+                tree.AfterToggle += name => toggled.Add(name);
+
+                Rectangle text = root.Bounds;
+                AlriRoTests.Raise(tree, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, text.X + text.Width / 2, text.Y + text.Height / 2, 0));
+                Assert.Equal(CheckState.Checked, folder.CheckState);
+                Assert.Empty(toggled);
+            }
         }
     }
 }
