@@ -91,6 +91,7 @@ namespace Embroidery.Tests
                 user.Start();
                 form.ChangeFormProperties();
                 Assert.Equal(12, form.FormProperties.BorderSize);
+                Assert.Equal(12 + 2, SaveAsTests.Get<PictureBox>(form, "pctClose").Top);
                 Assert.Equal(CustomBorderFormProperties.ColorStyle.HorizontalGradient, form.FormProperties.BodyStyle);
                 Assert.Equal(Color.Transparent, form.FormProperties.BodyForeColor);
                 Assert.Equal(Color.White, form.FormProperties.BodyBackColor);
@@ -246,6 +247,23 @@ namespace Embroidery.Tests
             Raise(check.Controls.OfType<Label>().Single(), "OnClick", EventArgs.Empty);
             Assert.False(check.IsChecked);
             Assert.Equal(new[] { false }, changes);
+        }
+
+        [Fact]
+        public void Tiles_AfterAMiddleOneIsRemovedAClickChecksTheOneClicked_ResizeKeepsThemInAHostAwayFromTheOrigin()
+        {
+            Form form = new Form();
+            Panel host = new Panel { Location = new Point(200, 150), Size = new Size(300, 200) };
+            form.Controls.Add(host);
+            RadioButtonExtArray tiles = new RadioButtonExtArray(host, 2);
+            tiles.Add(3);
+            tiles.RemoveAtIndex(0);
+            Raise(tiles[1], "OnClick", EventArgs.Empty);
+            Assert.Equal(1, tiles.SelectedIndex);
+            Assert.True(tiles[1].IsChecked);
+
+            tiles.Resize();
+            Assert.True(host.ClientRectangle.Contains(tiles[1].Bounds));
         }
 
         [Fact]
