@@ -66,6 +66,17 @@ namespace Embroidery.Tests
         }
 
         [Fact]
+        public void Repaints_ReuseOneGlyphPerLook()
+        {
+            Separator separator = new Separator();
+            BackstageViewSeparatorPaintManager separatorManager = new BackstageViewSeparatorPaintManager();
+            Assert.Same(separatorManager.GetBackgroundGlyph(separator), separatorManager.GetBackgroundGlyph(separator));
+            StateCheckBox checkBox = new StateCheckBox();
+            BackstageViewCheckBoxPaintManager checkBoxManager = new BackstageViewCheckBoxPaintManager();
+            Assert.Same(checkBoxManager.GetCheckMarkGlyph(checkBox), checkBoxManager.GetCheckMarkGlyph(checkBox));
+        }
+
+        [Fact]
         public void GroupBoxAndSlider_PaintEnabledDisabledAndEachThumbPlacement()
         {
             using (Form form = new Form())
