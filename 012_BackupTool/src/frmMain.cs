@@ -2068,12 +2068,19 @@ namespace BackupTool
                             // order, so line n pairs with Archive_0n.mdb.
                             NodeName = "Archive_" + i.ToString("00") + ".mdb";
                             destPath = folderPath + @"\" + NodeName;
-                            FileSystem.FileCopy(SourcePath, destPath);
-                            writeText.WriteLine(SourcePath);
-                            // Only checked databases advance the counter, so numbers stay
-                            // contiguous and the line order of Archive.txt matches the sorted file
-                            // names read back on restore.
-                            i = checked(i + 1);
+                            try
+                            {
+                                FileSystem.FileCopy(SourcePath, destPath);
+                                writeText.WriteLine(SourcePath);
+                                // Only copied databases advance the counter, so numbers stay
+                                // contiguous and the line order of Archive.txt matches the sorted file
+                                // names read back on restore.
+                                i = checked(i + 1);
+                            }
+                            catch (Exception copyException)
+                            {
+                                m_SaveError = copyException.Message;
+                            }
                         }
                     }
 
@@ -2127,16 +2134,23 @@ namespace BackupTool
                         if (isOk)
                         {
                             SourcePath = Conversions.ToString(dbNode.Tag);
-                            FolderPath = Path.GetDirectoryName(FileName);
-                            folder = new DirectoryInfo(FolderPath);
-                            if (!folder.Exists)
+                            try
                             {
-                                folder.Create();
-                            }
+                                FolderPath = Path.GetDirectoryName(FileName);
+                                folder = new DirectoryInfo(FolderPath);
+                                if (!folder.Exists)
+                                {
+                                    folder.Create();
+                                }
 
-                            // The database is restored to the original absolute path recorded at
-                            // backup time, not to a path under the configuration folder.
-                            FileSystem.FileCopy(SourcePath, FileName);
+                                // The database is restored to the original absolute path recorded at
+                                // backup time, not to a path under the configuration folder.
+                                FileSystem.FileCopy(SourcePath, FileName);
+                            }
+                            catch (Exception copyException)
+                            {
+                                m_SaveError = copyException.Message;
+                            }
                         }
                     }
 
