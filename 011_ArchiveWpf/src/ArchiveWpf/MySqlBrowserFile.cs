@@ -498,10 +498,11 @@ namespace ArchiveWpf
 
         public bool ExportLaserMachine(string FilePath)
         {
-            // The flag is set for the whole export and cleared before returning on every path that
-            // does not throw.
+            // The flag is set for the whole export and cleared before returning on every path.
             ArchivePage._BlckThread = true;
             bool RetVal = false;
+            try
+            {
             if(selrirafiles.SelriRaFileReq != null)
             {
                 int Pos = FilePath.LastIndexOf('.');
@@ -527,7 +528,11 @@ namespace ArchiveWpf
                     }
                 }
             }
-            ArchivePage._BlckThread = false;
+            }
+            finally
+            {
+                ArchivePage._BlckThread = false;
+            }
             return RetVal;
         }
 
