@@ -278,6 +278,8 @@ namespace ArchiveWpf.SqlServer
 
                 // carico le informazioni richieste  dalla funzione sul file.
                 SelriRaFiles filesInfo = new SelriRaFiles();
+                // The record's own properties go along, so loading one of them keeps the others.
+                filesInfo.EmbroideryProperties = EmbroideryProperties;
                 isOk = preview.LoadFieldInfoFromFile(fieldName, ref filesInfo);
                 if (isOk)
                 {
