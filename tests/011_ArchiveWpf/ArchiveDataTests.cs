@@ -163,6 +163,9 @@ namespace Embroidery.Tests
                 DatabaseInfo read = server.LoadDatabaseInfo(archive);
                 Assert.Equal(moved, read.LocalPath);
                 Assert.Equal(Environment.MachineName, read.PcName);
+                // As LoginWindow's OK: reloading the current database puts the stored settings back into the listed entry.
+                Assert.True(server.LoadCurrentDatabaseInfo(archive));
+                Assert.Equal(moved, listed.LocalPath);
                 using (dboMySqlEntities db = new dboMySqlEntities(server.GetModelConnectionString(archive)))
                 {
                     Assert.Equal(3, db.configuration.Count());
