@@ -134,9 +134,13 @@ namespace Embroidery.Tests
             SaveAsInterface host = NewHost();
             host.CommonVerList = new List<string> { "Version 6.6", "Version 6.2" };
             string selected = null;
+            object blank = null;
             Assert.True(Show(host, Path.Combine(folder, "design.pmu"),
                 dlg =>
                 {
+                    // A typed folder that is no path (blanks): Go puts the tree's folder back.
+                    Get<TextBox>(dlg, "txtCurrentFolder").Text = "   ";
+                    blank = Record.Exception(() => Get<Button>(dlg, "btnGoToFolder").PerformClick()) ?? (object)Get<TextBox>(dlg, "txtCurrentFolder").Text;
                     Get<TextBox>(dlg, "txtCurrentFolder").Text = sub;
                     Get<Button>(dlg, "btnGoToFolder").PerformClick();
                 },
@@ -149,6 +153,7 @@ namespace Embroidery.Tests
                     Get<ComboBox>(dlg, "cbxCommon").SelectedIndex = 1;
                 },
                 Save("new")));
+            Assert.Equal(folder, blank);
             Assert.Equal(sub, selected);
             Assert.Equal(sub + "\\new.pmu", host.SaveFilePath);
             Assert.Equal(SaveDialog.CommonVersion.V6_2, host.CommonVersSave);
