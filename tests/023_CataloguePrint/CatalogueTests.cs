@@ -36,14 +36,21 @@ namespace Embroidery.Tests
 				Assert.True(PrintFormTests.Has(first, c => c.G > 200 && c.R < 50 && c.B < 50));
 			}
 
-			// Saved as the user does, through the file dialog: one file a page, the first one shown before.
+			// Saved as the user does, through the file dialog: one file a page, the first one shown before. A folder
+			// that is not there shows the error box first.
 			SaveFileForm save = new SaveFileForm(doc.bmpFilePath, 4);
 			Assert.NotNull(((ImagePanel)save.Controls.Find("ipImage", true)[0]).Image);
-			Dialogs.Run("Software\\Bellario_UD", "Language", "English", dialog =>
+			int errors = 0;
+			foreach (string name in new[] { Path.Combine(dir, "none", "saved"), Path.Combine(dir, "saved") })
 			{
-				BackupToolTests.FindAll<ComboBox>(dialog).First(c => c.Text == "catalogue").Text = Path.Combine(dir, "saved");
-				BackupToolTests.FindAll<Button>(dialog).First(b => b.Text == "Save").PerformClick();
-			}, () => Dialogs.Click(save, "btnSave_Click"));
+				Dialogs.Run("Software\\Bellario_UD", "Language", "English", dialog =>
+				{
+					if (dialog.GetType().Name == "MessageBoxForm") { errors++; return; }
+					BackupToolTests.FindAll<ComboBox>(dialog).First(c => c.Text == "catalogue").Text = name;
+					BackupToolTests.FindAll<Button>(dialog).First(b => b.Text == "Save").PerformClick();
+				}, () => Dialogs.Click(save, "btnSave_Click"));
+			}
+			Assert.Equal(1, errors);
 			Assert.Equal(4, PrintFormTests.PageFiles(Path.Combine(dir, "saved.bmp")).Count);
 			Assert.All(PrintFormTests.PageFiles(Path.Combine(dir, "saved.bmp")), page => Assert.Equal("BM", File.ReadAllText(page).Substring(0, 2)));
 		}
