@@ -225,9 +225,6 @@ namespace M3PrintForms
                         if (!saveFile) { break; }
                     }
                 }
-
-                // Clearing the path here makes the form return no file after a failed save.
-                if (!saveFile) { _ImageFilePath = String.Empty; }
             }
 
             if (saveFile) {
@@ -380,10 +377,20 @@ namespace M3PrintForms
         {
             bool saveFile = true;
 
-            // read bmp image file
-            Bitmap bmpFile = new Bitmap(sourceFilePath);
-            // converting bmp transparent background to white color
-            Bitmap bmpFileWithBckColor = Transparent2Color(bmpFile, Color.White);
+            // read bmp image file; a missing or unreadable page returns false
+            Bitmap bmpFile = null;
+            Bitmap bmpFileWithBckColor = null;
+            try
+            {
+                bmpFile = new Bitmap(sourceFilePath);
+                // converting bmp transparent background to white color
+                bmpFileWithBckColor = Transparent2Color(bmpFile, Color.White);
+            }
+            catch (Exception)
+            {
+                if (bmpFile != null) { bmpFile.Dispose(); }
+                return false;
+            }
 
             if (rbBmpFormat.Checked)
             {
