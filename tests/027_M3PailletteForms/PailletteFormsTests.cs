@@ -199,6 +199,8 @@ namespace Embroidery.Tests
                     form.Changed_ValueEvent += delegate { changes++; };
                     form.SetVisibleMode(true);
                     Application.DoEvents();
+                    // The host refreshes the open dialog (020's RefreshDialogData): a pick is still reported once.
+                    Assert.True(form.RefreshDialogData(true));
                     PailletteGrid pg = (PailletteGrid)form.Controls.Find("paillettesGrid", true)[0];
                     BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
                     int fixingColumn = pg.DataGrid.Columns["Paillette_FixingImage"].Index;
