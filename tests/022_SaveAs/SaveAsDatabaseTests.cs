@@ -18,7 +18,7 @@ namespace Embroidery.Tests
     /// </summary>
     public class SaveAsDatabaseTests
     {
-        // An archive as 011 creates it, with its file types: one extension, and a numbered range.
+        // An archive as 011 creates it, with its file types: one extension, a numbered range, and files without one.
         private static void CreateArchive(ServerCredentials server, string database)
         {
             using (dboMySqlEntities db = new dboMySqlEntities(server.GetModelConnectionString(database)))
@@ -26,6 +26,7 @@ namespace Embroidery.Tests
                 Assert.True(db.Database.CreateIfNotExists());
                 db.filetypes.Add(new filetypes { FileTypeID = 7, Description = "Design", Code = "PMU", ExtensionFrom = "PMU", Options = 1 });
                 db.filetypes.Add(new filetypes { FileTypeID = 8, Description = "Numbered", Code = "D", ExtensionFrom = "D01", ExtensionTo = "D99", Options = 0 });
+                db.filetypes.Add(new filetypes { FileTypeID = 9, Description = "No extension", Code = "-", ExtensionFrom = "", Options = 0 });
                 db.SaveChanges();
             }
         }
