@@ -271,7 +271,8 @@ namespace M3CustomControls
 							if (enMethodResult != 2)
 								break;
 							lcStream = new FileStream(enFinalString, FileMode.Open);
-							lcReturn = Image.FromStream(lcStream);
+							using (Image lcStreamImage = Image.FromStream(lcStream))
+								lcReturn = new Bitmap(lcStreamImage);
 							lcStream.Close();
 							File.Delete(enFinalString);
 							break;
