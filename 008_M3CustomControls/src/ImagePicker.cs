@@ -405,8 +405,8 @@ namespace M3CustomControls
             btnChangeFolderPath.Visible = true;
 
             m_IsEnabledGridToolTip = isEnabledGridToolTip;
-            // This subscribes the handler again on every refresh, so repeated refreshes add
-            // further copies of it.
+            // The handler is removed first, so repeated refreshes keep it attached once.
+            imagesGrid1.ImagesGridHeightChanged -= new EventHandler(imagesGrid1_ImagesGridHeightChanged);
             if (m_GridVisibleRowsNumber > 0) imagesGrid1.ImagesGridHeightChanged += new EventHandler(imagesGrid1_ImagesGridHeightChanged);
             result &= imagesGrid1.LoadImages(m_ImageFolderPath, m_ImageSearchPattern, m_GridColsNumber, m_GridVisibleRowsNumber, isEnabledGridToolTip, imageSize);
 
@@ -434,6 +434,7 @@ namespace M3CustomControls
             btnChangeFolderPath.Visible = false;
 
             m_IsEnabledGridToolTip = isEnabledGridToolTip;
+            imagesGrid1.ImagesGridHeightChanged -= new EventHandler(imagesGrid1_ImagesGridHeightChanged);
             if (m_GridVisibleRowsNumber > 0) imagesGrid1.ImagesGridHeightChanged += new EventHandler(imagesGrid1_ImagesGridHeightChanged);
             result &= imagesGrid1.LoadImages_PailletteShape(m_GridColsNumber, m_GridVisibleRowsNumber, isEnabledGridToolTip, imageSize);
 
