@@ -166,8 +166,10 @@ namespace M3CustomControls
                     if (i != lastControl.TabIndex)
                     {
                         // For a visible control that is not the last, the result is the Top of the
-                        // control at the next tab index, found through the container.
-                        lastControlTopPosition = GetControlByTabIndex(controlsContainer, i + 1).Top;
+                        // control at the next tab index in use, found through the container.
+                        int nextTabIndex = i + 1;
+                        while (GetControlByTabIndex(controlsContainer, nextTabIndex) == null) nextTabIndex++;
+                        lastControlTopPosition = GetControlByTabIndex(controlsContainer, nextTabIndex).Top;
                     }
                     else
                     {
