@@ -90,12 +90,17 @@ namespace Embroidery.Tests
             Assert.True(file.DeleteRecordByXPathWithAttribute("/Data/Customers/Customer[@city='Rome']"));
             Assert.False(file.LoadRecordByXPathWithAttribute("/Data/Customers/Customer"));   // no filter
             Assert.False(file.LoadRecordByAttribute("[kind='shop']"));                       // no '@'
+            Assert.False(file.DeleteRecordByAttribute("[city='Rome' and @kind='shop']"));    // one bad term fails it all
             Assert.True(file.SaveData());
 
             string[] cities = null;
             XmlDataFile back = Load(path);
             Assert.True(back.GetRecordsetAttributeValues("CITY", ref cities));
             Assert.Equal(new[] { "Milan", "Turin" }, cities);
+
+            // A record without one of the attributes is passed over, so Beta is found, not added again.
+            XmlDataFile noCity = Load(NewFile(Customers.Replace(" city='Rome'", "")));
+            Assert.False(noCity.AddRecordByXPathWithAttribute("/Data/Customers/Customer[@kind='shop' and @city='Milan']"));
         }
 
         [Fact]
