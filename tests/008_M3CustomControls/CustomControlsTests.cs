@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using M3CustomControls;
 using M3XmlDataManager;
@@ -106,6 +107,32 @@ namespace Embroidery.Tests
             BooleanData flag = new BooleanData("Flag");
             Assert.False(flag.LoadDefaultData(defaults.Recordset.CurrentRecord));
             Assert.Equal(FieldData.CustomControlType.NullControl, flag.CtrlType);
+        }
+
+        [Fact]
+        public void UpDownIsLeftAfterAKeyThatTypesNothing_AndHiddenBoxTakesANullField()
+        {
+            Fields f = new Fields(MakeFile("<Name>x</Name><Count>3</Count><Kind>1</Kind><Flag>1</Flag><Colour>0</Colour>"));
+            using (Form form = new Form())
+            {
+                XmlNumericUpDown ud = new XmlNumericUpDown(); XmlTextBox txt = new XmlTextBox();
+                form.Controls.AddRange(new Control[] { ud, txt });
+                form.Show();
+                Assert.True(ud.InitControl(f.Count));
+                ud.Focus(); ud.Value = 5;
+                // The Left arrow moves the caret; no KeyPress follows it.
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ud, new object[] { new KeyEventArgs(Keys.Left) });
+                txt.Focus();
+                Assert.True(txt.Focused);
+                Assert.Equal(5m, ud.Value);
+
+                // A hidden box bound to a number, loaded again when the number has become null.
+                f.Count.IsVisible = false;
+                Assert.True(txt.InitControl(f.Count) && txt.AddDefaultDataBindings(f.Count));
+                f.Count.IsNull = true;
+                Assert.True(txt.InitControl(f.Count));
+                Assert.True(txt.IsNullValue);
+            }
         }
 
         [Fact]
