@@ -160,6 +160,21 @@ namespace Embroidery.Tests
         }
 
         [Fact]
+        public void FillMode_ModifyDraggingAnEndOntoThePointOfTheOtherKeepsTheCut()
+        {
+            // The end at (20,0.05) lies off the outline: snapping binds it to (20,0), where the dragged end lands.
+            string path = NewFile("<Fill><Cuts>\n20.00\t0.05\t20.00\t30.00</Cuts></Fill>");
+            View v = Open(path, Document.TypeMode.FILL);
+            v.Press(20, 15);                                // select the cut
+            v.Release(20, 15);
+            v.Press(20, 29.9f);                             // drag its end at (20,30)
+            v.Release(20, 0.1f);                            // onto (20,0)
+            SaveAndClose(v);
+
+            AssertSegment(Assert.Single(Reload(path).TheFill.TheCuts), 20, 0.05f, 20, 30);
+        }
+
+        [Fact]
         public void FillMode_DeleteAllClearsTheCuts()
         {
             string path = NewFile("<Fill><Cuts>\n0.00\t0.00\t40.00\t30.00</Cuts><Slants>\n1.00\t1.00\t5.00\t5.00</Slants></Fill>");
@@ -247,6 +262,23 @@ namespace Embroidery.Tests
         }
 
         [Fact]
+        public void Open_FitsATinyAreaAndAnAreaLeftOfTheYAxisABorderIn()
+        {
+            // The tiny area asks for a zoom past the box's maximum.
+            foreach (var (shape, left) in new[] { ("1\t0\t0\n1\t0.5\t0\n1\t0.5\t0.3\n1\t0\t0", 0f),
+                                                  ("1\t-30\t0\n1\t10\t0\n1\t10\t30\n1\t-30\t0", -30f) })
+            {
+                string path = Path.Combine(TestFiles.NewFolder(), "outline.xml");
+                File.WriteAllText(path, "<Document><Source><Outline><ShapesNr>1</ShapesNr><Sh0>\n" + shape +
+                    "\n</Sh0></Outline></Source></Document>");
+                View v = Open(path, Document.TypeMode.FILL);
+                float x = v.TransformPointWordlToDev(new PointF(left, 0)).X;
+                v.Dispose();
+                Assert.Equal(20, x, 1.0);                   // the fitting's border, in pixels
+            }
+        }
+
+        [Fact]
         public void Scroll_ArrowAndThumbMoveTheDrawingByTheBarsChange()
         {
             View v = Open(NewFile(), Document.TypeMode.FILL);
@@ -295,6 +327,21 @@ namespace Embroidery.Tests
 
             string bad = "1\t2\tx\t4";
             Assert.Throws<FormatException>(() => doc.ReadSegmentData(ref bad, ref back));
+        }
+
+        [Fact]
+        public void Formats_MoreThanAThousandSegmentsAndCutPointsAreAllRead()
+        {
+            StringBuilder cuts = new StringBuilder(), points = new StringBuilder();
+            for (int i = 1; i <= 1200; i++)
+            {
+                cuts.AppendFormat("\n{0}.00\t0.00\t{0}.00\t30.00", i);
+                points.AppendFormat("\n{0}.00\t0.00", i);
+            }
+            Document doc = Reload(NewFile("<Fill><Cuts>" + cuts + "</Cuts></Fill><Column><Sh0><CutPoints>" + points +
+                "</CutPoints></Sh0></Column>"));
+            Assert.Equal(1200, doc.TheFill.TheCuts.Count);
+            Assert.Equal(1200, doc.TheColumnsList.TheColumns[0].TheCutPoints.Count);
         }
 
         [Fact]
