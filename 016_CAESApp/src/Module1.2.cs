@@ -1033,18 +1033,18 @@ internal partial class Module1
 
     internal static unsafe void csx(CMainFrame* b, CTool.TOOL SelectedTool)
     {
-        elu((CWorkState*)((int)b + 48808), b, SelectedTool);
+        elu((CWorkState*)((int)b + WorkStateOffset), b, SelectedTool);
     }
 
     internal static unsafe void csy(CMainFrame* b, dx* pAvailableTool, dx* pSelectedTool, du* pAvailableUiObjects)
     {
-        eum((CWorkState*)((int)b + 48808), pAvailableTool, pSelectedTool, pAvailableUiObjects);
+        eum((CWorkState*)((int)b + WorkStateOffset), pAvailableTool, pSelectedTool, pAvailableUiObjects);
     }
 
     internal static unsafe CWorkState* csz(CMainFrame* b)
     {
         CWorkState* functionReturnValue;
-        functionReturnValue = (CWorkState*)((int)b + 48808);
+        functionReturnValue = (CWorkState*)((int)b + WorkStateOffset);
         return functionReturnValue;
     }
 
@@ -1095,7 +1095,7 @@ internal partial class Module1
         ATL.v* pText = cmx((CDotNetWnd*)*((int*)b + 9703), (uint)*((int*)pCmdUI + 1));
         int tmpVar2;
         // An item is enabled only when the work state allows its ID and field 2960 is nonzero.
-        if (eso((CWorkState*)((int)b + 48808), (uint)*((int*)pCmdUI + 1)) != 0 && *((int*)b + 2960) != 0)
+        if (eso((CWorkState*)((int)b + WorkStateOffset), (uint)*((int*)pCmdUI + 1)) != 0 && *((int*)b + 2960) != 0)
         {
             tmpVar2 = 1;
         }
@@ -1111,7 +1111,7 @@ internal partial class Module1
     {
         int MyVariable = 0;
         ATL.v* pText = cmx((CDotNetWnd*)*((int*)b + 9703), (uint)*((int*)pCmdUI + 1));
-        MyVariable = eso((CWorkState*)((int)b + 48808), (uint)*((int*)pCmdUI + 1));
+        MyVariable = eso((CWorkState*)((int)b + WorkStateOffset), (uint)*((int*)pCmdUI + 1));
         cmu((CDotNetWnd*)*((int*)b + 9703), pText, MyVariable, 0);
     }
 
@@ -1321,7 +1321,7 @@ internal partial class Module1
     {
         int tmpVar2;
         {
-            var tmpVar3 = (CWorkState*)((int)b + 48808);
+            var tmpVar3 = (CWorkState*)((int)b + WorkStateOffset);
             tmpVar2 = ern(tmpVar3, 1094);
         }
         // The tool changes only when ern returns zero for 1094. Any recorded mode is reset first.
@@ -1336,7 +1336,7 @@ internal partial class Module1
     {
         int tmpVar2;
         {
-            var tmpVar3 = (CWorkState*)((int)b + 48808);
+            var tmpVar3 = (CWorkState*)((int)b + WorkStateOffset);
             tmpVar2 = ern(tmpVar3, 32816);
         }
         // This is the same pattern as cuu, with ID 32816 and tool 1.
@@ -1351,7 +1351,7 @@ internal partial class Module1
     {
         int tmpVar2;
         {
-            var tmpVar3 = (CWorkState*)((int)b + 48808);
+            var tmpVar3 = (CWorkState*)((int)b + WorkStateOffset);
             tmpVar2 = ern(tmpVar3, 32817);
         }
         if (tmpVar2 == 0)

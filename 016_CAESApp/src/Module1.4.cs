@@ -9,27 +9,27 @@ internal unsafe partial class Module1
 {
   internal static void diu(CMainFrame* b)
   {
-    esi(*(int*)((nint)b + (nint)49660), csu(b), 33068);
+    esi(*(int*)((nint)b + UiManagerOffset), csu(b), 33068);
   }
 
   internal static void diw(CMainFrame* b)
   {
-    esi(*(int*)((nint)b + (nint)49660), csu(b), 33076);
+    esi(*(int*)((nint)b + UiManagerOffset), csu(b), 33076);
   }
 
   internal static void diy(CMainFrame* b)
   {
-    esi(*(int*)((nint)b + (nint)49660), csu(b), 33069);
+    esi(*(int*)((nint)b + UiManagerOffset), csu(b), 33069);
   }
 
   internal static void dja(CMainFrame* b)
   {
-    esi(*(int*)((nint)b + (nint)49660), csu(b), 33070);
+    esi(*(int*)((nint)b + UiManagerOffset), csu(b), 33070);
   }
 
   internal static void djc(CMainFrame* b)
   {
-    esi(*(int*)((nint)b + (nint)49660), csu(b), 33045);
+    esi(*(int*)((nint)b + UiManagerOffset), csu(b), 33045);
   }
 
   internal static void dji(CFindReplace* b)
@@ -58,7 +58,7 @@ internal unsafe partial class Module1
 
   internal static void djo(CMainFrame* b, CCmdUI* pCmdUI)
   {
-    cmu(*(int*)((nint)b + (nint)38812), cmx(*(int*)((nint)b + (nint)38812), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4))), 0, 0);
+    cmu(*(int*)((nint)b + RibbonOffset), cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4))), 0, 0);
   }
 
   internal static void djp(CMainFrame* b)
@@ -68,7 +68,7 @@ internal unsafe partial class Module1
     // either way.
     if ((nint)embDoc != 0L)
       eft(embDoc, CEmbObjectShape.INTERNALTYPE.ONLY_APPEARANCE);
-    esi(*(int*)((nint)b + (nint)49660), csu(b), 736);
+    esi(*(int*)((nint)b + UiManagerOffset), csu(b), 736);
   }
 
   internal static void djr(CMainFrame* b)
@@ -76,7 +76,7 @@ internal unsafe partial class Module1
     CEmbDoc* embDoc = cst(b);
     if ((nint)embDoc != 0L)
       eft(embDoc, CEmbObjectShape.INTERNALTYPE.MATERIAL_SHAPE);
-    esi(*(int*)((nint)b + (nint)49660), csu(b), 736);
+    esi(*(int*)((nint)b + UiManagerOffset), csu(b), 736);
   }
 
   internal static void djt(CMainFrame* b)
@@ -84,7 +84,7 @@ internal unsafe partial class Module1
     CEmbDoc* embDoc = cst(b);
     if ((nint)embDoc != 0L)
       eft(embDoc, CEmbObjectShape.INTERNALTYPE.CONTOUR_SHAPE);
-    esi(*(int*)((nint)b + (nint)49660), csu(b), 736);
+    esi(*(int*)((nint)b + UiManagerOffset), csu(b), 736);
   }
 
   internal static void djv(CMainFrame* b)
@@ -92,7 +92,7 @@ internal unsafe partial class Module1
     CEmbDoc* embDoc = cst(b);
     if ((nint)embDoc != 0L)
       eft(embDoc, CEmbObjectShape.INTERNALTYPE.COMPLETE_SHAPE);
-    esi(*(int*)((nint)b + (nint)49660), csu(b), 736);
+    esi(*(int*)((nint)b + UiManagerOffset), csu(b), 736);
   }
 
   internal static void djx(CMainFrame* b)
@@ -100,7 +100,7 @@ internal unsafe partial class Module1
     CEmbDoc* embDoc = cst(b);
     if ((nint)embDoc != 0L)
       eft(embDoc, CEmbObjectShape.INTERNALTYPE.SHAPE_ANYWAY);
-    esi(*(int*)((nint)b + (nint)49660), csu(b), 737);
+    esi(*(int*)((nint)b + UiManagerOffset), csu(b), 737);
   }
 
   internal static void dka(CMainFrame* b, CCmdUI* pCmdUI)
@@ -109,27 +109,27 @@ internal unsafe partial class Module1
 
   internal static void dkc(CMainFrame* b)
   {
-    esi(*(int*)((nint)b + (nint)49660), csu(b), 750);
+    esi(*(int*)((nint)b + UiManagerOffset), csu(b), 750);
   }
 
   internal static void dke(CMainFrame* b)
   {
-    esi(*(int*)((nint)b + (nint)49660), csu(b), 751);
+    esi(*(int*)((nint)b + UiManagerOffset), csu(b), 751);
   }
 
   internal static void dkg(CMainFrame* b)
   {
-    esi(*(int*)((nint)b + (nint)49660), csu(b), 781);
+    esi(*(int*)((nint)b + UiManagerOffset), csu(b), 781);
   }
 
   internal static void dkh(CMainFrame* b)
   {
-    esh(*(int*)((nint)b + (nint)49660), csu(b), CTool.TOOL.TOOL_ZOOM_IN, 1);
+    esh(*(int*)((nint)b + UiManagerOffset), csu(b), CTool.TOOL.TOOL_ZOOM_IN, 1);
   }
 
   internal static void dko(CMainFrame* b)
   {
-    esi(*(int*)((nint)b + (nint)49660), csu(b), 827);
+    esi(*(int*)((nint)b + UiManagerOffset), csu(b), 827);
   }
 
   internal static void dkq(CMainFrame* b)
@@ -151,17 +151,17 @@ internal unsafe partial class Module1
 
   internal static void dku(CMainFrame* b, CCmdUI* pCmdUI)
   {
-    ATL.v* cmdItem = cmx(*(int*)((nint)b + (nint)38812), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4)));
+    ATL.v* cmdItem = cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4)));
     // When the byte at 49812 is set, dkl runs first and the item gets the flag through cmw.
     // Otherwise the item goes through cmu with the first argument 0. In both branches the byte at
     // 49813 is passed inverted.
     if ((int)*(byte*)((nint)b + (nint)49812) != 0)
     {
       dkl(b, pCmdUI);
-      cmw(*(int*)((nint)b + (nint)38812), cmdItem, *(byte*)((nint)b + (nint)49813) == (byte)0 ? 1 : 0);
+      cmw(*(int*)((nint)b + RibbonOffset), cmdItem, *(byte*)((nint)b + (nint)49813) == (byte)0 ? 1 : 0);
     }
     else
-      cmu(*(int*)((nint)b + (nint)38812), cmdItem, 0, *(byte*)((nint)b + (nint)49813) == (byte)0 ? 1 : 0);
+      cmu(*(int*)((nint)b + RibbonOffset), cmdItem, 0, *(byte*)((nint)b + (nint)49813) == (byte)0 ? 1 : 0);
   }
 
   internal static void dkv(CMainFrame* b)
@@ -198,12 +198,12 @@ internal unsafe partial class Module1
 
   internal static void dmd(CMainFrame* b)
   {
-    esi(*(int*)((nint)b + (nint)49660), csu(b), 783);
+    esi(*(int*)((nint)b + UiManagerOffset), csu(b), 783);
   }
 
   internal static void dme(CMainFrame* b)
   {
-    esi(*(int*)((nint)b + (nint)49660), csu(b), 784);
+    esi(*(int*)((nint)b + UiManagerOffset), csu(b), 784);
   }
 
   internal static int dmf(CMainFrame* b)
@@ -221,7 +221,7 @@ internal unsafe partial class Module1
 
   internal static void dmo(CMainFrame* b, CCmdUI* pCmdUI)
   {
-    cmu(*(int*)((nint)b + (nint)38812), cmx(*(int*)((nint)b + (nint)38812), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4))), 1, 0);
+    cmu(*(int*)((nint)b + RibbonOffset), cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4))), 1, 0);
   }
 
   internal static void dmq(CMainFrame* b)
@@ -240,7 +240,7 @@ internal unsafe partial class Module1
     else
       num2 = 0;
     int num3 = num2;
-    cmu(*(int*)((nint)b + (nint)38812), cmx(*(int*)((nint)b + (nint)38812), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4))), num3, 0);
+    cmu(*(int*)((nint)b + RibbonOffset), cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4))), num3, 0);
   }
 
   internal static void dmt(CMainFrame* b, CCmdUI* pCmdUI)
@@ -258,12 +258,12 @@ internal unsafe partial class Module1
     }
     else
       num2 = 0;
-    cmu(*(int*)((nint)b + (nint)38812), cmx(*(int*)((nint)b + (nint)38812), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4))), num2, 0);
+    cmu(*(int*)((nint)b + RibbonOffset), cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4))), num2, 0);
   }
 
   internal static void dmu(CMainFrame* b)
   {
-    esi(*(int*)((nint)b + (nint)49660), csu(b), 33086);
+    esi(*(int*)((nint)b + UiManagerOffset), csu(b), 33086);
   }
 
   internal static void dmx(CMainFrame* b)
@@ -271,7 +271,7 @@ internal unsafe partial class Module1
     CEmbView* embView = csu(b);
     if ((nint)embView == 0L)
       return;
-    esi(*(int*)((nint)b + (nint)49660), embView, 866);
+    esi(*(int*)((nint)b + UiManagerOffset), embView, 866);
   }
 
   internal static void dmz(CMainFrame* b)
@@ -308,9 +308,9 @@ internal unsafe partial class Module1
     // The item is enabled only when a document exists. The flag at offset 11888 is passed through
     // in both cases.
     if ((nint)cst(b) != 0L)
-      cmu(*(int*)((nint)b + (nint)38812), cmx(*(int*)((nint)b + (nint)38812), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4))), 1, *(int*)((nint)b + (nint)11888));
+      cmu(*(int*)((nint)b + RibbonOffset), cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4))), 1, *(int*)((nint)b + (nint)11888));
     else
-      cmu(*(int*)((nint)b + (nint)38812), cmx(*(int*)((nint)b + (nint)38812), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4))), 0, *(int*)((nint)b + (nint)11888));
+      cmu(*(int*)((nint)b + RibbonOffset), cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4))), 0, *(int*)((nint)b + (nint)11888));
   }
 
   internal static CRuntimeClass* dnq()
