@@ -58,7 +58,7 @@ internal unsafe partial class Module1
 
   internal static void djo(CMainFrame* b, CCmdUI* pCmdUI)
   {
-    cmu(*(int*)((nint)b + RibbonOffset), cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4))), 0, 0);
+    cmu(*(int*)((nint)b + RibbonOffset), cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)pCmdUI + 4))), 0, 0);
   }
 
   internal static void djp(CMainFrame* b)
@@ -134,34 +134,34 @@ internal unsafe partial class Module1
 
   internal static void dkq(CMainFrame* b)
   {
-    *(int*)((nint)b + (nint)49808) = 2;
+    *(int*)((nint)b + 49808) = 2;
     dkk(b);
   }
 
   internal static void dks(CMainFrame* b)
   {
-    *(int*)((nint)b + (nint)49808) = 0;
+    *(int*)((nint)b + 49808) = 0;
     dkk(b);
   }
 
   internal static void dkt(CMainFrame* b)
   {
-    *(sbyte*)((nint)b + (nint)49813) = (sbyte)(*(byte*)((nint)b + (nint)49813) == (byte)0 ? 1 : 0);
+    *(sbyte*)((nint)b + 49813) = (sbyte)(*(byte*)((nint)b + 49813) == (byte)0 ? 1 : 0);
   }
 
   internal static void dku(CMainFrame* b, CCmdUI* pCmdUI)
   {
-    ATL.v* cmdItem = cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4)));
+    ATL.v* cmdItem = cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)pCmdUI + 4)));
     // When the byte at 49812 is set, dkl runs first and the item gets the flag through cmw.
     // Otherwise the item goes through cmu with the first argument 0. In both branches the byte at
     // 49813 is passed inverted.
-    if ((int)*(byte*)((nint)b + (nint)49812) != 0)
+    if ((int)*(byte*)((nint)b + 49812) != 0)
     {
       dkl(b, pCmdUI);
-      cmw(*(int*)((nint)b + RibbonOffset), cmdItem, *(byte*)((nint)b + (nint)49813) == (byte)0 ? 1 : 0);
+      cmw(*(int*)((nint)b + RibbonOffset), cmdItem, *(byte*)((nint)b + 49813) == (byte)0 ? 1 : 0);
     }
     else
-      cmu(*(int*)((nint)b + RibbonOffset), cmdItem, 0, *(byte*)((nint)b + (nint)49813) == (byte)0 ? 1 : 0);
+      cmu(*(int*)((nint)b + RibbonOffset), cmdItem, 0, *(byte*)((nint)b + 49813) == (byte)0 ? 1 : 0);
   }
 
   internal static void dkv(CMainFrame* b)
@@ -179,7 +179,7 @@ internal unsafe partial class Module1
 
   internal static void dkz(CMainFrame* b)
   {
-    *(sbyte*)((nint)b + (nint)49814) = (sbyte)(*(byte*)((nint)b + (nint)49814) == (byte)0 ? 1 : 0);
+    *(sbyte*)((nint)b + 49814) = (sbyte)(*(byte*)((nint)b + 49814) == (byte)0 ? 1 : 0);
   }
 
   internal static void dlb(CMainFrame* b)
@@ -189,7 +189,7 @@ internal unsafe partial class Module1
 
   internal static int dma(CMainFrame* b, uint wparam, int lparam)
   {
-    HWND__* aliasQualifiedName = (HWND__*)*(int*)((nint)b + (nint)32);
+    HWND__* aliasQualifiedName = (HWND__*)*(int*)((nint)b + 32);
     // This sends WM_COMMAND (273). The low 16 bits of (0xFFFF << 8) + wparam are kept, so wparam 5
     // gives 0xFF05. The low byte of wparam picks the command ID, and the high byte is always 0xFF.
     SendMessageA(aliasQualifiedName, 273U, Convert.ToUInt16((uint)(((uint)ushort.MaxValue << 8) + (int)wparam) & (uint)ushort.MaxValue), 0);
@@ -208,7 +208,7 @@ internal unsafe partial class Module1
 
   internal static int dmf(CMainFrame* b)
   {
-    return (int)*(int*)((nint)b + (nint)38800) != 0 && ((int)ebr(*(int*)((nint)b + (nint)38800)) & 268435456) != 0 ? 1 : 0;
+    return (int)*(int*)((nint)b + 38800) != 0 && ((int)ebr(*(int*)((nint)b + 38800)) & 268435456) != 0 ? 1 : 0;
   }
 
   internal static void dml(CMainFrame* b)
@@ -221,12 +221,12 @@ internal unsafe partial class Module1
 
   internal static void dmo(CMainFrame* b, CCmdUI* pCmdUI)
   {
-    cmu(*(int*)((nint)b + RibbonOffset), cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4))), 1, 0);
+    cmu(*(int*)((nint)b + RibbonOffset), cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)pCmdUI + 4))), 1, 0);
   }
 
   internal static void dmq(CMainFrame* b)
   {
-    HWND__* aliasQualifiedName = (HWND__*)*(int*)((nint)b + (nint)32);
+    HWND__* aliasQualifiedName = (HWND__*)*(int*)((nint)b + 32);
     SendMessageA(aliasQualifiedName, 273U, 57602U, 0);
     ebx((CWnd*)b, 6);
   }
@@ -235,12 +235,12 @@ internal unsafe partial class Module1
   {
     CEmbDoc* embDoc = cst(b);
     int num2;
-    if ((nint)embDoc != 0L && Convert.ToBoolean(*(byte*)((nint)(void*)embDoc + (nint)1588)))
+    if ((nint)embDoc != 0L && Convert.ToBoolean(*(byte*)((nint)embDoc + 1588)))
       num2 = 1;
     else
       num2 = 0;
     int num3 = num2;
-    cmu(*(int*)((nint)b + RibbonOffset), cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4))), num3, 0);
+    cmu(*(int*)((nint)b + RibbonOffset), cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)pCmdUI + 4))), num3, 0);
   }
 
   internal static void dmt(CMainFrame* b, CCmdUI* pCmdUI)
@@ -250,7 +250,7 @@ internal unsafe partial class Module1
     if ((nint)embDoc != 0L)
     {
       int num3;
-      if (esn(embDoc) == 0 && *(byte*)((nint)(void*)embDoc + (nint)1588) == (byte)0)
+      if (esn(embDoc) == 0 && *(byte*)((nint)embDoc + 1588) == (byte)0)
         num3 = 1;
       else
         num3 = 0;
@@ -258,7 +258,7 @@ internal unsafe partial class Module1
     }
     else
       num2 = 0;
-    cmu(*(int*)((nint)b + RibbonOffset), cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4))), num2, 0);
+    cmu(*(int*)((nint)b + RibbonOffset), cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)pCmdUI + 4))), num2, 0);
   }
 
   internal static void dmu(CMainFrame* b)
@@ -276,9 +276,9 @@ internal unsafe partial class Module1
 
   internal static void dmz(CMainFrame* b)
   {
-    *(int*)((nint)b + (nint)11936) = *(int*)((nint)b + (nint)11936) == 0 ? 1 : 0;
+    *(int*)((nint)b + 11936) = *(int*)((nint)b + 11936) == 0 ? 1 : 0;
     // csu must return a view here, because its window handle is read without a null check.
-    InvalidateRect(*(int*)((nint)(void*)csu(b) + (nint)32), 0, 1);
+    InvalidateRect(*(int*)((nint)csu(b) + 32), 0, 1);
   }
 
   internal static int dnk(CMainFrame* b, uint wParam, int lParam)
@@ -287,8 +287,8 @@ internal unsafe partial class Module1
     // hidden frame comes back to the front.
     ebx((CWnd*)b, 5);
     ebx((CWnd*)b, 3);
-    SetForegroundWindow(*(int*)((nint)b + (nint)32));
-    BringWindowToTop(*(int*)((nint)b + (nint)32));
+    SetForegroundWindow(*(int*)((nint)b + 32));
+    BringWindowToTop(*(int*)((nint)b + 32));
     return Convert.ToInt32(0);
   }
 
@@ -299,8 +299,8 @@ internal unsafe partial class Module1
 
   internal static void dno(CMainFrame* b)
   {
-    *(int*)((nint)b + (nint)11888) = *(int*)((nint)b + (nint)11888) == 0 ? 1 : 0;
-    InvalidateRect(*(int*)((nint)(void*)csu(b) + (nint)32), 0, 1);
+    *(int*)((nint)b + 11888) = *(int*)((nint)b + 11888) == 0 ? 1 : 0;
+    InvalidateRect(*(int*)((nint)csu(b) + 32), 0, 1);
   }
 
   internal static void dnp(CMainFrame* b, CCmdUI* pCmdUI)
@@ -308,9 +308,9 @@ internal unsafe partial class Module1
     // The item is enabled only when a document exists. The flag at offset 11888 is passed through
     // in both cases.
     if ((nint)cst(b) != 0L)
-      cmu(*(int*)((nint)b + RibbonOffset), cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4))), 1, *(int*)((nint)b + (nint)11888));
+      cmu(*(int*)((nint)b + RibbonOffset), cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)pCmdUI + 4))), 1, *(int*)((nint)b + 11888));
     else
-      cmu(*(int*)((nint)b + RibbonOffset), cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)(void*)pCmdUI + (nint)4))), 0, *(int*)((nint)b + (nint)11888));
+      cmu(*(int*)((nint)b + RibbonOffset), cmx(*(int*)((nint)b + RibbonOffset), Convert.ToUInt32(*(int*)((nint)pCmdUI + 4))), 0, *(int*)((nint)b + 11888));
   }
 
   internal static CRuntimeClass* dnq()
@@ -360,12 +360,12 @@ internal unsafe partial class Module1
     jc.CNode* cnode1 = (jc.CNode*)*(int*)((nint)b + 4);
     while (cnode1 != null)
       cnode1 = (jc.CNode*)*(int*)cnode1;
-    *(int*)((nint)b + (nint)12) = 0;
-    *(int*)((nint)b + (nint)16) = 0;
-    *(int*)((nint)b + (nint)8) = 0;
+    *(int*)((nint)b + 12) = 0;
+    *(int*)((nint)b + 16) = 0;
+    *(int*)((nint)b + 8) = 0;
     *(int*)((nint)b + 4) = 0;
-    dzu(*(int*)((nint)b + (nint)20));
-    *(int*)((nint)b + (nint)20) = 0;
+    dzu(*(int*)((nint)b + 20));
+    *(int*)((nint)b + 20) = 0;
   }
 
   internal static void dpm(jd* b)
@@ -373,12 +373,12 @@ internal unsafe partial class Module1
     jd.CNode* cnode1 = (jd.CNode*)*(int*)((nint)b + 4);
     while (cnode1 != null)
       cnode1 = (jd.CNode*)*(int*)cnode1;
-    *(int*)((nint)b + (nint)12) = 0;
-    *(int*)((nint)b + (nint)16) = 0;
-    *(int*)((nint)b + (nint)8) = 0;
+    *(int*)((nint)b + 12) = 0;
+    *(int*)((nint)b + 16) = 0;
+    *(int*)((nint)b + 8) = 0;
     *(int*)((nint)b + 4) = 0;
-    dzu(*(int*)((nint)b + (nint)20));
-    *(int*)((nint)b + (nint)20) = 0;
+    dzu(*(int*)((nint)b + 20));
+    *(int*)((nint)b + 20) = 0;
   }
 
   internal static void dpo(je* b)
@@ -386,18 +386,18 @@ internal unsafe partial class Module1
     je.CNode* cnode1 = (je.CNode*)*(int*)((nint)b + 4);
     while (cnode1 != null)
       cnode1 = (je.CNode*)*(int*)cnode1;
-    *(int*)((nint)b + (nint)12) = 0;
-    *(int*)((nint)b + (nint)16) = 0;
-    *(int*)((nint)b + (nint)8) = 0;
+    *(int*)((nint)b + 12) = 0;
+    *(int*)((nint)b + 16) = 0;
+    *(int*)((nint)b + 8) = 0;
     *(int*)((nint)b + 4) = 0;
-    dzu(*(int*)((nint)b + (nint)20));
-    *(int*)((nint)b + (nint)20) = 0;
+    dzu(*(int*)((nint)b + 20));
+    *(int*)((nint)b + 20) = 0;
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool dpp(iz* b)
   {
-    return Convert.ToBoolean(*(byte*)((nint)b + (nint)32));
+    return Convert.ToBoolean(*(byte*)((nint)b + 32));
   }
 
   internal static void dpr(CArchive* ar, uint* pElements, int nCount)
@@ -407,7 +407,7 @@ internal unsafe partial class Module1
       AfxThrowInvalidArgException();
     // Bit 0 of the byte at offset 24 picks the direction. When it is clear the elements are
     // written with dzx. When it is set they are read with dzy.
-    if (((int)*(byte*)((nint)ar + (nint)24) & 1) == 0)
+    if (((int)*(byte*)((nint)ar + 24) & 1) == 0)
     {
       uint num1 = Convert.ToUInt32(nCount);
       uint* pElements1 = pElements;
@@ -455,8 +455,8 @@ internal unsafe partial class Module1
     // bAllocNow is zero the map is left with no table and only the new size is recorded.
     if ((nint)(*(int*)((nint)b + 4)) != 0L)
     {
-      dzp(*(int*)((nint)b + (nint)4));
-      *(int*)((nint)b + (nint)4) = 0;
+      dzp(*(int*)((nint)b + 4));
+      *(int*)((nint)b + 4) = 0;
     }
     if (bAllocNow != 0)
     {
@@ -469,14 +469,14 @@ internal unsafe partial class Module1
       // A failed allocation throws here, before memset can write through a null pointer.
       if ((nint)(*(int*)((nint)b + 4)) == 0L)
         AfxThrowInvalidArgException();
-      memset(*(int*)((nint)b + (nint)4), 0, Convert.ToUInt32(hashSize * 4U));
+      memset(*(int*)((nint)b + 4), 0, Convert.ToUInt32(hashSize * 4U));
     }
-    *(int*)((nint)b + (nint)8) = (int)hashSize;
+    *(int*)((nint)b + 8) = (int)hashSize;
   }
 
   internal static int dqa(CPtrList* b)
   {
-    return *(int*)((nint)b + (nint)12) != 0 ? 0 : 1;
+    return *(int*)((nint)b + 12) != 0 ? 0 : 1;
   }
 
   internal static void dqg(ATL.CRegKey* b)
@@ -506,7 +506,7 @@ internal unsafe partial class Module1
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool dqj(dw* b)
   {
-    return Convert.ToBoolean(*(byte*)((nint)b + (nint)32));
+    return Convert.ToBoolean(*(byte*)((nint)b + 32));
   }
 
   internal static void dql(dw* b)
@@ -517,12 +517,12 @@ internal unsafe partial class Module1
 
   internal static void dqm(CWnd* b)
   {
-    UpdateWindow(*(int*)((nint)b + (nint)32));
+    UpdateWindow(*(int*)((nint)b + 32));
   }
 
   internal static CFastList* dqr(CEmbDoc* b)
   {
-    return (CFastList*)((nint)b + (nint)1076);
+    return (CFastList*)((nint)b + 1076);
   }
 
   internal static CDC* dqs(CEmbDCPtr* b)
@@ -537,13 +537,13 @@ internal unsafe partial class Module1
 
   internal static CWaitCursor* dqx(CWaitCursor* b)
   {
-    ese(*(int*)((nint)(void*)AfxGetModuleState() + (nint)4));
+    ese(*(int*)((nint)AfxGetModuleState() + 4));
     return b;
   }
 
   internal static void dqy(CWnd* b, tagRECT* lpRect, int bErase)
   {
-    InvalidateRect(*(int*)((nint)b + (nint)32), lpRect, bErase);
+    InvalidateRect(*(int*)((nint)b + 32), lpRect, bErase);
   }
 
   internal static long dqz(long* _Time)
@@ -574,11 +574,11 @@ internal unsafe partial class Module1
 
   internal static void drt(CPageEmbroideryDataInfo* b)
   {
-    CEmbObjectEmbr* embObjectEmbr = erc(*(int*)((nint)b + (nint)220));
+    CEmbObjectEmbr* embObjectEmbr = erc(*(int*)((nint)b + 220));
     // The value is recomputed only when an embroidery object exists and the int at offset 192 is
     // nonzero. Otherwise the old value at offset 188 is kept.
-    if ((nint)embObjectEmbr != 0L && (uint)*(int*)((nint)b + (nint)192) > 0U)
-      *(int*)((nint)b + (nint)188) = eyg(embObjectEmbr, *(int*)((nint)b + (nint)192), *(int*)((nint)b + (nint)220) + 372);
+    if ((nint)embObjectEmbr != 0L && (uint)*(int*)((nint)b + 192) > 0U)
+      *(int*)((nint)b + 188) = eyg(embObjectEmbr, *(int*)((nint)b + 192), *(int*)((nint)b + 220) + 372);
     int num = 0;
     eyb((CWnd*)b, num);
   }
@@ -590,9 +590,9 @@ internal unsafe partial class Module1
     List<int> intList4 = new List<int>();
     // The size of the sequin list is read again on every pass. Each entry is 12 bytes: the colour,
     // then two ints.
-    for (int index1 = 0; index1 < *(int*)((nint)exx(*(int*)((nint)b + (nint)224) + 16) + 8); ++index1)
+    for (int index1 = 0; index1 < *(int*)((nint)exx(*(int*)((nint)b + 224) + 16) + 8); ++index1)
     {
-      dz* sequinList1 = exx(*(int*)((nint)b + (nint)224) + 16);
+      dz* sequinList1 = exx(*(int*)((nint)b + 224) + 16);
       CDataColorsSequinList.CDataColorsSequin* sequin1 = null;
       if (index1 >= 0 && index1 < *(int*)((nint)sequinList1 + 8))
         sequin1 = (CDataColorsSequinList.CDataColorsSequin*)(*(int*)((nint)sequinList1 + 4) + index1 * 12);
@@ -603,7 +603,7 @@ internal unsafe partial class Module1
       // R=0x99, G=0x66, B=0x33.
       Color color = Color.FromArgb((int)(byte)(num & 255U), (int)(byte)((ushort)num >> 8 & 255), (int)(byte)(num >> 16 & 255U));
       colorList.Add(color);
-      dz* sequinList2 = exx(*(int*)((nint)b + (nint)224) + 16);
+      dz* sequinList2 = exx(*(int*)((nint)b + 224) + 16);
       CDataColorsSequinList.CDataColorsSequin* sequin2 = null;
       if (index1 >= 0 && index1 < *(int*)((nint)sequinList2 + 8))
         sequin2 = (CDataColorsSequinList.CDataColorsSequin*)(*(int*)((nint)sequinList2 + 4) + index1 * 12);
@@ -611,7 +611,7 @@ internal unsafe partial class Module1
         AfxThrowInvalidArgException();
       uint num1 = (uint)*(int*)((nint)sequin2 + 4);
       intList3.Add((int)num1);
-      dz* sequinList3 = exx(*(int*)((nint)b + (nint)224) + 16);
+      dz* sequinList3 = exx(*(int*)((nint)b + 224) + 16);
       CDataColorsSequinList.CDataColorsSequin* sequin3 = null;
       if (index1 >= 0 && index1 < *(int*)((nint)sequinList3 + 8))
         sequin3 = (CDataColorsSequinList.CDataColorsSequin*)(*(int*)((nint)sequinList3 + 4) + index1 * 12);
@@ -627,7 +627,7 @@ internal unsafe partial class Module1
   {
     exw((CDialog*)b);
     // When the int at offset 180 is zero, control 2053 is set to state 0.
-    if (*(int*)((nint)b + (nint)180) == 0)
+    if (*(int*)((nint)b + 180) == 0)
     {
       CWnd* control = ech((CWnd*)b, 2053);
       etc(control, 0);
@@ -649,9 +649,9 @@ internal unsafe partial class Module1
 
   internal static int dsj(CPSheetEntityProperties* b)
   {
-    eop(*(int*)((nint)(void*)AfxGetModuleState() + (nint)4));
+    eop(*(int*)((nint)AfxGetModuleState() + 4));
     int num = fab((CMFCPropertySheet*)b);
-    faa((CPropertySheet*)b, dzk((ATL.at*)((nint)b + (nint)27776)), Convert.ToUInt32(0));
+    faa((CPropertySheet*)b, dzk((ATL.at*)((nint)b + 27776)), Convert.ToUInt32(0));
     return Convert.ToInt32(num);
   }
 
@@ -659,13 +659,13 @@ internal unsafe partial class Module1
   {
     // Page flags only accumulate here; this call never clears one. The Calculate value overwrites
     // the previous one every time.
-    dsw((PROPERTY_PAGES*)((nint)b + (nint)27760), Convert.ToInt32(Page));
-    *(int*)((nint)b + (nint)27768) = Calculate;
+    dsw((PROPERTY_PAGES*)((nint)b + 27760), Convert.ToInt32(Page));
+    *(int*)((nint)b + 27768) = Calculate;
   }
 
   internal static int dsm(CPSheetEntityProperties* b)
   {
-    PROPERTY_PAGES* pages = (PROPERTY_PAGES*)((nint)b + (nint)27760);
+    PROPERTY_PAGES* pages = (PROPERTY_PAGES*)((nint)b + 27760);
     // This returns 1 if any listed page flag in the block at offset 27760 is set. The evaluation
     // stops at the first set flag.
     return dsy(pages, 3) || dsy(pages, 4) || dsy(pages, 5) || dsy(pages, 6) || dsy(pages, 23) || dsy(pages, 25) || dsy(pages, 26) || dsy(pages, 27) || dsy(pages, 7) || dsy(pages, 8) || dsy(pages, 9) || dsy(pages, 10) || dsy(pages, 11) || dsy(pages, 12) || dsy(pages, 13) || dsy(pages, 14) || dsy(pages, 17) || dsy(pages, 16) || dsy(pages, 22) || dsy(pages, 20) || dsy(pages, 21) || dsy(pages, 29) || dsy(pages, 30) || dsy(pages, 28) || dsy(pages, 2) || dsy(pages, 33) || dsy(pages, 34) ? 1 : 0;
@@ -676,12 +676,12 @@ internal unsafe partial class Module1
     // This reads bit 4 of the byte at offset 27752 + 2, which is flag 20 of the flag block at
     // offset 27752. The borders page is asked for its result only when that flag is set. Otherwise
     // the result is 0.
-    return ((int)*(byte*)((nint)b + (nint)27752 + 2L) & 1 << 4) != 0 ? eyu((CPagePropBorers*)((nint)b + (nint)24812)) : 0;
+    return ((int)*(byte*)((nint)b + 27752 + 2L) & 1 << 4) != 0 ? eyu((CPagePropBorers*)((nint)b + 24812)) : 0;
   }
 
   internal static CRectFlo* dsp(CPSheetEntityProperties* b)
   {
-    return (CRectFlo*)((nint)b + (nint)27860);
+    return (CRectFlo*)((nint)b + 27860);
   }
 
   internal static CUndo* dst(iv* b)
