@@ -18,8 +18,7 @@ internal partial class Module1
         // A GCHandle is allocated with no target and its handle value is kept in the first 4 bytes
         // of the slot. The target is set later through ckx. Any nonzero slot value is a live
         // handle that must be released exactly once through ckw.
-        IntPtr tmpVar = (IntPtr)GCHandle.Alloc(null);
-        *((int*)b) = (int)tmpVar.ToPointer();
+        *((int*)b) = (int)((IntPtr)GCHandle.Alloc(null)).ToPointer();
         return b;
     }
 
@@ -28,47 +27,37 @@ internal partial class Module1
     {
         // The slot must still hold the value stored by ckv. A zero or already-freed value makes
         // the GCHandle cast or Free throw.
-        IntPtr tmpVar = new IntPtr(*((int*)b));
-        GCHandle tmpVar2 = (GCHandle)tmpVar;
+        GCHandle handle = (GCHandle)new IntPtr(*((int*)b));
         // The slot is zeroed after Free, so a nonzero value always means a handle that has not yet
         // been released.
-        tmpVar2.Free();
+        handle.Free();
         *((int*)b) = 0;
     }
 
     [DebuggerStepThrough(), SecurityCritical()]
     internal static unsafe bp* ckx(bp* b, Security_BELLARIO.FormWait t)
     {
-        bp* functionReturnValue;
         // The handle is reused and only its target is replaced, so the slot address and handle
         // value do not change.
-        IntPtr tmpVar = new IntPtr(*((int*)b));
-        GCHandle tmpVar2 = (GCHandle)tmpVar;
-        tmpVar2.Target = t;
-        functionReturnValue = b;
-        return functionReturnValue;
+        GCHandle handle = (GCHandle)new IntPtr(*((int*)b));
+        handle.Target = t;
+        return b;
     }
 
     [SecuritySafeCritical()]
     internal static unsafe Security_BELLARIO.FormWait cky(bp* b)
     {
-        Security_BELLARIO.FormWait functionReturnValue;
-        IntPtr tmpVar = new IntPtr(*((int*)b));
-        GCHandle tmpVar2 = (GCHandle)tmpVar;
+        GCHandle handle = (GCHandle)new IntPtr(*((int*)b));
         // This returns null until ckx has set a target. The cast throws if the target is some
         // other type.
-        functionReturnValue = (Security_BELLARIO.FormWait)tmpVar2.Target;
-        return functionReturnValue;
+        return (Security_BELLARIO.FormWait)handle.Target;
     }
 
     [SecuritySafeCritical()]
     internal static unsafe Security_BELLARIO.FormWait ckz(bp* b)
     {
-        Security_BELLARIO.FormWait functionReturnValue;
-        IntPtr tmpVar = new IntPtr(*((int*)b));
-        GCHandle tmpVar2 = (GCHandle)tmpVar;
-        functionReturnValue = (Security_BELLARIO.FormWait)tmpVar2.Target;
-        return functionReturnValue;
+        GCHandle handle = (GCHandle)new IntPtr(*((int*)b));
+        return (Security_BELLARIO.FormWait)handle.Target;
     }
 
     [DebuggerStepThrough(), SecuritySafeCritical()]
@@ -76,39 +65,31 @@ internal partial class Module1
     {
         // This follows the same slot pattern as ckv: allocate with no target here, set the target
         // with clc, release with clb.
-        IntPtr tmpVar = (IntPtr)GCHandle.Alloc(null);
-        *((int*)b) = (int)tmpVar.ToPointer();
+        *((int*)b) = (int)((IntPtr)GCHandle.Alloc(null)).ToPointer();
         return b;
     }
 
     [DebuggerStepThrough(), SecurityCritical()]
     internal static unsafe void clb(bq* b)
     {
-        IntPtr tmpVar = new IntPtr(*((int*)b));
-        GCHandle tmpVar2 = (GCHandle)tmpVar;
-        tmpVar2.Free();
+        GCHandle handle = (GCHandle)new IntPtr(*((int*)b));
+        handle.Free();
         *((int*)b) = 0;
     }
 
     [DebuggerStepThrough(), SecurityCritical()]
     internal static unsafe bq* clc(bq* b, Security_BELLARIO.ConfirmOp t)
     {
-        bq* functionReturnValue;
-        IntPtr tmpVar = new IntPtr(*((int*)b));
-        GCHandle tmpVar2 = (GCHandle)tmpVar;
-        tmpVar2.Target = t;
-        functionReturnValue = b;
-        return functionReturnValue;
+        GCHandle handle = (GCHandle)new IntPtr(*((int*)b));
+        handle.Target = t;
+        return b;
     }
 
     [SecuritySafeCritical()]
     internal static unsafe Security_BELLARIO.ConfirmOp cld(bq* b)
     {
-        Security_BELLARIO.ConfirmOp functionReturnValue;
-        IntPtr tmpVar = new IntPtr(*((int*)b));
-        GCHandle tmpVar2 = (GCHandle)tmpVar;
-        functionReturnValue = (Security_BELLARIO.ConfirmOp)tmpVar2.Target;
-        return functionReturnValue;
+        GCHandle handle = (GCHandle)new IntPtr(*((int*)b));
+        return (Security_BELLARIO.ConfirmOp)handle.Target;
     }
 
     [SecuritySafeCritical(), DebuggerStepThrough()]
@@ -116,49 +97,38 @@ internal partial class Module1
     {
         // This follows the same slot pattern as ckv, here holding a CDotNetView proxy. clh sets
         // the target and clg releases it.
-        IntPtr tmpVar = (IntPtr)GCHandle.Alloc(null);
-        *((int*)b) = (int)tmpVar.ToPointer();
+        *((int*)b) = (int)((IntPtr)GCHandle.Alloc(null)).ToPointer();
         return b;
     }
 
     [DebuggerStepThrough(), SecurityCritical()]
     internal static unsafe void clg(br* b)
     {
-        IntPtr tmpVar = new IntPtr(*((int*)b));
-        GCHandle tmpVar2 = (GCHandle)tmpVar;
-        tmpVar2.Free();
+        GCHandle handle = (GCHandle)new IntPtr(*((int*)b));
+        handle.Free();
         *((int*)b) = 0;
     }
 
     [DebuggerStepThrough(), SecurityCritical()]
     internal static unsafe br* clh(br* b, CDotNetView.delegate_proxy_type t)
     {
-        br* functionReturnValue;
-        IntPtr tmpVar = new IntPtr(*((int*)b));
-        GCHandle tmpVar2 = (GCHandle)tmpVar;
-        tmpVar2.Target = t;
-        functionReturnValue = b;
-        return functionReturnValue;
+        GCHandle handle = (GCHandle)new IntPtr(*((int*)b));
+        handle.Target = t;
+        return b;
     }
 
     [SecuritySafeCritical()]
     internal static unsafe CDotNetView.delegate_proxy_type cli(br* b)
     {
-        CDotNetView.delegate_proxy_type functionReturnValue;
-        IntPtr tmpVar = new IntPtr(*((int*)b));
-        GCHandle tmpVar2 = (GCHandle)tmpVar;
-        functionReturnValue = (CDotNetView.delegate_proxy_type)tmpVar2.Target;
-        return functionReturnValue;
+        GCHandle handle = (GCHandle)new IntPtr(*((int*)b));
+        return (CDotNetView.delegate_proxy_type)handle.Target;
     }
 
     [SecuritySafeCritical()]
     internal static unsafe CDotNetView.delegate_proxy_type clj(br* b)
     {
-        CDotNetView.delegate_proxy_type functionReturnValue;
-        IntPtr tmpVar = new IntPtr(*((int*)b));
-        GCHandle tmpVar2 = (GCHandle)tmpVar;
-        functionReturnValue = (CDotNetView.delegate_proxy_type)tmpVar2.Target;
-        return functionReturnValue;
+        GCHandle handle = (GCHandle)new IntPtr(*((int*)b));
+        return (CDotNetView.delegate_proxy_type)handle.Target;
     }
 
     internal static unsafe void cln(bs* b, System.UInt32 hashSize, int bAllocNow)
@@ -220,7 +190,6 @@ internal partial class Module1
 
     internal static unsafe int clw(uint* pElement1, uint* pElement2)
     {
-        int functionReturnValue;
         int tmpVar3;
         // Both element pointers must be non-null, or the call throws. The result is 1 when the two
         // 32-bit values are equal and 0 otherwise.
@@ -250,8 +219,7 @@ internal partial class Module1
         }
         tmpVar2 = tmpVar6;
 
-        functionReturnValue = tmpVar2;
-        return functionReturnValue;
+        return tmpVar2;
     }
 
     internal static unsafe void clx(CArchive* ar, uint* pElements, int nCount)
@@ -369,13 +337,8 @@ internal partial class Module1
 
     internal static unsafe CWinApp* AfxGetApp()
     {
-        CWinApp* functionReturnValue;
-        {
-            var tmpVar2 = AfxGetModuleState();
-            // The application object is the second 32-bit field of the module state.
-            functionReturnValue = (CWinApp*)*((int*)tmpVar2 + 1);
-        }
-        return functionReturnValue;
+        // The application object is the second 32-bit field of the module state.
+        return (CWinApp*)*((int*)AfxGetModuleState() + 1);
     }
 
     internal static unsafe void* clz(System.UInt32 nSize)
@@ -397,16 +360,12 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* cmd()
     {
-        CRuntimeClass* functionReturnValue;
-        functionReturnValue = eaz();
-        return functionReturnValue;
+        return eaz();
     }
 
     internal static unsafe AFX_MSGMAP* cmg(CDotNetWnd* b)
     {
-        AFX_MSGMAP* functionReturnValue;
-        functionReturnValue = cmh();
-        return functionReturnValue;
+        return cmh();
     }
 
     internal static unsafe void cmm(CDotNetWnd* b)
@@ -431,14 +390,12 @@ internal partial class Module1
 
     internal static unsafe int cmq(CDotNetWnd* b, CDC* pDC)
     {
-        int functionReturnValue;
         int tmpVar2;
         {
             var tmpVar3 = (CBasePane*)b;
             tmpVar2 = eaq(tmpVar3, pDC);
         }
-        functionReturnValue = tmpVar2;
-        return functionReturnValue;
+        return tmpVar2;
     }
 
     internal static unsafe void cmr(CDotNetWnd* b)
@@ -531,10 +488,8 @@ internal partial class Module1
 
     internal static unsafe ATL.v* cmx(CDotNetWnd* b, System.UInt32 id)
     {
-        ATL.v* functionReturnValue;
         // Unlike the other forwarders, this one does not check slot 212 for zero first.
-        functionReturnValue = ciq(*((int*)b + 212), id);
-        return functionReturnValue;
+        return ciq(*((int*)b + 212), id);
     }
 
     internal static unsafe void cmy(CDotNetWnd* b, ATL.v* Title)
@@ -595,14 +550,12 @@ internal partial class Module1
 
     internal static unsafe int cng(CDotNetWnd* b)
     {
-        int functionReturnValue;
         int tmpVar2 = 0;
         if (*((int*)b + 212) != 0)
         {
             tmpVar2 = cjc(*((int*)b + 212));
         }
-        functionReturnValue = tmpVar2;
-        return functionReturnValue;
+        return tmpVar2;
     }
 
     internal static unsafe void cnh(CDotNetWnd* b)
@@ -616,14 +569,12 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool cni(CDotNetWnd* b, int ID)
     {
-        bool functionReturnValue;
         bool tmpVar2 = false;
         if (*((int*)b + 212) != 0)
         {
             tmpVar2 = cje(*((int*)b + 212), ID);
         }
-        functionReturnValue = tmpVar2;
-        return functionReturnValue;
+        return tmpVar2;
     }
 
     internal static unsafe void cnj(CDotNetWnd* b, int ID)
@@ -690,9 +641,7 @@ internal partial class Module1
 
     internal static unsafe tagRECT* cnr(CRect* b)
     {
-        tagRECT* functionReturnValue;
-        functionReturnValue = (tagRECT*)b;
-        return functionReturnValue;
+        return (tagRECT*)b;
     }
 
     internal static unsafe CRect* cns(CRect* b)
@@ -708,16 +657,14 @@ internal partial class Module1
     {
         // The second field holds a GCHandle. It is freed and the field is zeroed, so a nonzero
         // value always means a live handle.
-        GCHandle tmpVar2 = (GCHandle)new System.IntPtr(*((int*)b + 1));
-        tmpVar2.Free();
+        GCHandle handle = (GCHandle)new System.IntPtr(*((int*)b + 1));
+        handle.Free();
         *((int*)b + 1) = 0;
     }
 
     internal static unsafe CRuntimeClass* cnu()
     {
-        CRuntimeClass* functionReturnValue;
-        functionReturnValue = ecn();
-        return functionReturnValue;
+        return ecn();
     }
 
     internal static unsafe void cnz(Microsoft.VisualC.MFC.dg* b)
@@ -741,15 +688,11 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* cof(CPagePropSeqDep* b)
     {
-        AFX_MSGMAP* functionReturnValue;
-        functionReturnValue = cog();
-        return functionReturnValue;
+        return cog();
     }
 
     internal static unsafe int cok(CPagePropSeqDep* b)
     {
-        int functionReturnValue;
-
         if (*((int*)b + 52) != 0)
         {
             // The working copy is refreshed from the source each time this runs, so changes made
@@ -765,8 +708,7 @@ internal partial class Module1
             ecb((CPropertyPage*)b, 0);
         }
 
-        functionReturnValue = ebw((CPropertyPage*)b);
-        return functionReturnValue;
+        return ebw((CPropertyPage*)b);
     }
 
     internal static unsafe void com(CPagePropSeqDep* b)
@@ -834,8 +776,7 @@ internal partial class Module1
         {
             coy((dj*)((int)b + 4), new CPagePropSeqDep.delegate_proxy_type(pNativeTarget));
         }
-        CPagePropSeqDep.delegate_proxy_type functionReturnValue = coz((dj*)((int)b + 4));
-        return functionReturnValue;
+        return coz((dj*)((int)b + 4));
     }
 
     [SecuritySafeCritical()]
@@ -844,49 +785,38 @@ internal partial class Module1
     {
         // This follows the same slot pattern as ckv: allocate here, set the target with coy,
         // release with cox.
-        IntPtr tmpVar = (IntPtr)GCHandle.Alloc(null);
-        *((int*)b) = (int)tmpVar.ToPointer();
+        *((int*)b) = (int)((IntPtr)GCHandle.Alloc(null)).ToPointer();
         return b;
     }
 
     [DebuggerStepThrough(), SecurityCritical()]
     internal static unsafe void cox(dj* b)
     {
-        IntPtr tmpVar = new IntPtr(*((int*)b));
-        GCHandle tmpVar2 = (GCHandle)tmpVar;
-        tmpVar2.Free();
+        GCHandle handle = (GCHandle)new IntPtr(*((int*)b));
+        handle.Free();
         *((int*)b) = 0;
     }
 
     [DebuggerStepThrough(), SecurityCritical()]
     internal static unsafe dj* coy(dj* b, CPagePropSeqDep.delegate_proxy_type t)
     {
-        dj* functionReturnValue;
-        IntPtr tmpVar = new IntPtr(*((int*)b));
-        GCHandle tmpVar2 = (GCHandle)tmpVar;
-        tmpVar2.Target = t;
-        functionReturnValue = b;
-        return functionReturnValue;
+        GCHandle handle = (GCHandle)new IntPtr(*((int*)b));
+        handle.Target = t;
+        return b;
     }
 
     [SecuritySafeCritical()]
     internal static unsafe CPagePropSeqDep.delegate_proxy_type coz(dj* b)
     {
-        CPagePropSeqDep.delegate_proxy_type functionReturnValue;
-        IntPtr tmpVar = new IntPtr(*((int*)b));
-        GCHandle tmpVar2 = (GCHandle)tmpVar;
-        functionReturnValue = (CPagePropSeqDep.delegate_proxy_type)tmpVar2.Target;
-        return functionReturnValue;
+        GCHandle handle = (GCHandle)new IntPtr(*((int*)b));
+        return (CPagePropSeqDep.delegate_proxy_type)handle.Target;
     }
 
     [SecuritySafeCritical()]
     internal static unsafe CPagePropSeqDep.delegate_proxy_type cpa(dj* b)
     {
-        CPagePropSeqDep.delegate_proxy_type functionReturnValue;
-        IntPtr tmpVar = new IntPtr(*((int*)b));
-        GCHandle tmpVar2 = (GCHandle)tmpVar;
-        functionReturnValue = (CPagePropSeqDep.delegate_proxy_type)tmpVar2.Target;
-        return functionReturnValue;
+        GCHandle handle = (GCHandle)new IntPtr(*((int*)b));
+        return (CPagePropSeqDep.delegate_proxy_type)handle.Target;
     }
 
     internal static unsafe void cpc(CDataExchange* pDX, int nIDC, Microsoft.VisualC.MFC.dg* control)
@@ -901,7 +831,6 @@ internal partial class Module1
 
     internal static unsafe HWND__* cpf(Microsoft.VisualC.MFC.dg* b)
     {
-        HWND__* functionReturnValue;
         M3CustomControls.ImagePicker MyControl = null;
         // The control site pointer is the field at index 27.
         Microsoft.VisualC.MFC.CWinFormsControlSite* site = (Microsoft.VisualC.MFC.CWinFormsControlSite*)*((int*)b + 27);
@@ -917,8 +846,7 @@ internal partial class Module1
         }
         HWND__* tmpVar3;
         tmpVar3 = (HWND__*) (MyControl.Handle).ToPointer();
-        functionReturnValue = tmpVar3;
-        return functionReturnValue;
+        return tmpVar3;
     }
 
     internal static unsafe void cqp()
@@ -963,16 +891,12 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* csj()
     {
-        CRuntimeClass* functionReturnValue;
-        functionReturnValue = exn();
-        return functionReturnValue;
+        return exn();
     }
 
     internal static unsafe AFX_MSGMAP* csm(CMainFrame* b)
     {
-        AFX_MSGMAP* functionReturnValue;
-        functionReturnValue = csn();
-        return functionReturnValue;
+        return csn();
     }
 
     internal static unsafe void csr(CMainFrame* b, CEmbDoc* pOlePrintEmbDoc, CEmbView* pOlePrintEmbView)
@@ -991,7 +915,6 @@ internal partial class Module1
 
     internal static unsafe CPaneDialog_* csv(CMainFrame* b, CStateBar.PUNCH_STATE State)
     {
-        CPaneDialog_* functionReturnValue;
         CPaneDialog_* tmpVar2 = null;
         // States 1 through 8 each map to one pane embedded in the frame. Any other state returns
         // null.
@@ -1027,8 +950,7 @@ internal partial class Module1
         {
             tmpVar2 = (CPaneDialog_*)((int)b + 30560);
         }
-        functionReturnValue = tmpVar2;
-        return functionReturnValue;
+        return tmpVar2;
     }
 
     internal static unsafe void csx(CMainFrame* b, CTool.TOOL SelectedTool)
@@ -1043,14 +965,11 @@ internal partial class Module1
 
     internal static unsafe CWorkState* csz(CMainFrame* b)
     {
-        CWorkState* functionReturnValue;
-        functionReturnValue = (CWorkState*)((int)b + WorkStateOffset);
-        return functionReturnValue;
+        return (CWorkState*)((int)b + WorkStateOffset);
     }
 
     internal static unsafe int ctc(CMainFrame* b, System.UInt32 nIDResource, System.UInt32 dwDefaultStyle, CWnd* pParentWnd, CCreateContext* pContext)
     {
-        int functionReturnValue;
         *((byte*)b + 49824) = 0;
         int tmpVar2;
         {
@@ -1059,14 +978,11 @@ internal partial class Module1
             tmpVar2 = (tmpVar4);
         }
         *((byte*)b + 49824) = 1;
-        functionReturnValue = tmpVar2;
-        return functionReturnValue;
+        return tmpVar2;
     }
 
     internal static unsafe int ctd(CMainFrame* b, CDockablePane* A_0)
     {
-        int functionReturnValue;
-
         CBaseTabbedPane* p_TabbedBar;
         {
             var tmpVar2 = (CBasePane*)((int)b + 23984);
@@ -1085,8 +1001,7 @@ internal partial class Module1
             var tmpVar4 = (CMDIFrameWndEx*)b;
             tmpVar3 = esp(tmpVar4, A_0);
         }
-        functionReturnValue = tmpVar3;
-        return functionReturnValue;
+        return tmpVar3;
     }
 
     internal static unsafe void ctg(CMainFrame* b, CCmdUI* pCmdUI)
@@ -1268,14 +1183,12 @@ internal partial class Module1
 
     internal static unsafe int ctw(CMainFrame* b)
     {
-        int functionReturnValue;
         int tmpVar2 = 0;
         if (*((int*)b + 9703) != 0)
         {
             tmpVar2 = cng((CDotNetWnd*)*((int*)b + 9703));
         }
-        functionReturnValue = tmpVar2;
-        return functionReturnValue;
+        return tmpVar2;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
