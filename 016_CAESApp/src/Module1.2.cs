@@ -144,35 +144,32 @@ internal partial class Module1
 
         if (bAllocNow != 0)
         {
-            uint tmpVar2;
+            uint tableBytes;
+            // Anything above 1073741823 entries would wrap when multiplied by 4 in 32 bits.
+            // Requesting 4294967295 bytes makes the allocation fail instead of returning a
+            // block that is too small. For example, a hashSize of 17 requests 68 bytes.
+            if (hashSize <= 1073741823u)
             {
-                var tmpVar3 = hashSize;
-                // Anything above 1073741823 entries would wrap when multiplied by 4 in 32 bits.
-                // Requesting 4294967295 bytes makes the allocation fail instead of returning a
-                // block that is too small. For example, a hashSize of 17 requests 68 bytes.
-                if (tmpVar3 <= 1073741823u)
-                {
-                    tmpVar2 = tmpVar3 * 4;
-                }
-                else
-                {
-                    tmpVar2 = 4294967295u;
-                }
-            }
-            bs.CAssoc** pTmpAssoc = (bs.CAssoc**)eaa(tmpVar2);
-            *((int*)b + 1) = (int)pTmpAssoc;
-            int tmpVar5;
-            if (*((int*)b + 1) != 0)
-            {
-                tmpVar5 = 1;
+                tableBytes = hashSize * 4;
             }
             else
             {
-                tmpVar5 = 0;
+                tableBytes = 4294967295u;
+            }
+            bs.CAssoc** pTmpAssoc = (bs.CAssoc**)eaa(tableBytes);
+            *((int*)b + 1) = (int)pTmpAssoc;
+            int allocated;
+            if (*((int*)b + 1) != 0)
+            {
+                allocated = 1;
+            }
+            else
+            {
+                allocated = 0;
             }
 
             // A failed allocation throws here, before memset can write through a null table.
-            if ((tmpVar5 == 0))
+            if ((allocated == 0))
             {
                 AfxThrowInvalidArgException();
             }
@@ -190,36 +187,33 @@ internal partial class Module1
 
     internal static unsafe int clw(uint* pElement1, uint* pElement2)
     {
-        int tmpVar3;
+        int bothSet;
         // Both element pointers must be non-null, or the call throws. The result is 1 when the two
         // 32-bit values are equal and 0 otherwise.
         if (pElement1 != null && pElement2 != null)
         {
-            tmpVar3 = 1;
+            bothSet = 1;
         }
         else
         {
-            tmpVar3 = 0;
+            bothSet = 0;
         }
 
-        int tmpVar2;
-        int tmpVar5 = tmpVar3;
-        if (tmpVar5 == 0)
+        if (bothSet == 0)
         {
             AfxThrowInvalidArgException();
         }
-        int tmpVar6;
+        int equal;
         if (*((int*)pElement1) == *((int*)pElement2))
         {
-            tmpVar6 = 1;
+            equal = 1;
         }
         else
         {
-            tmpVar6 = 0;
+            equal = 0;
         }
-        tmpVar2 = tmpVar6;
 
-        return tmpVar2;
+        return equal;
     }
 
     internal static unsafe void clx(CArchive* ar, uint* pElements, int nCount)
@@ -229,64 +223,52 @@ internal partial class Module1
         uint byCount;
         uint* pElementRead;
         uint byCountRead;
-        int tmpVar2;
+        int argumentsValid;
 
         // A null element array is allowed only when nCount is zero. Otherwise the call throws
         // before any transfer.
         if (nCount != 0 && pElements == null)
         {
-            tmpVar2 = 0;
+            argumentsValid = 0;
         }
         else
         {
-            tmpVar2 = 1;
+            argumentsValid = 1;
         }
 
-        int tmpVar;
-        int tmpVar4 = tmpVar2;
-        tmpVar = tmpVar4;
-
-        if ((tmpVar == 0))
+        if ((argumentsValid == 0))
         {
             AfxThrowInvalidArgException();
         }
 
-        int tmpVar3;
+        int storing;
         // Bit 0 of the mode word at byte 24 of the archive decides the direction. When it is
         // clear, elements go out through dzx with no count check. When it is set, dzy is used and
         // every chunk's byte count is checked.
         if ((*(int*)((int)ar + 24) & 1) == 0)
         {
-            tmpVar3 = 1;
+            storing = 1;
         }
         else
         {
-            tmpVar3 = 0;
+            storing = 0;
         }
-        if (tmpVar3 != 0)
+        if (storing != 0)
         {
             nLeft = (uint)nCount;
             pElementRead = pElements;
             while (nLeft > 0)
             {
-                uint tmpVar5;
+                // Each chunk holds at most 536870911 elements, so the byte count stays below
+                // 2^31. The largest chunk is 2147483644 bytes. For example, nCount 600000000
+                // is moved as 536870911 elements and then 63129089.
+                if (nLeft < 536870911)
                 {
-                    var tmpVar6 = nLeft;
-                    // Each chunk holds at most 536870911 elements, so the byte count stays below
-                    // 2^31. The largest chunk is 2147483644 bytes. For example, nCount 600000000
-                    // is moved as 536870911 elements and then 63129089.
-                    if (tmpVar6 < 536870911)
-                    {
-                        tmpVar5 = tmpVar6;
-                    }
-                    else
-                    {
-                        tmpVar5 = 536870911;
-                    }
+                    cElements = nLeft;
                 }
+                else
                 {
-                    var tmpVar7 = tmpVar5;
-                    cElements = tmpVar7;
+                    cElements = 536870911;
                 }
                 byCountRead = cElements * 4;
                 dzx(ar, (void*)pElementRead, byCountRead);
@@ -302,21 +284,13 @@ internal partial class Module1
         pElement = pElements;
         while (nLeft > 0)
         {
-            uint tmpVar9;
+            if (nLeft < 536870911)
             {
-                var tmpVar10 = nLeft;
-                if (tmpVar10 < 536870911)
-                {
-                    tmpVar9 = tmpVar10;
-                }
-                else
-                {
-                    tmpVar9 = 536870911;
-                }
+                cElements = nLeft;
             }
+            else
             {
-                var tmpVar11 = tmpVar9;
-                cElements = tmpVar11;
+                cElements = 536870911;
             }
             byCount = cElements * 4;
             byCountRead = dzy(ar, (void*)pElement, byCount);
@@ -354,8 +328,7 @@ internal partial class Module1
 
     internal static unsafe int cmb(CDotNetWnd* b, CBasePane* pBar)
     {
-        int MyVariable = 0;
-        return MyVariable;
+        return 0;
     }
 
     internal static unsafe CRuntimeClass* cmd()
@@ -374,28 +347,17 @@ internal partial class Module1
 
     internal static unsafe void cmn(CDotNetWnd* b)
     {
-        {
-            var tmpVar2 = (CWnd*)b;
-            eav(tmpVar2, 1);
-        }
+        eav((CWnd*)b, 1);
     }
 
     internal static unsafe void cmp(CDotNetWnd* b, System.UInt32 fwSide, tagRECT* pRect)
     {
-        {
-            var tmpVar2 = (CWnd*)b;
-            ear(tmpVar2);
-        }
+        ear((CWnd*)b);
     }
 
     internal static unsafe int cmq(CDotNetWnd* b, CDC* pDC)
     {
-        int tmpVar2;
-        {
-            var tmpVar3 = (CBasePane*)b;
-            tmpVar2 = eaq(tmpVar3, pDC);
-        }
-        return tmpVar2;
+        return eaq((CBasePane*)b, pDC);
     }
 
     internal static unsafe void cmr(CDotNetWnd* b)
@@ -428,27 +390,27 @@ internal partial class Module1
     {
         if (*((int*)b + 212) != 0)
         {
-            bool tmpVar2;
-            bool tmpVar3;
+            bool isEnabled;
+            bool isChecked;
             if (Check != 0)
             {
-                tmpVar3 = true;
+                isChecked = true;
             }
             else
             {
-                tmpVar3 = false;
+                isChecked = false;
             }
             if (Enable != 0)
             {
-                tmpVar2 = true;
+                isEnabled = true;
             }
             else
             {
-                tmpVar2 = false;
+                isEnabled = false;
             }
             // The int flags are turned into bools before crossing into managed code. Any nonzero
             // value counts as true.
-            ckb(*((int*)b + 212), Name, tmpVar2, tmpVar3);
+            ckb(*((int*)b + 212), Name, isEnabled, isChecked);
         }
     }
 
@@ -456,16 +418,16 @@ internal partial class Module1
     {
         if (*((int*)b + 212) != 0)
         {
-            bool tmpVar2;
+            bool isEnabled;
             if (Enable != 0)
             {
-                tmpVar2 = true;
+                isEnabled = true;
             }
             else
             {
-                tmpVar2 = false;
+                isEnabled = false;
             }
-            ckc(*((int*)b + 212), Name, tmpVar2);
+            ckc(*((int*)b + 212), Name, isEnabled);
         }
     }
 
@@ -473,16 +435,16 @@ internal partial class Module1
     {
         if (*((int*)b + 212) != 0)
         {
-            bool tmpVar2;
+            bool isChecked;
             if (Check != 0)
             {
-                tmpVar2 = true;
+                isChecked = true;
             }
             else
             {
-                tmpVar2 = false;
+                isChecked = false;
             }
-            ckd(*((int*)b + 212), Name, tmpVar2);
+            ckd(*((int*)b + 212), Name, isChecked);
         }
     }
 
@@ -550,12 +512,12 @@ internal partial class Module1
 
     internal static unsafe int cng(CDotNetWnd* b)
     {
-        int tmpVar2 = 0;
+        int state = 0;
         if (*((int*)b + 212) != 0)
         {
-            tmpVar2 = cjc(*((int*)b + 212));
+            state = cjc(*((int*)b + 212));
         }
-        return tmpVar2;
+        return state;
     }
 
     internal static unsafe void cnh(CDotNetWnd* b)
@@ -569,12 +531,12 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool cni(CDotNetWnd* b, int ID)
     {
-        bool tmpVar2 = false;
+        bool exists = false;
         if (*((int*)b + 212) != 0)
         {
-            tmpVar2 = cje(*((int*)b + 212), ID);
+            exists = cje(*((int*)b + 212), ID);
         }
-        return tmpVar2;
+        return exists;
     }
 
     internal static unsafe void cnj(CDotNetWnd* b, int ID)
@@ -605,32 +567,22 @@ internal partial class Module1
 
     internal static unsafe int cnm(CDotNetWnd* b, System.UInt32 id, tagNMHDR* pNMHDR, int* pResult)
     {
-        int MyVariable = 0;
-        return MyVariable;
+        return 0;
     }
 
     internal static unsafe void cnn(CDotNetWnd* b, tagMINMAXINFO* lpMMI)
     {
-        {
-            var tmpVar2 = (CWnd*)b;
-            ear(tmpVar2);
-        }
+        ear((CWnd*)b);
     }
 
     internal static unsafe void cno(CDotNetWnd* b, tagWINDOWPOS* lpwndpos)
     {
-        {
-            var tmpVar2 = (CWnd*)b;
-            ear(tmpVar2);
-        }
+        ear((CWnd*)b);
     }
 
     internal static unsafe void cnp(CDotNetWnd* b, tagWINDOWPOS* lpwndpos)
     {
-        {
-            var tmpVar2 = (CWnd*)b;
-            ear(tmpVar2);
-        }
+        ear((CWnd*)b);
     }
 
     internal static unsafe void cnq(CWnd* b, tagRECT* lpRect)
@@ -669,10 +621,7 @@ internal partial class Module1
 
     internal static unsafe void cnz(Microsoft.VisualC.MFC.dg* b)
     {
-        {
-            var tmpVar2 = (CWnd*)b;
-            eam(tmpVar2);
-        }
+        eam((CWnd*)b);
     }
 
     internal static unsafe void cob(CPagePropSeqDep* b, CPropertySheet* pSheet, CDvlDataSequin_Area* pData)
@@ -752,14 +701,8 @@ internal partial class Module1
 
         CRealSpin* pSpinW1;
         float W;
-        {
-            var tmpVar2 = ebu(*((int*)b + 52));
-            W = (float)tmpVar2;
-        }
-        {
-            var tmpVar3 = ech((CWnd*)b, 1886);
-            pSpinW1 = (CRealSpin*)tmpVar3;
-        }
+        W = (float)ebu(*((int*)b + 52));
+        pSpinW1 = (CRealSpin*)ech((CWnd*)b, 1886);
         // The spin value must stay above half of W. For example, with W of 4.0 and a spin value of
         // 2.0, the spin is set to 2.1. If control 1886 does not exist, this step is skipped.
         if (pSpinW1 != null && ece(pSpinW1) <= W / 2.0)
@@ -837,16 +780,9 @@ internal partial class Module1
         MyControl = null;
         if (site != null)
         {
-            M3CustomControls.ImagePicker tmpVar;
-            {
-                var tmpVar2 = site;
-                tmpVar = (cie(tmpVar2));
-            }
-            MyControl = tmpVar;
+            MyControl = cie(site);
         }
-        HWND__* tmpVar3;
-        tmpVar3 = (HWND__*) (MyControl.Handle).ToPointer();
-        return tmpVar3;
+        return (HWND__*) (MyControl.Handle).ToPointer();
     }
 
     internal static unsafe void cqp()
@@ -857,10 +793,7 @@ internal partial class Module1
 
     internal static unsafe void cqu(std.runtime_error* b)
     {
-        {
-            var tmpVar2 = (std.exception*)b;
-            edc(tmpVar2);
-        }
+        edc((std.exception*)b);
     }
 
     internal static unsafe std.dr* crx(std.dr* b, sbyte* _Ptr)
@@ -869,24 +802,18 @@ internal partial class Module1
         *((int*)b + 5) = 0;
         crz(b, false, 0);
 
+        uint length;
+        // An empty source string gives length 0 without calling strlen.
+        if ((int)*_Ptr == 0)
         {
-            uint tmpVar;
-            {
-                var tmpVar3 = _Ptr;
-                // An empty source string gives length 0 without calling strlen.
-                if ((int)*tmpVar3 == 0)
-                {
-                    tmpVar = 0;
-                }
-                else
-                {
-                    tmpVar = strlen(_Ptr);
-                }
-            }
-            cry(b, _Ptr, tmpVar);
-            return b;
+            length = 0;
         }
-
+        else
+        {
+            length = strlen(_Ptr);
+        }
+        cry(b, _Ptr, length);
+        return b;
     }
 
     internal static unsafe CRuntimeClass* csj()
@@ -915,42 +842,42 @@ internal partial class Module1
 
     internal static unsafe CPaneDialog_* csv(CMainFrame* b, CStateBar.PUNCH_STATE State)
     {
-        CPaneDialog_* tmpVar2 = null;
+        CPaneDialog_* pane = null;
         // States 1 through 8 each map to one pane embedded in the frame. Any other state returns
         // null.
         if (State == (CStateBar.PUNCH_STATE)1)
         {
-            tmpVar2 = (CPaneDialog_*)((int)b + 23984);
+            pane = (CPaneDialog_*)((int)b + 23984);
         }
         else if (State == (CStateBar.PUNCH_STATE)2)
         {
-            tmpVar2 = (CPaneDialog_*)((int)b + 24924);
+            pane = (CPaneDialog_*)((int)b + 24924);
         }
         else if (State == (CStateBar.PUNCH_STATE)3)
         {
-            tmpVar2 = (CPaneDialog_*)((int)b + 25856);
+            pane = (CPaneDialog_*)((int)b + 25856);
         }
         else if (State == (CStateBar.PUNCH_STATE)4)
         {
-            tmpVar2 = (CPaneDialog_*)((int)b + 26788);
+            pane = (CPaneDialog_*)((int)b + 26788);
         }
         else if (State == (CStateBar.PUNCH_STATE)5)
         {
-            tmpVar2 = (CPaneDialog_*)((int)b + 27720);
+            pane = (CPaneDialog_*)((int)b + 27720);
         }
         else if (State == (CStateBar.PUNCH_STATE)6)
         {
-            tmpVar2 = (CPaneDialog_*)((int)b + 28652);
+            pane = (CPaneDialog_*)((int)b + 28652);
         }
         else if (State == (CStateBar.PUNCH_STATE)7)
         {
-            tmpVar2 = (CPaneDialog_*)((int)b + 29604);
+            pane = (CPaneDialog_*)((int)b + 29604);
         }
         else if (State == (CStateBar.PUNCH_STATE)8)
         {
-            tmpVar2 = (CPaneDialog_*)((int)b + 30560);
+            pane = (CPaneDialog_*)((int)b + 30560);
         }
-        return tmpVar2;
+        return pane;
     }
 
     internal static unsafe void csx(CMainFrame* b, CTool.TOOL SelectedTool)
@@ -971,23 +898,15 @@ internal partial class Module1
     internal static unsafe int ctc(CMainFrame* b, System.UInt32 nIDResource, System.UInt32 dwDefaultStyle, CWnd* pParentWnd, CCreateContext* pContext)
     {
         *((byte*)b + 49824) = 0;
-        int tmpVar2;
-        {
-            var tmpVar3 = (CMDIFrameWndEx*)b;
-            var tmpVar4 = ess(tmpVar3, nIDResource, dwDefaultStyle, pParentWnd, pContext);
-            tmpVar2 = (tmpVar4);
-        }
+        int loaded = ess((CMDIFrameWndEx*)b, nIDResource, dwDefaultStyle, pParentWnd, pContext);
         *((byte*)b + 49824) = 1;
-        return tmpVar2;
+        return loaded;
     }
 
     internal static unsafe int ctd(CMainFrame* b, CDockablePane* A_0)
     {
         CBaseTabbedPane* p_TabbedBar;
-        {
-            var tmpVar2 = (CBasePane*)((int)b + 23984);
-            p_TabbedBar = esr(tmpVar2);
-        }
+        p_TabbedBar = esr((CBasePane*)((int)b + 23984));
         // Closing the tabbed pane that holds the first punch pane clears the flag and resets the
         // punch state to 0, before the base close runs.
         if (p_TabbedBar != null && p_TabbedBar == A_0)
@@ -996,110 +915,86 @@ internal partial class Module1
             esq(*((int*)b + 5995), (CStateBar.PUNCH_STATE)0);
         }
 
-        int tmpVar3;
-        {
-            var tmpVar4 = (CMDIFrameWndEx*)b;
-            tmpVar3 = esp(tmpVar4, A_0);
-        }
-        return tmpVar3;
+        return esp((CMDIFrameWndEx*)b, A_0);
     }
 
     internal static unsafe void ctg(CMainFrame* b, CCmdUI* pCmdUI)
     {
         int enable;
         ATL.v* pText = cmx((CDotNetWnd*)*((int*)b + 9703), (uint)*((int*)pCmdUI + 1));
-        int tmpVar2;
         // An item is enabled only when the work state allows its ID and field 2960 is nonzero.
         if (eso((CWorkState*)((int)b + WorkStateOffset), (uint)*((int*)pCmdUI + 1)) != 0 && *((int*)b + 2960) != 0)
         {
-            tmpVar2 = 1;
+            enable = 1;
         }
         else
         {
-            tmpVar2 = 0;
+            enable = 0;
         }
-        enable = tmpVar2;
         cmv((CDotNetWnd*)*((int*)b + 9703), pText, enable);
     }
 
     internal static unsafe void cth(CMainFrame* b, CCmdUI* pCmdUI)
     {
-        int MyVariable = 0;
+        int enable = 0;
         ATL.v* pText = cmx((CDotNetWnd*)*((int*)b + 9703), (uint)*((int*)pCmdUI + 1));
-        MyVariable = eso((CWorkState*)((int)b + WorkStateOffset), (uint)*((int*)pCmdUI + 1));
-        cmu((CDotNetWnd*)*((int*)b + 9703), pText, MyVariable, 0);
+        enable = eso((CWorkState*)((int)b + WorkStateOffset), (uint)*((int*)pCmdUI + 1));
+        cmu((CDotNetWnd*)*((int*)b + 9703), pText, enable, 0);
     }
 
     internal static unsafe void cti(CMainFrame* b)
     {
-        int tmpVar2;
-        int tmpVar3 = *((int*)b + 12414);
-        uint tmpVar4;
-        {
-            var tmpVar5 = (CWnd*)tmpVar3;
-            tmpVar4 = ebr(tmpVar5);
-        }
+        int show;
+        uint style = ebr((CWnd*)*((int*)b + 12414));
         // 268435456 is the WS_VISIBLE style bit. A hidden bar is shown and a visible bar is
         // hidden.
-        if ((tmpVar4 & 268435456) == 0)
+        if ((style & 268435456) == 0)
         {
-            tmpVar2 = 1;
+            show = 1;
         }
         else
         {
-            tmpVar2 = 0;
+            show = 0;
         }
-        esm((CFrameWnd*)b, *((int*)b + 12414), tmpVar2, 0);
+        esm((CFrameWnd*)b, *((int*)b + 12414), show, 0);
     }
 
     internal static unsafe void ctm(CMainFrame* b)
     {
         CUIManager* pUIManager = (CUIManager*)*((int*)b + 12415);
+        CWnd* pane = (CWnd*)((int)b + 38828);
+        int show;
+        // This flips the pane's visibility, then refreshes the UI manager for the tool
+        // currently selected in the tool manager, at index 31.
+        if (ecg(pane) == 0)
         {
-            var tmpVar2 = (CWnd*)((int)b + 38828);
-            int tmpVar3;
-            // This flips the pane's visibility, then refreshes the UI manager for the tool
-            // currently selected in the tool manager, at index 31.
-            if (ecg(tmpVar2) == 0)
-            {
-                tmpVar3 = 1;
-            }
-            else
-            {
-                tmpVar3 = 0;
-            }
-            etc(tmpVar2, tmpVar3);
+            show = 1;
         }
-        CToolManager* tmpVar4;
+        else
         {
-            var tmpVar5 = *((int*)pUIManager + 2);
-            tmpVar4 = (CToolManager*)tmpVar5;
+            show = 0;
         }
-        esl(pUIManager, (CTool.TOOL)(*((int*)tmpVar4 + 31)));
+        etc(pane, show);
+        CToolManager* toolManager = (CToolManager*)*((int*)pUIManager + 2);
+        esl(pUIManager, (CTool.TOOL)(*((int*)toolManager + 31)));
     }
 
     internal static unsafe void cto(CMainFrame* b)
     {
         CUIManager* pUIManager = (CUIManager*)*((int*)b + 12415);
+        CWnd* pane = (CWnd*)((int)b + 42148);
+        int show;
+        if (ecg(pane) == 0)
         {
-            var tmpVar2 = (CWnd*)((int)b + 42148);
-            int tmpVar3;
-            if (ecg(tmpVar2) == 0)
-            {
-                tmpVar3 = 1;
-            }
-            else
-            {
-                tmpVar3 = 0;
-            }
-            etc(tmpVar2, tmpVar3);
+            show = 1;
         }
-        CToolManager* tmpVar4;
+        else
         {
-            var tmpVar5 = *((int*)pUIManager + 2);
-            tmpVar4 = (CToolManager*)tmpVar5;
+            show = 0;
         }
-        esk(pUIManager, (CTool.TOOL)(*((int*)tmpVar4 + 31)));
+        etc(pane, show);
+        CToolManager* toolManager = (CToolManager*)*((int*)pUIManager + 2);
+        esk(pUIManager, (CTool.TOOL)(*((int*)toolManager + 31)));
     }
 
     internal static unsafe void ctq(CMainFrame* b)
@@ -1108,26 +1003,20 @@ internal partial class Module1
         // Visibility is read once, before the toggle. That value then drives both the toggle and
         // the choice of mode.
         int visible = IsWindowVisible(*((int*)b + 11367 + 8));
+        CWnd* pane = (CWnd*)((int)b + 45468);
+        int show;
+        if (visible == 0)
         {
-            var tmpVar2 = (CWnd*)((int)b + 45468);
-            int tmpVar3;
-            if (visible == 0)
-            {
-                tmpVar3 = 1;
-            }
-            else
-            {
-                tmpVar3 = 0;
-            }
-            etc(tmpVar2, tmpVar3);
+            show = 1;
         }
-        CToolManager* tmpVar4;
+        else
         {
-            var tmpVar5 = *((int*)pUIManager + 2);
-            tmpVar4 = (CToolManager*)tmpVar5;
+            show = 0;
         }
-        esj(pUIManager, (CTool.TOOL)(*((int*)tmpVar4 + 31)));
-        CWnd* b_1;
+        etc(pane, show);
+        CToolManager* toolManager = (CToolManager*)*((int*)pUIManager + 2);
+        esj(pUIManager, (CTool.TOOL)(*((int*)toolManager + 31)));
+        CWnd* view;
         // Showing the pane records mode 1711 at index 12454. Hiding it clears the mode, switches
         // to 1716, picks tool 0 and repaints.
         if (visible == 0)
@@ -1140,14 +1029,8 @@ internal partial class Module1
             *((int*)b + 12454) = 0;
             esi(*((int*)b + 12415), csu(b), 1716);
             esh(*((int*)b + 12415), csu(b), (CTool.TOOL)0, 1);
-            {
-                var tmpVar6 = (CWnd*)csu(b);
-                b_1 = tmpVar6;
-            }
-            {
-                var tmpVar7 = *((int*)b_1 + 8);
-                InvalidateRect(tmpVar7, 0, 1);
-            }
+            view = (CWnd*)csu(b);
+            InvalidateRect(*((int*)view + 8), 0, 1);
         }
     }
 
@@ -1159,15 +1042,9 @@ internal partial class Module1
         {
             *((int*)b + 12454) = 0;
             esi(*((int*)b + 12415), csu(b), 1716);
-            CWnd* b_1;
-            {
-                var tmpVar2 = (CWnd*)csu(b);
-                b_1 = tmpVar2;
-            }
-            {
-                var tmpVar3 = *((int*)b_1 + 8);
-                InvalidateRect(tmpVar3, 0, 1);
-            }
+            CWnd* view;
+            view = (CWnd*)csu(b);
+            InvalidateRect(*((int*)view + 8), 0, 1);
         }
     }
 
@@ -1183,12 +1060,12 @@ internal partial class Module1
 
     internal static unsafe int ctw(CMainFrame* b)
     {
-        int tmpVar2 = 0;
+        int state = 0;
         if (*((int*)b + 9703) != 0)
         {
-            tmpVar2 = cng((CDotNetWnd*)*((int*)b + 9703));
+            state = cng((CDotNetWnd*)*((int*)b + 9703));
         }
-        return tmpVar2;
+        return state;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1232,13 +1109,9 @@ internal partial class Module1
 
     internal static unsafe void cuu(CMainFrame* b)
     {
-        int tmpVar2;
-        {
-            var tmpVar3 = (CWorkState*)((int)b + WorkStateOffset);
-            tmpVar2 = ern(tmpVar3, 1094);
-        }
+        int refused = ern((CWorkState*)((int)b + WorkStateOffset), 1094);
         // The tool changes only when ern returns zero for 1094. Any recorded mode is reset first.
-        if (tmpVar2 == 0)
+        if (refused == 0)
         {
             cts(b);
             esh(*((int*)b + 12415), csu(b), (CTool.TOOL)0, 1);
@@ -1247,13 +1120,9 @@ internal partial class Module1
 
     internal static unsafe void cuv(CMainFrame* b)
     {
-        int tmpVar2;
-        {
-            var tmpVar3 = (CWorkState*)((int)b + WorkStateOffset);
-            tmpVar2 = ern(tmpVar3, 32816);
-        }
+        int refused = ern((CWorkState*)((int)b + WorkStateOffset), 32816);
         // This is the same pattern as cuu, with ID 32816 and tool 1.
-        if (tmpVar2 == 0)
+        if (refused == 0)
         {
             cts(b);
             esh(*((int*)b + 12415), csu(b), (CTool.TOOL)1, 1);
@@ -1262,12 +1131,8 @@ internal partial class Module1
 
     internal static unsafe void cuw(CMainFrame* b)
     {
-        int tmpVar2;
-        {
-            var tmpVar3 = (CWorkState*)((int)b + WorkStateOffset);
-            tmpVar2 = ern(tmpVar3, 32817);
-        }
-        if (tmpVar2 == 0)
+        int refused = ern((CWorkState*)((int)b + WorkStateOffset), 32817);
+        if (refused == 0)
         {
             // ern is checked with ID 32817. The state from cst, if there is one, is passed 0
             // through erm before tool 2 is selected.
