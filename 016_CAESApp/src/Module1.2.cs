@@ -903,19 +903,19 @@ internal partial class Module1
         return loaded;
     }
 
-    internal static unsafe int ctd(CMainFrame* b, CDockablePane* A_0)
+    internal static unsafe int ctd(CMainFrame* b, CDockablePane* pane)
     {
         CBaseTabbedPane* p_TabbedBar;
         p_TabbedBar = esr((CBasePane*)((int)b + 23984));
         // Closing the tabbed pane that holds the first punch pane clears the flag and resets the
         // punch state to 0, before the base close runs.
-        if (p_TabbedBar != null && p_TabbedBar == A_0)
+        if (p_TabbedBar != null && p_TabbedBar == pane)
         {
             *((byte*)b + 49824) = 0;
             esq(*((int*)b + 5995), (CStateBar.PUNCH_STATE)0);
         }
 
-        return esp((CMDIFrameWndEx*)b, A_0);
+        return esp((CMDIFrameWndEx*)b, pane);
     }
 
     internal static unsafe void ctg(CMainFrame* b, CCmdUI* pCmdUI)
