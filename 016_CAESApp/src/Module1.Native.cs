@@ -1,6 +1,7 @@
 // Joins Module1's functions to the native half of the main program (stubs/NativeMainFrame stands in for it):
 // the functions the native code calls come from its base classes, and the <Module> names under which
-// Module1.2.cs calls the CDotNetView functions of Module1.cs point at those functions (each is compiled once).
+// Module1.Windows.cs calls the CDotNetView functions of Module1.Bridges.cs point at those functions (each is
+// compiled once).
 using System.Windows.Forms;
 
 internal unsafe partial class Module1 : NativeMainProgram
@@ -33,8 +34,8 @@ internal unsafe partial class Module1 : NativeMainProgram
             ckg(b, c);
     }
 
-    // The frame's handlers (Module1.3.cs, Module1.4.cs) pass the ribbon pane and the property sheet as the
-    // 32-bit values they read from the frame.
+    // The frame's handlers (Module1.MainFrameCommands.cs, Module1.ToolsAndPropertySheet.cs) pass the ribbon pane
+    // and the property sheet as the 32-bit values they read from the frame.
     internal static void cmu(int b, ATL.v* Name, int Enable, int Check) { cmu((CDotNetWnd*)b, Name, Enable, Check); }
     internal static void cmv(int b, ATL.v* Name, int Enable) { cmv((CDotNetWnd*)b, Name, Enable); }
     internal static void cmw(int b, ATL.v* Name, int Check) { cmw((CDotNetWnd*)b, Name, Check); }
@@ -52,6 +53,6 @@ namespace CAESApp
     }
 }
 
-// 007's assembly is M3DeviceR; Module1.2.cs names it in a using directive, but its classes are in the global
+// 007's assembly is M3DeviceR; Module1.Windows.cs names it in a using directive, but its classes are in the global
 // namespace, so this namespace holds nothing.
 namespace M3DeviceR { }

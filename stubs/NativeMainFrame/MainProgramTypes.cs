@@ -1,6 +1,6 @@
 // Plain stand-in of the native MFC main program's classes as 016_CAESApp's pointer-style functions
-// (Module1.cs, Module1.2.cs .. Module1.4.cs) see them: the program (a whole CAD-style MFC program) is not
-// rebuilt. Each native class is only a block of memory of the size its readers need; the fields that the
+// (Module1.Bridges.cs, Module1.Windows.cs, Module1.MainFrameCommands.cs, Module1.ToolsAndPropertySheet.cs) see
+// them: the program (a whole CAD-style MFC program) is not rebuilt. Each native class is only a block of memory of the size its readers need; the fields that the
 // functions read at fixed offsets are named where the stand-in itself uses them. Managed pieces of the
 // program (the delegate proxies of the delegate maps, the WinForms events helper) are here too.
 using System;
