@@ -14,7 +14,7 @@ namespace ArchiveWpf
         /// </summary>
         private string GetSelectedFiltersString()
         {
-            string text = (string)""; // As String
+            string text = "";
             {
                 // The last entry of lstFilters is the catch-all entry, so this loop stops one
                 // short and leaves it to the step after the second list.
@@ -26,7 +26,7 @@ namespace ArchiveWpf
                         var _with2 = GetExtensionTextBoxInFiltersListBox(lstFilters, i);
                         // The first ticked extension starts the pattern, so it never begins with
                         // ';'.
-                        if (text == (string)"")
+                        if (text == "")
                         {
                             text =  _with2.Text;
                         }
@@ -326,10 +326,10 @@ namespace ArchiveWpf
         /// </summary>
         private void AddFilter(List<string> Filters, string Filter)
         {
-            int pos = Filter.IndexOf('*'); // As Int32
-            string str = Filter.Substring(pos, Filter.Length - pos); // As String
+            int pos = Filter.IndexOf('*');
+            string str = Filter.Substring(pos, Filter.Length - pos);
             {
-                bool ItemAlreadyExist = false; // As Boolean
+                bool ItemAlreadyExist = false;
                 {
                     // This is a substring test, not an equality test. An entry such as
                     // "(*.pmu;*.xyz)" does not contain "*.pmu)" and so does not block the add.
