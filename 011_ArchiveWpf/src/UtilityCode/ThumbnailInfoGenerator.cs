@@ -1327,7 +1327,7 @@ namespace UtilityCode
 
         private bool ReadFcsDim(String FilePath, ref float DimX, ref float DimY)
         {
-            bool functionReturnValue = true;
+            bool dimensionsRead = true;
             try
             {
                 XmlDocument xmlDoc = new XmlDocument();
@@ -1352,19 +1352,19 @@ namespace UtilityCode
                     }
                     else
                     {
-                        functionReturnValue = false;
+                        dimensionsRead = false;
                     }
                 }
                 else
                 {
-                    functionReturnValue = false;
+                    dimensionsRead = false;
                 }
             }
             catch (Exception ex)
             {
-                functionReturnValue = false;
+                dimensionsRead = false;
             }
-            return functionReturnValue;
+            return dimensionsRead;
         }
     }
 }
