@@ -94,19 +94,19 @@ namespace Archive_SelriRa
 
         public bool LoadServers()
         {
-            bool functionReturnValue = this.LoadServersFromDataFile();
+            bool loaded = this.LoadServersFromDataFile();
 
             if (this._ShouldStopLoading)
             {
-                functionReturnValue = false;
+                loaded = false;
             }
 
-            if (functionReturnValue && IsEmptyServersList())
+            if (loaded && IsEmptyServersList())
             {
-                functionReturnValue = this.LoadSqlServersFromNetwork();
+                loaded = this.LoadSqlServersFromNetwork();
             }
 
-            return functionReturnValue;
+            return loaded;
         }
 
         public bool LoadServers(string dataFilePath)
@@ -118,7 +118,7 @@ namespace Archive_SelriRa
 
         public bool LoadServersFromDataFile()
         {
-            bool functionReturnValue = true;
+            bool loaded = true;
 
             try
             {
@@ -136,7 +136,7 @@ namespace Archive_SelriRa
                     {
                         if (this._ShouldStopLoading)
                         {
-                            functionReturnValue = false;
+                            loaded = false;
                             break;
                         }
 
@@ -146,10 +146,10 @@ namespace Archive_SelriRa
             }
             catch (Exception ex)
             {
-                functionReturnValue = false;
+                loaded = false;
             }
 
-            return functionReturnValue;
+            return loaded;
         }
 
         public bool LoadServersFromDataFile(string dataFilePath)
@@ -161,7 +161,7 @@ namespace Archive_SelriRa
 
         public bool SaveServersToDataFile()
         {
-            bool functionReturnValue = true;
+            bool saved = true;
 
             try
             {
@@ -184,10 +184,10 @@ namespace Archive_SelriRa
             }
             catch (Exception ex)
             {
-                functionReturnValue = false;
+                saved = false;
             }
 
-            return functionReturnValue;
+            return saved;
         }
 
         public bool SaveServersToDataFile(string dataFilePath)
@@ -278,19 +278,19 @@ namespace Archive_SelriRa
 
         public bool LoadSqlServersFromNetwork()
         {
-            bool functionReturnValue = true;
+            bool loaded = true;
 
             try
             {
                 DataTable dt = SqlDataSourceEnumerator.Instance.GetDataSources();
-                functionReturnValue = dt != null && dt.Rows.Count > 0;
-                if (functionReturnValue)
+                loaded = dt != null && dt.Rows.Count > 0;
+                if (loaded)
                 {
                     foreach (DataRow row in dt.Rows)
                     {
                         if (this._ShouldStopLoading)
                         {
-                            functionReturnValue = false;
+                            loaded = false;
                             break;
                         }
 
@@ -307,7 +307,7 @@ namespace Archive_SelriRa
                                 {
                                     if (this._ShouldStopLoading)
                                     {
-                                        functionReturnValue = false;
+                                        loaded = false;
                                         break;
                                     }
 
@@ -318,7 +318,7 @@ namespace Archive_SelriRa
                                     }
                                 }
 
-                                if (functionReturnValue && !foundServerInList)
+                                if (loaded && !foundServerInList)
                                 {
                                     AddServer(ServerCredentials.SQL_SERVER_TYPE.SQLSERVER, tmpServerName);
                                 }
@@ -326,16 +326,16 @@ namespace Archive_SelriRa
                         }
                         catch (Exception ex)
                         {
-                            functionReturnValue = false;
+                            loaded = false;
                         }
                     }
                 }
 
-                if (!functionReturnValue)
+                if (!loaded)
                 {
                     dt = SmoApplication.EnumAvailableSqlServers(false);
-                    functionReturnValue = dt != null && dt.Rows.Count > 0;
-                    if (functionReturnValue)
+                    loaded = dt != null && dt.Rows.Count > 0;
+                    if (loaded)
                     {
                         foreach (DataRow row in dt.Rows)
                         {
@@ -350,7 +350,7 @@ namespace Archive_SelriRa
                                     {
                                         if (this._ShouldStopLoading)
                                         {
-                                            functionReturnValue = false;
+                                            loaded = false;
                                             break;
                                         }
 
@@ -361,7 +361,7 @@ namespace Archive_SelriRa
                                         }
                                     }
 
-                                    if (functionReturnValue && !foundServerInList)
+                                    if (loaded && !foundServerInList)
                                     {
                                         AddServer(ServerCredentials.SQL_SERVER_TYPE.SQLSERVER, tmpServerName);
                                     }
@@ -369,14 +369,14 @@ namespace Archive_SelriRa
                             }
                             catch (Exception ex)
                             {
-                                functionReturnValue = false;
+                                loaded = false;
                             }
                         }
                     }
 
-                    if (!functionReturnValue)
+                    if (!loaded)
                     {
-                        functionReturnValue = true;
+                        loaded = true;
                         RegistryView arch = Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32;
 
                         using (RegistryKey rk = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, arch))
@@ -393,7 +393,7 @@ namespace Archive_SelriRa
                                     {
                                         if (this._ShouldStopLoading)
                                         {
-                                            functionReturnValue = false;
+                                            loaded = false;
                                             break;
                                         }
 
@@ -404,7 +404,7 @@ namespace Archive_SelriRa
                                         }
                                     }
 
-                                    if (functionReturnValue && !foundServerInList)
+                                    if (loaded && !foundServerInList)
                                     {
                                         AddServer(ServerCredentials.SQL_SERVER_TYPE.SQLSERVER, tmpServerName);
                                     }
@@ -426,7 +426,7 @@ namespace Archive_SelriRa
                                     {
                                         if (this._ShouldStopLoading)
                                         {
-                                            functionReturnValue = false;
+                                            loaded = false;
                                             break;
                                         }
 
@@ -437,7 +437,7 @@ namespace Archive_SelriRa
                                         }
                                     }
 
-                                    if (functionReturnValue && !foundServerInList)
+                                    if (loaded && !foundServerInList)
                                     {
                                         AddServer(ServerCredentials.SQL_SERVER_TYPE.SQLSERVER, tmpServerName);
                                     }
@@ -449,24 +449,24 @@ namespace Archive_SelriRa
             }
             catch (Exception ex)
             {
-                functionReturnValue = false;
+                loaded = false;
             }
 
-            return functionReturnValue;
+            return loaded;
         }
 
         public bool LoadCurrentServerDatabaseListFromNetwork()
         {
             IEnumerable<ServerCredentials> scIEnumerable = _ServerList.Where(item => item.IsCurrentServer);
 
-            bool functionReturnValue = scIEnumerable.Count() == 1;
-            if (functionReturnValue)
+            bool loaded = scIEnumerable.Count() == 1;
+            if (loaded)
             {
                 ServerCredentials tmpServerCredentials = scIEnumerable.First();
-                functionReturnValue = tmpServerCredentials.LoadDatabaseList();
+                loaded = tmpServerCredentials.LoadDatabaseList();
             }
 
-            return functionReturnValue;
+            return loaded;
         }
 
         public bool IsNullCurrentServer()
@@ -478,16 +478,16 @@ namespace Archive_SelriRa
 
         public bool IsNullCurrentDatabase()
         {
-            bool functionReturnValue = IsNullCurrentServer();
-            if (!functionReturnValue)
+            bool isNull = IsNullCurrentServer();
+            if (!isNull)
             {
                 ServerCredentials tmpServerCredentials = this.GetCurrentServer();
 
                 IEnumerable<DatabaseInfo> databaseIEnumerable = tmpServerCredentials.DatabaseInfoList.Where(item => item.IsCurrentDatabase);
-                functionReturnValue = databaseIEnumerable.Count() == 0;
+                isNull = databaseIEnumerable.Count() == 0;
             }
 
-            return functionReturnValue;
+            return isNull;
         }
 
         public bool IsEmptyServersList()
@@ -497,21 +497,21 @@ namespace Archive_SelriRa
 
         public bool IsCorrectData()
         {
-            bool functionReturnValue = !IsEmptyServersList();
-            if (functionReturnValue)
+            bool isCorrect = !IsEmptyServersList();
+            if (isCorrect)
             {
-                functionReturnValue = this.IsCorrectCurrentDatabaseData();
+                isCorrect = this.IsCorrectCurrentDatabaseData();
             }
 
-            return functionReturnValue;
+            return isCorrect;
         }
 
         public ServerCredentials GetCurrentServer()
         {
             IEnumerable<ServerCredentials> scIEnumerable = _ServerList.Where(item => item.IsCurrentServer);
 
-            bool functionReturnValue = scIEnumerable.Count() == 1;
-            if (functionReturnValue)
+            bool found = scIEnumerable.Count() == 1;
+            if (found)
             {
                 return scIEnumerable.First();
             }
@@ -521,15 +521,15 @@ namespace Archive_SelriRa
 
         public string GetCurrentServerName()
         {
-            string functionReturnValue = string.Empty;
+            string serverName = string.Empty;
 
             ServerCredentials tmpServerCredentials = GetCurrentServer();
             if (tmpServerCredentials != null)
             {
-                functionReturnValue = tmpServerCredentials.ServerName;
+                serverName = tmpServerCredentials.ServerName;
             }
 
-            return functionReturnValue;
+            return serverName;
         }
 
         public bool SetCurrentServer(string serverName)
@@ -542,13 +542,13 @@ namespace Archive_SelriRa
 
             scIEnumerable = _ServerList.Where(item => String.Compare(item.ServerName, serverName, true) == 0);
 
-            bool functionReturnValue = scIEnumerable.Count() == 1;
-            if (functionReturnValue)
+            bool found = scIEnumerable.Count() == 1;
+            if (found)
             {
                 scIEnumerable.First().IsCurrentServer = true;
             }
 
-            return functionReturnValue;
+            return found;
         }
 
         public void SetCurrentServerNull()
@@ -562,7 +562,7 @@ namespace Archive_SelriRa
 
         public DatabaseInfo GetCurrentDatabase()
         {
-            DatabaseInfo functionReturnValue = null;
+            DatabaseInfo currentDatabase = null;
 
             bool boolValue = !IsNullCurrentServer();
             if (boolValue)
@@ -574,42 +574,42 @@ namespace Archive_SelriRa
                 boolValue = databaseIEnumerable.Count() == 1;
                 if (boolValue)
                 {
-                    functionReturnValue = databaseIEnumerable.First();
+                    currentDatabase = databaseIEnumerable.First();
                 }
             }
 
-            return functionReturnValue;
+            return currentDatabase;
         }
 
         public string GetCurrentDatabaseName()
         {
-            string functionReturnValue = string.Empty;
+            string databaseName = string.Empty;
 
             DatabaseInfo tmpDatabaseInfo = this.GetCurrentDatabase();
             if (tmpDatabaseInfo != null)
             {
-                functionReturnValue = tmpDatabaseInfo.DatabaseName;
+                databaseName = tmpDatabaseInfo.DatabaseName;
             }
 
-            return functionReturnValue;
+            return databaseName;
         }
 
         public string GetCurrentDatabaseRealRootPath()
         {
-            string functionReturnValue = string.Empty;
+            string realRootPath = string.Empty;
 
             ServerCredentials tmpServerCredentials = GetCurrentServer();
             if (tmpServerCredentials != null)
             {
-                functionReturnValue = tmpServerCredentials.GetCurrentDatabaseRealRootPath();
+                realRootPath = tmpServerCredentials.GetCurrentDatabaseRealRootPath();
             }
 
-            return functionReturnValue;
+            return realRootPath;
         }
 
         public DatabaseInfo GetCurrentDatabase(string serverName)
         {
-            DatabaseInfo functionReturnValue = null;
+            DatabaseInfo currentDatabase = null;
 
             ServerCredentials tmpServerCredentials = this.GetServer(serverName);
             bool boolValue = tmpServerCredentials != null;
@@ -620,89 +620,89 @@ namespace Archive_SelriRa
                 boolValue = databaseIEnumerable.Count() == 1;
                 if (boolValue)
                 {
-                    functionReturnValue = databaseIEnumerable.First();
+                    currentDatabase = databaseIEnumerable.First();
                 }
             }
 
-            return functionReturnValue;
+            return currentDatabase;
         }
 
         public string GetCurrentDatabaseName(string serverName)
         {
-            string functionReturnValue = string.Empty;
+            string databaseName = string.Empty;
 
             DatabaseInfo tmpDatabaseInfo = this.GetCurrentDatabase(serverName);
             if (tmpDatabaseInfo != null)
             {
-                functionReturnValue = tmpDatabaseInfo.DatabaseName;
+                databaseName = tmpDatabaseInfo.DatabaseName;
             }
 
-            return functionReturnValue;
+            return databaseName;
         }
 
         public string GetCurrentLoginId()
         {
-            string functionReturnValue = string.Empty;
+            string loginId = string.Empty;
 
             ServerCredentials tmpServerCredentials = GetCurrentServer();
             if (tmpServerCredentials != null)
             {
-                functionReturnValue = tmpServerCredentials.LoginId;
+                loginId = tmpServerCredentials.LoginId;
             }
 
-            return functionReturnValue;
+            return loginId;
         }
 
         public string GetCurrentPassword()
         {
-            string functionReturnValue = string.Empty;
+            string password = string.Empty;
 
             ServerCredentials tmpServerCredentials = GetCurrentServer();
             if (tmpServerCredentials != null)
             {
-                functionReturnValue = tmpServerCredentials.Password;
+                password = tmpServerCredentials.Password;
             }
 
-            return functionReturnValue;
+            return password;
         }
 
         public string GetPassword(string serverName)
         {
-            string functionReturnValue = string.Empty;
+            string password = string.Empty;
 
             ServerCredentials tmpServerCredentials = GetServer(serverName);
             if (tmpServerCredentials != null)
             {
-                functionReturnValue = tmpServerCredentials.Password;
+                password = tmpServerCredentials.Password;
             }
 
-            return functionReturnValue;
+            return password;
         }
 
         public bool SetCurrentDatabase(string databaseName)
         {
             ServerCredentials tmpServerCredentials = this.GetCurrentServer();
 
-            bool functionReturnValue = tmpServerCredentials != null;
-            if (functionReturnValue)
+            bool isSet = tmpServerCredentials != null;
+            if (isSet)
             {
-                functionReturnValue = tmpServerCredentials.ExistsDatabase(databaseName);
-                if (!functionReturnValue)
+                isSet = tmpServerCredentials.ExistsDatabase(databaseName);
+                if (!isSet)
                 {
-                    functionReturnValue = tmpServerCredentials.LoadDatabaseList();
-                    if (functionReturnValue)
+                    isSet = tmpServerCredentials.LoadDatabaseList();
+                    if (isSet)
                     {
-                        functionReturnValue = tmpServerCredentials.ExistsDatabase(databaseName);
+                        isSet = tmpServerCredentials.ExistsDatabase(databaseName);
                     }
                 }
             }
 
-            if (functionReturnValue)
+            if (isSet)
             {
-                functionReturnValue = tmpServerCredentials.LoadCurrentDatabaseInfo(databaseName);
+                isSet = tmpServerCredentials.LoadCurrentDatabaseInfo(databaseName);
             }
 
-            return functionReturnValue;
+            return isSet;
         }
 
         public bool SetCurrentDatabase(string serverName, string databaseName)
@@ -715,116 +715,116 @@ namespace Archive_SelriRa
 
             scIEnumerable = _ServerList.Where(item => String.Compare(item.ServerName, serverName, true) == 0);
 
-            bool functionReturnValue = scIEnumerable.Count() == 1;
-            if (functionReturnValue)
+            bool isSet = scIEnumerable.Count() == 1;
+            if (isSet)
             {
                 ServerCredentials tmpServerCredentials = scIEnumerable.First();
                 tmpServerCredentials.IsCurrentServer = true;
 
-                functionReturnValue = tmpServerCredentials.ExistsDatabase(databaseName);
-                if (!functionReturnValue)
+                isSet = tmpServerCredentials.ExistsDatabase(databaseName);
+                if (!isSet)
                 {
-                    functionReturnValue = tmpServerCredentials.LoadDatabaseList();
-                    if (functionReturnValue)
+                    isSet = tmpServerCredentials.LoadDatabaseList();
+                    if (isSet)
                     {
-                        functionReturnValue = tmpServerCredentials.ExistsDatabase(databaseName);
+                        isSet = tmpServerCredentials.ExistsDatabase(databaseName);
                     }
                 }
 
-                if (functionReturnValue)
+                if (isSet)
                 {
-                    functionReturnValue = tmpServerCredentials.LoadCurrentDatabaseInfo(databaseName);
+                    isSet = tmpServerCredentials.LoadCurrentDatabaseInfo(databaseName);
                 }
             }
 
-            return functionReturnValue;
+            return isSet;
         }
 
         public bool IsAvailableCurrentServer()
         {
-            bool functionReturnValue = true;
+            bool isAvailable = true;
 
             try
             {
                 ServerCredentials tmpServerCredentials = GetCurrentServer();
-                functionReturnValue = tmpServerCredentials != null;
-                if (functionReturnValue)
+                isAvailable = tmpServerCredentials != null;
+                if (isAvailable)
                 {
-                    functionReturnValue = tmpServerCredentials.IsAvailableServer();
+                    isAvailable = tmpServerCredentials.IsAvailableServer();
                 }
             }
             catch (Exception ex)
             {
-                functionReturnValue = false;
+                isAvailable = false;
             }
 
-            return functionReturnValue;
+            return isAvailable;
         }
 
         public bool IsAvailableCurrentServer(string loginId, string password)
         {
-            bool functionReturnValue = true;
+            bool isAvailable = true;
 
             try
             {
                 ServerCredentials tmpServerCredentials = GetCurrentServer();
-                functionReturnValue = tmpServerCredentials != null;
-                if (functionReturnValue)
+                isAvailable = tmpServerCredentials != null;
+                if (isAvailable)
                 {
                     string tmpServerName = tmpServerCredentials.ServerName;
                     ServerCredentials.SQL_SERVER_TYPE tmpServerType = tmpServerCredentials.ServerType;
-                    functionReturnValue = IsAvailableServer(tmpServerName,
+                    isAvailable = IsAvailableServer(tmpServerName,
                         tmpServerType, loginId, password);
                 }
             }
             catch (Exception ex)
             {
-                functionReturnValue = false;
+                isAvailable = false;
             }
 
-            return functionReturnValue;
+            return isAvailable;
         }
 
         public static bool IsAvailableServer(string serverName, ServerCredentials.SQL_SERVER_TYPE serverType,
             string loginId, string password)
         {
-            bool functionReturnValue = true;
+            bool isAvailable = true;
 
             try
             {
                 if (serverType == ServerCredentials.SQL_SERVER_TYPE.SQLSERVER)
                 {
-                    functionReturnValue = IsAvailableSqlServer(serverName,
+                    isAvailable = IsAvailableSqlServer(serverName,
                         serverType, loginId, password);
                 }
                 else if (serverType == ServerCredentials.SQL_SERVER_TYPE.MYSQL)
                 {
-                    functionReturnValue = IsAvailableMySqlServer(serverName,
+                    isAvailable = IsAvailableMySqlServer(serverName,
                         serverType, loginId, password);
                 }
                 else
                 {
-                    functionReturnValue = false;
+                    isAvailable = false;
                 }
             }
             catch (Exception ex)
             {
-                functionReturnValue = false;
+                isAvailable = false;
             }
 
-            return functionReturnValue;
+            return isAvailable;
         }
 
         public static bool IsAvailableSqlServer(string serverName, ServerCredentials.SQL_SERVER_TYPE serverType,
             string loginId, string password)
         {
-            bool functionReturnValue = serverType == ServerCredentials.SQL_SERVER_TYPE.SQLSERVER;
-            if (functionReturnValue)
+            bool isAvailable = serverType == ServerCredentials.SQL_SERVER_TYPE.SQLSERVER;
+            if (isAvailable)
             {
-                functionReturnValue = !string.IsNullOrEmpty(loginId) && !string.IsNullOrEmpty(password);
+                isAvailable = !string.IsNullOrEmpty(loginId) && !string.IsNullOrEmpty(password);
             }
 
-            if (functionReturnValue)
+            if (isAvailable)
             {
                 try
                 {
@@ -844,7 +844,7 @@ namespace Archive_SelriRa
                     }
                     catch (Exception ex)
                     {
-                        functionReturnValue = false;
+                        isAvailable = false;
                     }
                     finally
                     {
@@ -853,23 +853,23 @@ namespace Archive_SelriRa
                 }
                 catch (Exception ex)
                 {
-                    functionReturnValue = false;
+                    isAvailable = false;
                 }
             }
 
-            return functionReturnValue;
+            return isAvailable;
         }
 
         public static bool IsAvailableMySqlServer(string serverName, ServerCredentials.SQL_SERVER_TYPE serverType,
             string loginId, string password)
         {
-            bool functionReturnValue = serverType == ServerCredentials.SQL_SERVER_TYPE.MYSQL;
-            if (functionReturnValue)
+            bool isAvailable = serverType == ServerCredentials.SQL_SERVER_TYPE.MYSQL;
+            if (isAvailable)
             {
-                functionReturnValue = !string.IsNullOrEmpty(loginId) && !string.IsNullOrEmpty(password);
+                isAvailable = !string.IsNullOrEmpty(loginId) && !string.IsNullOrEmpty(password);
             }
 
-            if (functionReturnValue)
+            if (isAvailable)
             {
                 try
                 {
@@ -889,7 +889,7 @@ namespace Archive_SelriRa
                     }
                     catch (Exception ex)
                     {
-                        functionReturnValue = false;
+                        isAvailable = false;
                     }
                     finally
                     {
@@ -898,24 +898,24 @@ namespace Archive_SelriRa
                 }
                 catch (Exception ex)
                 {
-                    functionReturnValue = false;
+                    isAvailable = false;
                 }
             }
 
-            return functionReturnValue;
+            return isAvailable;
         }
 
         public bool IsCorrectCurrentDatabaseData()
         {
             ServerCredentials tmpServerCredentials = GetCurrentServer();
 
-            bool functionReturnValue = tmpServerCredentials != null;
-            if (functionReturnValue)
+            bool isCorrect = tmpServerCredentials != null;
+            if (isCorrect)
             {
-                functionReturnValue = tmpServerCredentials.IsCorrectCurrentDatabaseData();
+                isCorrect = tmpServerCredentials.IsCorrectCurrentDatabaseData();
             }
 
-            return functionReturnValue;
+            return isCorrect;
         }
 
         public bool IsCorrectCurrentDatabaseData(out ServerCredentials.DATABASE_ERRORS errValue)
@@ -924,80 +924,80 @@ namespace Archive_SelriRa
 
             ServerCredentials tmpServerCredentials = GetCurrentServer();
 
-            bool functionReturnValue = tmpServerCredentials != null;
-            if (!functionReturnValue)
+            bool isCorrect = tmpServerCredentials != null;
+            if (!isCorrect)
             {
                 errValue = ServerCredentials.DATABASE_ERRORS.CURR_SERVER_NULL;
             }
 
-            if (functionReturnValue)
+            if (isCorrect)
             {
-                functionReturnValue = tmpServerCredentials.IsCorrectCurrentDatabaseData(out errValue);
+                isCorrect = tmpServerCredentials.IsCorrectCurrentDatabaseData(out errValue);
             }
 
-            return functionReturnValue;
+            return isCorrect;
         }
 
         public string GetCurrentConnectionString()
         {
-            string functionReturnValue = string.Empty;
+            string connectionString = string.Empty;
             ServerCredentials tmpServerCredentials = this.GetCurrentServer();
 
             bool boolValue = tmpServerCredentials != null;
             if (boolValue)
             {
-                functionReturnValue = tmpServerCredentials.GetConnectionString();
+                connectionString = tmpServerCredentials.GetConnectionString();
             }
 
-            return functionReturnValue;
+            return connectionString;
         }
 
         public string GetCurrentModelConnectionString()
         {
-            string functionReturnValue = string.Empty;
+            string connectionString = string.Empty;
             ServerCredentials tmpServerCredentials = this.GetCurrentServer();
 
             bool boolValue = tmpServerCredentials != null;
             if (boolValue)
             {
-                functionReturnValue = tmpServerCredentials.GetModelConnectionString();
+                connectionString = tmpServerCredentials.GetModelConnectionString();
             }
 
-            return functionReturnValue;
+            return connectionString;
         }
 
         public bool SetCurrentServerLogin(string loginId, string password)
         {
             ServerCredentials tmpServerCredentials = this.GetCurrentServer();
-            bool functionReturnValue = tmpServerCredentials != null;
-            if (functionReturnValue)
+            bool isSet = tmpServerCredentials != null;
+            if (isSet)
             {
                 tmpServerCredentials.LoginId = loginId;
                 tmpServerCredentials.Password = password;
             }
 
-            return functionReturnValue;
+            return isSet;
         }
 
         public bool IsAvailableServer(string serverName)
         {
-            bool functionReturnValue = true;
+            bool isAvailable = true;
 
             try
             {
                 ServerCredentials tmpServerCredentials = GetServer(serverName);
-                functionReturnValue = tmpServerCredentials != null;
-                if (functionReturnValue)
+                isAvailable = tmpServerCredentials != null;
+                if (isAvailable)
                 {
-                    functionReturnValue = tmpServerCredentials.IsAvailableServer();
+                    isAvailable = tmpServerCredentials.IsAvailableServer();
                 }
             }
             catch (Exception ex)
             {
-                functionReturnValue = false;
+                isAvailable = false;
             }
 
-            return functionReturnValue;
+            return isAvailable;
         }
 
         public bool IsFoundServer(string serverName)
@@ -1027,8 +1027,8 @@ namespace Archive_SelriRa
             IEnumerable<ServerCredentials> scIEnumerable = _ServerList.Where(
                 s => String.Compare(s.ServerName, serverName, true) == 0);
 
-            bool functionReturnValue = scIEnumerable.Count() == 1;
-            if (functionReturnValue)
+            bool found = scIEnumerable.Count() == 1;
+            if (found)
             {
                 ServerCredentials serverCredentials = scIEnumerable.First();
                 serverCredentials.LoginId = serverLoginId;
@@ -1037,7 +1037,7 @@ namespace Archive_SelriRa
                 serverCredentials.DatabaseInfoList.AddRange(databaseInfoList);
             }
 
-            return functionReturnValue;
+            return found;
         }
 
         public bool SetServer(string serverName, List<DatabaseInfo> databaseInfoList)
@@ -1045,15 +1045,15 @@ namespace Archive_SelriRa
             IEnumerable<ServerCredentials> scIEnumerable = _ServerList.Where(
                 s => String.Compare(s.ServerName, serverName, true) == 0);
 
-            bool functionReturnValue = scIEnumerable.Count() == 1;
-            if (functionReturnValue)
+            bool found = scIEnumerable.Count() == 1;
+            if (found)
             {
                 ServerCredentials serverCredentials = scIEnumerable.First();
                 serverCredentials.DatabaseInfoList.Clear();
                 serverCredentials.DatabaseInfoList.AddRange(databaseInfoList);
             }
 
-            return functionReturnValue;
+            return found;
         }
 
         public bool SetServer(ServerCredentials updServer)
@@ -1061,8 +1061,8 @@ namespace Archive_SelriRa
             IEnumerable<ServerCredentials> scIEnumerable = _ServerList.Where(
                 s => String.Compare(s.ServerName, updServer.ServerName, true) == 0);
 
-            bool functionReturnValue = scIEnumerable.Count() == 1;
-            if (functionReturnValue)
+            bool found = scIEnumerable.Count() == 1;
+            if (found)
             {
                 ServerCredentials serverCredentials = scIEnumerable.First();
                 serverCredentials.LoginId = updServer.LoginId;
@@ -1071,59 +1071,59 @@ namespace Archive_SelriRa
                 serverCredentials.DatabaseInfoList.AddRange(updServer.DatabaseInfoList);
             }
 
-            return functionReturnValue;
+            return found;
         }
 
         public bool AddServer(ServerCredentials.SQL_SERVER_TYPE serverType,
             string serverName, string serverLoginId, string serverPassword,
             List<DatabaseInfo> databaseInfoList)
         {
-            bool functionReturnValue = !IsFoundServer(serverName);
-            if (functionReturnValue)
+            bool added = !IsFoundServer(serverName);
+            if (added)
             {
                 ServerCredentials tmpServerCredentials = new ServerCredentials(serverType, serverName,
                     serverLoginId, serverPassword, databaseInfoList);
                 _ServerList.Add(tmpServerCredentials);
             }
 
-            return functionReturnValue;
+            return added;
         }
 
         public bool AddServer(ServerCredentials.SQL_SERVER_TYPE serverType, string serverName,
             string serverLoginId, string serverPassword)
         {
-            bool functionReturnValue = !IsFoundServer(serverName);
-            if (functionReturnValue)
+            bool added = !IsFoundServer(serverName);
+            if (added)
             {
                 ServerCredentials tmpServerCredentials = new ServerCredentials(serverType,
                     serverName, serverLoginId, serverPassword);
                 _ServerList.Add(tmpServerCredentials);
             }
 
-            return functionReturnValue;
+            return added;
         }
 
         public bool AddServer(ServerCredentials.SQL_SERVER_TYPE serverType, string serverName)
         {
-            bool functionReturnValue = !IsFoundServer(serverName);
-            if (functionReturnValue)
+            bool added = !IsFoundServer(serverName);
+            if (added)
             {
                 ServerCredentials tmpServerCredentials = new ServerCredentials(serverType, serverName);
                 _ServerList.Add(tmpServerCredentials);
             }
 
-            return functionReturnValue;
+            return added;
         }
 
         public bool AddServer(ServerCredentials newServer)
         {
-            bool functionReturnValue = !IsFoundServer(newServer.ServerName);
-            if (functionReturnValue)
+            bool added = !IsFoundServer(newServer.ServerName);
+            if (added)
             {
                 _ServerList.Add(newServer);
             }
 
-            return functionReturnValue;
+            return added;
         }
 
         public bool RemoveServer(string serverName)
@@ -1131,15 +1131,15 @@ namespace Archive_SelriRa
             IEnumerable<ServerCredentials> scIEnumerable = _ServerList.Where(
                 s => String.Compare(s.ServerName, serverName, true) == 0);
 
-            bool functionReturnValue = scIEnumerable.Count() == 1;
-            if (functionReturnValue)
+            bool removed = scIEnumerable.Count() == 1;
+            if (removed)
             {
                 ServerCredentials serverCredentials = scIEnumerable.First();
 
                 _ServerList.Remove(serverCredentials);
             }
 
-            return functionReturnValue;
+            return removed;
         }
 
         public void ResetCurrentServer()
@@ -1155,8 +1155,8 @@ namespace Archive_SelriRa
         {
             ServerCredentials tmpServerCredentials = GetCurrentServer();
 
-            bool functionReturnValue = tmpServerCredentials != null;
-            if (functionReturnValue)
+            bool hasCurrentServer = tmpServerCredentials != null;
+            if (hasCurrentServer)
             {
                 tmpServerCredentials.ResetLogin();
             }
@@ -1173,28 +1173,28 @@ namespace Archive_SelriRa
 
         public static bool operator ==(ServerCredentialsList scl1, ServerCredentialsList scl2)
         {
-            bool functionReturnValue = true;
+            bool areEqual = true;
             if (IsNull(scl1) || IsNull(scl2))
             {
-                functionReturnValue = IsNull(scl1) && IsNull(scl2);
+                areEqual = IsNull(scl1) && IsNull(scl2);
             }
             else
             {
-                functionReturnValue = scl1.ServerList.Count == scl2.ServerList.Count;
-                if (functionReturnValue)
+                areEqual = scl1.ServerList.Count == scl2.ServerList.Count;
+                if (areEqual)
                 {
                     foreach (ServerCredentials serverCredentials1 in scl1.ServerList)
                     {
                         foreach (ServerCredentials serverCredentials2 in scl2.ServerList)
                         {
-                            functionReturnValue = serverCredentials1 == serverCredentials2;
-                            if (functionReturnValue)
+                            areEqual = serverCredentials1 == serverCredentials2;
+                            if (areEqual)
                             {
                                 break;
                             }
                         }
 
-                        if (!functionReturnValue)
+                        if (!areEqual)
                         {
                             break;
                         }
@@ -1202,7 +1202,7 @@ namespace Archive_SelriRa
                 }
             }
 
-            return functionReturnValue;
+            return areEqual;
         }
 
         public static bool operator !=(ServerCredentialsList scl1, ServerCredentialsList scl2)
