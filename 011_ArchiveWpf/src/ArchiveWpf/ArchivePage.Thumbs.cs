@@ -216,20 +216,20 @@ namespace ArchiveWpf
                 }
             }
 
-            var excecuteCondition = false;
+            var executeCondition = false;
 
             // A stop request or an index past the end of the list ends the call with the cursor
             // reset. This path still raises the completed count.
             if (_IsStoppedBrowserThumbsListThread)
             {
-                excecuteCondition = true;
+                executeCondition = true;
             }
             else
             {
-                excecuteCondition = index >= _ThumbsListState.FilesCount;
+                executeCondition = index >= _ThumbsListState.FilesCount;
             }
 
-            if (excecuteCondition)
+            if (executeCondition)
             {
                 this.Cursor = null;
 
@@ -404,18 +404,18 @@ namespace ArchiveWpf
                 }
             }
 
-            var excecuteCondition = false;
+            var executeCondition = false;
 
             if (_IsStoppedBrowserThumbsListThread)
             {
-                excecuteCondition = true;
+                executeCondition = true;
             }
             else
             {
-                excecuteCondition = index >= _ThumbsListState.FilesCount;
+                executeCondition = index >= _ThumbsListState.FilesCount;
             }
 
-            if (excecuteCondition)
+            if (executeCondition)
             {
                 this.Cursor = null;
 
