@@ -623,7 +623,7 @@ namespace ArchiveWpf
 				IInputElement hitTestResult = tvFolders.InputHitTest(treeviewRelPoint);
 				if (hitTestResult != null)
 				{
-					TreeViewItemWithIcon treeviewItem = FindAnchestor<TreeViewItemWithIcon>((DependencyObject)hitTestResult);
+					TreeViewItemWithIcon treeviewItem = FindAncestor<TreeViewItemWithIcon>((DependencyObject)hitTestResult);
 
 					bool bCheckTreeviewItem = (treeviewItem != null);
 
@@ -684,7 +684,7 @@ namespace ArchiveWpf
 				IInputElement hitTestResult = tvFolders.InputHitTest(treeviewRelPoint);
 				if (hitTestResult != null)
 				{
-					TreeViewItemWithIcon treeviewItem = FindAnchestor<TreeViewItemWithIcon>((DependencyObject)hitTestResult);
+					TreeViewItemWithIcon treeviewItem = FindAncestor<TreeViewItemWithIcon>((DependencyObject)hitTestResult);
 					string destFolder = string.Empty;
 
 					bool bPasteFiles = (treeviewItem != null);

@@ -956,7 +956,7 @@ namespace ArchiveWpf
         /// <summary>
         /// Retrieves the visual tree parent node of the specified type by walking up the tree
         /// </summary>
-        private static T FindAnchestor<T>(DependencyObject current) where T : DependencyObject
+        private static T FindAncestor<T>(DependencyObject current) where T : DependencyObject
         {
             // The do-while tests the starting element itself before climbing, so an element of
             // type T is returned as is.

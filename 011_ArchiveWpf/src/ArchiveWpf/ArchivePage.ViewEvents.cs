@@ -359,7 +359,7 @@ namespace ArchiveWpf
 
             if (hitItem != null)
             {
-                TreeViewItemWithIcon item = FindAnchestor<TreeViewItemWithIcon>(hitItem as DependencyObject);
+                TreeViewItemWithIcon item = FindAncestor<TreeViewItemWithIcon>(hitItem as DependencyObject);
                 if (item != null)
                 {
                     string path = item.Tag.ToString();
@@ -383,7 +383,7 @@ namespace ArchiveWpf
 
             if (hitItem != null)
             {
-                TreeViewItemWithIcon item = FindAnchestor<TreeViewItemWithIcon>(hitItem as DependencyObject);
+                TreeViewItemWithIcon item = FindAncestor<TreeViewItemWithIcon>(hitItem as DependencyObject);
                 if (item != null)
                 {
                     string path = item.Tag.ToString();
