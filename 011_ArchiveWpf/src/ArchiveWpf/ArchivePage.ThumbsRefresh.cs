@@ -637,19 +637,19 @@ namespace ArchiveWpf
     ///(Servis) Şimdiki zamanda bir küçük resim demeti (topluluFunk) oluşturmak mümkün mü diye kontrol eder
     ///</para>
     ///</summary>
-    private bool IsCreableThumbsCluster(int currentIndex, int newThumbsCount)
+    private bool IsCreatableThumbsCluster(int currentIndex, int newThumbsCount)
     {
       // An index past the new thumb count can never close a cluster.
-      bool isCreable = currentIndex < newThumbsCount;
+      bool isCreatable = currentIndex < newThumbsCount;
 
-      if (isCreable)
+      if (isCreatable)
       {
         // A cluster closes after every THUMBS_COUNT_PER_CYCLE thumbs and at the last thumb. With a
         // cycle of 10 and 25 thumbs, it closes at indexes 9, 19 and 24.
-        isCreable = (((currentIndex + 1) % THUMBS_COUNT_PER_CYCLE) == 0 || ((currentIndex + 1) == newThumbsCount));
+        isCreatable = (((currentIndex + 1) % THUMBS_COUNT_PER_CYCLE) == 0 || ((currentIndex + 1) == newThumbsCount));
       }
 
-      return isCreable;
+      return isCreatable;
     }
 
     ///<summary><para>
