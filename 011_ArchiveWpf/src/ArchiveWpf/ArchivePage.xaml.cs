@@ -28,7 +28,7 @@ namespace ArchiveWpf
         #endregion ---------------------------------------------------------
 
         #region CONSTANTS --------------------------------------------------
-        // The number of the new Thumbs caricated in a steep
+        // The number of the new Thumbs loaded in a step
 		private const int THUMBS_COUNT_PER_CYCLE = 20;
         // The number of maximum visible thumbs selected
 		private const int MAX_VISIBLE_SELECTED_THUMBS_COUNT = 4;
