@@ -24,9 +24,7 @@ namespace M3CustomControls
         /// </summary>
         public CtrlErrorManager()
         {
-            // 160 is the base index for this class's strings, matching
-            // CTRLERRORMANAGER_BASE_RESOURCE.
-            m_LanguageManager = new LanguageManager(Resources.ResourceManager, 160);
+            m_LanguageManager = new LanguageManager(Resources.ResourceManager, CtrlResourceManager.CTRLERRORMANAGER_BASE_RESOURCE);
         }
 
         /// <summary>
