@@ -76,7 +76,7 @@ namespace M3PailletteForms
         public PailletteGrid()
         {
             // Specific localization settings for PailletteGrid.
-            m_LanguageManager = new LanguageManager(M3PailletteForms.Properties.Resources.ResourceManager, 100);
+            m_LanguageManager = new LanguageManager(M3PailletteForms.Properties.Resources.ResourceManager, M3PailletteFormFunctions.PAILLETTE_GRID_BASE_RESOURCE);
             m_LanguageManager.SetUICulture();
 
             InitializeComponent();

@@ -99,7 +99,7 @@ namespace M3PailletteForms
 
         public PaillettePropertiesForm(int ownerProcessHandle)
         {
-            m_LanguageManager = new LanguageManager(Properties.Resources.ResourceManager, 150);
+            m_LanguageManager = new LanguageManager(Properties.Resources.ResourceManager, M3PailletteFormFunctions.PAILLETTE_PROPERTIES_FORM_BASE_RESOURCE);
             m_LanguageManager.SetUICulture();
             InitializeComponent();
 
