@@ -504,8 +504,8 @@ namespace PolygonSplitter
 					// Coordinates are parsed with the invariant culture so a decimal point reads
 					// the same under it-IT or fr-FR, where the UI culture would expect a comma. A
 					// malformed number throws here, and nothing in this class catches it.
-					float x = float.Parse(SxEntryPointsStrings[0], (IFormatProvider)CultureInfo.InvariantCulture);
-					float y = float.Parse(SxEntryPointsStrings[1], (IFormatProvider)CultureInfo.InvariantCulture);
+					float x = float.Parse(SxEntryPointsStrings[0], CultureInfo.InvariantCulture);
+					float y = float.Parse(SxEntryPointsStrings[1], CultureInfo.InvariantCulture);
 					IOList[0] = new PointF(x, y);
 				}
 				else
@@ -545,8 +545,8 @@ namespace PolygonSplitter
 				SxExitPointsStrings = Desc.ToString().Split(SeparatorsChar, 2);
 				if (SxExitPointsStrings.Length == 2)
 				{
-					float x = float.Parse(SxExitPointsStrings[0], (IFormatProvider)CultureInfo.InvariantCulture);
-					float y = float.Parse(SxExitPointsStrings[1], (IFormatProvider)CultureInfo.InvariantCulture);
+					float x = float.Parse(SxExitPointsStrings[0], CultureInfo.InvariantCulture);
+					float y = float.Parse(SxExitPointsStrings[1], CultureInfo.InvariantCulture);
 					IOList[1] = new PointF(x, y);
 				}
 				else
@@ -599,10 +599,10 @@ namespace PolygonSplitter
 					// Fields that are not numbers still make double.Parse throw.
 					if (Params.Length == 4)
 					{
-						double x1 = double.Parse(Params[0], (IFormatProvider)CultureInfo.InvariantCulture);
-						double y1 = double.Parse(Params[1], (IFormatProvider)CultureInfo.InvariantCulture);
-						double x2 = double.Parse(Params[2], (IFormatProvider)CultureInfo.InvariantCulture);
-						double y2 = double.Parse(Params[3], (IFormatProvider)CultureInfo.InvariantCulture);
+						double x1 = double.Parse(Params[0], CultureInfo.InvariantCulture);
+						double y1 = double.Parse(Params[1], CultureInfo.InvariantCulture);
+						double x2 = double.Parse(Params[2], CultureInfo.InvariantCulture);
+						double y2 = double.Parse(Params[3], CultureInfo.InvariantCulture);
 						PointF P1 = new PointF((float)x1, (float)y1);
 						PointF P2 = new PointF((float)x2, (float)y2);
 						Segment cSeg = new Segment(P1, P2);
@@ -653,8 +653,8 @@ namespace PolygonSplitter
 
 					if (Params.Length == 2)
 					{
-						double x = double.Parse(Params[0], (IFormatProvider)CultureInfo.InvariantCulture);
-						double y = double.Parse(Params[1], (IFormatProvider)CultureInfo.InvariantCulture);
+						double x = double.Parse(Params[0], CultureInfo.InvariantCulture);
+						double y = double.Parse(Params[1], CultureInfo.InvariantCulture);
 						CutPoint cCutPoint = new CutPoint((float)x, (float)y);
 						CutPoints.Add(cCutPoint);
 					}
