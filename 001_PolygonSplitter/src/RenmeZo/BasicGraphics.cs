@@ -12,11 +12,9 @@ namespace RenmeZo
         /// </summary>
         static public RectangleF RectangleFBuilder(PointF P1, PointF P2)
         {
-            System.Exception myEx;
             // check
             if (P1 == P2) {
-                myEx = new System.Exception("Invalid Segment Description");
-                throw myEx;
+                throw new System.Exception("Invalid Segment Description");
             }
             float X = System.Math.Min(P1.X, P2.X);
             float Y = System.Math.Max(P1.Y, P2.Y);
