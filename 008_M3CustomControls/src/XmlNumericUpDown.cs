@@ -774,17 +774,16 @@ namespace M3CustomControls
         {
             // The search walks up the base types, because the field is declared on a base class
             // and not on this one.
-            for (Type type0 = obj.GetType(); type0 != null; type0 = type0.BaseType)
+            for (Type type = obj.GetType(); type != null; type = type.BaseType)
             {
-                FieldInfo[] fieldInfos = type0.GetFields(BindingFlags.NonPublic | BindingFlags.Instance);
+                FieldInfo[] fieldInfos = type.GetFields(BindingFlags.NonPublic | BindingFlags.Instance);
                 if (fieldInfos != null)
                 {
                     foreach (FieldInfo field in fieldInfos)
                     {
                         if (field.Name == fieldName)
                         {
-                            object obj0 = field.GetValue(obj);
-                            return obj0;
+                            return field.GetValue(obj);
                         }
                     }
                 }
