@@ -443,7 +443,7 @@ namespace BackupTool.Bellario.Windows.Forms
 		
 		private bool IsTreeNodeClicked()
 		{
-			bool functionReturnValue = false;
+			bool isOnStateImage = false;
 			
 			try
 			{
@@ -452,18 +452,18 @@ namespace BackupTool.Bellario.Windows.Forms
 				// Location is compared by its enum name as text, case-insensitively. Renaming or
 				// comparing against TreeViewHitTestLocations.StateImage keeps the meaning only if
 				// the name stays "StateImage".
-				functionReturnValue = !(objHitTestInfo.Node == null) & Strings.StrComp(objHitTestInfo.Location.ToString(), "StateImage", Microsoft.VisualBasic.CompareMethod.Text) == 0;
+				isOnStateImage = !(objHitTestInfo.Node == null) & Strings.StrComp(objHitTestInfo.Location.ToString(), "StateImage", Microsoft.VisualBasic.CompareMethod.Text) == 0;
 			}
 			catch (System.Exception ex)
 			{
 				// Any failure while hit-testing is treated as "not on the checkbox", so the expand
 				// or collapse goes ahead.
 				ProjectData.SetProjectError(ex);
-				functionReturnValue = false;
+				isOnStateImage = false;
 				ProjectData.ClearProjectError();
 			}
 			
-			return functionReturnValue;
+			return isOnStateImage;
 		}
 		
 		/// <remarks>Aggiunge un  nodo all'Albero</remarks>
