@@ -105,13 +105,13 @@ namespace Elegant.Ui.Common.Theme.System
                   nint themeHandle = UxThemeHandleCache.GetThemeHandle(track, "TRACKBAR");
                   if (themeHandle != global::System.IntPtr.Zero)
                   {
-                        int num;
-                        int num2;
+                        int partId;
+                        int stateId;
                         global::System.Drawing.Rectangle clientRectangle = track.ClientRectangle;
                         if (track.Slider.Orientation == Orientation.Horizontal)
                         {
-                              num = Convert.ToInt32(UxThemePart.HorizontalTrack);
-                              num2 = Convert.ToInt32(UxThemeState.Normal);
+                              partId = Convert.ToInt32(UxThemePart.HorizontalTrack);
+                              stateId = Convert.ToInt32(UxThemeState.Normal);
                               // The themed track is a 4-pixel band centred across the client area;
                               // a height of 20 gives y 8.
                               clientRectangle.Y = (clientRectangle.Height - 4) / 2;
@@ -119,13 +119,13 @@ namespace Elegant.Ui.Common.Theme.System
                         }
                         else
                         {
-                              num = Convert.ToInt32(UxThemePart.VerticalTrack);
-                              num2 = Convert.ToInt32(UxThemeState.Normal);
+                              partId = Convert.ToInt32(UxThemePart.VerticalTrack);
+                              stateId = Convert.ToInt32(UxThemeState.Normal);
                               clientRectangle.X = (clientRectangle.Width - 4) / 2;
                               clientRectangle.Width = 4;
                         }
                         // The track uses the normal state in both orientations.
-                        UxThemeUtilities.DrawThemeBackground(track, themeHandle, e.Graphics, num, num2, clientRectangle, true);
+                        UxThemeUtilities.DrawThemeBackground(track, themeHandle, e.Graphics, partId, stateId, clientRectangle, true);
                         return;
                   }
                   PaintTrackNonThemed(track, e);
@@ -169,10 +169,10 @@ namespace Elegant.Ui.Common.Theme.System
             public override void PaintThumb(SliderThumb thumb, PaintEventArgs e)
             {
                   nint themeHandle = UxThemeHandleCache.GetThemeHandle(thumb, "TRACKBAR");
-                  bool flag = themeHandle != global::System.IntPtr.Zero;
-                  int num;
+                  bool isThemed = themeHandle != global::System.IntPtr.Zero;
+                  int partId;
                   // A themed state of zero remains only if no branch below sets it.
-                  int num2 = 0;
+                  int stateId = 0;
                   global::System.Drawing.Rectangle clientRectangle = thumb.ClientRectangle;
                   Image image = null;
                   // Each classic bitmap has its own padding, which keeps its pointed edge from
@@ -184,11 +184,11 @@ namespace Elegant.Ui.Common.Theme.System
                         switch (tickStyle)
                         {
                               case TickStyle.TopLeft:
-                                    if (!flag)
+                                    if (!isThemed)
                                     {
                                           padding = new Padding(2, 1, 2, 2);
                                     }
-                                    num = Convert.ToInt32(UxThemePart.HorizontalThumbTop);
+                                    partId = Convert.ToInt32(UxThemePart.HorizontalThumbTop);
                                     if (!thumb.Enabled)
                                     {
                                           // A disabled thumb is not drawn at all, in either
@@ -199,9 +199,9 @@ namespace Elegant.Ui.Common.Theme.System
                                     // its pressed look while dragged outside its bounds.
                                     if (thumb.MousePressing || thumb.Capture)
                                     {
-                                          if (flag)
+                                          if (isThemed)
                                           {
-                                                num2 = Convert.ToInt32(UxThemeState.Pressed);
+                                                stateId = Convert.ToInt32(UxThemeState.Pressed);
                                           }
                                           else
                                           {
@@ -210,9 +210,9 @@ namespace Elegant.Ui.Common.Theme.System
                                     }
                                     else if (thumb.Hovered)
                                     {
-                                          if (flag)
+                                          if (isThemed)
                                           {
-                                                num2 = Convert.ToInt32(UxThemeState.Hot);
+                                                stateId = Convert.ToInt32(UxThemeState.Hot);
                                           }
                                           else
                                           {
@@ -221,9 +221,9 @@ namespace Elegant.Ui.Common.Theme.System
                                                 image = SliderThumbTopNormal;
                                           }
                                     }
-                                    else if (flag)
+                                    else if (isThemed)
                                     {
-                                          num2 = Convert.ToInt32(UxThemeState.Normal);
+                                          stateId = Convert.ToInt32(UxThemeState.Normal);
                                     }
                                     else
                                     {
@@ -231,8 +231,8 @@ namespace Elegant.Ui.Common.Theme.System
                                     }
                                     break;
                               case TickStyle.Both:
-                                    num = Convert.ToInt32(UxThemePart.HorizontalThumb);
-                                    if (!flag)
+                                    partId = Convert.ToInt32(UxThemePart.HorizontalThumb);
+                                    if (!isThemed)
                                     {
                                           padding = new Padding(2);
                                     }
@@ -242,9 +242,9 @@ namespace Elegant.Ui.Common.Theme.System
                                     }
                                     if (thumb.MousePressing || thumb.Capture)
                                     {
-                                          if (flag)
+                                          if (isThemed)
                                           {
-                                                num2 = Convert.ToInt32(UxThemeState.Pressed);
+                                                stateId = Convert.ToInt32(UxThemeState.Pressed);
                                           }
                                           else
                                           {
@@ -253,18 +253,18 @@ namespace Elegant.Ui.Common.Theme.System
                                     }
                                     else if (thumb.Hovered)
                                     {
-                                          if (flag)
+                                          if (isThemed)
                                           {
-                                                num2 = Convert.ToInt32(UxThemeState.Hot);
+                                                stateId = Convert.ToInt32(UxThemeState.Hot);
                                           }
                                           else
                                           {
                                                 image = SliderThumbHorizontalBothNormal;
                                           }
                                     }
-                                    else if (flag)
+                                    else if (isThemed)
                                     {
-                                          num2 = Convert.ToInt32(UxThemeState.Normal);
+                                          stateId = Convert.ToInt32(UxThemeState.Normal);
                                     }
                                     else
                                     {
@@ -273,8 +273,8 @@ namespace Elegant.Ui.Common.Theme.System
                                     break;
                               // Bottom ticks and no ticks both use the bottom-pointing thumb.
                               default:
-                                    num = Convert.ToInt32(UxThemePart.HorizontalThumbBottom);
-                                    if (!flag)
+                                    partId = Convert.ToInt32(UxThemePart.HorizontalThumbBottom);
+                                    if (!isThemed)
                                     {
                                           padding = new Padding(2, 2, 2, 1);
                                     }
@@ -284,9 +284,9 @@ namespace Elegant.Ui.Common.Theme.System
                                     }
                                     if (thumb.MousePressing || thumb.Capture)
                                     {
-                                          if (flag)
+                                          if (isThemed)
                                           {
-                                                num2 = Convert.ToInt32(UxThemeState.Pressed);
+                                                stateId = Convert.ToInt32(UxThemeState.Pressed);
                                           }
                                           else
                                           {
@@ -295,18 +295,18 @@ namespace Elegant.Ui.Common.Theme.System
                                     }
                                     else if (thumb.Hovered)
                                     {
-                                          if (flag)
+                                          if (isThemed)
                                           {
-                                                num2 = Convert.ToInt32(UxThemeState.Hot);
+                                                stateId = Convert.ToInt32(UxThemeState.Hot);
                                           }
                                           else
                                           {
                                                 image = SliderThumbBottomNormal;
                                           }
                                     }
-                                    else if (flag)
+                                    else if (isThemed)
                                     {
-                                          num2 = Convert.ToInt32(UxThemeState.Normal);
+                                          stateId = Convert.ToInt32(UxThemeState.Normal);
                                     }
                                     else
                                     {
@@ -320,8 +320,8 @@ namespace Elegant.Ui.Common.Theme.System
                         switch (thumb.Slider.TickStyle)
                         {
                               case TickStyle.TopLeft:
-                                    num = Convert.ToInt32(UxThemePart.VerticalThumbLeft);
-                                    if (!flag)
+                                    partId = Convert.ToInt32(UxThemePart.VerticalThumbLeft);
+                                    if (!isThemed)
                                     {
                                           padding = new Padding(1, 2, 2, 2);
                                     }
@@ -331,9 +331,9 @@ namespace Elegant.Ui.Common.Theme.System
                                     }
                                     if (thumb.MousePressing || thumb.Capture)
                                     {
-                                          if (flag)
+                                          if (isThemed)
                                           {
-                                                num2 = Convert.ToInt32(UxThemeState.Pressed);
+                                                stateId = Convert.ToInt32(UxThemeState.Pressed);
                                           }
                                           else
                                           {
@@ -342,18 +342,18 @@ namespace Elegant.Ui.Common.Theme.System
                                     }
                                     else if (thumb.Hovered)
                                     {
-                                          if (flag)
+                                          if (isThemed)
                                           {
-                                                num2 = Convert.ToInt32(UxThemeState.Hot);
+                                                stateId = Convert.ToInt32(UxThemeState.Hot);
                                           }
                                           else
                                           {
                                                 image = Resources.SliderThumbLeftNormal;
                                           }
                                     }
-                                    else if (flag)
+                                    else if (isThemed)
                                     {
-                                          num2 = Convert.ToInt32(UxThemeState.Normal);
+                                          stateId = Convert.ToInt32(UxThemeState.Normal);
                                     }
                                     else
                                     {
@@ -361,8 +361,8 @@ namespace Elegant.Ui.Common.Theme.System
                                     }
                                     break;
                               case TickStyle.Both:
-                                    num = Convert.ToInt32(UxThemePart.VerticalThumb);
-                                    if (!flag)
+                                    partId = Convert.ToInt32(UxThemePart.VerticalThumb);
+                                    if (!isThemed)
                                     {
                                           padding = new Padding(2);
                                     }
@@ -372,9 +372,9 @@ namespace Elegant.Ui.Common.Theme.System
                                     }
                                     if (thumb.MousePressing || thumb.Capture)
                                     {
-                                          if (flag)
+                                          if (isThemed)
                                           {
-                                                num2 = Convert.ToInt32(UxThemeState.Pressed);
+                                                stateId = Convert.ToInt32(UxThemeState.Pressed);
                                           }
                                           else
                                           {
@@ -383,18 +383,18 @@ namespace Elegant.Ui.Common.Theme.System
                                     }
                                     else if (thumb.Hovered)
                                     {
-                                          if (flag)
+                                          if (isThemed)
                                           {
-                                                num2 = Convert.ToInt32(UxThemeState.Hot);
+                                                stateId = Convert.ToInt32(UxThemeState.Hot);
                                           }
                                           else
                                           {
                                                 image = Resources.SliderThumbVerticalBothNormal;
                                           }
                                     }
-                                    else if (flag)
+                                    else if (isThemed)
                                     {
-                                          num2 = Convert.ToInt32(UxThemeState.Normal);
+                                          stateId = Convert.ToInt32(UxThemeState.Normal);
                                     }
                                     else
                                     {
@@ -403,8 +403,8 @@ namespace Elegant.Ui.Common.Theme.System
                                     break;
                               // Right ticks and no ticks both use the right-pointing thumb.
                               default:
-                                    num = Convert.ToInt32(UxThemePart.VerticalThumbRight);
-                                    if (!flag)
+                                    partId = Convert.ToInt32(UxThemePart.VerticalThumbRight);
+                                    if (!isThemed)
                                     {
                                           padding = new Padding(2, 2, 1, 2);
                                     }
@@ -414,9 +414,9 @@ namespace Elegant.Ui.Common.Theme.System
                                     }
                                     if (thumb.MousePressing || thumb.Capture)
                                     {
-                                          if (flag)
+                                          if (isThemed)
                                           {
-                                                num2 = Convert.ToInt32(UxThemeState.Pressed);
+                                                stateId = Convert.ToInt32(UxThemeState.Pressed);
                                           }
                                           else
                                           {
@@ -425,18 +425,18 @@ namespace Elegant.Ui.Common.Theme.System
                                     }
                                     else if (thumb.Hovered)
                                     {
-                                          if (flag)
+                                          if (isThemed)
                                           {
-                                                num2 = Convert.ToInt32(UxThemeState.Hot);
+                                                stateId = Convert.ToInt32(UxThemeState.Hot);
                                           }
                                           else
                                           {
                                                 image = Resources.SliderThumbRightNormal;
                                           }
                                     }
-                                    else if (flag)
+                                    else if (isThemed)
                                     {
-                                          num2 = Convert.ToInt32(UxThemeState.Normal);
+                                          stateId = Convert.ToInt32(UxThemeState.Normal);
                                     }
                                     else
                                     {
@@ -445,7 +445,7 @@ namespace Elegant.Ui.Common.Theme.System
                                     break;
                         }
                   }
-                  if (flag)
+                  if (isThemed)
                   {
                         // In right-to-left layout the themed thumb is drawn into an offscreen
                         // bitmap at the origin and then copied, so the part is not mirrored by the
@@ -456,7 +456,7 @@ namespace Elegant.Ui.Common.Theme.System
                               {
                                     using (Graphics graphics = Graphics.FromImage(bitmap))
                                     {
-                                          UxThemeUtilities.DrawThemeBackground(thumb, themeHandle, graphics, num, num2, new global::System.Drawing.Rectangle(Point.Empty, clientRectangle.Size), false);
+                                          UxThemeUtilities.DrawThemeBackground(thumb, themeHandle, graphics, partId, stateId, new global::System.Drawing.Rectangle(Point.Empty, clientRectangle.Size), false);
                                     }
                                     e.Graphics.DrawImage(bitmap, clientRectangle);
                                     // The return sits inside the using blocks, so both bitmap and
@@ -464,7 +464,7 @@ namespace Elegant.Ui.Common.Theme.System
                                     return;
                               }
                         }
-                        UxThemeUtilities.DrawThemeBackground(thumb, themeHandle, e.Graphics, num, num2, clientRectangle, true);
+                        UxThemeUtilities.DrawThemeBackground(thumb, themeHandle, e.Graphics, partId, stateId, clientRectangle, true);
                         return;
                   }
                   // The horizontal classic bitmaps come from overridable properties, so a derived
@@ -555,8 +555,8 @@ namespace Elegant.Ui.Common.Theme.System
                         bounds.Height = 1;
                   }
                   nint themeHandle = UxThemeHandleCache.GetThemeHandle(slider, "TRACKBAR");
-                  bool flag = themeHandle != global::System.IntPtr.Zero;
-                  if (flag)
+                  bool isThemed = themeHandle != global::System.IntPtr.Zero;
+                  if (isThemed)
                   {
                         // Themed ticks use a fixed light grey rather than a system colour.
                         using (SolidBrush solidBrush = new SolidBrush(Color.FromArgb(255, 195, 195, 195)))
