@@ -17,17 +17,17 @@ namespace Elegant.Ui.Common.Theme.System
 
             protected override void RenderThemed(global::System.Windows.Forms.Control control, nint themeHandle, Graphics g, global::System.Drawing.Rectangle bounds, bool rtlCorrection)
             {
-                  bool flag = false;
+                  bool overlapsContent = false;
                   // With no parent the tab is treated as outside the content area and is not
                   // widened.
                   if (control.Parent != null)
                   {
                         Rectangle displayRectangle = control.Parent.DisplayRectangle;
-                        flag = control.Bounds.IntersectsWith(displayRectangle);
+                        overlapsContent = control.Bounds.IntersectsWith(displayRectangle);
                   }
                   // Two extra pixels of height let the selected tab overlap the line it stands on.
                   bounds.Height += 2;
-                  if (flag)
+                  if (overlapsContent)
                   {
                         // The tab grows 2 pixels each way only where it overlaps the parent's
                         // content area, in step with the left and right overflows.
