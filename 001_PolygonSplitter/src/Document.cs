@@ -260,13 +260,13 @@ namespace PolygonSplitter
 			// instead of being joined with Empty, which would pull the origin (0,0) into the
 			// union.
 			m_Area = RectangleF.Empty;
-			bool flag = true;
+			bool isFirst = true;
 			foreach (Outline o in m_Outlines)
 			{
-				if (flag)
+				if (isFirst)
 				{
 					m_Area = o.TheArea;
-					flag = false;
+					isFirst = false;
 				}
 				else
 				{
