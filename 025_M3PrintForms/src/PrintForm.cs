@@ -1886,37 +1886,37 @@ namespace M3PrintForms
 
 		private void EmbroideryCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			Boolean flag = EmbroideryCheckBox.Checked;
+			Boolean embroideryChecked = EmbroideryCheckBox.Checked;
 			// These image options only make sense with the embroidery image on, so they are
 			// disabled along with it. The saving code writes them as false in that case.
-			StartEndCheckBox.Enabled = flag;
-			FitCheckBox.Enabled = flag;
-			RealCheckBox.Enabled = flag;
-			BackgroundCheckBox.Enabled = flag;
-			FunctionsCheckBox.Enabled = flag;
-			SequinsCheckBox.Enabled = flag;
-			TransparentCheckBox.Enabled = flag;
-			ConnectionsCheckBox.Enabled = flag;
-			GenericCheckBox.Enabled = flag;
+			StartEndCheckBox.Enabled = embroideryChecked;
+			FitCheckBox.Enabled = embroideryChecked;
+			RealCheckBox.Enabled = embroideryChecked;
+			BackgroundCheckBox.Enabled = embroideryChecked;
+			FunctionsCheckBox.Enabled = embroideryChecked;
+			SequinsCheckBox.Enabled = embroideryChecked;
+			TransparentCheckBox.Enabled = embroideryChecked;
+			ConnectionsCheckBox.Enabled = embroideryChecked;
+			GenericCheckBox.Enabled = embroideryChecked;
 		}
 
 		private void InformationCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			Boolean flag = InformationCheckBox.Checked;
+			Boolean informationChecked = InformationCheckBox.Checked;
 			// The list type radios are disabled here as well as in the list handler, so turning
 			// the information section back on re-enables them even if the list box is unchecked.
-			ColorsCheckBox.Enabled = flag;
-			ListCheckBox.Enabled = flag;
-			ColorSequenceButton.Enabled = flag;
-			OperationListButton.Enabled = flag;
-			NotesCheckBox.Enabled = flag;
+			ColorsCheckBox.Enabled = informationChecked;
+			ListCheckBox.Enabled = informationChecked;
+			ColorSequenceButton.Enabled = informationChecked;
+			OperationListButton.Enabled = informationChecked;
+			NotesCheckBox.Enabled = informationChecked;
 		}
 
 		private void ListCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			Boolean flag = ListCheckBox.Checked;
-			ColorSequenceButton.Enabled = flag;
-			OperationListButton.Enabled = flag;
+			Boolean listChecked = ListCheckBox.Checked;
+			ColorSequenceButton.Enabled = listChecked;
+			OperationListButton.Enabled = listChecked;
 		}
 
 		//{ legge il file delle memorizzazioni e popola gli elementi di input di conseguenza
