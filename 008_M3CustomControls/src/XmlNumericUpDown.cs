@@ -466,12 +466,12 @@ namespace M3CustomControls
             int position = this.m_TextBox.SelectionStart;
             int count = this.m_TextBox.SelectionLength;
 
-            // text1 is built as the text the key would leave behind: the selection removed first,
+            // newText is built as the text the key would leave behind: the selection removed first,
             // then the key's edit applied at the caret.
-            string text1 = this.m_TextBox.Text;
+            string newText = this.m_TextBox.Text;
             if (count > 0)
             {
-                text1 = text1.Remove(position, count);
+                newText = newText.Remove(position, count);
             }
 
             switch (e.KeyCode)
@@ -482,16 +482,16 @@ namespace M3CustomControls
                     if (count == 0 && position > 0)
                     {
                         // Delete previous character
-                        text1 = text1.Remove(position - 1, 1);
+                        newText = newText.Remove(position - 1, 1);
                     }
 
                     break;
 
                 case Keys.Delete:
-                    if (count == 0 && position < text1.Length)
+                    if (count == 0 && position < newText.Length)
                     {
                         // Delete next character
-                        text1 = text1.Remove(position, 1);
+                        newText = newText.Remove(position, 1);
                     }
 
                     break;
@@ -501,13 +501,13 @@ namespace M3CustomControls
 
                     if ((int)e.KeyCode >= (int)Keys.NumPad0 && (int)e.KeyCode <= (int)Keys.NumPad9)
                     {
-                        int num = (int)e.KeyCode - (int)Keys.NumPad0;
-                        character = num.ToString();
+                        int digit = (int)e.KeyCode - (int)Keys.NumPad0;
+                        character = digit.ToString();
                     }
                     else if ((int)e.KeyCode >= (int)Keys.D0 && (int)e.KeyCode <= (int)Keys.D9)
                     {
-                        int num = (int)e.KeyCode - (int)Keys.D0;
-                        character = num.ToString();
+                        int digit = (int)e.KeyCode - (int)Keys.D0;
+                        character = digit.ToString();
                     }
                     else if (e.KeyCode == Keys.Subtract || e.KeyCode == Keys.OemMinus)
                     {
@@ -549,7 +549,7 @@ namespace M3CustomControls
                         character = ((char)e.KeyCode).ToString();
                     }
 
-                    text1 = text1.Insert(position, character);
+                    newText = newText.Insert(position, character);
                     break;
             }
             
@@ -557,7 +557,7 @@ namespace M3CustomControls
             if (this.m_IsKeyPressEnabled == true)
             {
                 decimal newValue = 0;
-                this.m_IsKeyPressEnabled = decimal.TryParse(text1, out newValue);
+                this.m_IsKeyPressEnabled = decimal.TryParse(newText, out newValue);
 
                 if (this.m_IsKeyPressEnabled == true)
                 {
@@ -568,7 +568,7 @@ namespace M3CustomControls
                     {
                         // When the old text already parsed and the key leaves the text unchanged,
                         // the key is rejected.
-                        this.m_IsKeyPressEnabled = (string.Compare(oldText, text1) != 0);
+                        this.m_IsKeyPressEnabled = (string.Compare(oldText, newText) != 0);
                     }
 
                     if (this.m_IsKeyPressEnabled == true)
@@ -582,10 +582,10 @@ namespace M3CustomControls
                 {
                     // A text that does not parse is allowed only when it is a lone minus sign, so
                     // a negative number can be started.
-                    this.m_IsKeyPressEnabled = (string.Compare(text1, "-") == 0);
+                    this.m_IsKeyPressEnabled = (string.Compare(newText, "-") == 0);
                 }
             }
-            else if (string.IsNullOrEmpty(text1))
+            else if (string.IsNullOrEmpty(newText))
             {
                 // Clearing all the text is always allowed, even after the checks above turn a key
                 // down.
