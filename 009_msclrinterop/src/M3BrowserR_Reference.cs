@@ -42,12 +42,12 @@ namespace msclr.interop
     }
 
     /// <summary>
-    /// Cleanup happens only on an explicit Dispose. When A_0 is false, nothing in the list is
+    /// Cleanup happens only on an explicit Dispose. When disposing is false, nothing in the list is
     /// freed.
     /// </summary>
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
       {
         this.CleanUp();
       }
@@ -77,11 +77,11 @@ namespace msclr.interop
     }
 
     [HandleProcessCorruptedStateExceptions]
-    protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool flag)
+    protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
       // Both branches release the same native buffer. Disposing twice frees _ptr twice, because
       // the pointer is never reset.
-      if (flag)
+      if (disposing)
       {
         Module1.std_deallocate_sbyte((void*)this._ptr);
       }
@@ -122,7 +122,7 @@ namespace msclr.interop
     }
 
     [HandleProcessCorruptedStateExceptions]
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
       this.FreeString();
     }
@@ -531,15 +531,15 @@ public partial class InfoDataFileEmb_Managed : IDisposable
 internal struct CSizeFlo
 {
   [SpecialName]
-  public static unsafe void CopyValues(CSizeFlo* A_0, CSizeFlo* A_1)
+  public static unsafe void CopyValues(CSizeFlo* target, CSizeFlo* source)
   {
-    Module1.CSizeFlo_Copy(A_0, A_1);
+    Module1.CSizeFlo_Copy(target, source);
   }
 
   [SpecialName]
-  public static unsafe void Reset(CSizeFlo* A_0)
+  public static unsafe void Reset(CSizeFlo* size)
   {
-    Module1.CSizeFlo_Reset(A_0);
+    Module1.CSizeFlo_Reset(size);
   }
 }
 
