@@ -44,8 +44,8 @@ namespace EmbroideryRequest
         #endregion
 
         private string m_ApplicationDataPath;
-		private Object m_AES_Istance;
-		private Object m_FOCUS_Istance;
+		private Object m_AES_Instance;
+		private Object m_FOCUS_Instance;
 
         private DataFlowManagerManaged.DataFlowManager_Managed m_DataFlowManager;
         private OptionManager_Managed m_OptionManager;
@@ -55,8 +55,8 @@ namespace EmbroideryRequest
 
         public EmbrRequest()
         {
-			m_AES_Istance = null;
-			m_FOCUS_Istance = null;
+			m_AES_Instance = null;
+			m_FOCUS_Instance = null;
 
             m_DataFlowManager = null;
             m_OptionManager = null;
@@ -76,8 +76,8 @@ namespace EmbroideryRequest
                             String PathDBDevices,
                             String PathDBThreads)
         {
-			m_AES_Istance = null;
-			m_FOCUS_Istance = null;
+			m_AES_Instance = null;
+			m_FOCUS_Instance = null;
 
             m_DataFlowManager = DataFlowManager;
 			m_OptionManager = OptManager;
@@ -855,19 +855,19 @@ namespace EmbroideryRequest
 			Boolean RetValue = true;
 			try
 			{
-				if (m_AES_Istance == null)
+				if (m_AES_Instance == null)
 				{
-					// The AES.Document instance is created on first use and kept in m_AES_Istance
+					// The AES.Document instance is created on first use and kept in m_AES_Instance
 					// for later calls, until CloseIstances.
-					RetValue = CreateInstance("AES.Document", ref m_AES_Istance);
+					RetValue = CreateInstance("AES.Document", ref m_AES_Instance);
 				}
 
 				if (RetValue == true)
 				{
-					m_AES_Istance.GetType().InvokeMember("AddToDocList",
+					m_AES_Instance.GetType().InvokeMember("AddToDocList",
 														System.Reflection.BindingFlags.InvokeMethod,
 														null,
-														m_AES_Istance,
+														m_AES_Instance,
 														new Object[] { FilePath });
 				}
 			}
@@ -885,17 +885,17 @@ namespace EmbroideryRequest
 			Boolean RetValue = true;
 			try
 			{
-				if (m_AES_Istance == null)
+				if (m_AES_Instance == null)
 				{
-					RetValue = CreateInstance("AES.Document", ref m_AES_Istance);
+					RetValue = CreateInstance("AES.Document", ref m_AES_Instance);
 				}
 
 				if (RetValue == true)
 				{
-					m_AES_Istance.GetType().InvokeMember("OpenDocList",
+					m_AES_Instance.GetType().InvokeMember("OpenDocList",
 														System.Reflection.BindingFlags.InvokeMethod,
 														null,
-														m_AES_Istance,
+														m_AES_Instance,
 														new Object[] { FromArchive });
 				}
 			}
@@ -914,19 +914,19 @@ namespace EmbroideryRequest
 
 			try
 			{
-				if (m_FOCUS_Istance == null)
+				if (m_FOCUS_Instance == null)
 				{
 					// The Focus2000.Document instance is created on first use and kept until
 					// CloseIstances.
-					RetValue = CreateInstance("Focus2000.Document", ref m_FOCUS_Istance);
+					RetValue = CreateInstance("Focus2000.Document", ref m_FOCUS_Instance);
 				}
 
 				if (RetValue == true)
 				{
-					m_FOCUS_Istance.GetType().InvokeMember("AddToDocList",
+					m_FOCUS_Instance.GetType().InvokeMember("AddToDocList",
 														System.Reflection.BindingFlags.InvokeMethod,
 														null,
-														m_FOCUS_Istance,
+														m_FOCUS_Instance,
 														new Object[] { FilePath });
 				}
 			}
@@ -945,17 +945,17 @@ namespace EmbroideryRequest
 
 			try
 			{
-				if (m_FOCUS_Istance == null)
+				if (m_FOCUS_Instance == null)
 				{
-					RetValue = CreateInstance("Focus2000.Document", ref m_FOCUS_Istance);
+					RetValue = CreateInstance("Focus2000.Document", ref m_FOCUS_Instance);
 				}
 
 				if (RetValue == true)
 				{
-					m_FOCUS_Istance.GetType().InvokeMember("OpenDocList",
+					m_FOCUS_Instance.GetType().InvokeMember("OpenDocList",
 														System.Reflection.BindingFlags.InvokeMethod,
 														null,
-														m_FOCUS_Istance,
+														m_FOCUS_Instance,
 														new Object[] { FromArchive });
 				}
 			}
@@ -974,26 +974,26 @@ namespace EmbroideryRequest
 		/// </summary>
 		public void CloseIstances()
 		{
-			if (m_AES_Istance != null)
+			if (m_AES_Instance != null)
 			{
-				m_AES_Istance.GetType().InvokeMember("Shutdown",
+				m_AES_Instance.GetType().InvokeMember("Shutdown",
 													System.Reflection.BindingFlags.InvokeMethod,
 													null,
-													m_AES_Istance,
+													m_AES_Instance,
 													null);
 
-				m_AES_Istance = null;
+				m_AES_Instance = null;
 			}
 
-			if (m_FOCUS_Istance != null)
+			if (m_FOCUS_Instance != null)
 			{
-				m_FOCUS_Istance.GetType().InvokeMember("Shutdown",
+				m_FOCUS_Instance.GetType().InvokeMember("Shutdown",
 													System.Reflection.BindingFlags.InvokeMethod,
 													null,
-													m_FOCUS_Istance,
+													m_FOCUS_Instance,
 													null);
 
-				m_FOCUS_Istance = null;
+				m_FOCUS_Instance = null;
 			}
 
 		}
