@@ -2621,7 +2621,7 @@ namespace BackupTool
             return isOk;
         }
 
-        // metodo richiamato ad ogni pressione del tastto di una form
+        // metodo richiamato ad ogni pressione del tasto di una form
         private void frmMain_KeyDown(object sender, KeyEventArgs e)
         {
             // Control+F switches between the two node sets and rebuilds the view.
