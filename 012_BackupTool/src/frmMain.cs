@@ -223,16 +223,16 @@ namespace BackupTool
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler obj = cmdSave_Click;
+                EventHandler handler = cmdSave_Click;
                 if (_cmdSave != null)
                 {
-                    _cmdSave.Click -= obj;
+                    _cmdSave.Click -= handler;
                 }
 
                 _cmdSave = value;
                 if (_cmdSave != null)
                 {
-                    _cmdSave.Click += obj;
+                    _cmdSave.Click += handler;
                 }
             }
         }
@@ -289,16 +289,16 @@ namespace BackupTool
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler obj = cmdExit_Click;
+                EventHandler handler = cmdExit_Click;
                 if (_cmdExit != null)
                 {
-                    _cmdExit.Click -= obj;
+                    _cmdExit.Click -= handler;
                 }
 
                 _cmdExit = value;
                 if (_cmdExit != null)
                 {
-                    _cmdExit.Click += obj;
+                    _cmdExit.Click += handler;
                 }
             }
         }
@@ -327,16 +327,16 @@ namespace BackupTool
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler obj = rbtRescue_CheckedChanged;
+                EventHandler handler = rbtRescue_CheckedChanged;
                 if (_rbtRescue != null)
                 {
-                    _rbtRescue.CheckedChanged -= obj;
+                    _rbtRescue.CheckedChanged -= handler;
                 }
 
                 _rbtRescue = value;
                 if (_rbtRescue != null)
                 {
-                    _rbtRescue.CheckedChanged += obj;
+                    _rbtRescue.CheckedChanged += handler;
                 }
             }
         }
@@ -351,16 +351,16 @@ namespace BackupTool
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler obj = rbtBackup_CheckedChanged;
+                EventHandler handler = rbtBackup_CheckedChanged;
                 if (_rbtBackup != null)
                 {
-                    _rbtBackup.CheckedChanged -= obj;
+                    _rbtBackup.CheckedChanged -= handler;
                 }
 
                 _rbtBackup = value;
                 if (_rbtBackup != null)
                 {
-                    _rbtBackup.CheckedChanged += obj;
+                    _rbtBackup.CheckedChanged += handler;
                 }
             }
         }
@@ -389,16 +389,16 @@ namespace BackupTool
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler obj = lblPath_Resize;
+                EventHandler handler = lblPath_Resize;
                 if (_lblPath != null)
                 {
-                    _lblPath.Resize -= obj;
+                    _lblPath.Resize -= handler;
                 }
 
                 _lblPath = value;
                 if (_lblPath != null)
                 {
-                    _lblPath.Resize += obj;
+                    _lblPath.Resize += handler;
                 }
             }
         }
@@ -427,16 +427,16 @@ namespace BackupTool
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler obj = cmdSelectFolder_Click;
+                EventHandler handler = cmdSelectFolder_Click;
                 if (_cmdSelectFolder != null)
                 {
-                    _cmdSelectFolder.Click -= obj;
+                    _cmdSelectFolder.Click -= handler;
                 }
 
                 _cmdSelectFolder = value;
                 if (_cmdSelectFolder != null)
                 {
-                    _cmdSelectFolder.Click += obj;
+                    _cmdSelectFolder.Click += handler;
                 }
             }
         }
@@ -465,16 +465,16 @@ namespace BackupTool
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler obj = chkMillennium_CheckedChanged;
+                EventHandler handler = chkMillennium_CheckedChanged;
                 if (_chkMillennium != null)
                 {
-                    _chkMillennium.CheckedChanged -= obj;
+                    _chkMillennium.CheckedChanged -= handler;
                 }
 
                 _chkMillennium = value;
                 if (_chkMillennium != null)
                 {
-                    _chkMillennium.CheckedChanged += obj;
+                    _chkMillennium.CheckedChanged += handler;
                 }
             }
         }
@@ -489,16 +489,16 @@ namespace BackupTool
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler obj = chkFocusCut_CheckedChanged;
+                EventHandler handler = chkFocusCut_CheckedChanged;
                 if (_chkFocusCut != null)
                 {
-                    _chkFocusCut.CheckedChanged -= obj;
+                    _chkFocusCut.CheckedChanged -= handler;
                 }
 
                 _chkFocusCut = value;
                 if (_chkFocusCut != null)
                 {
-                    _chkFocusCut.CheckedChanged += obj;
+                    _chkFocusCut.CheckedChanged += handler;
                 }
             }
         }
@@ -565,16 +565,16 @@ namespace BackupTool
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                TriStateTreeViewNET.AfterToggleEventHandler obj = m_trwBackup_AfterToggle;
+                TriStateTreeViewNET.AfterToggleEventHandler handler = m_trwBackup_AfterToggle;
                 if (_m_trwBackup != null)
                 {
-                    _m_trwBackup.AfterToggle -= obj;
+                    _m_trwBackup.AfterToggle -= handler;
                 }
 
                 _m_trwBackup = value;
                 if (_m_trwBackup != null)
                 {
-                    _m_trwBackup.AfterToggle += obj;
+                    _m_trwBackup.AfterToggle += handler;
                 }
             }
         }
