@@ -106,8 +106,7 @@ namespace msclr.interop
     {
       // The HGlobal block belongs to this object until Dispose. The caller receives the raw
       // pointer in *_to_object, and that pointer must not be used after this object is disposed.
-      IntPtr intPtr = Marshal.StringToHGlobalUni(_from_object);
-      this._ip = intPtr;
+      this._ip = Marshal.StringToHGlobalUni(_from_object);
       *_to_object = (ushort*)this._ip.ToPointer();
     }
 
