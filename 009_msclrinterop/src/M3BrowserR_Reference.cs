@@ -73,7 +73,7 @@ namespace msclr.interop
 
     private unsafe void FreeBuffer()
     {
-      Module1.std_deallocate_sbyte((void*)this._ptr);
+      Module1.std_deallocate_sbyte(this._ptr);
     }
 
     [HandleProcessCorruptedStateExceptions]
@@ -83,7 +83,7 @@ namespace msclr.interop
       // the pointer is never reset.
       if (disposing)
       {
-        Module1.std_deallocate_sbyte((void*)this._ptr);
+        Module1.std_deallocate_sbyte(this._ptr);
       }
       else
       {
@@ -628,11 +628,11 @@ namespace ShutdownHooks
     [SecuritySafeCritical]
     private ModuleUninitializer()
     {
-      EventHandler value = new EventHandler(this.SingletonDomainUnload);
+      EventHandler unloadHandler = new EventHandler(this.SingletonDomainUnload);
       // The same handler is subscribed to both DomainUnload and ProcessExit. The handlers
       // therefore run when either event fires.
-      System.AppDomain.CurrentDomain.DomainUnload += value;
-      System.AppDomain.CurrentDomain.ProcessExit += value;
+      System.AppDomain.CurrentDomain.DomainUnload += unloadHandler;
+      System.AppDomain.CurrentDomain.ProcessExit += unloadHandler;
     }
 
     [SecurityCritical]
