@@ -18,7 +18,7 @@ namespace CrtImplementationDetails
 		[SecuritySafeCritical]
 		internal void AddHandler(EventHandler handler)
 		{
-			bool lockTaken = default(bool);
+			bool lockTaken = false;
 			// Prepares the region up front so the finally block can still release the lock under
 			// resource pressure.
 			RuntimeHelpers.PrepareConstrainedRegions();
@@ -49,18 +49,18 @@ namespace CrtImplementationDetails
 		[SecuritySafeCritical]
 		private ModuleUninitializer()
 		{
-			EventHandler value = SingletonDomainUnload;
+			EventHandler unloadHandler = SingletonDomainUnload;
 			// Registered for both events so handlers run whether the domain unloads or the process
 			// exits.
-			AppDomain.CurrentDomain.DomainUnload += value;
-			AppDomain.CurrentDomain.ProcessExit += value;
+			AppDomain.CurrentDomain.DomainUnload += unloadHandler;
+			AppDomain.CurrentDomain.ProcessExit += unloadHandler;
 		}
 
 		[PrePrepareMethod]
 		[SecurityCritical]
 		private void SingletonDomainUnload(object source, EventArgs arguments)
 		{
-			bool lockTaken = default(bool);
+			bool lockTaken = false;
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
@@ -73,7 +73,7 @@ namespace CrtImplementationDetails
 					// before earlier ones.
 					while (enumerator.MoveNext())
 					{
-						((EventHandler)enumerator.Current).Invoke(source, arguments);
+						((EventHandler)enumerator.Current)(source, arguments);
 					}
 				}
 				finally
