@@ -14,25 +14,25 @@ namespace ArchiveWpf
         /// </summary>
         private string GetSelectedFiltersString()
         {
-            string text = "";
+            string pattern = "";
             {
                 // The last entry of lstFilters is the catch-all entry, so this loop stops one
                 // short and leaves it to the step after the second list.
                 for (int i = 0; i < lstFilters.Items.Count - 1; i++)
                 {
-                    var _with1 = GetFilterCheckBoxInFiltersListBox(lstFilters, i);
-                    if (_with1.IsChecked.HasValue && _with1.IsChecked.Value)
+                    var filterCheckBox = GetFilterCheckBoxInFiltersListBox(lstFilters, i);
+                    if (filterCheckBox.IsChecked.HasValue && filterCheckBox.IsChecked.Value)
                     {
-                        var _with2 = GetExtensionTextBoxInFiltersListBox(lstFilters, i);
+                        var extensionTextBox = GetExtensionTextBoxInFiltersListBox(lstFilters, i);
                         // The first ticked extension starts the pattern, so it never begins with
                         // ';'.
-                        if (text == "")
+                        if (pattern == "")
                         {
-                            text =  _with2.Text;
+                            pattern = extensionTextBox.Text;
                         }
                         else
                         {
-                            text =  text + ";" + _with2.Text;
+                            pattern = pattern + ";" + extensionTextBox.Text;
                         }
                     }
                 }
@@ -43,17 +43,16 @@ namespace ArchiveWpf
                     // Rows of lstMoreFilters may yield no check box, and those rows are skipped.
                     if (chk != null)
                     {
-                        var _with3 = chk;
-                        if (_with3.IsChecked.HasValue && _with3.IsChecked.Value)
+                        if (chk.IsChecked.HasValue && chk.IsChecked.Value)
                         {
-                            var _with4 = GetExtensionTextBoxInFiltersListBox(lstMoreFilters, i);
-                            if (text == "")
+                            var extensionTextBox = GetExtensionTextBoxInFiltersListBox(lstMoreFilters, i);
+                            if (pattern == "")
                             {
-                                text =  _with4.Text;
+                                pattern = extensionTextBox.Text;
                             }
                             else
                             {
-                                text =  text + ";" + _with4.Text;
+                                pattern = pattern + ";" + extensionTextBox.Text;
                             }
                         }
                     }
@@ -61,26 +60,26 @@ namespace ArchiveWpf
 
                 // The catch-all entry is checked last so that "*.*" always ends the pattern. With
                 // only it ticked the result is "*.*"; with "*.pmu" also ticked it is "*.pmu;*.*".
-                var _with5 = GetFilterCheckBoxInFiltersListBox(lstFilters, lstFilters.Items.Count - 1);
-                if (_with5 != null)
+                var catchAllCheckBox = GetFilterCheckBoxInFiltersListBox(lstFilters, lstFilters.Items.Count - 1);
+                if (catchAllCheckBox != null)
                 {
-                    if (_with5.IsChecked.HasValue)
+                    if (catchAllCheckBox.IsChecked.HasValue)
                     {
-                        if (_with5.IsChecked.Value)
+                        if (catchAllCheckBox.IsChecked.Value)
                         {
-                            if (text == "")
+                            if (pattern == "")
                             {
-                                text = "*.*";
+                                pattern = "*.*";
                             }
                             else
                             {
-                                text =  text + ";*.*";
+                                pattern = pattern + ";*.*";
                             }
                         }
                     }
                 }
             }
-            return text;
+            return pattern;
         }
 
         /// <summary>
