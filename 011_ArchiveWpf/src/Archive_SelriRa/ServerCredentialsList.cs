@@ -127,8 +127,7 @@ namespace Archive_SelriRa
                 {
                     XmlSerializer deserializer = new XmlSerializer(typeof(List<ServerCredentials>));
                     TextReader textReader = new StreamReader(_ServerSettingsFilePath);
-                    object obj = deserializer.Deserialize(textReader);
-                    this._ServerList = (List<ServerCredentials>)obj;
+                    this._ServerList = (List<ServerCredentials>)deserializer.Deserialize(textReader);
 
                     textReader.Close();
 
@@ -564,15 +563,13 @@ namespace Archive_SelriRa
         {
             DatabaseInfo currentDatabase = null;
 
-            bool boolValue = !IsNullCurrentServer();
-            if (boolValue)
+            if (!IsNullCurrentServer())
             {
                 ServerCredentials tmpServerCredentials = this.GetCurrentServer();
 
                 IEnumerable<DatabaseInfo> databaseIEnumerable = tmpServerCredentials.DatabaseInfoList.Where(item => item.IsCurrentDatabase);
 
-                boolValue = databaseIEnumerable.Count() == 1;
-                if (boolValue)
+                if (databaseIEnumerable.Count() == 1)
                 {
                     currentDatabase = databaseIEnumerable.First();
                 }
@@ -612,13 +609,11 @@ namespace Archive_SelriRa
             DatabaseInfo currentDatabase = null;
 
             ServerCredentials tmpServerCredentials = this.GetServer(serverName);
-            bool boolValue = tmpServerCredentials != null;
-            if (boolValue)
+            if (tmpServerCredentials != null)
             {
                 IEnumerable<DatabaseInfo> databaseIEnumerable = tmpServerCredentials.DatabaseInfoList.Where(item => item.IsCurrentDatabase);
 
-                boolValue = databaseIEnumerable.Count() == 1;
-                if (boolValue)
+                if (databaseIEnumerable.Count() == 1)
                 {
                     currentDatabase = databaseIEnumerable.First();
                 }
@@ -943,8 +938,7 @@ namespace Archive_SelriRa
             string connectionString = string.Empty;
             ServerCredentials tmpServerCredentials = this.GetCurrentServer();
 
-            bool boolValue = tmpServerCredentials != null;
-            if (boolValue)
+            if (tmpServerCredentials != null)
             {
                 connectionString = tmpServerCredentials.GetConnectionString();
             }
@@ -957,8 +951,7 @@ namespace Archive_SelriRa
             string connectionString = string.Empty;
             ServerCredentials tmpServerCredentials = this.GetCurrentServer();
 
-            bool boolValue = tmpServerCredentials != null;
-            if (boolValue)
+            if (tmpServerCredentials != null)
             {
                 connectionString = tmpServerCredentials.GetModelConnectionString();
             }
