@@ -139,8 +139,8 @@ namespace UtilityCode
         /// </summary>
         public bool LoadInfoFromFile(ref ArchiveWpf.SqlServer.SelriRaFiles selriRaFile)
         {
-            bool f1 = File.Exists(_FilePath);
-            if (f1)
+            bool loaded = File.Exists(_FilePath);
+            if (loaded)
             {
                 selriRaFile.FileName = Path.GetFileName(_FilePath);
 
@@ -174,12 +174,12 @@ namespace UtilityCode
                     selriRaFile.LastWriteTime = null;
                 }
 
-                bool f2;
-                bool f3 = true;
+                bool found;
+                bool readerOk = true;
                 // Extensions are lowered so matching ignores case; unknown extensions keep only
                 // the name and dates.
-                string s = Path.GetExtension(_FilePath).ToLower();
-                switch (s)
+                string extension = Path.GetExtension(_FilePath).ToLower();
+                switch (extension)
                 {
                     case ".bmp":
                     case ".jpg":
@@ -196,7 +196,7 @@ namespace UtilityCode
                         }
                         catch (Exception ex1)
                         {
-                            f1 = false;
+                            loaded = false;
                         }
                         break;
                     case ".pcx":
@@ -209,7 +209,7 @@ namespace UtilityCode
                         }
                         catch (Exception ex1)
                         {
-                            f1 = false;
+                            loaded = false;
                         }
                         break;
                     case ".lmu":
@@ -237,15 +237,15 @@ namespace UtilityCode
                     case ".emf":
                     case ".tgl":
                     case ".cu7":
-                        f2 = false;
-                        if (s == ".fcs")
+                        found = false;
+                        if (extension == ".fcs")
                         {
                             float dx = 0;
                             float dy = 0;
                             // For .fcs the XML dimensions are read first; the embroidery reader
                             // below may overwrite them if it also succeeds.
-                            f2 = ReadFcsDim(_FilePath, ref dx, ref dy);
-                            if (f2)
+                            found = ReadFcsDim(_FilePath, ref dx, ref dy);
+                            if (found)
                             {
                                 selriRaFile.SizeX = dx;
                                 selriRaFile.SizeY = dy;
@@ -254,44 +254,44 @@ namespace UtilityCode
                         if (_EmbReq != null)
                         {
                             SizeF sizef = new SizeF();
-                            // f3 is whether the reader call itself worked and f2 whether
+                            // readerOk is whether the reader call itself worked and found whether
                             // dimensions were found; the name and property block below runs only
-                            // when f3 is true.
-                            f3 = _EmbReq.GetDimensions(_FilePath, ref f2, ref sizef);
+                            // when readerOk is true.
+                            readerOk = _EmbReq.GetDimensions(_FilePath, ref found, ref sizef);
                             // The second call retries with true as an extra argument only for .cxm
                             // and only when the first call worked but found no dimensions.
-                            if (f3 && !f2 && s == ".cxm") 
+                            if (readerOk && !found && extension == ".cxm") 
                             {
                                 // if .cxm is alone, we try with ".bin" file
-                                f3 = _EmbReq.GetDimensionsCXM(_FilePath, true, ref f2, ref sizef);
+                                readerOk = _EmbReq.GetDimensionsCXM(_FilePath, true, ref found, ref sizef);
                             }
                                     
-                            if (f2)
+                            if (found)
                             {
                                 selriRaFile.SizeX = sizef.Width;
                                 selriRaFile.SizeY = sizef.Height;
                             }
                         }
-                        if (f3 && _EmbReq != null)
+                        if (readerOk && _EmbReq != null)
                         {
                             // Vector and drawing formats in this list get a size only; name,
                             // counts, stitch types and notes are read for stitch formats.
-                            if (s != ".fcs" && s != ".cu7"
-                                            && s != ".tgl"
-                                            && s != ".tgl"
-                                            && s != ".plt"
-                                            && s != ".dxf"
-                                            && s != ".ai"
-                                            && s != ".eps"
-                                            && s != ".wmf"
-                                            && s != ".emf"
+                            if (extension != ".fcs" && extension != ".cu7"
+                                            && extension != ".tgl"
+                                            && extension != ".tgl"
+                                            && extension != ".plt"
+                                            && extension != ".dxf"
+                                            && extension != ".ai"
+                                            && extension != ".eps"
+                                            && extension != ".wmf"
+                                            && extension != ".emf"
                                 )
                             {
-                                string ss = String.Empty;
-                                _EmbReq.GetRealName(_FilePath, ref ss, ref f2);
-                                if (f2)
+                                string realName = String.Empty;
+                                _EmbReq.GetRealName(_FilePath, ref realName, ref found);
+                                if (found)
                                 {
-                                    selriRaFile.Name = ss;
+                                    selriRaFile.Name = realName;
                                 }
 
                                 ArchiveWpf.SqlServer.EmbroideryProperties ep = new ArchiveWpf.SqlServer.EmbroideryProperties();
@@ -301,17 +301,17 @@ namespace UtilityCode
                                 ep.EmbroideryID = (int)selriRaFile.FileID;
 
                                 long stitchCount = 0;
-                                // f2 is reused as the success flag of each reader call, so each
+                                // found is reused as the success flag of each reader call, so each
                                 // value is stored only when its own call succeeded.
-                                _EmbReq.GetStitchCount(_FilePath, ref f2, ref stitchCount);
-                                if (f2)
+                                _EmbReq.GetStitchCount(_FilePath, ref found, ref stitchCount);
+                                if (found)
                                 {
                                     ep.StitchCount = (int)stitchCount;
                                 }
 
                                 short colorCount = 0;
-                                _EmbReq.GetColorCount(_FilePath, ref f2, ref colorCount);
-                                if (f2)
+                                _EmbReq.GetColorCount(_FilePath, ref found, ref colorCount);
+                                if (found)
                                 {
                                     ep.ColorCount = (int)colorCount;
                                 }
@@ -319,8 +319,8 @@ namespace UtilityCode
                                 // The same use variable is reused for all the flag calls, so each
                                 // flag is set only to true on success and never cleared here.
                                 bool use = false;
-                                _EmbReq.GetUseApplique(_FilePath, ref f2, ref use);
-                                if (f2)
+                                _EmbReq.GetUseApplique(_FilePath, ref found, ref use);
+                                if (found)
                                 {
                                     if (use)
                                     {
@@ -328,8 +328,8 @@ namespace UtilityCode
                                     }
                                 }
 
-                                _EmbReq.GetUseKordel(_FilePath, ref f2, ref use);
-                                if (f2)
+                                _EmbReq.GetUseKordel(_FilePath, ref found, ref use);
+                                if (found)
                                 {
                                     if (use)
                                     {
@@ -337,8 +337,8 @@ namespace UtilityCode
                                     }
                                 }
 
-                                _EmbReq.GetUsePaillettes(_FilePath, ref f2, ref use);
-                                if (f2)
+                                _EmbReq.GetUsePaillettes(_FilePath, ref found, ref use);
+                                if (found)
                                 {
                                     if (use)
                                     {
@@ -346,8 +346,8 @@ namespace UtilityCode
                                     }
                                 }
                                 
-                                _EmbReq.GetUseBorers(_FilePath, ref f2, ref use);
-                                if (f2)
+                                _EmbReq.GetUseBorers(_FilePath, ref found, ref use);
+                                if (found)
                                 {
                                     if (use)
                                     {
@@ -355,8 +355,8 @@ namespace UtilityCode
                                     }
                                 }
 
-                                _EmbReq.GetUseChenille(_FilePath, ref f2, ref use);
-                                if (f2)
+                                _EmbReq.GetUseChenille(_FilePath, ref found, ref use);
+                                if (found)
                                 {
                                     if (use)
                                     {
@@ -365,8 +365,8 @@ namespace UtilityCode
                                 }
 
                                 string strNote = String.Empty;
-                                _EmbReq.GetNote(_FilePath, ref f2, ref strNote);
-                                if (f2)
+                                _EmbReq.GetNote(_FilePath, ref found, ref strNote);
+                                if (found)
                                 {
                                     ep.Notes = strNote;
                                 }
@@ -379,7 +379,7 @@ namespace UtilityCode
                         break;
                 }
             }
-            return f1;
+            return loaded;
         }
 
         public bool LoadInfoFromFile(string filePath, ref ArchiveWpf.SqlServer.SelriRaFiles selriRaFile)
@@ -394,8 +394,8 @@ namespace UtilityCode
         /// </summary>
         public bool LoadFieldInfoFromFile(string fieldName, ref ArchiveWpf.SqlServer.SelriRaFiles selriRaFile)
         {
-            bool f1 = File.Exists(_FilePath);
-            if (f1)
+            bool loaded = File.Exists(_FilePath);
+            if (loaded)
             {
                 if (fieldName == "FileName")
                 {
@@ -440,9 +440,9 @@ namespace UtilityCode
                 }
                 else
                 {
-                    bool f2;
-                    string s = Path.GetExtension(_FilePath).ToLower();
-                    switch (s)
+                    bool found;
+                    string extension = Path.GetExtension(_FilePath).ToLower();
+                    switch (extension)
                     {
                         case ".bmp":
                         case ".jpg":
@@ -461,7 +461,7 @@ namespace UtilityCode
                                 }
                                 catch (Exception ex1)
                                 {
-                                    f1 = false;
+                                    loaded = false;
                                 }
                             }
                             break;
@@ -475,7 +475,7 @@ namespace UtilityCode
                                 }
                                 catch (Exception ex1)
                                 {
-                                    f1 = false;
+                                    loaded = false;
                                 }
                             }
                             break;
@@ -504,15 +504,15 @@ namespace UtilityCode
                         case ".emf":
                         case ".tgl":
                         case ".cu7":
-                            f2 = false;
+                            found = false;
                             if (fieldName == "Size")
                             {
-                                if (s == ".fcs")
+                                if (extension == ".fcs")
                                 {
                                     float dx = 0;
                                     float dy = 0;
-                                    f2 = ReadFcsDim(_FilePath, ref dx, ref dy);
-                                    if (f2)
+                                    found = ReadFcsDim(_FilePath, ref dx, ref dy);
+                                    if (found)
                                     {
                                         selriRaFile.SizeX = dx;
                                         selriRaFile.SizeY = dy;
@@ -521,13 +521,13 @@ namespace UtilityCode
                                 if (_EmbReq != null)
                                 {
                                     SizeF sizef = new SizeF();
-                                    bool f3 = _EmbReq.GetDimensions(_FilePath, ref f2, ref sizef);
-                                    if (f3 && !f2 && s == ".cxm")
+                                    bool readerOk = _EmbReq.GetDimensions(_FilePath, ref found, ref sizef);
+                                    if (readerOk && !found && extension == ".cxm")
                                     {
                                         // if .cxm is alone, we try with ".bin" file
-                                        f3 = _EmbReq.GetDimensionsCXM(_FilePath, true, ref f2, ref sizef);
+                                        readerOk = _EmbReq.GetDimensionsCXM(_FilePath, true, ref found, ref sizef);
                                     }
-                                    if (f2)
+                                    if (found)
                                     {
                                         selriRaFile.SizeX = sizef.Width;
                                         selriRaFile.SizeY = sizef.Height;
@@ -537,24 +537,24 @@ namespace UtilityCode
 
                             if(_EmbReq!=null)
                             {
-                                if (s != ".fcs" && s != ".cu7"
-                                            && s != ".tgl"
-                                            && s != ".tgl"
-                                            && s != ".plt"
-                                            && s != ".dxf"
-                                            && s != ".ai"
-                                            && s != ".eps"
-                                            && s != ".wmf"
-                                            && s != ".emf"
+                                if (extension != ".fcs" && extension != ".cu7"
+                                            && extension != ".tgl"
+                                            && extension != ".tgl"
+                                            && extension != ".plt"
+                                            && extension != ".dxf"
+                                            && extension != ".ai"
+                                            && extension != ".eps"
+                                            && extension != ".wmf"
+                                            && extension != ".emf"
                                     )
                                 {
                                     if (fieldName == "Name")
                                     {
-                                        String ss = String.Empty;
-                                        _EmbReq.GetRealName(_FilePath, ref ss, ref f2);
-                                        if (f2)
+                                        String realName = String.Empty;
+                                        _EmbReq.GetRealName(_FilePath, ref realName, ref found);
+                                        if (found)
                                         {
-                                            selriRaFile.Name = ss;
+                                            selriRaFile.Name = realName;
                                         }
                                     }
                                     else
@@ -568,8 +568,8 @@ namespace UtilityCode
                                         if (fieldName == "StitchCount")
                                         {
                                             long stitchCount = 0;
-                                            _EmbReq.GetStitchCount(_FilePath, ref f2, ref stitchCount);
-                                            if (f2)
+                                            _EmbReq.GetStitchCount(_FilePath, ref found, ref stitchCount);
+                                            if (found)
                                             {
                                                 ep.StitchCount = (int)stitchCount;
                                             }
@@ -577,8 +577,8 @@ namespace UtilityCode
                                         else if (fieldName == "ColorCount")
                                         {
                                             short colorCount = 0;
-                                            _EmbReq.GetColorCount(_FilePath, ref f2, ref colorCount);
-                                            if (f2)
+                                            _EmbReq.GetColorCount(_FilePath, ref found, ref colorCount);
+                                            if (found)
                                             {
                                                 ep.ColorCount = (int)colorCount;
                                             }
@@ -586,8 +586,8 @@ namespace UtilityCode
                                         else if (fieldName == "HasApplique")
                                         {
                                             bool use = false;
-                                            _EmbReq.GetUseApplique(_FilePath, ref f2, ref use);
-                                            if (f2)
+                                            _EmbReq.GetUseApplique(_FilePath, ref found, ref use);
+                                            if (found)
                                             {
                                                 if (use)
                                                 {
@@ -598,8 +598,8 @@ namespace UtilityCode
                                         else if (fieldName == "HasKordel")
                                         {
                                             bool use = false;
-                                            _EmbReq.GetUseKordel(_FilePath, ref f2, ref use);
-                                            if (f2)
+                                            _EmbReq.GetUseKordel(_FilePath, ref found, ref use);
+                                            if (found)
                                             {
                                                 if (use)
                                                 {
@@ -610,8 +610,8 @@ namespace UtilityCode
                                         else if (fieldName == "HasPaillettes")
                                         {
                                             bool use = false;
-                                            _EmbReq.GetUsePaillettes(_FilePath, ref f2, ref use);
-                                            if (f2)
+                                            _EmbReq.GetUsePaillettes(_FilePath, ref found, ref use);
+                                            if (found)
                                             {
                                                 if (use)
                                                 {
@@ -622,8 +622,8 @@ namespace UtilityCode
                                         else if (fieldName == "HasBorers")
                                         {
                                             bool use = false;
-                                            _EmbReq.GetUseBorers(_FilePath, ref f2, ref use);
-                                            if (f2)
+                                            _EmbReq.GetUseBorers(_FilePath, ref found, ref use);
+                                            if (found)
                                             {
                                                 if (use)
                                                 {
@@ -634,8 +634,8 @@ namespace UtilityCode
                                         else if (fieldName == "HasChenille")
                                         {
                                             bool use = false;
-                                            _EmbReq.GetUseChenille(_FilePath, ref f2, ref use);
-                                            if (f2)
+                                            _EmbReq.GetUseChenille(_FilePath, ref found, ref use);
+                                            if (found)
                                             {
                                                 if (use)
                                                 {
@@ -646,8 +646,8 @@ namespace UtilityCode
                                         else if (fieldName == "Notes")
                                         {
                                             string strNote = String.Empty;
-                                            _EmbReq.GetNote(_FilePath, ref f2, ref strNote);
-                                            if (f2)
+                                            _EmbReq.GetNote(_FilePath, ref found, ref strNote);
+                                            if (found)
                                             {
                                                 ep.Notes = strNote;
                                             }
@@ -663,7 +663,7 @@ namespace UtilityCode
                     }
                 }
             }
-            return f1;
+            return loaded;
         }
 
         public bool LoadFieldInfoFromFile(string filePath, string fieldName, ref ArchiveWpf.SqlServer.SelriRaFiles selriRaFile)
@@ -679,8 +679,8 @@ namespace UtilityCode
         /// </summary>
         public bool LoadInfoFromFile(ref ArchiveWpf.MySql.selrirafiles selriRaFile)
         {
-            bool f1 = File.Exists(_FilePath);
-            if (f1)
+            bool loaded = File.Exists(_FilePath);
+            if (loaded)
             {
                 selriRaFile.FileName = Path.GetFileName(_FilePath);
 
@@ -719,9 +719,9 @@ namespace UtilityCode
                     selriRaFile.LastWriteTime = null;
                 }
 
-                bool f2;
-                string s = Path.GetExtension(_FilePath).ToLower();
-                switch (s)
+                bool found;
+                string extension = Path.GetExtension(_FilePath).ToLower();
+                switch (extension)
                 {
                     case ".bmp":
                     case ".jpg":
@@ -738,7 +738,7 @@ namespace UtilityCode
                         }
                         catch (Exception ex1)
                         {
-                            f1 = false;
+                            loaded = false;
                         }
                         break;
                     case ".pcx":
@@ -749,7 +749,7 @@ namespace UtilityCode
                         }
                         catch (Exception ex1)
                         {
-                            f1 = false;
+                            loaded = false;
                         }
                         break;
                     case ".lmu":
@@ -777,13 +777,13 @@ namespace UtilityCode
                     case ".emf":
                     case ".tgl":
                     case ".cu7":
-                        f2 = false;
-                        if (s == ".fcs")
+                        found = false;
+                        if (extension == ".fcs")
                         {
                             float dx = 0;
                             float dy = 0;
-                            f2 = ReadFcsDim(_FilePath, ref dx, ref dy);
-                            if (f2)
+                            found = ReadFcsDim(_FilePath, ref dx, ref dy);
+                            if (found)
                             {
                                 selriRaFile.SizeX = dx;
                                 selriRaFile.SizeY = dy;
@@ -792,13 +792,13 @@ namespace UtilityCode
                         if (_EmbReq != null)
                         {
                             SizeF sizef = new SizeF();
-                            _EmbReq.GetDimensions(_FilePath, ref f2, ref sizef);
-                            if (!f2 && s == ".cxm")
+                            _EmbReq.GetDimensions(_FilePath, ref found, ref sizef);
+                            if (!found && extension == ".cxm")
                             {
                                 // if .cxm is alone, we try with ".bin" file
-                                _EmbReq.GetDimensionsCXM(_FilePath, true, ref f2, ref sizef);
+                                _EmbReq.GetDimensionsCXM(_FilePath, true, ref found, ref sizef);
                             }
-                            if (f2)
+                            if (found)
                             {
                                 selriRaFile.SizeX = sizef.Width;
                                 selriRaFile.SizeY = sizef.Height;
@@ -806,37 +806,37 @@ namespace UtilityCode
                         }
                         if (_EmbReq != null)
                         {
-                            if (s != ".fcs" && s != ".cu7"
-                                            && s != ".tgl"
-                                            && s != ".tgl"
-                                            && s != ".plt"
-                                            && s != ".dxf"
-                                            && s != ".ai"
-                                            && s != ".eps"
-                                            && s != ".wmf"
-                                            && s != ".emf"
+                            if (extension != ".fcs" && extension != ".cu7"
+                                            && extension != ".tgl"
+                                            && extension != ".tgl"
+                                            && extension != ".plt"
+                                            && extension != ".dxf"
+                                            && extension != ".ai"
+                                            && extension != ".eps"
+                                            && extension != ".wmf"
+                                            && extension != ".emf"
                                 )
                             {
                                 ArchiveWpf.MySql.embroideryproperties ep = new ArchiveWpf.MySql.embroideryproperties();
                                 ep.EmbroideryID = selriRaFile.FileID;
 
                                 long stitchCount = 0;
-                                _EmbReq.GetStitchCount(_FilePath, ref f2, ref stitchCount);
-                                if (f2)
+                                _EmbReq.GetStitchCount(_FilePath, ref found, ref stitchCount);
+                                if (found)
                                 {
                                     ep.StitchCount = (int)stitchCount;
                                 }
 
                                 short colorCount = 0;
-                                _EmbReq.GetColorCount(_FilePath, ref f2, ref colorCount);
-                                if (f2)
+                                _EmbReq.GetColorCount(_FilePath, ref found, ref colorCount);
+                                if (found)
                                 {
                                     ep.ColorCount = (int)colorCount;
                                 }
 
                                 bool use = false;
-                                _EmbReq.GetUseApplique(_FilePath, ref f2, ref use);
-                                if (f2)
+                                _EmbReq.GetUseApplique(_FilePath, ref found, ref use);
+                                if (found)
                                 {
                                     if (use)
                                     {
@@ -844,8 +844,8 @@ namespace UtilityCode
                                     }
                                 }
 
-                                _EmbReq.GetUseKordel(_FilePath, ref f2, ref use);
-                                if (f2)
+                                _EmbReq.GetUseKordel(_FilePath, ref found, ref use);
+                                if (found)
                                 {
                                     if (use)
                                     {
@@ -853,8 +853,8 @@ namespace UtilityCode
                                     }
                                 }
 
-                                _EmbReq.GetUsePaillettes(_FilePath, ref f2, ref use);
-                                if (f2)
+                                _EmbReq.GetUsePaillettes(_FilePath, ref found, ref use);
+                                if (found)
                                 {
                                     if (use)
                                     {
@@ -862,8 +862,8 @@ namespace UtilityCode
                                     }
                                 }
 
-                                _EmbReq.GetUseBorers(_FilePath, ref f2, ref use);
-                                if (f2)
+                                _EmbReq.GetUseBorers(_FilePath, ref found, ref use);
+                                if (found)
                                 {
                                     if (use)
                                     {
@@ -871,8 +871,8 @@ namespace UtilityCode
                                     }
                                 }
 
-                                _EmbReq.GetUseChenille(_FilePath, ref f2, ref use);
-                                if (f2)
+                                _EmbReq.GetUseChenille(_FilePath, ref found, ref use);
+                                if (found)
                                 {
                                     if (use)
                                     {
@@ -881,8 +881,8 @@ namespace UtilityCode
                                 }
 
                                 string strNote = String.Empty;
-                                _EmbReq.GetNote(_FilePath, ref f2, ref strNote);
-                                if (f2)
+                                _EmbReq.GetNote(_FilePath, ref found, ref strNote);
+                                if (found)
                                 {
                                     ep.Notes = strNote;
                                 }
@@ -895,7 +895,7 @@ namespace UtilityCode
                         break;
                 }
             }
-            return f1;
+            return loaded;
         }
 
         public bool LoadInfoFromFile(string filePath, ref ArchiveWpf.MySql.selrirafiles selriRaFile)
@@ -911,14 +911,14 @@ namespace UtilityCode
         /// </summary>
         public bool CreateThumbnailImage(bool TrueView, bool Background, out string thumbnailImageFilePath)
         {
-            bool f1 = true;
+            bool created = true;
             // The cache path is built with the current stretched and beveled flags, so each
             // style variant gets its own file name.
             thumbnailImageFilePath = GetUniqueThumbImageFilePath(_FilePath,_ThumbnailImageWidth,_ThumbnailImageHeight, _IsStretchedThumbnailImage, _IsBeveledThumbnailImage);
             
-            string s = Path.GetExtension(_FilePath).ToLower();
+            string extension = Path.GetExtension(_FilePath).ToLower();
             Bitmap bmp;
-            switch (s)
+            switch (extension)
             {
                 case ".bmp":
                 case ".jpg":
@@ -930,15 +930,15 @@ namespace UtilityCode
                     try
                     {
                     bmp = ExtractIcon();
-                    f1 = bmp != null;
-                    if (f1)
+                    created = bmp != null;
+                    if (created)
                     {
-                        f1 = SaveThumbnailImage(bmp, thumbnailImageFilePath);
+                        created = SaveThumbnailImage(bmp, thumbnailImageFilePath);
                     }
                     }
                     catch (Exception ex)
                     {
-                        f1 =false;
+                        created = false;
                     }
                     break;
                 case ".pcx":
@@ -973,24 +973,24 @@ namespace UtilityCode
                     {
                         // These formats go through BuildJPGIcon with JPEG quality 100; the rest
                         // use BuildIcon_OtherFormat.
-                        if (s == ".fcs" 
-                            || s == ".lmu" 
-                            || s == ".pmu"
-                            || s == ".cxm"
-                            || s == ".bkg"
-                            || s == ".stf"
+                        if (extension == ".fcs" 
+                            || extension == ".lmu" 
+                            || extension == ".pmu"
+                            || extension == ".cxm"
+                            || extension == ".bkg"
+                            || extension == ".stf"
                             )
                         {
                             // Width and height are cast to short, so values above 32767 would
                             // wrap.
-                            f1 = _EmbReq.BuildJPGIcon((short)_ThumbnailImageWidth, (short)_ThumbnailImageHeight, (short)100, TrueView, _FilePath, thumbnailImageFilePath, Background);
+                            created = _EmbReq.BuildJPGIcon((short)_ThumbnailImageWidth, (short)_ThumbnailImageHeight, (short)100, TrueView, _FilePath, thumbnailImageFilePath, Background);
                         }
                         else
                         {
-                            f1 = _EmbReq.BuildIcon_OtherFormat((short)_ThumbnailImageWidth, (short)_ThumbnailImageHeight, TrueView, _FilePath, thumbnailImageFilePath);
+                            created = _EmbReq.BuildIcon_OtherFormat((short)_ThumbnailImageWidth, (short)_ThumbnailImageHeight, TrueView, _FilePath, thumbnailImageFilePath);
                         }
 
-                        if (!f1)
+                        if (!created)
                             if (_EmbReq.ShowDebugMessage)
                                 MessageBox.Show("Error " + _FilePath);
                     }
@@ -998,11 +998,11 @@ namespace UtilityCode
                 default:
                     break;
             }
-            if (!f1)
+            if (!created)
             {
                 thumbnailImageFilePath = String.Empty;
             }
-            return f1;
+            return created;
         }
 
         public bool CreateThumbnailImage(string filePath, out string thumbnailImageFilePath)
@@ -1116,7 +1116,7 @@ namespace UtilityCode
         /// </summary>
         public static bool CopyImageToFolderForDatabaseSource(string databaseRealRootPath, string sourceImageFilePath, string sourceRealFilePath, out string imageFilePathForDatabaseSource)
         {
-            bool f1 = true;
+            bool copied = true;
             imageFilePathForDatabaseSource = String.Empty;
 
             string _iconsRootPath = databaseRealRootPath + @"\_icons";
@@ -1125,20 +1125,20 @@ namespace UtilityCode
                 if (!Directory.Exists(_iconsRootPath))
                 {
                     Directory.CreateDirectory(_iconsRootPath);
-                    f1 = Directory.Exists(_iconsRootPath);
+                    copied = Directory.Exists(_iconsRootPath);
                 }
             }
             catch (Exception ex)
             {
-                f1 = false;
+                copied = false;
             }
 
-            if (f1)
+            if (copied)
             {
-                f1 = File.Exists(sourceImageFilePath);
+                copied = File.Exists(sourceImageFilePath);
             }
 
-            if (f1)
+            if (copied)
             {
                 imageFilePathForDatabaseSource = GetImageFilePathForDatabaseSource(databaseRealRootPath, sourceRealFilePath);
                 try
@@ -1147,29 +1147,29 @@ namespace UtilityCode
                     if (!Directory.Exists(dir))
                     {
                         Directory.CreateDirectory(dir);
-                        f1 = Directory.Exists(dir);
+                        copied = Directory.Exists(dir);
                     }
-                    if (f1)
+                    if (copied)
                     { 
                         // Overwrite is allowed so a rebuilt thumbnail replaces the earlier copy.
                         File.Copy(sourceImageFilePath, imageFilePathForDatabaseSource, true);
                         // Success is confirmed by the file existing afterwards, not only by Copy
                         // returning without an exception.
-                        f1 = File.Exists(imageFilePathForDatabaseSource);
+                        copied = File.Exists(imageFilePathForDatabaseSource);
                     }
                 }
                 catch (Exception ex)
                 {
-                    f1 = false;
+                    copied = false;
                 }
             }
 
-            if (!f1)
+            if (!copied)
             {
                 imageFilePathForDatabaseSource = String.Empty;
             }
 
-            return f1;
+            return copied;
         }
 
         public static string GetImageFilePathForDatabaseSource(string databaseRealRootPath, string sourceRealFilePath)
@@ -1201,8 +1201,8 @@ namespace UtilityCode
             int dstWidth = 0;
             int dstHeight = 0;
 
-            bool f1 = File.Exists(_FilePath);
-            if (f1)
+            bool fileExists = File.Exists(_FilePath);
+            if (fileExists)
             {
                 using (Bitmap bmpTemp = new Bitmap(new MemoryStream(File.ReadAllBytes(_FilePath))))
                 {
@@ -1295,7 +1295,7 @@ namespace UtilityCode
                     gx.Dispose();
                 }
             }
-            if (!f1)
+            if (!fileExists)
             {
                 bmpResultingIcon = null;
             }
@@ -1306,7 +1306,7 @@ namespace UtilityCode
 
         private bool SaveThumbnailImage(Bitmap bmp, string filePath)
         {
-            bool f1 = true;
+            bool saved = true;
             try
             {
                 // Through a stream (read too, in ExtractIcon), so a path joined with backslashes is mapped under Mono (MONO_IOMAP).
@@ -1315,9 +1315,9 @@ namespace UtilityCode
             }
             catch (Exception ex)
             {
-                f1 = false;
+                saved = false;
             }
-            return f1;
+            return saved;
         }
 
         private bool ThumbnailCallback()
@@ -1338,17 +1338,15 @@ namespace UtilityCode
                 XmlNode nNode = xmlDoc.SelectSingleNode("/DOCUMENT/INFO/BasicInfo");
                 if (nNode != null)
                 {
-                    XmlNode nNodeChild1 = nNode.SelectSingleNode("DimensionX");
-                    XmlNode nNodeChild2 = nNode.SelectSingleNode("DimensionY");
+                    XmlNode dimensionXNode = nNode.SelectSingleNode("DimensionX");
+                    XmlNode dimensionYNode = nNode.SelectSingleNode("DimensionY");
 
-                    if (nNodeChild1 != null && nNodeChild2 != null)
+                    if (dimensionXNode != null && dimensionYNode != null)
                     {
-                        string ss1 = nNodeChild1.InnerText;
-                        string ss2 = nNodeChild2.InnerText;
                         // Invariant culture keeps a dot as the decimal separator whatever the
                         // machine locale; a bad number throws and the method returns false.
-                        DimX = float.Parse(ss1, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
-                        DimY = float.Parse(ss2, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+                        DimX = float.Parse(dimensionXNode.InnerText, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+                        DimY = float.Parse(dimensionYNode.InnerText, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
                     }
                     else
                     {
