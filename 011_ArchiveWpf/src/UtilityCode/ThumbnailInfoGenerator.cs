@@ -117,8 +117,8 @@ namespace UtilityCode
                 }
 
                 // new size 
-                double scaleWidth = (double)(newImageWidth) / (double)(sourceBitmapImage.Width);
-                double scaleHeight = (double)(newHeight) / (double)(sourceBitmapImage.Height);
+                double scaleWidth = newImageWidth / sourceBitmapImage.Width;
+                double scaleHeight = newHeight / sourceBitmapImage.Height;
 
                 tmb.BeginInit();
                 tmb.Source = sourceBitmapImage;
@@ -313,7 +313,7 @@ namespace UtilityCode
                                 _EmbReq.GetColorCount(_FilePath, ref found, ref colorCount);
                                 if (found)
                                 {
-                                    ep.ColorCount = (int)colorCount;
+                                    ep.ColorCount = colorCount;
                                 }
 
                                 // The same use variable is reused for all the flag calls, so each
@@ -580,7 +580,7 @@ namespace UtilityCode
                                             _EmbReq.GetColorCount(_FilePath, ref found, ref colorCount);
                                             if (found)
                                             {
-                                                ep.ColorCount = (int)colorCount;
+                                                ep.ColorCount = colorCount;
                                             }
                                         }
                                         else if (fieldName == "HasApplique")
@@ -831,7 +831,7 @@ namespace UtilityCode
                                 _EmbReq.GetColorCount(_FilePath, ref found, ref colorCount);
                                 if (found)
                                 {
-                                    ep.ColorCount = (int)colorCount;
+                                    ep.ColorCount = colorCount;
                                 }
 
                                 bool use = false;
