@@ -1911,23 +1911,23 @@ namespace ArchiveWpf
                 // "\\srv\emb\a.dst". Strings of 2 characters or fewer skip this step.
                 if (ret.Length > 2)
                 {
-                    string str1 = String.Empty;
-                    string str2 = String.Empty;
+                    string uncPrefix = String.Empty;
+                    string rest = String.Empty;
 
                     if (ret.StartsWith("\\\\"))
                     {
-                        str1 = "\\\\";
-                        str2 = ret.Substring(2);
+                        uncPrefix = "\\\\";
+                        rest = ret.Substring(2);
                     }
                     else
                     {
-                        str1 = String.Empty;
-                        str2 = ret;
+                        uncPrefix = String.Empty;
+                        rest = ret;
                     }
 
-                    str2 = str2.Replace("\\\\", "\\");
+                    rest = rest.Replace("\\\\", "\\");
 
-                    ret = str1 + str2;
+                    ret = uncPrefix + rest;
                 }
 
                 // One trailing backslash is removed so that later prefix tests and path
