@@ -238,12 +238,12 @@ namespace ArchiveWpf
                 methodParameters["Access"] = securityDesriptor;
                 ManagementBaseObject managementBaseObject = managementClass.InvokeMethod("Create", methodParameters, null);
 
-                uint num = (uint)managementBaseObject.Properties["ReturnValue"].Value;
+                uint returnValue = (uint)managementBaseObject.Properties["ReturnValue"].Value;
 
                 // https://msdn.microsoft.com/en-us/library/aa389393.aspx
                 // 00000 : Success.
                 // 22 : Duplicate share.
-                proceed = ((num == 0) || (num == 22));
+                proceed = ((returnValue == 0) || (returnValue == 22));
 
                 // apply writing permissions on folder
                 if (proceed)
