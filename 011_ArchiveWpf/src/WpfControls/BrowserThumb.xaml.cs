@@ -1613,7 +1613,7 @@ namespace WpfControls
             if (ok)
             {
                 string path1 = string.Empty;
-                string boolValue = "";
+                string documentType = "";
                 // setto le proprietà del file FCS nel report
                 string Shtype = "";
                 path = "report/layout/container/imagebox";
@@ -1627,14 +1627,14 @@ namespace WpfControls
                     // plotter type. A null type gives "other".
                     if (Shtype != null && Shtype == DeviceFile_Managed.Plotter_TP())
                     {
-                        boolValue = "plotter";
+                        documentType = "plotter";
                     }
                     else
                     {
-                        boolValue = "other";
+                        documentType = "other";
                     }
                     fieldName = "typedocument";
-                    ok = (XmlDataManager.SetStringFieldValue(fieldName, boolValue) == 1);
+                    ok = (XmlDataManager.SetStringFieldValue(fieldName, documentType) == 1);
                 }
             }
 
