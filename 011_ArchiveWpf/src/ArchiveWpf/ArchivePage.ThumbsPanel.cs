@@ -44,8 +44,8 @@ namespace ArchiveWpf
                 realRootPath = _SvrCredentialsList.GetCurrentDatabaseRealRootPath();
             }
 
-            bool tmpBool1 = !string.IsNullOrEmpty(_ThumbsProps.FolderPath) && !string.IsNullOrEmpty(realRootPath);
-            if (tmpBool1)
+            bool canQuery = !string.IsNullOrEmpty(_ThumbsProps.FolderPath) && !string.IsNullOrEmpty(realRootPath);
+            if (canQuery)
             {
                 string modelConnectString = _SvrCredentialsList.GetCurrentModelConnectionString();
                 Archive_SelriRa.ServerCredentials currentServerObj = _SvrCredentialsList.GetCurrentServer();
@@ -55,8 +55,8 @@ namespace ArchiveWpf
                     {
                         // If the database does not exist, or any exception is caught below, the
                         // result is null rather than an empty list.
-                        tmpBool1 = selriRaEntObj.Database.Exists();
-                        if (tmpBool1)
+                        canQuery = selriRaEntObj.Database.Exists();
+                        if (canQuery)
                         {
                             if (propName == "FileName")
                             {
@@ -114,7 +114,7 @@ namespace ArchiveWpf
                 }
                 catch (System.Exception e)
                 {
-                    tmpBool1 = false;
+                    canQuery = false;
                 }
             }
 
@@ -180,7 +180,6 @@ namespace ArchiveWpf
                         wpBrowserThumbs.Children.RemoveRange(1, insertedThumbsCount - 1);
                     }
 
-                    double tmpDouble = svBrowserThumbs.ActualWidth / _ThumbsProps.ThumbWidth;
                     int numRowsToAppend = 2;
                     // Within one thumbnail row of the bottom: back up by the rows that fit the
                     // visible area plus two extra rows. Example: scrollable 3000, ThumbHeight 150,
@@ -237,7 +236,6 @@ namespace ArchiveWpf
                         wpBrowserThumbs.Children.RemoveRange(1, insertedThumbsCount - 1);
                     }
 
-                    double tmpDouble = svBrowserThumbs.ActualWidth / _ThumbsProps.ThumbWidth;
                     int numRowsToAppend = 2;
                     if (currentVerticalOffset >= maxScrollViewerScrollableHeight - _ThumbsProps.ThumbHeight)
                     {
