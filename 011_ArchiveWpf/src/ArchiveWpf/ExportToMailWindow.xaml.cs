@@ -3318,13 +3318,13 @@ namespace ArchiveWpf
                     pY2 = System.Math.Abs(embrHeight - pY2);
                     if (genericshapes)
                     {
-                        float value7 = 0.0f;
-                        float value8 = 0.0f;
-                        pEmbrReqBrowse.GetEmbroideryOffset(filePath, ref useDimension, ref value7, ref value8);
-                        pX1 += value7;
-                        pX2 += value7;
-                        pY1 -= value8;
-                        pY2 -= value8;
+                        float offsetX = 0.0f;
+                        float offsetY = 0.0f;
+                        pEmbrReqBrowse.GetEmbroideryOffset(filePath, ref useDimension, ref offsetX, ref offsetY);
+                        pX1 += offsetX;
+                        pX2 += offsetX;
+                        pY1 -= offsetY;
+                        pY2 -= offsetY;
                     }
 
                     if (isCorrect)
