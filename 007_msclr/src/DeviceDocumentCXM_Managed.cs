@@ -11,8 +11,7 @@ public partial class DeviceDocumentCXM_Managed : IDisposable
 
     public unsafe void* GetDeviceDocumentCXM_Unmanaged()
     {
-        void* pRet = m_pDeviceDocCXM;
-        return pRet;
+        return m_pDeviceDocCXM;
     }
 
     /// <summary>

@@ -9,8 +9,7 @@ public partial class DeviceDocumentFcs_Managed : IDisposable
 
     public unsafe void* GetDeviceDocumentFcs_Unmanaged()
     {
-        void* pRet = m_pDeviceDocFcs;
-        return pRet;
+        return m_pDeviceDocFcs;
     }
 
     /// <summary>

@@ -10,8 +10,7 @@ public partial class DeviceEmbMachine_Managed : IDisposable
 
     public unsafe void* GetDeviceEmbMachine_Unmanaged()
     {
-        void* pRet = m_pDeviceEmbMachine;
-        return pRet;
+        return m_pDeviceEmbMachine;
     }
 
     /// <summary>

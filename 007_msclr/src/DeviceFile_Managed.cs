@@ -8,23 +8,20 @@ public partial class DeviceFile_Managed : IDisposable
 
     public unsafe void* GetDeviceFile_Unmanaged()
     {
-        void* pRet = m_pDeviceFile;
-        return pRet;
+        return m_pDeviceFile;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe bool IsAutoDesk()
     {
         // Native flags count as true only when equal to 1.
-        bool bRet = (Module1.anr(m_pDeviceFile) == 1) ? true : false;
-        return bRet;
+        return Module1.anr(m_pDeviceFile) == 1;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe bool IsAutoDeskDLL()
     {
-        bool bRet = (Module1.anq(m_pDeviceFile) == 1) ? true : false;
-        return bRet;
+        return Module1.anq(m_pDeviceFile) == 1;
     }
 
     /// <summary>
@@ -55,126 +52,73 @@ public partial class DeviceFile_Managed : IDisposable
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe bool IsShapesFile()
     {
-        bool bRet = (Module1.ann(m_pDeviceFile) == 1) ? true : false;
-        return bRet;
+        return Module1.ann(m_pDeviceFile) == 1;
     }
 
     public static unsafe string Get_FILE_CXM()
     {
-        String st;
-
-        st = new String(Module1.apo());
-
-        return st;
+        return new String(Module1.apo());
     }
 
     public static unsafe string Get_FILE_PMU()
     {
-        String st;
-
-        st = new String(Module1.apn());
-
-        return st;
+        return new String(Module1.apn());
     }
 
     public static unsafe string Get_FILE_LMU()
     {
-        String st;
-
-        st = new String(Module1.apm());
-
-        return st;
+        return new String(Module1.apm());
     }
 
     public static unsafe string Get_FILE_LAM()
     {
-        String st;
-
-        st = new String(Module1.apl());
-
-        return st;
+        return new String(Module1.apl());
     }
 
     public static unsafe string Get_DEVICE_MACHINE()
     {
-        String st; 
-
         // Builds a fresh managed string from native constant text on every call.
-        st = new String(Module1.agi);
-
-        return st;
+        return new String(Module1.agi);
     }
 
     public static unsafe string Get_DEVICE_DOCUMENT_CXM()
     {
-        String st;
-
-        st = new String(Module1.agh);
-
-        return st;
+        return new String(Module1.agh);
     }
 
     public static unsafe string Get_DEVICE_DOCUMENT_FCS()
     {
-        String st;
-
-        st = new String(Module1.agg);
-
-        return st;
+        return new String(Module1.agg);
     }
 
     public static unsafe string Get_DEVICE_OBJ_EMBROIDERY()
     {
-        String st;
-
-        st = new String(Module1.agf);
-
-        return st;
+        return new String(Module1.agf);
     }
 
     public static unsafe string Get_FILE_FCS()
     {
-        String st;
-
-        st = new String(Module1.agn);
-
-        return st;
+        return new String(Module1.agn);
     }
 
     public static unsafe string Get_OBJ_SHAPES()
     {
-        String st;
-
-        st = new String(Module1.agm);
-
-        return st;
+        return new String(Module1.agm);
     }
 
     public static unsafe string Get_CODEMARK_FOCUS_SHAPES()
     {
-        String st;
-
-        st = new String(Module1.agl);
-
-        return st;
+        return new String(Module1.agl);
     }
 
     public static unsafe string Get_ALL_OBJ()
     {
-        String st;
-
-        st = new String(Module1.agk);
-
-        return st;
+        return new String(Module1.agk);
     }
 
     public static unsafe string Get_OBJ_ALL_SHAPES()
     {
-        String st;
-
-        st = new String(Module1.agj);
-
-        return st;
+        return new String(Module1.agj);
     }
 
     /// <summary>

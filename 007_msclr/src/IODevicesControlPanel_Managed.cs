@@ -17,30 +17,24 @@ public partial class IODevicesControlPanel_Managed : IDisposable
     /// </summary>
     public unsafe CIODevicesControlPanel* GetControlPanel_Unmanaged()
     {
-        CIODevicesControlPanel* pRet = m_pIODevPanel;
-        return pRet;
+        return m_pIODevPanel;
     }
 
     public unsafe List<DeviceFile_Managed> GetFileFormats()
     {
-        List<DeviceFile_Managed> pRet;
         // The native filter list lives at byte offset 680 inside the control panel object; this
         // offset must match the native layout.
         NativeFilterList* PTemp = (NativeFilterList*)((byte*)m_pIODevPanel + 680);
 
         ConvertFileFormatsInUnmanaged(PTemp);
-
-        pRet = m_FileFormats;
-
-        return pRet;
+        return m_FileFormats;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe bool Create()
     {
         // Only a native result of exactly 1 counts as success; any other value returns false.
-        bool bRet = (Module1.anw(m_pIODevPanel, 0) == 1) ? true : false;
-        return bRet;
+        return Module1.anw(m_pIODevPanel, 0) == 1;
     }
 
     [HandleProcessCorruptedStateExceptions]

@@ -15,22 +15,16 @@ namespace DataFlowManagerManaged
 
         public unsafe void* GetDataFlowManager_Unmanaged()
         {
-            void* pRet = m_pDataFlowManager;
-            return pRet;
+            return m_pDataFlowManager;
         }
 
         public unsafe List<string> GetFilters()
         {
-            List<string> pRet;
-
             // Offsets 44 and 680 must match the native layouts, or these reads hit unrelated
             // memory.
             CIODevicesControlPanel* IO = *(CIODevicesControlPanel**)((byte*)m_pDataFlowManager + 44);
             NativeFilterList* PFormats = (NativeFilterList*)((byte*)IO + 680);
-
-            pRet = GetFilters(PFormats);
-
-            return pRet;
+            return GetFilters(PFormats);
         }
 
         /// <summary>
@@ -38,26 +32,16 @@ namespace DataFlowManagerManaged
         /// </summary>
         public unsafe List<string> GetEmbroideryFilters(bool AddLmuFilter)
         {
-            List<string> pRet;
-
             CIODevicesControlPanel* IO = *(CIODevicesControlPanel**)((byte*)m_pDataFlowManager + 44);
             NativeFilterList* PFormats = (NativeFilterList*)((byte*)IO + 680);
-
-            pRet = GetEmbroideryFilters(PFormats, AddLmuFilter);
-
-            return pRet;
+            return GetEmbroideryFilters(PFormats, AddLmuFilter);
         }
 
         public unsafe List<string> GetShapeFilters(bool AddLmuFilter)
         {
-            List<string> pRet;
-
             CIODevicesControlPanel* IO = *(CIODevicesControlPanel**)((byte*)m_pDataFlowManager + 44);
             NativeFilterList* PFormats = (NativeFilterList*)((byte*)IO + 680);
-
-            pRet = GetShapeFilters(PFormats, AddLmuFilter);
-
-            return pRet;
+            return GetShapeFilters(PFormats, AddLmuFilter);
         }
 
         public static void SetResourceHandleM3Device()
@@ -97,8 +81,6 @@ namespace DataFlowManagerManaged
         public unsafe string GetLaserName(string MachineType)
         {
             string sRet = null;
-
-            sRet = null;
 
             CIODevicesControlPanel* IO = *(CIODevicesControlPanel**)((byte*)m_pDataFlowManager + 44);
 
