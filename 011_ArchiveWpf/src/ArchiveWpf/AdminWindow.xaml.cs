@@ -1121,9 +1121,7 @@ namespace ArchiveWpf
 		/// <returns></returns>
 		public bool SaveToProperties()
 		{
-			bool IsOk = _SvrCredentialsList.SaveServersToDataFile();
-
-			return IsOk;
+			return _SvrCredentialsList.SaveServersToDataFile();
 		}
 
 		/// <summary>

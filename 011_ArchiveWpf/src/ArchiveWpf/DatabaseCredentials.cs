@@ -561,16 +561,12 @@ namespace ArchiveWpf
         public bool IsCorrectLocalPath()
         {
             // Also checks that the folder exists on this machine.
-            bool isOk = (!string.IsNullOrEmpty(_LocalPath) && Directory.Exists(_LocalPath));
-
-            return isOk;
+            return (!string.IsNullOrEmpty(_LocalPath) && Directory.Exists(_LocalPath));
         }
 
         public bool IsCorrectRemotePath()
         {
-            bool isOk = (!string.IsNullOrEmpty(_RemotePath) && Directory.Exists(_RemotePath));
-
-            return isOk;
+            return (!string.IsNullOrEmpty(_RemotePath) && Directory.Exists(_RemotePath));
         }
 
         /// <summary>

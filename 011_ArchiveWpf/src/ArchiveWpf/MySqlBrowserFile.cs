@@ -545,8 +545,7 @@ namespace ArchiveWpf
         public bool CreateAndCopyImageInDatabaseImageFolder(ThumbsProperties thumbsProps, string databaseRealRootPath, bool isForcedCreation = false)
         {
             string imageFilePathForDatabaseSource = string.Empty;
-            bool bOk = CreateAndCopyImageInDatabaseImageFolder(thumbsProps, databaseRealRootPath, out imageFilePathForDatabaseSource, isForcedCreation);
-            return bOk;
+            return CreateAndCopyImageInDatabaseImageFolder(thumbsProps, databaseRealRootPath, out imageFilePathForDatabaseSource, isForcedCreation);
         }
 
         //////////////////////////////////////////////////////////////////

@@ -365,9 +365,7 @@ namespace ArchiveWpf
         {
             // This writes only the server list. The source type and server type are stored by
             // Window_Closing, so callers must invoke this separately.
-            bool results = _SvrCredentialsList.SaveServersToDataFile();
-
-            return results;
+            return _SvrCredentialsList.SaveServersToDataFile();
         }
 
         /// <summary>

@@ -500,9 +500,7 @@ namespace ArchiveWpf
         public bool CreateAndCopyImageInDatabaseImageFolder(ThumbsProperties thumbsProps, string databaseRealRootPath, bool isForcedCreation = false)
         {
             string thumbnailImageFilePath = string.Empty;
-            bool isOk = CreateAndCopyImageInDatabaseImageFolder(thumbsProps, databaseRealRootPath, out thumbnailImageFilePath, isForcedCreation);
-
-            return isOk;
+            return CreateAndCopyImageInDatabaseImageFolder(thumbsProps, databaseRealRootPath, out thumbnailImageFilePath, isForcedCreation);
         }
 
         // versione overloaded di :  CreateAndCopyImageInDatabaseImageFolder(ThumbsProperties, string, out string, bool)

@@ -1078,8 +1078,7 @@ namespace UtilityCode
                 Directory.CreateDirectory(tempFolderPath);
             }
 
-            string thumbImageFilePath = tempFolderPath + @"\" + imagefileName;
-            return thumbImageFilePath;
+            return tempFolderPath + @"\" + imagefileName;
         }
 
         public string GetUniqueThumbImageFilePath()
