@@ -429,10 +429,9 @@ namespace M3XmlDataManager
 		{
 			// Formats 0.1 with the current culture to find out whether it uses a comma as decimal
 			// mark.
-			double floatNumber = (double)0.1;
+			double floatNumber = 0.1;
 			string reelStr = floatNumber.ToString();
-			bool m_bResult = reelStr.Contains(",");
-			return m_bResult;
+			return reelStr.Contains(",");
 		}
 	}
 }
