@@ -112,7 +112,7 @@ namespace M3CustomControls
                 {
                     XmlRecord preferencesColorRecord = preferencesColorsSet.GetRecord(i);
                     preferencesColorValue.LoadData(preferencesColorRecord);
-                    m_CustomColors[i] = (int)preferencesColorValue.CurrentValue;
+                    m_CustomColors[i] = preferencesColorValue.CurrentValue;
                 }
             }
         }
