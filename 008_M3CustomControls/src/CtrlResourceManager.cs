@@ -55,8 +55,7 @@ namespace M3CustomControls
             // cultures that use a comma.
             double prueba = 0.1;
             string numericString = prueba.ToString();
-            bool res = numericString.Contains(",");
-            return res;
+            return numericString.Contains(",");
         }
 
         /// <summary>

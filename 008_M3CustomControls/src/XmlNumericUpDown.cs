@@ -758,10 +758,8 @@ namespace M3CustomControls
         /// <returns>A TextBox object.</returns>
         private TextBox GetTextBox()
         {
-            TextBox retVal;
             // Mono names the inner text box "txtView".
-            retVal = (this.GetPrivateFieldValue(this, "upDownEdit") ?? this.GetPrivateFieldValue(this, "txtView")) as TextBox;
-            return retVal;
+            return (this.GetPrivateFieldValue(this, "upDownEdit") ?? this.GetPrivateFieldValue(this, "txtView")) as TextBox;
         }
 
         /// <summary>
