@@ -1549,10 +1549,8 @@ namespace EvvaRio
       /// <returns>visul theme name</returns>
       public string GetVisualTheme()
       {
-         string str;
          // SelectedItem is cast to string; it is null when nothing is selected.
-         str = (string)this.comboBox1.SelectedItem;
-         return str;
+         return (string)this.comboBox1.SelectedItem;
       } // GetVisualTheme
 
       /// <summary>
@@ -1854,10 +1852,9 @@ namespace EvvaRio
          String s = null;
          // Throws if nothing is selected; a non-number tooltip parses to 0.
          s = ((ColorItem)this.BackgroundColorPicker.SelectedItem).TooltipText;
-         int x, j;
+         int x;
          Int32.TryParse(s, out x);
-         j = x;
-         return j;
+         return x;
       } // GetCurrentColorNeedle
 
       // --------------  Current System
@@ -2530,7 +2527,7 @@ namespace EvvaRio
          if (m_pMainWnd != null)
          {
             Size minSize = MyRibbon.MinimumSize;
-            Module1.WndShapesDlg_CmdMainFrame__OnBtnCmdForms((CWnd*)(m_pMainWnd), 1051, (uint)(minSize.Height), 0);
+            Module1.WndShapesDlg_CmdMainFrame__OnBtnCmdForms(m_pMainWnd, 1051, (uint)(minSize.Height), 0);
          }
       } // RibbonControl_MinimizeChanged
 
@@ -2998,7 +2995,7 @@ namespace EvvaRio
             Size minSize = MyRibbon.MinimumSize;
             // Half the minimum height is sent in quick access mode, against the full height in
             // RibbonControl_MinimizeChanged.
-            Module1.WndShapesDlg_CmdMainFrame__PostBtnCmdForms((CWnd*)(m_pMainWnd), 1051, (uint)(minSize.Height/2), 0);
+            Module1.WndShapesDlg_CmdMainFrame__PostBtnCmdForms(m_pMainWnd, 1051, (uint)(minSize.Height/2), 0);
          }
 
       } // RibbonControl_QuickAccessMode
@@ -3056,7 +3053,7 @@ namespace EvvaRio
          if (sender != null && m_pMainWnd != null)
          {
             Size minSize = MyRibbon.MinimumSize;
-            Module1.WndShapesDlg_CmdMainFrame__OnBtnCmdForms((CWnd*)(m_pMainWnd), 1051, (uint)(minSize.Height), t);
+            Module1.WndShapesDlg_CmdMainFrame__OnBtnCmdForms(m_pMainWnd, 1051, (uint)(minSize.Height), t);
          }
          panel1.Invalidate();
 
@@ -3273,7 +3270,7 @@ namespace EvvaRio
             if (m_pMainWnd != null)
             {
                Size minSize = MyRibbon.MinimumSize;
-               Module1.WndShapesDlg_CmdMainFrame__OnBtnCmdForms((CWnd*)(m_pMainWnd), 1051, (uint)(minSize.Height/2), 0);
+               Module1.WndShapesDlg_CmdMainFrame__OnBtnCmdForms(m_pMainWnd, 1051, (uint)(minSize.Height/2), 0);
             }
             m_ChangedLanguage = false;
          }
