@@ -394,45 +394,29 @@ namespace EvvaRio
          // ApplicationMenu.
          if (pMenu != null)
          {
-            CWnd* tempWndPtr0 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr1 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr1).m_nID = (uint)57600;   // ID_FILE_NEW
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr1, (CCmdTarget*)tempWndPtr0, 1);
+            m_pDummyCmdUI->m_nID = (uint)57600;   // ID_FILE_NEW
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr2 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr3 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr3).m_nID = (uint)57601;   // ID_FILE_OPEN
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr3, (CCmdTarget*)tempWndPtr2, 1);
+            m_pDummyCmdUI->m_nID = (uint)57601;   // ID_FILE_OPEN
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr4 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr5 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr5).m_nID = (uint)32963;   // ID_APP_OPEN_FROM_FTP
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr5, (CCmdTarget*)tempWndPtr4, 1);
+            m_pDummyCmdUI->m_nID = (uint)32963;   // ID_APP_OPEN_FROM_FTP
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr6 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr7 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr7).m_nID = (uint)57602;   // ID_FILE_CLOSE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr7, (CCmdTarget*)tempWndPtr6, 1);
+            m_pDummyCmdUI->m_nID = (uint)57602;   // ID_FILE_CLOSE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr8 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr9 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr9).m_nID = (uint)57603;   // ID_FILE_SAVE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr9, (CCmdTarget*)tempWndPtr8, 1);
+            m_pDummyCmdUI->m_nID = (uint)57603;   // ID_FILE_SAVE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr10 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr11 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr11).m_nID = (uint)57604;  // ID_FILE_SAVE_AS
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr11, (CCmdTarget*)tempWndPtr10, 1);
+            m_pDummyCmdUI->m_nID = (uint)57604;  // ID_FILE_SAVE_AS
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr12 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr13 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr13).m_nID = (uint)57607;  // ID_FILE_PRINT
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr13, (CCmdTarget*)tempWndPtr12, 1);
+            m_pDummyCmdUI->m_nID = (uint)57607;  // ID_FILE_PRINT
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr14 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr15 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr15).m_nID = (uint)33064;  // ID_OPEN_BACKUP_FILE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr15, (CCmdTarget*)tempWndPtr14, 1);
+            m_pDummyCmdUI->m_nID = (uint)33064;  // ID_OPEN_BACKUP_FILE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
          }
 
          // Current Tab 
@@ -462,657 +446,397 @@ namespace EvvaRio
             //                 ID_HELP_MANUAL              == ID_HELP_MANUAL
 
 
-            CWnd* tempWndPtr16 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr17 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr17).m_nID = (uint)32898;  // ID_WINDOW_NEW
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr17, (CCmdTarget*)tempWndPtr16, 1);
+            m_pDummyCmdUI->m_nID = (uint)32898;  // ID_WINDOW_NEW
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr18 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr19 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr19).m_nID = (uint)32897;  // ID_WINDOW_CASCADE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr19, (CCmdTarget*)tempWndPtr18, 1);
+            m_pDummyCmdUI->m_nID = (uint)32897;  // ID_WINDOW_CASCADE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr20 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr21 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr21).m_nID = (uint)32917;  // ID_WINDOW_TILE_HORZ
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr21, (CCmdTarget*)tempWndPtr20, 1);
+            m_pDummyCmdUI->m_nID = (uint)32917;  // ID_WINDOW_TILE_HORZ
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr22 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr23 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr23).m_nID = (uint)33074;  // ID_WINDOW_TILE_VERT
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr23, (CCmdTarget*)tempWndPtr22, 1);
+            m_pDummyCmdUI->m_nID = (uint)33074;  // ID_WINDOW_TILE_VERT
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr24 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr25 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr25).m_nID = (uint)32899;  // ID_XEN_ARRANGE_WINDOWS
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr25, (CCmdTarget*)tempWndPtr24, 1);
+            m_pDummyCmdUI->m_nID = (uint)32899;  // ID_XEN_ARRANGE_WINDOWS
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr26 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr27 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr27).m_nID = (uint)32916;  // ID_VIEW_TOOLBAR_TREE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr27, (CCmdTarget*)tempWndPtr26, 1);
+            m_pDummyCmdUI->m_nID = (uint)32916;  // ID_VIEW_TOOLBAR_TREE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr28 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr29 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr29).m_nID = (uint)32896;  // ID_VIEW_TOOLBAR_STITCHES
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr29, (CCmdTarget*)tempWndPtr28, 1);
+            m_pDummyCmdUI->m_nID = (uint)32896;  // ID_VIEW_TOOLBAR_STITCHES
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr30 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr31 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr31).m_nID = (uint)33042;  // ID_USE_AERIAL_VIEW
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr31, (CCmdTarget*)tempWndPtr30, 1);
+            m_pDummyCmdUI->m_nID = (uint)33042;  // ID_USE_AERIAL_VIEW
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr32 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr33 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr33).m_nID = (uint)33043;  // ID_TOGGLE_RULER	
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr33, (CCmdTarget*)tempWndPtr32, 1);
+            m_pDummyCmdUI->m_nID = (uint)33043;  // ID_TOGGLE_RULER	
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr34 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr35 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr35).m_nID = (uint)33086;  // ID_TOGGLE_FOLLOW_CURSOR
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr35, (CCmdTarget*)tempWndPtr34, 1);
+            m_pDummyCmdUI->m_nID = (uint)33086;  // ID_TOGGLE_FOLLOW_CURSOR
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr36 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr37 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr37).m_nID = (uint)33089;  // ID_USE_PAILLETTE_DEPLACEMENTS
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr37, (CCmdTarget*)tempWndPtr36, 1);
+            m_pDummyCmdUI->m_nID = (uint)33089;  // ID_USE_PAILLETTE_DEPLACEMENTS
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr38 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr39 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr39).m_nID = (uint)33104;  // ID_USE_UPDATE_EMB_FILE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr39, (CCmdTarget*)tempWndPtr38, 1);
+            m_pDummyCmdUI->m_nID = (uint)33104;  // ID_USE_UPDATE_EMB_FILE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr40 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr41 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr41).m_nID = (uint)1091;   // ID_USE_USB_PEN_SERIAL
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr41, (CCmdTarget*)tempWndPtr40, 1);
+            m_pDummyCmdUI->m_nID = (uint)1091;   // ID_USE_USB_PEN_SERIAL
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr42 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr43 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr43).m_nID = (uint)1092;   // ID_USE_USB_MOUSE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr43, (CCmdTarget*)tempWndPtr42, 1);
+            m_pDummyCmdUI->m_nID = (uint)1092;   // ID_USE_USB_MOUSE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr44 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr45 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr45).m_nID = (uint)32848;  // ID_IMAGE_SCANNER
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr45, (CCmdTarget*)tempWndPtr44, 1);
+            m_pDummyCmdUI->m_nID = (uint)32848;  // ID_IMAGE_SCANNER
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr46 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr47 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr47).m_nID = (uint)33079;  // ID_USE_UNITS_MM
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr47, (CCmdTarget*)tempWndPtr46, 1);
+            m_pDummyCmdUI->m_nID = (uint)33079;  // ID_USE_UNITS_MM
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr48 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr49 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr49).m_nID = (uint)33083;  // ID_USE_UNITS_INCH
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr49, (CCmdTarget*)tempWndPtr48, 1);
+            m_pDummyCmdUI->m_nID = (uint)33083;  // ID_USE_UNITS_INCH
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr50 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr51 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr51).m_nID = (uint)32857;  // ID_COOR_CENTIMETRI
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr51, (CCmdTarget*)tempWndPtr50, 1);
+            m_pDummyCmdUI->m_nID = (uint)32857;  // ID_COOR_CENTIMETRI
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr52 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr53 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr53).m_nID = (uint)32858;  // ID_COOR_DECIMETRI
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr53, (CCmdTarget*)tempWndPtr52, 1);
+            m_pDummyCmdUI->m_nID = (uint)32858;  // ID_COOR_DECIMETRI
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr54 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr55 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr55).m_nID = (uint)32859;  // ID_COOR_MILLIMETRI
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr55, (CCmdTarget*)tempWndPtr54, 1);
+            m_pDummyCmdUI->m_nID = (uint)32859;  // ID_COOR_MILLIMETRI
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr56 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr57 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr57).m_nID = (uint)32860;  // ID_COOR_DECIMO_MM
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr57, (CCmdTarget*)tempWndPtr56, 1);
+            m_pDummyCmdUI->m_nID = (uint)32860;  // ID_COOR_DECIMO_MM
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr58 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr59 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr59).m_nID = (uint)32862;  // ID_COOR_INCH
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr59, (CCmdTarget*)tempWndPtr58, 1);
+            m_pDummyCmdUI->m_nID = (uint)32862;  // ID_COOR_INCH
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr60 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr61 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr61).m_nID = (uint)32863;  // ID_COOR_DECIMO_INCH
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr61, (CCmdTarget*)tempWndPtr60, 1);
+            m_pDummyCmdUI->m_nID = (uint)32863;  // ID_COOR_DECIMO_INCH
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr62 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr63 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr63).m_nID = (uint)1094;   // ID_POWER_CONTROL
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr63, (CCmdTarget*)tempWndPtr62, 1);
+            m_pDummyCmdUI->m_nID = (uint)1094;   // ID_POWER_CONTROL
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr64 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr65 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr65).m_nID = (uint)32816;  // ID_WINSTART_RUNNING
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr65, (CCmdTarget*)tempWndPtr64, 1);
+            m_pDummyCmdUI->m_nID = (uint)32816;  // ID_WINSTART_RUNNING
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr66 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr67 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr67).m_nID = (uint)32817;  // ID_WINSTART_MANAGER
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr67, (CCmdTarget*)tempWndPtr66, 1);
+            m_pDummyCmdUI->m_nID = (uint)32817;  // ID_WINSTART_MANAGER
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr68 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr69 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr69).m_nID = (uint)1681;   // ID_EMB_DRAW_POLYLINE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr69, (CCmdTarget*)tempWndPtr68, 1);
+            m_pDummyCmdUI->m_nID = (uint)1681;   // ID_EMB_DRAW_POLYLINE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr70 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr71 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr71).m_nID = (uint)1682;   // ID_EMB_DRAW_CIRCLE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr71, (CCmdTarget*)tempWndPtr70, 1);
+            m_pDummyCmdUI->m_nID = (uint)1682;   // ID_EMB_DRAW_CIRCLE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr72 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr73 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr73).m_nID = (uint)1683;   // ID_EMB_DRAW_RECTANGLE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr73, (CCmdTarget*)tempWndPtr72, 1);
+            m_pDummyCmdUI->m_nID = (uint)1683;   // ID_EMB_DRAW_RECTANGLE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr74 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr75 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr75).m_nID = (uint)1684;   // ID_EMB_DRAW_POLYGON
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr75, (CCmdTarget*)tempWndPtr74, 1);
+            m_pDummyCmdUI->m_nID = (uint)1684;   // ID_EMB_DRAW_POLYGON
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr76 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr77 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr77).m_nID = (uint)1688;   // ID_EMB_OUTLINE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr77, (CCmdTarget*)tempWndPtr76, 1);
+            m_pDummyCmdUI->m_nID = (uint)1688;   // ID_EMB_OUTLINE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr78 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr79 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr79).m_nID = (uint)1689;   // ID_EMB_DRAW_TEXT
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr79, (CCmdTarget*)tempWndPtr78, 1);
+            m_pDummyCmdUI->m_nID = (uint)1689;   // ID_EMB_DRAW_TEXT
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr80 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr81 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr81).m_nID = (uint)33080;  // ID_EMB_SELECT_RECTANGLE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr81, (CCmdTarget*)tempWndPtr80, 1);
+            m_pDummyCmdUI->m_nID = (uint)33080;  // ID_EMB_SELECT_RECTANGLE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr82 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr83 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr83).m_nID = (uint)1686;   // ID_EMB_SEL_DIFFERENCE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr83, (CCmdTarget*)tempWndPtr82, 1);
+            m_pDummyCmdUI->m_nID = (uint)1686;   // ID_EMB_SEL_DIFFERENCE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
-            CWnd* tempWndPtr84 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr85 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr85).m_nID = (uint)1687;   // ID_EMB_SEL_INTERSECT
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr85, (CCmdTarget*)tempWndPtr84, 1);
+            m_pDummyCmdUI->m_nID = (uint)1687;   // ID_EMB_SEL_INTERSECT
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
 
             // 1689 is also used above for ID_EMB_DRAW_TEXT, so this entry refreshes the same ID
             // again.
-            CWnd* tempWndPtr86 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr87 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr87).m_nID = (uint)1689;   // ID_EMB_SEL_UNION
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr87, (CCmdTarget*)tempWndPtr86, 1);
-
-            CWnd* tempWndPtr88 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr89 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr89).m_nID = (uint)32822;  // ID_VIEW_ZOOM_IN
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr89, (CCmdTarget*)tempWndPtr88, 1);
-
-            CWnd* tempWndPtr90 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr91 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr91).m_nID = (uint)32823;  // ID_VIEW_ZOOM_OUT
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr91, (CCmdTarget*)tempWndPtr90, 1);
-
-            CWnd* tempWndPtr92 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr93 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr93).m_nID = (uint)32824;  // ID_VIEW_ZOOM_ON_ALL
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr93, (CCmdTarget*)tempWndPtr92, 1);
-
-            CWnd* tempWndPtr94 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr95 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr95).m_nID = (uint)32826;  // ID_VIEW_ZOOM_WINDOW
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr95, (CCmdTarget*)tempWndPtr94, 1);
-
-            CWnd* tempWndPtr96 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr97 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr97).m_nID = (uint)1182;   // ID_GRID_ORIGIN
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr97, (CCmdTarget*)tempWndPtr96, 1);
-
-            CWnd* tempWndPtr98 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr99 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr99).m_nID = (uint)32914;  // ID_VIEW_REDRAW
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr99, (CCmdTarget*)tempWndPtr98, 1);
-
-            CWnd* tempWndPtr100 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr101 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr101).m_nID = (uint)32827;  // ID_TOGGLE_RECT_SEL
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr101, (CCmdTarget*)tempWndPtr100, 1);
-
-            CWnd* tempWndPtr102 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr103 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr103).m_nID = (uint)33075;  // ID_TOGGLE_SEL_STITCHES
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr103, (CCmdTarget*)tempWndPtr102, 1);
-
-            CWnd* tempWndPtr104 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr105 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr105).m_nID = (uint)32909;  // ID_SOSTA_TO_AGHI
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr105, (CCmdTarget*)tempWndPtr104, 1);
-
-            CWnd* tempWndPtr106 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr107 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr107).m_nID = (uint)32833;  // ID_AGHI_TO_SOSTA
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr107, (CCmdTarget*)tempWndPtr106, 1);
-
-            CWnd* tempWndPtr108 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr109 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr109).m_nID = (uint)32970;  // ID_TAGLI_E_RIENTRI
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr109, (CCmdTarget*)tempWndPtr108, 1);
-
-            CWnd* tempWndPtr110 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr111 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr111).m_nID = (uint)33090;  // ID_VIEW_STITCHES_POINT				
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr111, (CCmdTarget*)tempWndPtr110, 1);
-
-            CWnd* tempWndPtr112 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr113 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr113).m_nID = (uint)32910;  // ID_DELETE_AGHI_LEFT
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr113, (CCmdTarget*)tempWndPtr112, 1);
-
-            CWnd* tempWndPtr114 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr115 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr115).m_nID = (uint)32830;  // ID_DISABLE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr115, (CCmdTarget*)tempWndPtr114, 1);
-
-            CWnd* tempWndPtr116 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr117 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr117).m_nID = (uint)32918;  // ID_DISABLE_NEXT
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr117, (CCmdTarget*)tempWndPtr116, 1);
-
-            CWnd* tempWndPtr118 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr119 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr119).m_nID = (uint)32821;  // ID_RUOTA_SELEZIONE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr119, (CCmdTarget*)tempWndPtr118, 1);
-
-            CWnd* tempWndPtr120 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr121 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr121).m_nID = (uint)32913;  // ID_ACTIVATE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr121, (CCmdTarget*)tempWndPtr120, 1);
-
-            CWnd* tempWndPtr122 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr123 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr123).m_nID = (uint)32835;  // ID_ACTIVATE_NEXT
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr123, (CCmdTarget*)tempWndPtr122, 1);
-
-            CWnd* tempWndPtr124 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr125 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr125).m_nID = (uint)32915;  // ID_ACTIVATE_ALL
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr125, (CCmdTarget*)tempWndPtr124, 1);
-
-            CWnd* tempWndPtr126 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr127 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr127).m_nID = (uint)32825;  // ID_REVERSE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr127, (CCmdTarget*)tempWndPtr126, 1);
-
-            CWnd* tempWndPtr128 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr129 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr129).m_nID = (uint)1542;  // ID_RECTANGULAR_SELECTION
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr129, (CCmdTarget*)tempWndPtr128, 1);
-
-            CWnd* tempWndPtr130 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr131 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr131).m_nID = (uint)1554;   // ID_SEL_DIFFERENCE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr131, (CCmdTarget*)tempWndPtr130, 1);
-
-            CWnd* tempWndPtr132 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr133 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr133).m_nID = (uint)1553;   // ID_SEL_INTERSECT
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr133, (CCmdTarget*)tempWndPtr132, 1);
-
-            CWnd* tempWndPtr134 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr135 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr135).m_nID = (uint)33084;  // ID_SEL_CONTOUR
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr135, (CCmdTarget*)tempWndPtr134, 1);
-
-            CWnd* tempWndPtr136 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr137 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr137).m_nID = (uint)1547;   // ID_EMB_SEL_SAME_SIZE_DIST
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr137, (CCmdTarget*)tempWndPtr136, 1);
-
-            CWnd* tempWndPtr138 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr139 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr139).m_nID = (uint)33046;  // ID_TOGGLE_POINTSEL
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr139, (CCmdTarget*)tempWndPtr138, 1);
-
-            CWnd* tempWndPtr140 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr141 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr141).m_nID = (uint)1549;   // ID_SEL_PAR_SHAPE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr141, (CCmdTarget*)tempWndPtr140, 1);
-
-            CWnd* tempWndPtr142 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr143 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr143).m_nID = (uint)1550;   // ID_SEL_DUPL_SHAPE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr143, (CCmdTarget*)tempWndPtr142, 1);
-
-            CWnd* tempWndPtr144 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr145 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr145).m_nID = (uint)1551;   // ID_DELETE_START_SHAPE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr145, (CCmdTarget*)tempWndPtr144, 1);
-
-            CWnd* tempWndPtr146 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr147 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr147).m_nID = (uint)1552;   // ID_STORE_SHAPE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr147, (CCmdTarget*)tempWndPtr146, 1);
-
-            CWnd* tempWndPtr148 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr149 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr149).m_nID = (uint)1545;   // ID_EMB_SEL_ALL
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr149, (CCmdTarget*)tempWndPtr148, 1);
-
-            CWnd* tempWndPtr150 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr151 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr151).m_nID = (uint)1546;   // ID_EMB_DESELECT
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr151, (CCmdTarget*)tempWndPtr150, 1);
-
-            CWnd* tempWndPtr152 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr153 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr153).m_nID = (uint)32919;  // IDM_IMAGE_SCAN
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr153, (CCmdTarget*)tempWndPtr152, 1);
-
-            CWnd* tempWndPtr156 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr157 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr157).m_nID = (uint)33036;  // ID_EMBPRG_PROGRAM_OPEN
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr157, (CCmdTarget*)tempWndPtr156, 1);
-
-            CWnd* tempWndPtr154 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr155 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr155).m_nID = (uint)33028;  // ID_EMBPRG_FILE_NEW
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr155, (CCmdTarget*)tempWndPtr154, 1);
-
-            CWnd* tempWndPtr158 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr159 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr159).m_nID = (uint)33077;  // ID_FILE_PLAY_LIVE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr159, (CCmdTarget*)tempWndPtr158, 1);
-
-            CWnd* tempWndPtr160 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr161 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr161).m_nID = (uint)461;   // ID_EMB_APPLY_SPEED
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr161, (CCmdTarget*)tempWndPtr160, 1);
-
-            CWnd* tempWndPtr162 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr163 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr163).m_nID = (uint)32977;  // IDM_PR_EXE_PUNCHING_ONLY
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr163, (CCmdTarget*)tempWndPtr162, 1);
-
-            CWnd* tempWndPtr164 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr165 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr165).m_nID = (uint)32976;  // IDM_PR_EXE_PUNCHING_AND_EMBROIDERY
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr165, (CCmdTarget*)tempWndPtr164, 1);
-
-            CWnd* tempWndPtr166 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr167 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr167).m_nID = (uint)33103;  // ID_CONFIGURE_CLIPS
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr167, (CCmdTarget*)tempWndPtr166, 1);
-
-            CWnd* tempWndPtr168 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr169 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr169).m_nID = (uint)32811;  // ID_PUNCH_SINGLE_NEEDLE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr169, (CCmdTarget*)tempWndPtr168, 1);
-
-            CWnd* tempWndPtr170 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr171 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr171).m_nID = (uint)33032;  // ID_BTN_JUMP_POINTVIEW_NEXT
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr171, (CCmdTarget*)tempWndPtr170, 1);
-
-            CWnd* tempWndPtr172 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr173 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr173).m_nID = (uint)32907;  // ID_POS_XY_REFERENCE_POINT
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr173, (CCmdTarget*)tempWndPtr172, 1);
-
-            CWnd* tempWndPtr174 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr175 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr175).m_nID = (uint)32908;  // ID_MOVE_REFERENCE_POINT
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr175, (CCmdTarget*)tempWndPtr174, 1);
-
-            CWnd* tempWndPtr176 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr177 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr177).m_nID = (uint)32906;  // ID_MACHINE_ENABLE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr177, (CCmdTarget*)tempWndPtr176, 1);
-
-            CWnd* tempWndPtr178 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr179 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr179).m_nID = (uint)32864;  // ID_MACHINE_READ_CONFIGURATION
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr179, (CCmdTarget*)tempWndPtr178, 1);
-
-            CWnd* tempWndPtr180 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr181 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr181).m_nID = (uint)32923;  // ID_MACHINE_PRG_VIEW
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr181, (CCmdTarget*)tempWndPtr180, 1);
-
-            CWnd* tempWndPtr182 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr183 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr183).m_nID = (uint)32924;  // ID_MACHINE_WORK_VIEW
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr183, (CCmdTarget*)tempWndPtr182, 1);
-
-            CWnd* tempWndPtr184 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr185 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr185).m_nID = (uint)32922;  // ID_MACHINE_WORK_EDIT
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr185, (CCmdTarget*)tempWndPtr184, 1);
-
-            CWnd* tempWndPtr186 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr187 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr187).m_nID = (uint)32894;  // ID_OPEN_WORK_PRG
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr187, (CCmdTarget*)tempWndPtr186, 1);
-
-            CWnd* tempWndPtr188 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr189 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr189).m_nID = (uint)32962;  // ID_MACHINE_PRG_OPEN
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr189, (CCmdTarget*)tempWndPtr188, 1);
-
-            CWnd* tempWndPtr190 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr191 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr191).m_nID = (uint)33035;  // ID_MACHINE_PRG_START
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr191, (CCmdTarget*)tempWndPtr190, 1);
-
-            CWnd* tempWndPtr192 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr193 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr193).m_nID = (uint)759;    // ID_NEEDLE_NEW_REARRANGE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr193, (CCmdTarget*)tempWndPtr192, 1);
-
-            CWnd* tempWndPtr194 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr195 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr195).m_nID = (uint)32997;  // ID_NEEDLE_NEW
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr195, (CCmdTarget*)tempWndPtr194, 1);
-
-            CWnd* tempWndPtr196 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr197 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr197).m_nID = (uint)32996;  // ID_NEEDLE_EDIT
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr197, (CCmdTarget*)tempWndPtr196, 1);
-
-            CWnd* tempWndPtr198 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr199 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr199).m_nID = (uint)32992;  // ID_NEEDLE_NEW_2
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr199, (CCmdTarget*)tempWndPtr198, 1);
-
-            CWnd* tempWndPtr200 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr201 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr201).m_nID = (uint)32994;  // ID_DUMP_NEEDLE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr201, (CCmdTarget*)tempWndPtr200, 1);
-
-            CWnd* tempWndPtr202 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr203 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr203).m_nID = (uint)32993;  // ID_DUMP_NEEDLE_SWAP
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr203, (CCmdTarget*)tempWndPtr202, 1);
-
-            CWnd* tempWndPtr204 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr205 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr205).m_nID = (uint)32989;  // ID_SELECT_REG_NEXT
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr205, (CCmdTarget*)tempWndPtr204, 1);
-
-            CWnd* tempWndPtr206 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr207 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr207).m_nID = (uint)32990;  // ID_SET_REG_UP
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr207, (CCmdTarget*)tempWndPtr206, 1);
-
-            CWnd* tempWndPtr208 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr209 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr209).m_nID = (uint)32991;  // ID_SET_REG_DOWN
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr209, (CCmdTarget*)tempWndPtr208, 1);
-
-            CWnd* tempWndPtr210 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr211 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr211).m_nID = (uint)32865;  // ID_MACHINE_NEEDLES_TO_STOP
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr211, (CCmdTarget*)tempWndPtr210, 1);
-
-            CWnd* tempWndPtr212 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr213 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr213).m_nID = (uint)32867;  // ID_MACHINE_NEEDLES_FROM_STOP
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr213, (CCmdTarget*)tempWndPtr212, 1);
-
-            CWnd* tempWndPtr214 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr215 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr215).m_nID = (uint)32866;  // ID_MACHINE_STOP_TO_NEEDLES
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr215, (CCmdTarget*)tempWndPtr214, 1);
-
-            CWnd* tempWndPtr216 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr217 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr217).m_nID = (uint)57635;  // ID_EMB_VIEW_STITCHES
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr217, (CCmdTarget*)tempWndPtr216, 1);
-
-            CWnd* tempWndPtr218 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr219 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr219).m_nID = (uint)57634;  // ID_VIEW_STITCHES_CONNECTIONS_ONLY
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr219, (CCmdTarget*)tempWndPtr218, 1);
-
-            CWnd* tempWndPtr220 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr221 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr221).m_nID = (uint)57637;  // ID_VIEW_STITCHES_ALL
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr221, (CCmdTarget*)tempWndPtr220, 1);
-
-            CWnd* tempWndPtr222 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr223 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr223).m_nID = (uint)33047;  // ID_TOGGLE_EXTENDED_EMB_FILE_MODE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr223, (CCmdTarget*)tempWndPtr222, 1);
-
-            CWnd* tempWndPtr224 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr225 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr225).m_nID = (uint)57643;  // ID_REC_TO_ADD
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr225, (CCmdTarget*)tempWndPtr224, 1);
-
-            CWnd* tempWndPtr226 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr227 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr227).m_nID = (uint)57644;  // ID_ADD_TO_RECT
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr227, (CCmdTarget*)tempWndPtr226, 1);
-
-            CWnd* tempWndPtr228 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr229 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr229).m_nID = (uint)32925;  // ID_TOGGLE_NEEDLES_STOP
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr229, (CCmdTarget*)tempWndPtr228, 1);
-
-            CWnd* tempWndPtr230 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr231 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr231).m_nID = (uint)33065;  // ID_TOGGLE_JUMPS_STOP
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr231, (CCmdTarget*)tempWndPtr230, 1);
-
-            CWnd* tempWndPtr232 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr233 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr233).m_nID = (uint)32813;  // ID_SEWING_COMPATIBILITY
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr233, (CCmdTarget*)tempWndPtr232, 1);
-
-            CWnd* tempWndPtr234 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr235 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr235).m_nID = (uint)32814;  // ID_PAILLETTE_COMPATIBILITY
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr235, (CCmdTarget*)tempWndPtr234, 1);
-
-            CWnd* tempWndPtr236 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr237 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr237).m_nID = (uint)33031;  // ID_TOGGLE_COMPATIBILITY
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr237, (CCmdTarget*)tempWndPtr236, 1);
-
-            CWnd* tempWndPtr238 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr239 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr239).m_nID = (uint)32998;  // ID_MOTIF_DISPLAY_EDIT
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr239, (CCmdTarget*)tempWndPtr238, 1);
-
-            CWnd* tempWndPtr240 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr241 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr241).m_nID = (uint)33097;  // ID_MOTIF_UPDATE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr241, (CCmdTarget*)tempWndPtr240, 1);
-
-            CWnd* tempWndPtr242 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr243 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr243).m_nID = (uint)32995;  // ID_MACHINE_MOTIF_OPEN
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr243, (CCmdTarget*)tempWndPtr242, 1);
-
-            CWnd* tempWndPtr244 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr245 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr245).m_nID = (uint)750;    // ID_STITCH_OUTLINE_PARAM_SETUP
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr245, (CCmdTarget*)tempWndPtr244, 1);
-
-            CWnd* tempWndPtr246 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr247 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr247).m_nID = (uint)751;    // ID_PARAM_INTERNAL_AREAS
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr247, (CCmdTarget*)tempWndPtr246, 1);
-
-            CWnd* tempWndPtr248 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr249 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr249).m_nID = (uint)32985;  // ID_CLEAN_SHORT_STITCHES
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr249, (CCmdTarget*)tempWndPtr248, 1);
-
-            CWnd* tempWndPtr250 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr251 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr251).m_nID = (uint)32986;  // ID_EMB_PROPERTIES
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr251, (CCmdTarget*)tempWndPtr250, 1);
-
-            CWnd* tempWndPtr252 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr253 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr253).m_nID = (uint)57648;  // ID_EDIT_UNDO
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr253, (CCmdTarget*)tempWndPtr252, 1);
-
-            CWnd* tempWndPtr254 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr255 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr255).m_nID = (uint)57650;  // ID_EDIT_REDO
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr255, (CCmdTarget*)tempWndPtr254, 1);
-
-            CWnd* tempWndPtr256 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr257 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr257).m_nID = (uint)57651;  // ID_EDIT_CUT
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr257, (CCmdTarget*)tempWndPtr256, 1);
-
-            CWnd* tempWndPtr258 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr259 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr259).m_nID = (uint)57652;  // ID_EDIT_COPY
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr259, (CCmdTarget*)tempWndPtr258, 1);
-
-            CWnd* tempWndPtr260 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr261 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr261).m_nID = (uint)57649;  // ID_EDIT_PASTE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr261, (CCmdTarget*)tempWndPtr260, 1);
-
-            CWnd* tempWndPtr262 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr263 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr263).m_nID = (uint)32965;  // ID_PASTE_WITH_OFFSET
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr263, (CCmdTarget*)tempWndPtr262, 1);
-
-            CWnd* tempWndPtr264 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr265 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr265).m_nID = (uint)32975;  // IDM_SELECT_ALL
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr265, (CCmdTarget*)tempWndPtr264, 1);
-
-            CWnd* tempWndPtr266 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr267 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr267).m_nID = (uint)32966;  // ID_EMB_DUPLICATE_D
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr267, (CCmdTarget*)tempWndPtr266, 1);
-
-            CWnd* tempWndPtr268 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr269 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr269).m_nID = (uint)57664;  // ID_EMB_ADD_EMB_FILE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr269, (CCmdTarget*)tempWndPtr268, 1);
-
-            CWnd* tempWndPtr270 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr271 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr271).m_nID = (uint)33034;  // ID_EMB_PARAM_COPY
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr271, (CCmdTarget*)tempWndPtr270, 1);
-
-            CWnd* tempWndPtr272 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr273 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr273).m_nID = (uint)33085;  // ID_EMB_PARAM_PASTE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr273, (CCmdTarget*)tempWndPtr272, 1);
-
-            CWnd* tempWndPtr274 = (CWnd*)(m_pMainWnd);
-            CCmdUI* tempWndPtr275 = (CCmdUI*)(m_pDummyCmdUI);
-            (*tempWndPtr275).m_nID = (uint)57667;  // ID_EMB_PARAM_SAVE
-            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(tempWndPtr275, (CCmdTarget*)tempWndPtr274, 1);
+            m_pDummyCmdUI->m_nID = (uint)1689;   // ID_EMB_SEL_UNION
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32822;  // ID_VIEW_ZOOM_IN
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32823;  // ID_VIEW_ZOOM_OUT
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32824;  // ID_VIEW_ZOOM_ON_ALL
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32826;  // ID_VIEW_ZOOM_WINDOW
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)1182;   // ID_GRID_ORIGIN
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32914;  // ID_VIEW_REDRAW
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32827;  // ID_TOGGLE_RECT_SEL
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)33075;  // ID_TOGGLE_SEL_STITCHES
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32909;  // ID_SOSTA_TO_AGHI
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32833;  // ID_AGHI_TO_SOSTA
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32970;  // ID_TAGLI_E_RIENTRI
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)33090;  // ID_VIEW_STITCHES_POINT				
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32910;  // ID_DELETE_AGHI_LEFT
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32830;  // ID_DISABLE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32918;  // ID_DISABLE_NEXT
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32821;  // ID_RUOTA_SELEZIONE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32913;  // ID_ACTIVATE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32835;  // ID_ACTIVATE_NEXT
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32915;  // ID_ACTIVATE_ALL
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32825;  // ID_REVERSE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)1542;  // ID_RECTANGULAR_SELECTION
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)1554;   // ID_SEL_DIFFERENCE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)1553;   // ID_SEL_INTERSECT
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)33084;  // ID_SEL_CONTOUR
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)1547;   // ID_EMB_SEL_SAME_SIZE_DIST
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)33046;  // ID_TOGGLE_POINTSEL
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)1549;   // ID_SEL_PAR_SHAPE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)1550;   // ID_SEL_DUPL_SHAPE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)1551;   // ID_DELETE_START_SHAPE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)1552;   // ID_STORE_SHAPE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)1545;   // ID_EMB_SEL_ALL
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)1546;   // ID_EMB_DESELECT
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32919;  // IDM_IMAGE_SCAN
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)33036;  // ID_EMBPRG_PROGRAM_OPEN
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)33028;  // ID_EMBPRG_FILE_NEW
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)33077;  // ID_FILE_PLAY_LIVE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)461;   // ID_EMB_APPLY_SPEED
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32977;  // IDM_PR_EXE_PUNCHING_ONLY
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32976;  // IDM_PR_EXE_PUNCHING_AND_EMBROIDERY
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)33103;  // ID_CONFIGURE_CLIPS
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32811;  // ID_PUNCH_SINGLE_NEEDLE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)33032;  // ID_BTN_JUMP_POINTVIEW_NEXT
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32907;  // ID_POS_XY_REFERENCE_POINT
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32908;  // ID_MOVE_REFERENCE_POINT
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32906;  // ID_MACHINE_ENABLE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32864;  // ID_MACHINE_READ_CONFIGURATION
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32923;  // ID_MACHINE_PRG_VIEW
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32924;  // ID_MACHINE_WORK_VIEW
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32922;  // ID_MACHINE_WORK_EDIT
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32894;  // ID_OPEN_WORK_PRG
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32962;  // ID_MACHINE_PRG_OPEN
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)33035;  // ID_MACHINE_PRG_START
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)759;    // ID_NEEDLE_NEW_REARRANGE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32997;  // ID_NEEDLE_NEW
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32996;  // ID_NEEDLE_EDIT
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32992;  // ID_NEEDLE_NEW_2
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32994;  // ID_DUMP_NEEDLE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32993;  // ID_DUMP_NEEDLE_SWAP
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32989;  // ID_SELECT_REG_NEXT
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32990;  // ID_SET_REG_UP
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32991;  // ID_SET_REG_DOWN
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32865;  // ID_MACHINE_NEEDLES_TO_STOP
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32867;  // ID_MACHINE_NEEDLES_FROM_STOP
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32866;  // ID_MACHINE_STOP_TO_NEEDLES
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)57635;  // ID_EMB_VIEW_STITCHES
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)57634;  // ID_VIEW_STITCHES_CONNECTIONS_ONLY
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)57637;  // ID_VIEW_STITCHES_ALL
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)33047;  // ID_TOGGLE_EXTENDED_EMB_FILE_MODE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)57643;  // ID_REC_TO_ADD
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)57644;  // ID_ADD_TO_RECT
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32925;  // ID_TOGGLE_NEEDLES_STOP
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)33065;  // ID_TOGGLE_JUMPS_STOP
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32813;  // ID_SEWING_COMPATIBILITY
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32814;  // ID_PAILLETTE_COMPATIBILITY
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)33031;  // ID_TOGGLE_COMPATIBILITY
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32998;  // ID_MOTIF_DISPLAY_EDIT
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)33097;  // ID_MOTIF_UPDATE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32995;  // ID_MACHINE_MOTIF_OPEN
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)750;    // ID_STITCH_OUTLINE_PARAM_SETUP
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)751;    // ID_PARAM_INTERNAL_AREAS
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32985;  // ID_CLEAN_SHORT_STITCHES
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32986;  // ID_EMB_PROPERTIES
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)57648;  // ID_EDIT_UNDO
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)57650;  // ID_EDIT_REDO
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)57651;  // ID_EDIT_CUT
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)57652;  // ID_EDIT_COPY
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)57649;  // ID_EDIT_PASTE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32965;  // ID_PASTE_WITH_OFFSET
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32975;  // IDM_SELECT_ALL
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)32966;  // ID_EMB_DUPLICATE_D
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)57664;  // ID_EMB_ADD_EMB_FILE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)33034;  // ID_EMB_PARAM_COPY
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)33085;  // ID_EMB_PARAM_PASTE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
+
+            m_pDummyCmdUI->m_nID = (uint)57667;  // ID_EMB_PARAM_SAVE
+            Module1.WndShapesDlg_CmdMainFrame__UpdateCmdUI(m_pDummyCmdUI, (CCmdTarget*)m_pMainWnd, 1);
          }
       } // TabPgUpdateUI
 
