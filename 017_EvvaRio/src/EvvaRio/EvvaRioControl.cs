@@ -1480,8 +1480,7 @@ namespace EvvaRio
          myColor = Color.FromArgb(RGBColor);
          // The ID is stored as the tooltip text and read back by GetCurrentColorNeedle and
          // HoveredItemChanged.
-         int pID = ID;
-         myCol = new Elegant.Ui.ColorItem(Color.FromArgb(myColor.B, myColor.G, myColor.R), pID.ToString(), "StandardColors");
+         myCol = new Elegant.Ui.ColorItem(Color.FromArgb(myColor.B, myColor.G, myColor.R), ID.ToString(), "StandardColors");
          BackgroundColorPicker.Items.Add(myCol);
       } // AddColorNeedle
 
@@ -1514,12 +1513,8 @@ namespace EvvaRio
             this.LockChanged = true;
             tp = ((ColorItem)(BackgroundColorPicker.Items[ID]));
             BackgroundColorPicker.SelectedItem = tp;
-            Color tc;
-            tc = tp.Color;
-            BackgroundColorPicker.SelectedColor = tc;
-            Color tc2;
-            tc2 = BackgroundColorPicker.SelectedColor;
-            BackgroundColorPicker.RecentColor = tc2;
+            BackgroundColorPicker.SelectedColor = tp.Color;
+            BackgroundColorPicker.RecentColor = BackgroundColorPicker.SelectedColor;
             this.LockChanged = false;
             int P,P2;
             // The text is cut after the first space and the 1-based needle number appended; e.g.
@@ -1528,8 +1523,7 @@ namespace EvvaRio
             P2 = BackgroundColorPicker.Text.IndexOf(" ");
             s = BackgroundColorPicker.Text.Remove(P2 + 1);
             P = ID + 1;
-            int P3 = P;
-            BackgroundColorPicker.Text = s + P3.ToString();
+            BackgroundColorPicker.Text = s + P.ToString();
 
             if (!string.IsNullOrEmpty(Brand))
             {
@@ -2942,7 +2936,6 @@ namespace EvvaRio
             {
                m_RecentCol.SetValue((ColorItem)colorItem, BackgroundColorPicker.RecentColorCount);
                t= BackgroundColorPicker.RecentColorCount;
-               int p2 = t;
                BackgroundColorPicker.RecentColorCount  = ++t;
             }
          }
@@ -2952,8 +2945,7 @@ namespace EvvaRio
          p3 = this.BackgroundColorPicker.Text.IndexOf(" ");
          s = this.BackgroundColorPicker.Text.Remove(p3 + 1);
          p = this.GetCurrentColorNeedle()+1;
-         int p4 = p;
-         this.BackgroundColorPicker.Text = s+p4.ToString();
+         this.BackgroundColorPicker.Text = s+p.ToString();
 
          m_ToolTipTimer.Stop();
          m_ToolTip.Hide(m_ToolTipWnd);
@@ -2976,8 +2968,7 @@ namespace EvvaRio
             s=((ColorItem)e.NewValue).TooltipText;
             Int32.TryParse(s, out number);
             number++;
-            int p = number;
-            s2 = m_ResManager.GetString("_Needle") + p.ToString();
+            s2 = m_ResManager.GetString("_Needle") + number.ToString();
             TimerToolTipStart();
             m_ToolTipString = s2;
          }
