@@ -86,8 +86,7 @@ namespace BackupTool.Bellario.Windows.Forms
 			// the images will not match.
 			rectToDraw = new Rectangle(0, 0, this.StateImageList.ImageSize.Width, this.StateImageList.ImageSize.Height);
 			
-			Size with_1 = this.StateImageList.ImageSize;
-			imgBitmap = new Bitmap(with_1.Width, this.StateImageList.ImageSize.Height);
+			imgBitmap = new Bitmap(this.StateImageList.ImageSize.Width, this.StateImageList.ImageSize.Height);
 			objTheGraphics = Graphics.FromImage(imgBitmap);
 			
 			// draw un-checked state
