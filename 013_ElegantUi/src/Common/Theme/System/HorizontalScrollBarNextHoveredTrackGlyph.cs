@@ -30,7 +30,7 @@ namespace Elegant.Ui.Common.Theme.System
             RenderNonThemed(g, bounds);
             if (control.RightToLeft == RightToLeft.Yes)
             {
-                g.TranslateTransform((float)(-global::Elegant.Ui.Control.RtlCorrectionOffset), 0f);
+                g.TranslateTransform(-global::Elegant.Ui.Control.RtlCorrectionOffset, 0f);
             }
         }
     }
