@@ -202,10 +202,10 @@ namespace AlriRo
       {
         // The image object is shared by the preview and the copied properties; the path is stored
         // alongside it so the constructor can reload it next time.
-        Image image = Image.FromFile((string)openFileDialog.FileName);
+        Image image = Image.FromFile(openFileDialog.FileName);
         pctBorderTextureImageValue.Image = image;
         m_FormProperties.BorderTextureImage = image;
-        m_FormProperties.BorderTextureImageFilePath = (string)openFileDialog.FileName;
+        m_FormProperties.BorderTextureImageFilePath = openFileDialog.FileName;
       }
     }
 
@@ -268,10 +268,10 @@ namespace AlriRo
       {
         // As for the border texture, the preview and the properties hold the same image object,
         // and the path is stored for reloading.
-        Image image = Image.FromFile((string)openFileDialog.FileName);
+        Image image = Image.FromFile(openFileDialog.FileName);
         pctBodyTextureImageValue.Image = image;
         m_FormProperties.BodyTextureImage = image;
-        m_FormProperties.BodyTextureImageFilePath = (string)openFileDialog.FileName;
+        m_FormProperties.BodyTextureImageFilePath = openFileDialog.FileName;
       }
     }
 
