@@ -87,24 +87,16 @@ namespace AlriRo
 
         public bool LoadSpartacusSkin()
         {
-            bool bRes = true;
-
             // Any earlier settings are replaced even when LoadData fails. The result of LoadData
             // is returned unchanged.
             m_UiSettings = new SpartacusUiSettings();
-            bRes = m_UiSettings.LoadData();
-
-            return bRes;
+            return m_UiSettings.LoadData();
         }
 
         public bool LoadSpartacusSkin(string filePath)
         {
-            bool bRes = true;
-
             m_UiSettings = new SpartacusUiSettings(filePath);
-            bRes = m_UiSettings.LoadData();
-
-            return bRes;
+            return m_UiSettings.LoadData();
         }
 
         public void ApplySpartacusSkin()
