@@ -92,7 +92,7 @@ namespace SaveAs
             _IpAddressRangesCompletedCount = 0;
             // 255 / 4 rounds up to 64 batches, matching the loop below: starts 1, 5, ..., 253,
             // with the last batch holding 253 to 255.
-            _IpAddressRangesTotalCount = (int)Math.Ceiling(255 / (double)4);
+            _IpAddressRangesTotalCount = (int)Math.Ceiling(255 / (double)IP_RANGE);
 
             _IsFullChecked = false;
 
