@@ -1762,9 +1762,7 @@ namespace EmbroideryRequest
 																	true);
 						if (bSts == true)
 						{
-							// The cloth thickness is passed as given; the float cast has no effect
-							// because ThiknessCloth is already a float.
-							pThreadConsume = DevCxm.CalcThreadConsume((float)ThiknessCloth);
+							pThreadConsume = DevCxm.CalcThreadConsume(ThiknessCloth);
 							if (pThreadConsume != null)
 							{
 								IsAvailable = true;
