@@ -465,8 +465,8 @@ namespace M3PailletteForms
                 // not restored.
                 switch (selecteValue)
                 {
-                    case 2: // Flower
-                    case 3: // Cross
+                    case (int)PaillettesType.Flower:
+                    case (int)PaillettesType.Cross:
                         eccentricCheckBox.Value = false;
                         eccentricCheckBox.FlatStyle = FlatStyle.Flat;
                         eccentricCheckBox.Style.ForeColor = Color.Gray;
@@ -1033,8 +1033,8 @@ namespace M3PailletteForms
                     int typeValue = Convert.ToInt32(this.dataGridView1["Paillette_TypeValue", i].Value);
                     switch (typeValue)
                     {
-                        case 2: // Flower
-                        case 3: // Cross
+                        case (int)PaillettesType.Flower:
+                        case (int)PaillettesType.Cross:
                             DataGridViewCell eccentricCell = this.dataGridView1["Paillette_Eccentric", i];
                             DataGridViewCheckBoxCell eccentricCheckBox = (DataGridViewCheckBoxCell)eccentricCell;
                             eccentricCheckBox.FlatStyle = FlatStyle.Flat;
