@@ -998,15 +998,13 @@ namespace M3PailletteForms
         private Decimal GetProportionalValue(Decimal oldValue, Decimal newValue, Decimal oldRelatedValue)
         {
             Decimal proportion = 0;
-            Decimal returnValue = 0;
 
             if (oldValue != 0)
                 proportion = (newValue - oldValue) / oldValue;
             else
                 proportion = (newValue - oldValue) / 100;
 
-            returnValue = oldRelatedValue * (proportion + 1);
-            return returnValue;
+            return oldRelatedValue * (proportion + 1);
         }
         /// <summary>
         /// Returns false when nobody is subscribed to the requested event, or when a step of the
