@@ -58,8 +58,7 @@ namespace FocusXmlDataManager
 
         public string GetDataPath()
         {
-            string dataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\SelriRa\Focus2000";
-            return dataPath;
+            return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\SelriRa\Focus2000";
         }
 
         /// <summary>
