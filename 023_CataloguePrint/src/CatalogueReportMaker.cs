@@ -669,8 +669,7 @@ namespace CataloguePrint {
 				{
 					XmlAttribute attrib = (XmlAttribute)item.Attributes.GetNamedItem("datasource");
 					string sourceName = attrib.Value;
-					bool isInactive = InactiveSource(sourceName);
-					return isInactive;
+					return InactiveSource(sourceName);
 				}
 			}
 			return false;
