@@ -2571,8 +2571,7 @@ namespace M3PrintForms
 			// is redone on every call, so it follows any later change to the thread culture.
 			double number = 0.1;
 			string value = number.ToString();
-			bool isComma = value.Contains(",");
-			return isComma;
+			return value.Contains(",");
 		}
 
 		protected override void Dispose(bool disposing)

@@ -543,8 +543,7 @@ namespace M3PrintForms
                 string nn = kid.Name;
                 if (nn.Equals(culture))
                 {
-                    string title = kid.InnerText;
-                    return title;
+                    return kid.InnerText;
                 }
             }
             // A column with no title for the current culture gets an empty heading.
@@ -996,8 +995,7 @@ namespace M3PrintForms
                     XmlAttribute param1Attr =
                         (XmlAttribute)tableChild.Attributes.GetNamedItem("datasource");
                     string sv = param1Attr.Value;
-                    bool inactive = InactiveSource(sv);
-                    return inactive;
+                    return InactiveSource(sv);
                 }
             }
 
