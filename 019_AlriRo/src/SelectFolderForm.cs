@@ -740,9 +740,9 @@ namespace AlriRo
                 {
                     // Takes a snapshot of the completed count, so ranges that finish during this
                     // pass are picked up on the next pass rather than half-read.
-                    int workingCompletedlCount = tpfsUpdatedCount;
+                    int workingCompletedCount = tpfsUpdatedCount;
                     tpfsUpdatedCount = m_IpAddressManager.IpAddressRangesCompletedCount;
-                    for (int i = workingCompletedlCount; i < tpfsUpdatedCount; i++)
+                    for (int i = workingCompletedCount; i < tpfsUpdatedCount; i++)
                     {
                         IEnumerable<IpProperties> query =
                             from record in m_IpAddressManager.IpAddressRangesList[i].IpPropertiesList

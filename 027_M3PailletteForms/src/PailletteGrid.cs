@@ -449,21 +449,21 @@ namespace M3PailletteForms
             this.m_TypeImagePicker.SelectedIndexChanged -= new EventHandler(this.typeImagePicker_SelectedIndexChanged);
             this.m_TypeImagePicker.Visible = false;
 
-            int selecteValue = this.m_TypeImagePicker.SelectedIndex;
+            int selectedValue = this.m_TypeImagePicker.SelectedIndex;
             int dataRowIndex = this.dataGridView1.CurrentCell.RowIndex;
             int initialValue = Convert.ToInt32(this.dataGridView1["Paillette_TypeValue", dataRowIndex].Value);
 
-            if (initialValue != selecteValue)
+            if (initialValue != selectedValue)
             {
                 this.dataGridView1["Paillette_TypeImage", dataRowIndex].Value = this.m_TypeImagePicker.CurrentImage;
-                this.dataGridView1["Paillette_TypeValue", dataRowIndex].Value = selecteValue.ToString();
+                this.dataGridView1["Paillette_TypeValue", dataRowIndex].Value = selectedValue.ToString();
                 DataGridViewCell eccentricCell = this.dataGridView1["Paillette_Eccentric", dataRowIndex];
                 DataGridViewCheckBoxCell eccentricCheckBox = (DataGridViewCheckBoxCell)eccentricCell;
 
                 // Flower (2) and Cross (3) cannot be eccentric: the flag is cleared and the
                 // checkbox is greyed and locked. The other shapes unlock it, but a cleared flag is
                 // not restored.
-                switch (selecteValue)
+                switch (selectedValue)
                 {
                     case (int)PaillettesType.Flower:
                     case (int)PaillettesType.Cross:
