@@ -992,9 +992,10 @@ namespace AlriRo
                 foreach (Control ctl in this.Controls)
                 {
                     bool isStaticControl = ctl.Tag == null || !(String.Compare(ctl.Tag.ToString(), RUNTIME_TAG) == 0);
-                    if (isStaticControl && ctl is Label) ctl.BackColor = m_FormProperties.LabelBackColor;
-                    else if (isStaticControl && ctl is PictureBox) ctl.BackColor = m_FormProperties.PictureBackColor;
-                    else if (isStaticControl && ctl is Panel) ctl.BackColor = m_FormProperties.PanelBackColor;
+                    if (isStaticControl)
+                    {
+                        ChangeStaticControlBackColor(ctl);
+                    }
                 }
                 this.Invalidate();
             }
@@ -1129,18 +1130,7 @@ namespace AlriRo
                 bool isStaticControl = ctl.Tag == null || !(String.Compare(ctl.Tag.ToString(), RUNTIME_TAG) == 0);
                 if (isStaticControl)
                 {
-                    if (ctl is Label)
-                    {
-                        ctl.BackColor = m_FormProperties.LabelBackColor;
-                    }
-                    else if (ctl is PictureBox)
-                    {
-                        ctl.BackColor = m_FormProperties.PictureBackColor;
-                    }
-                    else if (ctl is Panel)
-                    {
-                        ctl.BackColor = m_FormProperties.PanelBackColor;
-                    }
+                    ChangeStaticControlBackColor(ctl);
                 }
                 // Labels placed by a derived form also drag the window, like the title. Every
                 // control, including the frame's own, resets the cursor on hover unless a drag is
@@ -1152,6 +1142,22 @@ namespace AlriRo
                     ctl.MouseUp += new MouseEventHandler(StaticControl_MouseUp);
                 }
                 ctl.MouseMove += new MouseEventHandler(AllControls_MouseMove);
+            }
+        }
+
+        private void ChangeStaticControlBackColor(Control ctl)
+        {
+            if (ctl is Label)
+            {
+                ctl.BackColor = m_FormProperties.LabelBackColor;
+            }
+            else if (ctl is PictureBox)
+            {
+                ctl.BackColor = m_FormProperties.PictureBackColor;
+            }
+            else if (ctl is Panel)
+            {
+                ctl.BackColor = m_FormProperties.PanelBackColor;
             }
         }
 
