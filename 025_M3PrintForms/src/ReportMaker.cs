@@ -319,10 +319,12 @@ namespace M3PrintForms
                 {
                     if (nn.Equals("columns"))
                     {
+                        Section lastSection = builder.CurrentSection;
                         ProcessColumns(tableChild, info);
-                        // A null section means ProcessColumns added no table. Later table settings
-                        // would then have no table to apply to, so parsing stops.
-                        if (builder.CurrentSection == null)
+                        // An unchanged section means ProcessColumns added no table. Later table
+                        // settings would then apply to an earlier table or text, or to none, so
+                        // parsing stops.
+                        if (builder.CurrentSection == lastSection)
                         {
                             break;
                         }
@@ -480,6 +482,14 @@ namespace M3PrintForms
             if (dataView.Count == 0 || !active)
             {
                 return;
+            }
+            if (!string.IsNullOrEmpty(info.title))
+            {
+                builder.AddText(info.title);
+                builder.CurrentSection.MarginTop = info.marginTop;
+                builder.CurrentSection.MarginBottom = info.marginBottom;
+                builder.CurrentSection.MarginLeft = info.marginLeft;
+                builder.CurrentSection.MarginRight = info.marginRight;
             }
             builder.AddTable(dataView, true);
 
@@ -679,15 +689,16 @@ namespace M3PrintForms
                     fileImage.Close();
                     fileImage = null;
                 }
-                // The stream stays open while printedImage is in use, because the Bitmap may read
-                // from its stream after it is built. FileShare.Delete lets the file be deleted
-                // meanwhile.
+                // printedImage is a copy that does not read from the stream, so closing the stream
+                // for the next image leaves the images already placed in the report whole.
+                // FileShare.Delete lets the file be deleted meanwhile.
                 fileImage = new System.IO.FileStream(
                     pathname,
                     FileMode.Open,
                     FileAccess.Read,
                     FileShare.Delete);
-                printedImage = new System.Drawing.Bitmap(fileImage);
+                using (System.Drawing.Bitmap streamImage = new System.Drawing.Bitmap(fileImage))
+                    printedImage = new System.Drawing.Bitmap(streamImage);
             }
             catch (Exception)
             {

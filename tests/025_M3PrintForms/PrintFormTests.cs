@@ -130,6 +130,31 @@ namespace Embroidery.Tests
 			Assert.Equal(50f, new PrintLogic { document = doc }.TestPrint(null, null), 1);
 		}
 
+		/// <summary>The sections the maker put in the first container of the document's body.</summary>
+		internal static List<Section> Body(ReportDocument doc)
+		{
+			FieldInfo sections = typeof(LinearContainer).GetField("Sections", BindingFlags.NonPublic | BindingFlags.Instance);
+			object body = typeof(ReportDocument).GetField("Body", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(doc);
+			return (List<Section>)sections.GetValue(((List<Section>)sections.GetValue(body))[0]);
+		}
+
+		[Fact]
+		public void ReportMaker_TableTitleStandsAboveItsTable_AnEmptyTableLeavesTheTableBeforeIt()
+		{
+			string dir = TestFiles.NewFolder();
+			string template = Path.Combine(dir, "report.xml");
+			File.WriteAllText(template, "<report><datasource>" + Source("<record><Name>Rose</Name><Color>1,2,3</Color></record>") +
+				Source("").Replace("'Data'", "'Empty'") + "</datasource><layout><container direction='vertical'>" + Table +
+				Table.Replace("'Data'", "'Empty'").Replace("top='0'", "top='9'") + "</container></layout></report>");
+			ReportMaker maker = new ReportMaker { reportPath = template, culture = "en-US" };
+			ReportDocument doc = A4Document(maker);
+			maker.MakeDocument(doc);
+			List<Section> body = Body(doc);
+			Assert.Equal(2, body.Count);
+			Assert.Equal("T", ((SectionText)body[0]).Text);
+			Assert.Equal(0f, body[1].MarginTop);
+		}
+
 		internal static bool Has(Bitmap bmp, Func<Color, bool> match)
 		{
 			for (int y = 0; y < bmp.Height; y++)
