@@ -259,10 +259,11 @@ namespace CataloguePrint {
 				}
 				else if (name.Equals("columns"))
 				{
+					Section lastSection = builder.CurrentSection;
 					ProcessColumns(item, titleInfo);
 					// tablePrinted is never reset between tables. Once any table is placed, later
 					// oversized catalogues get a page break.
-					if (builder.CurrentSection == null)							// no valid columns
+					if (builder.CurrentSection == lastSection)					// no valid columns
 						break;
 					tablePrinted = true;
 				}

@@ -56,6 +56,19 @@ namespace Embroidery.Tests
 		}
 
 		[Fact]
+		public void CatalogueReportMaker_AnEmptyTableLeavesTheTableBeforeIt()
+		{
+			string template = Path.Combine(TestFiles.NewFolder(), "Catalogue.xml");
+			File.WriteAllText(template, "<report><datasource>" + PrintFormTests.Source("<record><Name>Folder</Name><Color>#00FF00</Color></record>") +
+				PrintFormTests.Source("").Replace("'Data'", "'Empty'") + "</datasource><layout><container direction='vertical'>" + PrintFormTests.Table +
+				PrintFormTests.Table.Replace("'Data'", "'Empty'").Replace("top='0'", "top='9'") + "</container></layout></report>");
+			CatalogueReportMaker maker = new CatalogueReportMaker { catalogueReportPath = template, culture = "en-US" };
+			ReportDocument doc = PrintFormTests.A4Document(maker);
+			maker.MakeDocument(doc);
+			Assert.Equal(0f, PrintFormTests.Body(doc).Last().MarginTop);
+		}
+
+		[Fact]
 		public void CatalogueForm_SaveToFile_PrintsThePageTheHostMade()
 		{
 			string dir = TestFiles.NewFolder();
