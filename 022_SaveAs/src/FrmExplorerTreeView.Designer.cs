@@ -1061,6 +1061,13 @@ namespace SaveAs
                             // set a new node text i.e. rename current folder
                             currNode.Text = System.IO.Path.GetFileName(completedFolderName);
                             currNode.Name = completedFolderName;
+                            // the loaded subfolders hold the old path: read them again on expand
+                            currNode.Collapse();
+                            currNode.Nodes.Clear();
+                            if (HasSubfoldersAlternate(completedFolderName))
+                            {
+                                currNode.Nodes.Add(new TreeNodeExt());
+                            }
                         }
                     }
                 }
@@ -1082,7 +1089,7 @@ namespace SaveAs
             TreeNodeExt currNode = SelectedNode as TreeNodeExt;
 
             // check currNode is valid
-            // and ignore MyComputer, drive nodes
+            // and ignore MyComputer, the root folder, drive nodes
             if (IsNullNode(currNode) == false)
             {
                 // get currNodeKey
@@ -1092,6 +1099,7 @@ namespace SaveAs
                     (currNode != tnMyComputer) &&
                     (currNode != tnNetwork) &&
                     (currNode != tnDesktop) &&
+                    (currNode != tnRoot) &&
                     (IsLogicalDrive(currNodeKey) == false) &&
                     currNode.IsRootUnc() == false);
 

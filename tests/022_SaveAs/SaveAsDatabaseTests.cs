@@ -133,6 +133,7 @@ namespace Embroidery.Tests
                 SaveAsInterface host = new SaveAsInterface(settings);
                 host.DatabaseOptEnabled = true;
                 string servers = null, databases = null, treeRoot = null;
+                bool rootRemoved = true;
                 string[] messages = null;
                 Assert.True(SaveAsTests.Show(host, Path.Combine(designs, "a.pmu"),
                     dlg =>
@@ -166,7 +167,11 @@ namespace Embroidery.Tests
                     },
                     dlg =>
                     {
-                        treeRoot = SaveAsTests.Get<FrmExplorerTreeView>(dlg, "explorerTreeView").Nodes[0].Name;
+                        FrmExplorerTreeView tree = SaveAsTests.Get<FrmExplorerTreeView>(dlg, "explorerTreeView");
+                        treeRoot = tree.Nodes[0].Name;
+                        // The archive's folder itself can't be deleted from the tree.
+                        tree.SelectedNode = tree.Nodes[0];
+                        rootRemoved = tree.RemoveNode();
                         SaveAsTests.Get<TextBox>(dlg, "txtCurrentFolder").Text = designs;
                         SaveAsTests.Get<Button>(dlg, "btnGoToFolder").PerformClick();
                     },
@@ -176,6 +181,7 @@ namespace Embroidery.Tests
                 Assert.Contains(database, databases.Split(','));
                 // In the database the tree shows the archive's folder alone.
                 Assert.Equal(root, treeRoot);
+                Assert.False(rootRemoved);
                 Assert.True(host.IsSaveInDatabase);
                 Assert.Equal(designs + "\\a.pmu", host.SaveFilePath);
                 // The host records the file; the new login was kept.

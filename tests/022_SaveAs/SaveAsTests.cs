@@ -185,6 +185,20 @@ namespace Embroidery.Tests
         }
 
         [Fact]
+        public void ARenamedFolderReadsItsSubFoldersUnderTheNewName()
+        {
+            string folder = TestFiles.NewFolder();
+            Directory.CreateDirectory(Path.Combine(folder, "a", "b"));
+            string child = null;
+            Show(NewHost(), Path.Combine(folder, "a", "design.pmu"),
+                dlg => Get<FrmExplorerTreeView>(dlg, "explorerTreeView").SelectedNode.Expand(),
+                dlg => Get<FrmExplorerTreeView>(dlg, "explorerTreeView").RenameNode("c"),
+                dlg => Get<FrmExplorerTreeView>(dlg, "explorerTreeView").SelectedNode.Expand(),
+                dlg => child = Get<FrmExplorerTreeView>(dlg, "explorerTreeView").SelectedNode.Nodes[0].Name);
+            Assert.Equal(Path.Combine(folder, "c", "b"), child);
+        }
+
+        [Fact]
         public void NewFolderInAnUnreadFolderAndATypedFolderShowEachSubFolderOnce()
         {
             string folder = TestFiles.NewFolder(), typed = Path.Combine(folder, "a", "b");
