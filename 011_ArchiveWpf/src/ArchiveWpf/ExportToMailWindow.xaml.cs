@@ -17,6 +17,7 @@ using System.Drawing;              // SizeF class
 using System.Globalization;        // InvariantCulture
 using System.Text.RegularExpressions;   // Regex
 using System.Net.Mail;             // MailMessage, SmtpClient, NetworkCredential classes
+using System.Security.Cryptography; // ProtectedData
 
 
 namespace ArchiveWpf
@@ -835,9 +836,17 @@ namespace ArchiveWpf
             txtSignature.Text = Properties.Settings.Default.EmailSignature;
             txtFromAddress.Text = Properties.Settings.Default.EmailFromAddress;
             txtCredentialUser.Text = Properties.Settings.Default.EmailCredentialUser;
-            // The SMTP password is read from, and saved to, the user settings as entered,
-            // alongside the other mail fields.
-            pbCredentialPassword.Password = Properties.Settings.Default.EmailCredentialPassword;
+            // The SMTP password is kept in the user settings encrypted for the current Windows user
+            // (DPAPI), alongside the other mail fields. One that can't be decrypted is left empty.
+            try
+            {
+                pbCredentialPassword.Password = Encoding.UTF8.GetString(ProtectedData.Unprotect(
+                    Convert.FromBase64String(Properties.Settings.Default.EmailCredentialPassword), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception)
+            {
+                pbCredentialPassword.Password = string.Empty;
+            }
             txtSmptHost.Text = Properties.Settings.Default.EmailSmtpHost;
             txtSmptPort.Text = Properties.Settings.Default.EmailSmtpPort.ToString();
             chkIsEnabledSsl.IsChecked = Properties.Settings.Default.EmailSmtpIsEnabledSsl;
@@ -855,7 +864,8 @@ namespace ArchiveWpf
                 Properties.Settings.Default.EmailSignature = txtSignature.Text;
                 Properties.Settings.Default.EmailFromAddress = txtFromAddress.Text;
                 Properties.Settings.Default.EmailCredentialUser = txtCredentialUser.Text;
-                Properties.Settings.Default.EmailCredentialPassword = pbCredentialPassword.Password;
+                Properties.Settings.Default.EmailCredentialPassword = Convert.ToBase64String(ProtectedData.Protect(
+                    Encoding.UTF8.GetBytes(pbCredentialPassword.Password), null, DataProtectionScope.CurrentUser));
                 Properties.Settings.Default.EmailSmtpHost = txtSmptHost.Text;
                 // int.Parse is safe here because IsCorrectArchiveEmailSettings has just confirmed
                 // the text parses.

@@ -506,9 +506,8 @@ namespace ArchiveWpf
             if(selrirafiles.SelriRaFileReq != null)
             {
                 int Pos = FilePath.LastIndexOf('.');
-                // Reads exactly three characters after the last dot. A shorter extension, or a
-                // path with no dot, throws here.
-                string Extension = FilePath.Substring(Pos + 1, 3);
+                // Reads every character after the last dot; a path with no dot has an empty extension.
+                string Extension = (Pos < 0) ? string.Empty : FilePath.Substring(Pos + 1);
                 if (string.Compare(Extension, "FCS", true) == 0)
                 {
                     RetVal = selrirafiles.SelriRaFileReq.ExportLaserMachine(FilePath, null);

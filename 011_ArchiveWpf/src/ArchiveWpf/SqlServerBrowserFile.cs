@@ -460,9 +460,8 @@ namespace ArchiveWpf
             if (SelriRaFileReq != null)
             {
                 int pos = FilePath.LastIndexOf('.');
-                // Takes exactly three characters after the last dot. A shorter extension, or no
-                // dot at all, makes Substring throw.
-                string ext = FilePath.Substring(pos + 1, 3);
+                // Takes every character after the last dot; with no dot the extension is empty.
+                string ext = (pos < 0) ? string.Empty : FilePath.Substring(pos + 1);
                 if (String.Compare(ext, "FCS", true) == 0)
                     isOk = SelriRaFileReq.ExportLaserMachine(FilePath, null);
                 else

@@ -463,8 +463,8 @@ namespace ArchiveWpf
                 {
                     // The relative-path test runs after the optional conversion, because
                     // ConvertMdbDatabase rewrites strPath in the Embroideries table to
-                    // root-relative paths that start with a backslash. A single such row switches
-                    // the whole table to relative handling.
+                    // root-relative paths that start with a backslash. A single such row marks the
+                    // table as relative; its rows that stayed absolute are still made relative.
                     DataRow[] r = mdbData.Tables["Embroideries"].Select("strPath Like '\\*'");
                     checkTx2Tsi = r.Count() > 0;
                 }
@@ -643,8 +643,8 @@ namespace ArchiveWpf
 
         /// <summary>
         /// This copies each archive design into the target file table plus its properties table,
-        /// preserving archive IDs. isMdbDatabaseWithRelativePath tells it whether strPath is
-        /// already relative to the shared root.
+        /// preserving archive IDs. isMdbDatabaseWithRelativePath tells it whether strPath can
+        /// already be relative to the shared root.
         /// </summary>
         private bool ImportSelriRaFilesTable(Archive_SelriRa.ServerCredentials currServer, DataTable dataTable, bool isMdbDatabaseWithRelativePath)
         {
@@ -737,11 +737,12 @@ namespace ArchiveWpf
                     string fileName = row["strFilename"].ToString();
                     string filePath = row["strPath"].ToString();
 
-                    // For archives with absolute paths, the imported shared root is stripped off
-                    // the front, ignoring case, so stored paths become relative to it. For
-                    // example, with root "D:\Emb", "D:\Emb\Flowers\a.dst" becomes
-                    // "\Flowers\a.dst". Relative-path archives keep strPath unchanged.
-                    if (!isMdbDatabaseWithRelativePath)
+                    // For absolute paths, the imported shared root is stripped off the front,
+                    // ignoring case, so stored paths become relative to it. For example, with root
+                    // "D:\Emb", "D:\Emb\Flowers\a.dst" becomes "\Flowers\a.dst". Relative paths
+                    // (a leading backslash) are kept, and a relative-path archive can still hold
+                    // absolute rows, those the conversion did not move.
+                    if (!isMdbDatabaseWithRelativePath || !filePath.StartsWith("\\"))
                     {
                         if(filePath.StartsWith(_ImportLocalPath, StringComparison.InvariantCultureIgnoreCase))
                         {

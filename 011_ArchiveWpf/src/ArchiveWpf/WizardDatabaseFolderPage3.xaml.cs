@@ -202,7 +202,8 @@ namespace ArchiveWpf
             return proceed;
         }
 
-        // Share the folder and set permissions for the "Everyone" account so that everybody can open and write on it
+        // Share the folder and set permissions for the "Everyone" account so that everybody can open and write on it,
+        // but not change its permissions or take its ownership
         private bool ShareFolder(string localFolderPath, string remoteFolderName, string folderDescription) 
         {
             bool proceed = true;
@@ -218,7 +219,7 @@ namespace ArchiveWpf
                 userName["SID"] = sidArray;
 
                 ManagementObject share = new ManagementClass(new ManagementPath("Win32_Ace"), null);
-                share["AccessMask"] = 2032127;
+                share["AccessMask"] = 1245631; // change (read, write, delete), not full control
                 share["AceFlags"] = AceFlags.ObjectInherit | AceFlags.ContainerInherit;
                 share["AceType"] = AceType.AccessAllowed;
                 share["Trustee"] = userName;
@@ -252,7 +253,7 @@ namespace ArchiveWpf
                         AccessControlSections.All);
 
                     localFolderDirectorySecurity.AddAccessRule(new FileSystemAccessRule(sid,
-                        FileSystemRights.FullControl, (InheritanceFlags.ObjectInherit | InheritanceFlags.ContainerInherit),
+                        FileSystemRights.Modify, (InheritanceFlags.ObjectInherit | InheritanceFlags.ContainerInherit),
                         PropagationFlags.None, AccessControlType.Allow));
 
                     Directory.SetAccessControl(@localFolderPath, localFolderDirectorySecurity);

@@ -259,9 +259,9 @@ namespace ArchiveWpf
                 managementTrustee["Name"] = everyoneAccount.Value;
                 managementTrustee["SID"] = binaryForm;
 
-                // Create an ACE for Everyone with total control (FullControl)
+                // Create an ACE for Everyone with change rights (read, write, delete), not full control
                 ManagementObject managementAce = new ManagementClass( new ManagementPath( "Win32_Ace" ), null );
-                managementAce["AccessMask"] = 2032127;
+                managementAce["AccessMask"] = 1245631;
                 managementAce["AceFlags"] = AceFlags.ObjectInherit | AceFlags.ContainerInherit;
                 managementAce["AceType"] = AceType.AccessAllowed;
                 managementAce["Trustee"] = managementTrustee;
@@ -292,7 +292,7 @@ namespace ArchiveWpf
                     //  Assign permissions in the disk.
                     DirectorySecurity directorySecurity = System.IO.Directory.GetAccessControl( localFolderPath,
                         AccessControlSections.All );
-                    directorySecurity.AddAccessRule( new FileSystemAccessRule( everyoneSID, FileSystemRights.FullControl,
+                    directorySecurity.AddAccessRule( new FileSystemAccessRule( everyoneSID, FileSystemRights.Modify,
                         InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit,
                         PropagationFlags.None, AccessControlType.Allow ) );
                     System.IO.Directory.SetAccessControl( localFolderPath, directorySecurity );

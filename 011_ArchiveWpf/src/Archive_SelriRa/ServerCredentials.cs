@@ -1434,10 +1434,9 @@ namespace Archive_SelriRa
 
                             if (!dtResult.Columns.Contains("ParentID"))
                             {
-                                // The column is added as NOT NULL with no default. Whether the
-                                // server accepts this on a table that already has rows decides the
-                                // result; if it refuses, the method returns false.
-                                string queryAlterTable = "ALTER TABLE [Categories] ADD [ParentID] bigint NOT NULL";
+                                // The column is added as NOT NULL with default 0, so rows already
+                                // there become top-level categories, as MySQL's ALTER gives them.
+                                string queryAlterTable = "ALTER TABLE [Categories] ADD [ParentID] bigint NOT NULL DEFAULT 0";
 
                                 SqlCommand commandAddParent = new SqlCommand(queryAlterTable, conn);
 
