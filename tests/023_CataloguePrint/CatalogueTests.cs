@@ -59,9 +59,7 @@ namespace Embroidery.Tests
 		public void CatalogueReportMaker_AnEmptyTableLeavesTheTableBeforeIt()
 		{
 			string template = Path.Combine(TestFiles.NewFolder(), "Catalogue.xml");
-			File.WriteAllText(template, "<report><datasource>" + PrintFormTests.Source("<record><Name>Folder</Name><Color>#00FF00</Color></record>") +
-				PrintFormTests.Source("").Replace("'Data'", "'Empty'") + "</datasource><layout><container direction='vertical'>" + PrintFormTests.Table +
-				PrintFormTests.Table.Replace("'Data'", "'Empty'").Replace("top='0'", "top='9'") + "</container></layout></report>");
+			File.WriteAllText(template, PrintFormTests.TableThenEmptyTable("<record><Name>Folder</Name><Color>#00FF00</Color></record>"));
 			CatalogueReportMaker maker = new CatalogueReportMaker { catalogueReportPath = template, culture = "en-US" };
 			ReportDocument doc = PrintFormTests.A4Document(maker);
 			maker.MakeDocument(doc);

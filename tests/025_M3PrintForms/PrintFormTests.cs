@@ -130,6 +130,14 @@ namespace Embroidery.Tests
 			Assert.Equal(50f, new PrintLogic { document = doc }.TestPrint(null, null), 1);
 		}
 
+		/// <summary>A template with a table of the given record, then a table of an empty source with other margins.</summary>
+		internal static string TableThenEmptyTable(string record)
+		{
+			return "<report><datasource>" + Source(record) + Source("").Replace("'Data'", "'Empty'") +
+				"</datasource><layout><container direction='vertical'>" + Table +
+				Table.Replace("'Data'", "'Empty'").Replace("top='0'", "top='9'") + "</container></layout></report>";
+		}
+
 		/// <summary>The sections the maker put in the first container of the document's body.</summary>
 		internal static List<Section> Body(ReportDocument doc)
 		{
@@ -143,9 +151,7 @@ namespace Embroidery.Tests
 		{
 			string dir = TestFiles.NewFolder();
 			string template = Path.Combine(dir, "report.xml");
-			File.WriteAllText(template, "<report><datasource>" + Source("<record><Name>Rose</Name><Color>1,2,3</Color></record>") +
-				Source("").Replace("'Data'", "'Empty'") + "</datasource><layout><container direction='vertical'>" + Table +
-				Table.Replace("'Data'", "'Empty'").Replace("top='0'", "top='9'") + "</container></layout></report>");
+			File.WriteAllText(template, TableThenEmptyTable("<record><Name>Rose</Name><Color>1,2,3</Color></record>"));
 			ReportMaker maker = new ReportMaker { reportPath = template, culture = "en-US" };
 			ReportDocument doc = A4Document(maker);
 			maker.MakeDocument(doc);
